@@ -1,0 +1,10 @@
+namespace Mutation.Halo.Cache
+{
+	public enum ExternalChangeType
+	{
+		FileAdded,
+		FileDeleted,
+		FileModified,
+		FileRenamed
+	}
+}

@@ -1,0 +1,10 @@
+namespace Mutation.Halo.Cache.Map
+{
+	public enum CacheMapBuilderProgress
+	{
+		StageStarted,
+		StageProgress,
+		StageFinished,
+		SetTotalProgress
+	}
+}

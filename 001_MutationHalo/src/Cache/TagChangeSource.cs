@@ -1,0 +1,11 @@
+namespace Mutation.Halo.Cache
+{
+	public enum TagChangeSource
+	{
+		Unknown,
+		TagEditor,
+		SpawnPalette,
+		SpawnPaletteEditor,
+		SpawnTransformationTool
+	}
+}

@@ -1,0 +1,7 @@
+namespace Mutation.Halo.Geometry
+{
+	public enum DecoratorSetPrimaryLocatorBlockType
+	{
+		Vertices = 0
+	}
+}

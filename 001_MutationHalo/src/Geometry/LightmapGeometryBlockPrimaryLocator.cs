@@ -1,0 +1,7 @@
+namespace Mutation.Halo.Geometry
+{
+	public enum LightmapGeometryBlockPrimaryLocator
+	{
+		VertexBuffers = 0
+	}
+}

@@ -1,0 +1,66 @@
+/*
+ * Lists the viewer's input actions, render layers, render problems and render resource states,
+ * each numbered implicitly from zero in declaration order.
+ */
+namespace Mutation.Halo.Rendering;
+
+public enum InputAction
+{
+	MoveForward,
+	MoveBackward,
+	StrafeLeft,
+	StrafeRight,
+	MoveUp,
+	MoveDown,
+	CamSpeedIncrease,
+	CamSpeedDecrease,
+
+	/// <summary>
+	/// Equals 8, the number of actions above it, so it can size per-action arrays; it must stay
+	/// last.
+	/// </summary>
+	InputAction_Max
+}
+
+public enum PrometheusRenderLayer
+{
+	logic_updates,
+	texaccum,
+	lightmap_indirect,
+	sh_prt,
+	water_edge_blend,
+	self_illumination,
+	environment_map,
+	shadow_generate,
+	shadow_apply,
+	diffuse,
+	specular,
+	light_albedo,
+	overlay,
+	transparent,
+	fog,
+	bloom,
+	active_camo,
+	active_camo_stencil_modulate,
+	decal,
+	hologram,
+	water,
+	miscellaneous,
+	debug_geometry
+}
+
+public enum RenderIssueType
+{
+	None,
+	ResourceInitializationFailed,
+	ShaderDrawFrameFailed,
+}
+
+public enum RenderState
+{
+	Uninitialized,
+	InitializationQueued,
+	InitializationStarted,
+	Initialized,
+	Error,
+}

@@ -1,0 +1,34 @@
+/*
+ * Hit kinds numbered 0 to 3, and test options for collision queries. The option values are single
+ * bits spread across a uint, and bit 1 is unassigned.
+ */
+using System;
+
+namespace Mutation.Halo.TagGroups.Code.Misc;
+
+public enum CollisionHitType
+{
+	None,
+	StructureBsp,
+	BspInstancedGeometry,
+	Object
+};
+
+public enum CollisionTestFlags : uint
+{
+	TestStructureBsp = 0x1,
+	//vehicle/object collision flags don't exist in halo 2
+
+	TestInstancedGeometryInstances = 0x4,
+	FrontFacingSurfaces = 0x00800000,
+	BackFacingSurfaces = 0x01000000,
+	IgnoreTwoSidedSurfacs = 0x02000000,
+	IgnoreInvisibleSurfaces = 0x04000000,
+	IgnoreBreakableSurfaces = 0x08000000,
+	AllowEarlyOut = 0x10000000,
+	RequireInstanceGeometryHasPathfindingReference = 0x40000000,
+	/// <summary>
+	/// This is bit 31, which fits only because the enum's base type is uint.
+	/// </summary>
+	IgnoreNullMaterialSurfaces = 0x80000000
+};

@@ -1,0 +1,18 @@
+/*
+ * Holds one spawn hit-test result: the spawn category, the hit block instance, the hit distance
+ * and a stack of object/int pairs.
+ */
+using System.Collections.Generic;
+using static Mutation.Halo.TagGroups.Tags.scenario_netgame_flags_block;
+
+namespace Mutation.Halo.TagGroups.Code.Rendering.scenario
+{
+    public class ScenarioSpawnHitTestResult
+    {
+        public Tags.ScenarioSpawnCategoryInfo SpawnCategory { get; set; }
+        public object SpawnBlockInstance { get; set; }
+        public float Distance { get; set; }
+
+        public Stack<(object, int)> SpawnBlockFieldTrail { get; set; } = new Stack<(object, int)>();
+    }
+}

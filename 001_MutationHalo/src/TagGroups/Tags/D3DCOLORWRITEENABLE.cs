@@ -1,0 +1,13 @@
+/*
+ * Channel write bits. ALL is 0x01010101, the OR of the four channel values.
+ */
+namespace Mutation.Halo.TagGroups.Tags;
+
+public enum D3DCOLORWRITEENABLE : int
+{
+	D3DCOLORWRITEENABLE_RED = 65536,
+	D3DCOLORWRITEENABLE_GREEN = 256,
+	D3DCOLORWRITEENABLE_BLUE = 1,
+	D3DCOLORWRITEENABLE_ALPHA = 16777216,
+	D3DCOLORWRITEENABLE_ALL = 16843009
+}

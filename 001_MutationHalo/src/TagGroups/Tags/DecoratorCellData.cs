@@ -1,0 +1,10 @@
+using SharpDX;
+
+namespace Mutation.Halo.TagGroups.Tags
+{
+    public struct DecoratorCellData
+    {
+        public int cell_index;
+        public Vector3 position;
+    };
+}

@@ -1,0 +1,7 @@
+namespace Mutation.Halo.TagGroups.Tags
+{
+    public enum LightmapDownsampleAlgorithm
+    {
+        Average = 0
+    };
+}

@@ -1,0 +1,12 @@
+namespace Mutation.Halo.TagGroups.Tags
+{
+    public enum PS_COMBINERCOUNTFLAGS
+    {
+        PS_COMBINERCOUNT_MUX_LSB,
+        PS_COMBINERCOUNT_MUX_MSB,
+        PS_COMBINERCOUNT_SAME_C0 = 0,
+        PS_COMBINERCOUNT_UNIQUE_C0 = 16,
+        PS_COMBINERCOUNT_SAME_C1 = 0,
+        PS_COMBINERCOUNT_UNIQUE_C1 = 256
+    }
+}

@@ -1,0 +1,9 @@
+namespace Mutation.Halo.TagGroups.Tags
+{
+    public enum PS_FINALCOMBINERSETTING
+    {
+        PS_FINALCOMBINERSETTING_CLAMP_SUM = 128,
+        PS_FINALCOMBINERSETTING_COMPLEMENT_V1 = 64,
+        PS_FINALCOMBINERSETTING_COMPLEMENT_R0 = 32
+    }
+}

@@ -1,0 +1,23 @@
+namespace Mutation.Halo.TagGroups.Tags
+{
+    public enum ScenarioSpawnPalette
+    {
+        none = -1,
+        biped,
+        vehicle,
+        weapon,
+        equipment,
+        scenery,
+        machine,
+        control,
+        light_fixture,
+        sound_scenery,
+        crate,
+        creature,
+        light_volume,
+        decal,
+        style,
+        character,
+        MaxCount
+    }
+}

@@ -1,0 +1,12 @@
+namespace Mutation.Halo.TagGroups.Tags
+{
+    public enum ShaderExternConstantFunction
+    {
+        Identity,
+        Invert,
+        Cos,
+        CosInv,
+        Sin,
+        SinInv
+    }
+}

@@ -1,0 +1,10 @@
+namespace Mutation.Halo.TagGroups.Tags
+{
+    public enum ShaderExternType
+    {
+        None,
+        Float,
+        Vector3,
+        Integer
+    }
+}

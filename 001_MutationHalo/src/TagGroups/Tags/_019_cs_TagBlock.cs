@@ -1,0 +1,5 @@
+namespace Mutation.Halo.TagGroups.Tags
+{
+    #region Supporting Classes
+    #endregion
+}

@@ -1,0 +1,15 @@
+/*
+ * Each row holds one unlabeled 32-bit value of encoded cluster door portal data, 4 bytes per row.
+ */
+using Mutation.Halo.TagGroups.Attributes;
+using Mutation.Halo.TagGroups.FieldTypes;
+using Mutation.Halo.TagGroups.FieldTypes.Halo4R;
+
+namespace Mutation.Halo.TagGroups.Tags
+{
+    [TagBlockDefinition(4, 4, 4, 0, 4, 2048)]
+    public class cluster_door_portal_encoded_pas_block
+    {
+        public int _noNameField0;
+    }
+}

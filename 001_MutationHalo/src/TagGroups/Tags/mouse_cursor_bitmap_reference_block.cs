@@ -1,0 +1,17 @@
+using Mutation.Halo.TagGroups.Attributes;
+using Mutation.Halo.TagGroups.FieldTypes;
+using Mutation.Halo.TagGroups.BlockFieldTypes;
+using Mutation.Halo.TagGroups.Enums;
+using Mutation.Halo.TagGroups.RawFieldTypes;
+using System.Windows.Forms;
+
+namespace Mutation.Halo.TagGroups.Tags
+{
+	[TagBlockDefinition(8, 8, 16, 0, 4, 4)]
+	public class mouse_cursor_bitmap_reference_block
+	{
+		[EditorMarkUp(EditorMarkUpFlags.None, "bitmap", "", "", "")]
+		[TagReference("bitm")]
+		public TagReference bitmap = new TagReference();
+	}
+}

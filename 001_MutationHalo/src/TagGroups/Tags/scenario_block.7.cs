@@ -1,0 +1,46 @@
+using GameToolsDotNet.Rendering.DirectX;
+using GameToolsDotNet.Rendering.DirectX.Extensions;
+using GameToolsDotNet.Rendering.DirectX.Misc;
+using GameToolsDotNet.Rendering.Interfaces;
+using SharpDX;
+using SharpDX.Mathematics.Interop;
+using Mutation.Halo.TagGroups.Attributes;
+using Mutation.Halo.TagGroups.FieldTypes;
+using Mutation.Halo.TagGroups.Misc;
+using Mutation.Halo.Misc;
+
+namespace Mutation.Halo.TagGroups.Tags
+{
+    public partial class scenario_block : TagInstance, IRenderable, IPickableObject
+    {
+        private void ProcessTagBlockNotification(RenderManager manager, NotificationTagBlock tagBlockType, 
+            object tagBlock, TagBlockNotification notification, object[] args)
+        {
+            switch (notification)
+            {
+                case TagBlockNotification.BlockAdded:
+                case TagBlockNotification.BlockInserted:
+                    switch(tagBlockType)
+                    {
+                        case NotificationTagBlock.PathfindingStarts:
+                        case NotificationTagBlock.VehicleLocations:
+
+                            dynamic vertex_buffer = args[0];
+                            if (vertex_buffer.InitializeGraphics(manager) == false)
+                            {
+                            }
+                            break;
+					}
+					break;
+
+                case TagBlockNotification.BlockRemoved:
+
+                    dynamic removed = args[0];
+                    if (removed is IRenderable)
+                        removed.CleanupGraphics(manager);
+                    break;
+
+            }
+        }  
+	}
+}

@@ -1,0 +1,115 @@
+/*
+ * Builds and takes apart 4x4 transforms in SharpDX's row-vector layout. FromVectors assembles
+ * basis rows, a position and a uniform scale, and Decompose recovers scale, rotation, Euler angles
+ * and translation, using RotationMatrixToEulerAngles for the angles.
+ */
+using Mutation.Halo.TagGroups.FieldTypes;
+using SharpDX;
+using System;
+
+namespace Mutation.Halo.Utilities
+{
+  public static class MatrixUtilities
+  {
+    public static Matrix FromVectors(RealVector3d forward, RealVector3d left, RealVector3d up, RealPoint3d position, float scale)
+    {
+      Matrix matrix = Matrix.Identity;
+
+      matrix.Row1 = new Vector4(forward.ToVector3(), 0);
+      matrix.Row2 = new Vector4(left.ToVector3(), 0);
+      matrix.Row3 = new Vector4(up.ToVector3(), 0);
+      matrix.TranslationVector = position.ToVector3();
+
+      // Scaling on the left multiplies only the three basis rows, so a scale of 2 doubles forward,
+      // left and up but leaves the position row unchanged.
+      return Matrix.Scaling(scale)  * matrix ;
+    }
+
+    public static Vector3 RotationMatrixToEulerAngles(Matrix3x3 matrix)
+    {
+      Vector3 rotation = Vector3.Zero;
+
+      rotation.Y = -(float)Math.Asin(matrix[2, 0]);
+
+      float c = (float)Math.Cos(rotation.Y);
+
+      // When the cosine is near zero the other two angles cannot be separated, so Z is fixed at 0
+      // and X carries the whole remaining rotation.
+      if (c > MathUtilities.RealEpsilon)
+      {
+        rotation.X = (float)Math.Atan2(-matrix[1, 0] / c, matrix[0, 0] / c);
+        rotation.Z = (float)Math.Atan2(-matrix[2, 1] / c, matrix[2, 2] / c);
+      }
+      else
+      {
+        rotation.X = (float)Math.Atan2(matrix[0, 1], matrix[1, 1]);
+        rotation.Z = 0;
+      }
+      
+      return rotation;
+    }
+
+    public static bool Decompose(this Matrix m, out Vector3 scale, out Matrix3x3 rotationMatrix, out Vector3 eulerRotation, out Vector3 translation)
+    {
+      translation.X = m.M41;
+      translation.Y = m.M42;
+      translation.Z = m.M43;
+
+      // Each axis scale is the length of its basis row; a zero-length row leaves no rotation to
+      // recover, so identity and zero angles come back with false.
+      scale.X = (float)Math.Sqrt(m.M11 * m.M11 + m.M12 * m.M12 + m.M13 * m.M13);
+      scale.Y = (float)Math.Sqrt(m.M21 * m.M21 + m.M22 * m.M22 + m.M23 * m.M23);
+      scale.Z = (float)Math.Sqrt(m.M31 * m.M31 + m.M32 * m.M32 + m.M33 * m.M33);
+
+      if (SharpDX.MathUtil.IsZero(scale.X) || SharpDX.MathUtil.IsZero(scale.Y) || SharpDX.MathUtil.IsZero(scale.Z))
+      {
+        eulerRotation = Vector3.Zero;
+        rotationMatrix = Matrix3x3.Identity;
+        return false;
+      }
+
+      // Dividing each row by its length leaves rows of unit length.
+      rotationMatrix = new Matrix3x3();
+      rotationMatrix.M11 = m.M11 / scale.X;
+      rotationMatrix.M12 = m.M12 / scale.X;
+      rotationMatrix.M13 = m.M13 / scale.X;
+
+      rotationMatrix.M21 = m.M21 / scale.Y;
+      rotationMatrix.M22 = m.M22 / scale.Y;
+      rotationMatrix.M23 = m.M23 / scale.Y;
+
+      rotationMatrix.M31 = m.M31 / scale.Z;
+      rotationMatrix.M32 = m.M32 / scale.Z;
+      rotationMatrix.M33 = m.M33 / scale.Z;
+
+      eulerRotation = RotationMatrixToEulerAngles(rotationMatrix);
+
+      return true;
+    }
+
+    /// <summary>
+    /// Elements are set by flat index and the rest stay zero; val1 scales the terms built from
+    /// pairs of vector components, and val2 blends each diagonal term between the squared component
+    /// and 1.
+    /// </summary>
+    public static Matrix sub_5E62A0(Vector3 vector, float val1, float val2)
+    {
+      return new Matrix()
+      {
+        [0] = 1.0f,
+        [1] = (1.0f - vector.X * vector.X) * val2 + vector.X * vector.X,
+        [2] = vector.X * vector.Y * (1.0f - val2) + vector.Z * val1,
+        [3] = vector.Z * vector.X * (1.0f - val2) - vector.Y * val1,
+        [4] = vector.X * vector.Y * (1.0f - val2) - vector.Z * val1,
+        [5] = (1.0f - vector.Y * vector.Y) * val2 + vector.Y * vector.Y,
+        [6] = vector.Y * vector.Z * (1.0f - val2) + vector.X * val1,
+        [7] = vector.Z * vector.X * (1.0f - val2) + vector.Y * val1,
+        [8] = vector.Y * vector.Z * (1.0f - val2) - vector.X * val1,
+        [9] = (1.0f - vector.Z * vector.Z) * val2 + vector.Z * vector.Z,
+        [10] = 0.0f,
+        [11] = 0.0f,
+        [12] = 0.0f
+      };
+    }
+  }
+}

@@ -1,0 +1,7 @@
+namespace Prometheus
+{
+    public enum UpdateFlavor
+    {
+        PreAlpha = 0,
+    }
+}

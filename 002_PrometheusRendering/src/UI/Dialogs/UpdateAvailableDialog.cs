@@ -1,0 +1,56 @@
+using System;
+using ImGuiNET;
+using GameToolsDotNet.Rendering.ImGuiUI.Dialogs;
+using GameToolsDotNet.Rendering.ImGuiUI;
+using Prometheus.Rendering.UI.Tasks;
+using Vector2 = SharpDX.Vector2;
+
+namespace Prometheus.Rendering.UI.Dialogs
+{
+    public class UpdateAvailableDialog : ImGuiDialogBox
+    {
+        public CheckForUpdateTaskResult UpdateInfo { get; protected set; }
+
+        public UpdateAvailableDialog(CheckForUpdateTaskResult updateInfo) : base("New update available")
+        {
+            UpdateInfo = updateInfo;
+
+            Size = new Vector2(650, 400);
+            MinimumSize = new Vector2(650, 400);
+        }
+
+        protected override void DrawDialogBody()
+        {
+            ImGui.Text($"Version {UpdateInfo.NewVersion} is now available!");
+
+            float logHeight = ImGui.GetWindowHeight() - 90;
+            ImGui.BeginChild("output_log_text", new Vector2(-1, logHeight), true, ImGuiWindowFlags.HorizontalScrollbar);
+            ImGui.PushStyleVar(ImGuiStyleVar.ItemSpacing, new Vector2(0, 0));
+            ImGui.Text(UpdateInfo.ChangeLog);
+            ImGui.PopStyleVar();
+            ImGui.EndChild();
+
+            float buttonsMaxX = 0;
+            float buttonWidth = 80;
+            float contentSectionWidth = (buttonWidth * 2) + ImGui.GetStyle().ItemInnerSpacing.X;
+
+            Vector2 windowSize = ImGui.GetWindowSize();
+            if (windowSize.X > contentSectionWidth)
+                buttonsMaxX = windowSize.X / 2 - contentSectionWidth / 2;
+
+            ImGui.SetCursorPosY(windowSize.Y - 40);
+            ImGui.Separator();
+
+            ImGui.SetCursorPosX(buttonsMaxX);
+            if (ImGui.Button("Download", new Vector2(buttonWidth, 0)))
+            {
+                Result = ImGuiDialogBoxResult.Yes;
+            }
+            ImGui.SameLine();
+            if (ImGui.Button("Cancel", new Vector2(buttonWidth, 0)))
+            {
+                Result = ImGuiDialogBoxResult.No;
+            }
+        }
+    }
+}
