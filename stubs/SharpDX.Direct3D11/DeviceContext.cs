@@ -1,6 +1,7 @@
 // Stand-in for SharpDX.Direct3D11's DeviceContext and pipeline stages (no Direct3D 11 here): every call is accepted and
 // nothing is drawn; uploads land in the resource's SubresourceData, and bound targets, viewports and states can be read back.
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using SharpDX.Direct3D;
 using SharpDX.DXGI;
@@ -10,7 +11,7 @@ namespace SharpDX.Direct3D11
 {
   public class DeviceContext : DeviceChild
   {
-    private GCHandle mappedData;
+    private readonly Dictionary<Tuple<Resource, int>, GCHandle> mappedData = new Dictionary<Tuple<Resource, int>, GCHandle>();
 
     public InputAssemblerStage InputAssembler { get; } = new InputAssemblerStage();
 
@@ -66,14 +67,19 @@ namespace SharpDX.Direct3D11
       resource.GetLayout(subresource, out int rowPitch, out int rows, out int depth);
       if (resource.SubresourceData[subresource] == null)
         resource.SubresourceData[subresource] = new byte[rowPitch * rows * depth];
-      mappedData = GCHandle.Alloc(resource.SubresourceData[subresource], GCHandleType.Pinned);
-      return new DataBox(mappedData.AddrOfPinnedObject(), rowPitch, rowPitch * rows);
+      var handle = GCHandle.Alloc(resource.SubresourceData[subresource], GCHandleType.Pinned);
+      mappedData.Add(Tuple.Create(resource, subresource), handle);
+      return new DataBox(handle.AddrOfPinnedObject(), rowPitch, rowPitch * rows);
     }
 
     public void UnmapSubresource(Resource resource, int subresource)
     {
-      if (mappedData.IsAllocated)
-        mappedData.Free();
+      var key = Tuple.Create(resource, subresource);
+      if (mappedData.TryGetValue(key, out GCHandle handle))
+      {
+        handle.Free();
+        mappedData.Remove(key);
+      }
     }
 
     internal static byte[] ToBytes<T>(T[] data) where T : struct

@@ -15,10 +15,10 @@ namespace Mutation.Halo.Tests
 
     /// <summary>
     /// Lays out docks on a headless context the way the editor's main window does, through the glue's calls into the
-    /// package's native library, and draws a window into them.
+    /// package's native library, and draws a window into them; marks a font glyph coloured as the icon font does.
     /// </summary>
     [Fact]
-    public unsafe void DockBuilderLayoutDocksAWindowAndHidesItsTabBar()
+    public unsafe void GlueCallsReachTheNativeLibraryInAHeadlessFrame()
     {
       IntPtr context = ImGui.CreateContext();
       try
@@ -27,7 +27,12 @@ namespace Mutation.Halo.Tests
         io.NativePtr->IniFilename = null;
         io.ConfigFlags |= ImGuiConfigFlags.DockingEnable;
         io.DisplaySize = new System.Numerics.Vector2(800, 600);
+        ImFontPtr font = io.Fonts.AddFontDefault();
         io.Fonts.GetTexDataAsRGBA32(out IntPtr pixels, out int width, out int height);
+        // Colored shares a word with Visible and Codepoint, which the package reads whole as its Colored.
+        ImFontGlyphPtr glyph = font.FindGlyph('A');
+        glyph.SetColored(true);
+        Assert.Equal(('A' << 2) | 2u | 1u, glyph.Colored);
 
         uint dockspace = 0, side = 0, rest = 0;
         for (int frame = 0; frame < 2; frame++)
