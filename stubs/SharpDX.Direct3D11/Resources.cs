@@ -35,6 +35,17 @@ namespace SharpDX.Direct3D11
       SubresourceData[subresource] = bytes;
     }
 
+    /// <summary>0 mip levels means the full chain down to 1x1, as in Direct3D 11.</summary>
+    internal static int MipCount(int mipLevels, int width, int height)
+    {
+      if (mipLevels > 0)
+        return mipLevels;
+      int count = 1;
+      for (int size = Math.Max(width, height); size > 1; size >>= 1)
+        count++;
+      return count;
+    }
+
     internal static void GetTextureLayout(Format format, int width, int height, out int rowPitch, out int rows)
     {
       bool block = format == Format.BC1_UNorm || format == Format.BC2_UNorm || format == Format.BC3_UNorm;
@@ -96,7 +107,7 @@ namespace SharpDX.Direct3D11
 
     /// <summary>Each DataRectangle is one subresource (arraySlice * MipLevels + mip); its bytes are copied.</summary>
     public Texture2D(Device device, Texture2DDescription description, params DataRectangle[] data)
-      : base(device, Math.Max(1, description.ArraySize) * Math.Max(1, description.MipLevels))
+      : base(device, Math.Max(1, description.ArraySize) * MipCount(description.MipLevels, description.Width, description.Height))
     {
       Description = description;
       for (int i = 0; i < data.Length; i++)
@@ -108,7 +119,7 @@ namespace SharpDX.Direct3D11
 
     internal override void GetLayout(int subresource, out int rowPitch, out int rows, out int depth)
     {
-      int mip = subresource % Math.Max(1, Description.MipLevels);
+      int mip = subresource % MipCount(Description.MipLevels, Description.Width, Description.Height);
       GetTextureLayout(Description.Format, Math.Max(1, Description.Width >> mip), Math.Max(1, Description.Height >> mip), out rowPitch, out rows);
       depth = 1;
     }
@@ -119,7 +130,7 @@ namespace SharpDX.Direct3D11
     public Texture3DDescription Description { get; }
 
     public Texture3D(Device device, Texture3DDescription description)
-      : base(device, Math.Max(1, description.MipLevels))
+      : base(device, MipCount(description.MipLevels, Math.Max(description.Width, description.Depth), description.Height))
     {
       Description = description;
     }
