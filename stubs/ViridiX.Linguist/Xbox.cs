@@ -2,15 +2,14 @@
 // connected, so stopping or resuming the console and reading its memory or files fail with an IOException.
 using System.IO;
 using ViridiX.Linguist.Debug;
-using ViridiX.Linguist.Memory;
 
 namespace ViridiX.Linguist
 {
   public class Xbox
   {
-    public XboxDebugMonitor DebugMonitor { get; } = new XboxDebugMonitor();
+    public DebugMonitor DebugMonitor { get; } = new DebugMonitor();
 
-    public XboxMemory Memory { get; } = new XboxMemory();
+    public ConsoleMemory Memory { get; } = new ConsoleMemory();
 
     public void Disconnect()
     {
@@ -25,9 +24,9 @@ namespace ViridiX.Linguist
 
 namespace ViridiX.Linguist.Debug
 {
-  public class XboxDebugMonitor
+  public class DebugMonitor
   {
-    internal XboxDebugMonitor()
+    internal DebugMonitor()
     {
     }
 
@@ -51,11 +50,11 @@ namespace ViridiX.Linguist.Debug
   }
 }
 
-namespace ViridiX.Linguist.Memory
+namespace ViridiX.Linguist
 {
-  public class XboxMemory
+  public class ConsoleMemory
   {
-    internal XboxMemory()
+    internal ConsoleMemory()
     {
     }
 
