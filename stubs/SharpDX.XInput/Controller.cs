@@ -19,7 +19,6 @@ namespace SharpDX.XInput
 
   public struct State
   {
-    public int PacketNumber;
     public Gamepad Gamepad;
   }
 
