@@ -51,27 +51,24 @@ namespace Mutation.Halo.Tests
     }
 
     [Fact]
-    public void MessageBoxClickedOkClosesOnceWithOk()
+    public void MessageBoxInsideADialogClickedOkClosesOnceWithOk()
     {
       var box = new ImGuiMessageBox("Saved", "The file was saved.");
-      int handlerRuns = 0, closingFrames = 0;
+      int handlerRuns = 0;
       var handlerResult = ImGuiDialogBoxResult.None;
       box.OnDialogClose = sender =>
       {
         handlerRuns++;
         handlerResult = sender.Result;
       };
-      Action draw = () =>
-      {
-        if (box.DrawDialog())
-          closingFrames++;
-      };
-
+      var host = new HostDialog(box);
+      host.ShowDialog();
       box.ShowDialog();
+      Action draw = () => host.DrawDialog();
       for (int i = 0; i < 3; i++)
         Frame(draw);
 
-      // The Ok button is the box's last row, centred: find the window by appending to it.
+      // The Ok button is the box's last row, centred: find the box's window by appending to it.
       NVector2 pos = default, size = default;
       Frame(() =>
       {
@@ -92,10 +89,12 @@ namespace Mutation.Halo.Tests
         Frame(draw);
 
       Assert.Equal(1, handlerRuns);
-      Assert.Equal(1, closingFrames);
+      Assert.Equal(1, host.ChildClosings);
       Assert.Equal(ImGuiDialogBoxResult.OK, handlerResult);
       Assert.Equal(ImGuiDialogBoxResult.Ok, box.Result);
       Assert.False(box.IsDisplayed);
+      Assert.True(host.IsDisplayed);
+      Assert.Equal(ImGuiDialogBoxResult.Undefined, host.Result);
     }
 
     [Fact]
@@ -162,6 +161,29 @@ namespace Mutation.Halo.Tests
       {
         io.AddMouseButtonEvent(0, i % 2 == 0);
         Frame(draw);
+      }
+    }
+
+    /// <summary>
+    /// Draws another dialog from its body, as the settings dialog draws its "saved" box.
+    /// </summary>
+    private class HostDialog : ImGuiDialogBox
+    {
+      private readonly ImGuiDialogBox child;
+
+      public HostDialog(ImGuiDialogBox child)
+        : base("Host")
+      {
+        this.child = child;
+      }
+
+      public int ChildClosings { get; private set; }
+
+      protected override void DrawDialogBody()
+      {
+        ImGui.Text("Settings");
+        if (child.DrawDialog())
+          ChildClosings++;
       }
     }
 
