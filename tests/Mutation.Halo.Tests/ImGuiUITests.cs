@@ -152,6 +152,45 @@ namespace Mutation.Halo.Tests
       Assert.True(collection.Expanded);
     }
 
+    [Fact]
+    public void TagPickerOffersOnlyFilteredFilesAndHandsOnTheDoubleClickedOne()
+    {
+      var files = FileNameTree<string>.BuildFileNameTree(new Dictionary<string, string> { { "hog", "hog" }, { "rifle", "rifle" } });
+      var picker = new ImGuiResourceSelectDialog<string>("Select a tag", files) { Size = new SharpDX.Vector2(400, -1) };
+      picker.Filter = "rif";
+      picker.TreeNodeFilter = (datum, children) => datum.Data != null && datum.Data.Contains(picker.Filter);
+      var picked = new List<string>();
+      picker.OnResourceSelected = datum => picked.Add(datum.Data);
+      int closingFrames = 0;
+      picker.ShowDialog();
+      Action draw = () =>
+      {
+        if (picker.DrawDialog())
+          closingFrames++;
+      };
+      for (int i = 0; i < 3; i++)
+        Frame(draw);
+
+      // Below the title bar and the filter box, the first row of the bordered tree region.
+      NVector2 pos = default, size = default;
+      Frame(() =>
+      {
+        draw();
+        ImGui.Begin("Select a tag");
+        pos = ImGui.GetWindowPos();
+        size = ImGui.GetWindowSize();
+        ImGui.End();
+      });
+      var style = ImGui.GetStyle();
+      float firstRow = pos.Y + 2 * ImGui.GetFrameHeight() + style.ItemSpacing.Y + 2 * style.WindowPadding.Y + ImGui.GetTextLineHeight() / 2;
+      DoubleClick(new NVector2(pos.X + size.X / 2, firstRow), draw);
+      Frame(draw);
+
+      Assert.Equal(new[] { "rifle" }, picked);
+      Assert.Equal(ImGuiDialogBoxResult.Ok, picker.Result);
+      Assert.Equal(1, closingFrames);
+    }
+
     private static void DoubleClick(NVector2 position, Action draw)
     {
       var io = ImGui.GetIO();
