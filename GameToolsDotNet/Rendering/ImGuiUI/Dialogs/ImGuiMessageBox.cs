@@ -48,11 +48,10 @@ namespace GameToolsDotNet.Rendering.ImGuiUI.Dialogs
       if (CenterCaption)
         CenterNextItem(ImGui.CalcTextSize(message).X);
 
-      // A fixed width wraps long lines; a fitted window grows to the text instead.
-      if (Size.X > 0)
-        ImGui.TextWrapped(message);
-      else
-        ImGui.Text(message);
+      // A fixed width wraps long lines; a fitted window grows to the text instead. The text is not a format string.
+      ImGui.PushTextWrapPos(Size.X > 0 ? 0.0f : -1.0f);
+      ImGui.TextUnformatted(message);
+      ImGui.PopTextWrapPos();
 
       var buttons = Buttons[options];
       if (buttons.Length == 0)
