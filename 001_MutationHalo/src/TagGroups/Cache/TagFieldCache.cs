@@ -534,3 +534,54 @@ namespace Mutation.Halo.TagGroups.Cache
         }
     }
 }
+
+namespace Mutation.Halo.TagGroups.Cache
+{
+  /// <summary>
+  /// Builds, once per block type and filter set, the ordered fields of a tag block with their
+  /// offsets and sizes, and hands out iterators over them.
+  /// </summary>
+  public static class TagFieldCache
+  {
+    private static readonly Dictionary<(Type, EngineVersion, TagFieldFlags, TagFieldFlags), TagCacheTypeEntry> typeEntries = new Dictionary<(Type, EngineVersion, TagFieldFlags, TagFieldFlags), TagCacheTypeEntry>();
+
+    public static TagCacheTypeEntry GetTagTypeCacheEntry(Type objectType, EngineVersion engineVersion, TagFieldFlags includesFlags, TagFieldFlags excludesFlags, bool preventUnnecessaryVolition)
+    {
+      var key = (objectType, engineVersion, includesFlags, excludesFlags);
+      lock (typeEntries)
+      {
+        if (typeEntries.TryGetValue(key, out TagCacheTypeEntry entry))
+          return entry;
+      }
+
+      var fieldIterator = new TagFieldEnumerator(objectType).CreateIterator(engineVersion, EditorMarkUpFlags.None, EditorMarkUpFlags.None, includesFlags, excludesFlags);
+      var fields = new List<TagCacheFieldEntry>();
+      int offset = 0;
+      for (; fieldIterator.HasNext(); fieldIterator++)
+      {
+        FieldInfo fieldInfo = fieldIterator.CurrentField;
+        TagCacheFieldEntry field = fieldInfo.GetCustomAttribute<BlockIndexAttribute>() != null
+          ? new BlockIndexTagCacheFieldEntry(fieldInfo, offset, engineVersion, includesFlags, excludesFlags)
+          : new TagCacheFieldEntry(fieldInfo, offset, engineVersion, includesFlags, excludesFlags);
+        fields.Add(field);
+        if (field.FieldSize > 0)
+          offset += field.FieldSize;
+      }
+
+      var newEntry = new TagCacheTypeEntry(objectType, engineVersion, offset, fieldIterator.FieldSetVersion, includesFlags, excludesFlags, fields.ToArray());
+      lock (typeEntries)
+      {
+        typeEntries[key] = newEntry;
+      }
+      return newEntry;
+    }
+
+    /// <summary>
+    /// A fresh iterator over the fields of a block type.
+    /// </summary>
+    public static TagFieldIterator<TagCacheFieldEntry> GetFieldIteratorForTagBlockType(Type objectType, EngineVersion engineVersion, TagFieldFlags includesFlags, TagFieldFlags excludesFlags, bool preventUnnecessaryVolition)
+    {
+      return GetTagTypeCacheEntry(objectType, engineVersion, includesFlags, excludesFlags, preventUnnecessaryVolition).GetFieldIterator();
+    }
+  }
+}

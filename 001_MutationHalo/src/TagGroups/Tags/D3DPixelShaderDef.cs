@@ -1,5 +1,4 @@
 using Mutation.Halo.TagGroups.Attributes;
-using Mutation.Halo.TagGroups.DataTypes;
 using System;
 using System.Linq;
 

@@ -6,8 +6,8 @@ namespace Mutation.Halo.TagGroups.Tags
 {
     #region equipment
 
-    [TagGroupDefinition(316, 1680, 0x1B4, ShortName = "eqip", Name = "item", FriendlyName = "equipment")]
-    [TagBlockDefinition(316, 1680, 0x1B4, Version = 4, Maximum = 1)]
+    [TagGroupDefinition(316, 1680, 0x1B4, 4, "eqip", "item", "equipment")]
+    [TagBlockDefinition(316, 1680, 0x1B4, 4, 4, 1)]
     public class equipment_block : item_block
     {
         [EditorMarkUp("powerup type")]
@@ -31,7 +31,7 @@ namespace Mutation.Halo.TagGroups.Tags
             [EditorMarkUp("covenant plasma")] covenant_plasma = 1
         };
 
-        [EditorMarkUp("powerup time", units = "seconds")]
+        [EditorMarkUp("powerup time", "seconds")]
         public float powerup_time;
 
         [EditorMarkUp("pickup sound")]
@@ -44,8 +44,8 @@ namespace Mutation.Halo.TagGroups.Tags
 
     #region garbage
 
-    [TagGroupDefinition(468, 1832, 0x244, ShortName = "garb", Name = "item", FriendlyName = "garbage")]
-    [TagBlockDefinition(468, 1832, 0x244, Version = 4, Maximum = 1)]
+    [TagGroupDefinition(468, 1832, 0x244, 4, "garb", "item", "garbage")]
+    [TagBlockDefinition(468, 1832, 0x244, 4, 4, 1)]
     public class garbage_block : item_block
     {
         [Padding(PaddingType.Padding, 0xA8)] public byte[] _padding0 = new byte[0xA8];
@@ -54,7 +54,7 @@ namespace Mutation.Halo.TagGroups.Tags
     #endregion
 
     #region havok_cleanup_resources
-    [TagBlockDefinition(8, 8, 0x10, Maximum = 1, Version = 4)]
+    [TagBlockDefinition(8, 8, 0x10, 4, 4, 1)]
     public class havok_cleanup_resources_block
     {
         [EditorMarkUp(EditorMarkUpFlags.BlockName, "object cleanup effect")]
@@ -65,24 +65,24 @@ namespace Mutation.Halo.TagGroups.Tags
 
     #region collision_damage
 
-    [TagBlockDefinition(0x48, 0x48, 0x50, Maximum = 1, Version = 4)]
+    [TagBlockDefinition(0x48, 0x48, 0x50, 4, 4, 1)]
     public class collision_damage_block
     {
-        [EditorMarkUp("min game acc (default)", units = "", helpText = "0-oo")]
+        [EditorMarkUp("min game acc (default)", "", "0-oo")]
         public float min_game_acc__default;
-        [EditorMarkUp("max game acc (default)", units = "", helpText = "0-oo")]
+        [EditorMarkUp("max game acc (default)", "", "0-oo")]
         public float max_game_acc__default;
-        [EditorMarkUp("min game scale (default)", units = "", helpText = "0-1")]
+        [EditorMarkUp("min game scale (default)", "", "0-1")]
         public float min_game_scale__default;
-        [EditorMarkUp("max game scale (default)", units = "", helpText = "0-1")]
+        [EditorMarkUp("max game scale (default)", "", "0-1")]
         public float max_game_scale__default;
-        [EditorMarkUp("min abs acc (default)", units = "", helpText = "0-oo")]
+        [EditorMarkUp("min abs acc (default)", "", "0-oo")]
         public float min_abs_acc__default;
-        [EditorMarkUp("max abs acc (default)", units = "", helpText = "0-oo")]
+        [EditorMarkUp("max abs acc (default)", "", "0-oo")]
         public float max_abs_acc__default;
-        [EditorMarkUp("min abs scale (default)", units = "", helpText = "0-1")]
+        [EditorMarkUp("min abs scale (default)", "", "0-1")]
         public float min_abs_scale__default;
-        [EditorMarkUp("max abs scale (default)", units = "", helpText = "0-1")]
+        [EditorMarkUp("max abs scale (default)", "", "0-1")]
         public float max_abs_scale__default;
         [EditorMarkUp("collision damage")]
         [TagReference("jpt!")]
@@ -95,7 +95,7 @@ namespace Mutation.Halo.TagGroups.Tags
 
     #region sound_globals
 
-    [TagBlockDefinition(36, 36, 0x5C, Unknown_E2 = 2, Version = 4, Maximum = 1)]
+    [TagBlockDefinition(36, 36, 0x5C, 4, 4, 1)]
     public class sound_globals_block
     {
         [TagFieldFlags(TagFieldFlags.HEKTagOnly)]
@@ -121,66 +121,66 @@ namespace Mutation.Halo.TagGroups.Tags
 
     #region ai_globals
 
-    [TagBlockDefinition(360, 484, 0x174, Version = 4, Maximum = 1)]
+    [TagBlockDefinition(360, 484, 0x174, 4, 4, 1)]
     public class ai_globals_block
     {
-        [EditorMarkUp("danger broadly facing", units = "")]
+        [EditorMarkUp("danger broadly facing")]
         public float danger_broadly_facing;
-        [EditorMarkUp("danger shooting near", units = "")]
+        [EditorMarkUp("danger shooting near")]
         public float danger_shooting_near;
-        [EditorMarkUp("danger shooting at", units = "")]
+        [EditorMarkUp("danger shooting at")]
         public float danger_shooting_at;
-        [EditorMarkUp("danger extremely close", units = "")]
+        [EditorMarkUp("danger extremely close")]
         public float danger_extremely_close;
-        [EditorMarkUp("danger shield damage", units = "")]
+        [EditorMarkUp("danger shield damage")]
         public float danger_shield_damage;
-        [EditorMarkUp("danger exetended shield damage", units = "")]
+        [EditorMarkUp("danger exetended shield damage")]
         public float danger_exetended_shield_damage;
-        [EditorMarkUp("danger body damage", units = "")]
+        [EditorMarkUp("danger body damage")]
         public float danger_body_damage;
-        [EditorMarkUp("danger extended body damage", units = "")]
+        [EditorMarkUp("danger extended body damage")]
         public float danger_extended_body_damage;
-        [EditorMarkUp("jump down", units = "wu/tick")]
+        [EditorMarkUp("jump down", "wu/tick")]
         public float jump_down;
-        [EditorMarkUp("jump step", units = "wu/tick")]
+        [EditorMarkUp("jump step", "wu/tick")]
         public float jump_step;
-        [EditorMarkUp("jump crouch", units = "wu/tick")]
+        [EditorMarkUp("jump crouch", "wu/tick")]
         public float jump_crouch;
-        [EditorMarkUp("jump stand", units = "wu/tick")]
+        [EditorMarkUp("jump stand", "wu/tick")]
         public float jump_stand;
-        [EditorMarkUp("jump storey", units = "wu/tick")]
+        [EditorMarkUp("jump storey", "wu/tick")]
         public float jump_storey;
-        [EditorMarkUp("jump tower", units = "wu/tick")]
+        [EditorMarkUp("jump tower", "wu/tick")]
         public float jump_tower;
-        [EditorMarkUp("max jump down height down", units = "wu")]
+        [EditorMarkUp("max jump down height down", "wu")]
         public float max_jump_down_height_down;
-        [EditorMarkUp("max jump down height step", units = "wu")]
+        [EditorMarkUp("max jump down height step", "wu")]
         public float max_jump_down_height_step;
-        [EditorMarkUp("max jump down height crouch", units = "wu")]
+        [EditorMarkUp("max jump down height crouch", "wu")]
         public float max_jump_down_height_crouch;
-        [EditorMarkUp("max jump down height stand", units = "wu")]
+        [EditorMarkUp("max jump down height stand", "wu")]
         public float max_jump_down_height_stand;
-        [EditorMarkUp("max jump down height storey", units = "wu")]
+        [EditorMarkUp("max jump down height storey", "wu")]
         public float max_jump_down_height_storey;
-        [EditorMarkUp("max jump down height tower", units = "wu")]
+        [EditorMarkUp("max jump down height tower", "wu")]
         public float max_jump_down_height_tower;
-        [EditorMarkUp("hoist step", units = "wus")]
+        [EditorMarkUp("hoist step", "wus")]
         public RealBounds hoist_step;
-        [EditorMarkUp("hoist crouch", units = "wus")]
+        [EditorMarkUp("hoist crouch", "wus")]
         public RealBounds hoist_crouch;
-        [EditorMarkUp("hoist stand", units = "wus")]
+        [EditorMarkUp("hoist stand", "wus")]
         public RealBounds hoist_stand;
-        [EditorMarkUp("vault step", units = "wus")]
+        [EditorMarkUp("vault step", "wus")]
         public RealBounds vault_step;
-        [EditorMarkUp("vault crouch", units = "wus")]
+        [EditorMarkUp("vault crouch", "wus")]
         public RealBounds vault_crouch;
-        [EditorMarkUp("scary target threhold", units = "", helpText = "A target of this scariness is officially considered scary (by combat dialogue, etc.)")]
+        [EditorMarkUp("scary target threhold", "", "A target of this scariness is officially considered scary (by combat dialogue, etc.)")]
         public float scary_target_threhold;
-        [EditorMarkUp("scary weapon threhold", units = "", helpText = "A weapon of this scariness is officially considered scary (by combat dialogue, etc.)")]
+        [EditorMarkUp("scary weapon threhold", "", "A weapon of this scariness is officially considered scary (by combat dialogue, etc.)")]
         public float scary_weapon_threhold;
-        [EditorMarkUp("player scariness", units = "")]
+        [EditorMarkUp("player scariness")]
         public float player_scariness;
-        [EditorMarkUp("berserking actor scariness", units = "")]
+        [EditorMarkUp("berserking actor scariness")]
         public float berserking_actor_scariness;
         [Padding(PaddingType.Padding, 4)] public byte[] _padding0 = new byte[0x4];
         [Padding(PaddingType.Padding, 4)] public byte[] _padding1 = new byte[0x4];
@@ -202,28 +202,28 @@ namespace Mutation.Halo.TagGroups.Tags
     #endregion
 
     #region ai_globals/gravemind_properties
-    [TagBlockDefinition(12, 12, 12, Version = 4, Maximum = 1)]
+    [TagBlockDefinition(12, 12, 12, 4, 4, 1)]
     public class ai_globals_gravemind_block
     {
-        [EditorMarkUp("min retreat time", units = "secs")]
+        [EditorMarkUp("min retreat time", "secs")]
         public float min_retreat_time;
-        [EditorMarkUp("ideal retreat time", units = "secs")]
+        [EditorMarkUp("ideal retreat time", "secs")]
         public float ideal_retreat_time;
-        [EditorMarkUp("max retreat time", units = "secs")]
+        [EditorMarkUp("max retreat time", "secs")]
         public float max_retreat_time;
     };
     #endregion
 
     #region game_globals/damage
 
-    [TagBlockDefinition(8, 8, 12, Version = 4, Maximum = 1)]
+    [TagBlockDefinition(8, 8, 12, 4, 4, 1)]
     public class game_globals_damage_block
     {
         [EditorMarkUp("damage groups")]
         public tag_block<damage_group_block> damage_groups = new();
     }
 
-    [TagBlockDefinition(12, 136, 16, Version = 4, Maximum = int.MaxValue)]
+    [TagBlockDefinition(12, 136, 16, 4, 4, int.MaxValue)]
     public class damage_group_block
     {
         [EditorMarkUp(EditorMarkUpFlags.BlockName, "name")]
@@ -232,10 +232,10 @@ namespace Mutation.Halo.TagGroups.Tags
         public tag_block<armor_modifier_block> armor_modifiers = new();
     }
 
-    [TagBlockDefinition(8, 132, 8, Version = 4, Maximum = int.MaxValue)]
+    [TagBlockDefinition(8, 132, 8, 4, 4, int.MaxValue)]
     public class armor_modifier_block
     {
-        [EditorMarkUp("damage multiplier", units="", helpText="")]
+        [EditorMarkUp("damage multiplier")]
         public float damage_multiplier;
         [EditorMarkUp(EditorMarkUpFlags.BlockName, "name")]
         public string_id name = string_id.None;
@@ -243,7 +243,7 @@ namespace Mutation.Halo.TagGroups.Tags
     #endregion
 
     #region custom_references
-    [Mutation.Halo.TagGroups.Attributes.TagBlockDefinition(8, 8, 16, Version = 4, Maximum = 8)]
+    [Mutation.Halo.TagGroups.Attributes.TagBlockDefinition(8, 8, 16, 4, 4, 8)]
     public class custom_references_block
     {
         [EditorMarkUp(EditorMarkUpFlags.BlockName, "custom reference")]
@@ -253,7 +253,7 @@ namespace Mutation.Halo.TagGroups.Tags
     #endregion
 
     #region sound
-    [Mutation.Halo.TagGroups.Attributes.TagBlockDefinition(8, 8, 16, Version = 4, Maximum = 2)]
+    [Mutation.Halo.TagGroups.Attributes.TagBlockDefinition(8, 8, 16, 4, 4, 2)]
     public class sound_block1
     {
         [Mutation.Halo.TagGroups.Attributes.EditorMarkUp(Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "sound (OBSOLETE)")]
@@ -263,7 +263,7 @@ namespace Mutation.Halo.TagGroups.Tags
     #endregion
 
     #region camera
-    [Mutation.Halo.TagGroups.Attributes.TagBlockDefinition(20, 20, 28, Version = 4, Maximum = 1)]
+    [Mutation.Halo.TagGroups.Attributes.TagBlockDefinition(20, 20, 28, 4, 4, 1)]
     public class camera_block
     {
         [EditorMarkUp(EditorMarkUpFlags.None, "default change pause")]

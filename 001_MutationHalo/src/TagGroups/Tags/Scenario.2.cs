@@ -2,9 +2,6 @@ using System;
 
 using Mutation.Halo.TagGroups.FieldTypes;
 using Mutation.Halo.TagGroups.Attributes;
-using Mutation.Halo.Switches;
-using Mutation.Halo.Switches.Cache2;
-using Mutation.Halo.TagGroups.Primitives;
 using Mutation.Halo.Rendering;
 
 using GameToolsDotNet.Rendering.DirectX.Misc;
@@ -16,7 +13,6 @@ using DirectX = GameToolsDotNet.Rendering.DirectX;
 using Pen = Mutation.Pen;
 using Brush = Mutation.Brush;
 using Mutation.Halo.TagGroups.Serialization;
-using Mutation.Interfaces;
 
 namespace Mutation.Halo.TagGroups.Tags
 {

@@ -9,15 +9,11 @@ using System.Drawing.Design;
 
 using Mutation.Halo.Rendering;
 using Mutation.Halo.TagGroups.Code.Rendering.scenario;
-using Mutation.Halo.TagGroups.Deserializer;
-using Mutation.Halo.TagGroups.FieldDeserializers;
-using Mutation.Halo.TagGroups.FieldSerializers;
 using Mutation.Halo.TagGroups.FieldTypes;
 using Mutation.Halo.TagGroups.Serialization;
 using Mutation.Halo.Rendering.UI.Utilities;
 using GameToolsDotNet.LocalizedStrings;
 using Mutation.Halo.TagGroups.Attributes;
-using Mutation.Halo.TagGroups.Serializer;
 
 
 using GameToolsDotNet.Rendering.Interfaces;

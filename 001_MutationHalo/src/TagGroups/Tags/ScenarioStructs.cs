@@ -15,7 +15,6 @@ using GameToolsDotNet.Rendering.DirectX.Gizmos.Polygons;
 using GameToolsDotNet.Rendering.Interfaces;
 using Mutation.Halo.Cache;
 using Mutation.Halo.Geometry;
-using Mutation.Halo.Managers;
 using Mutation.Halo.Properties;
 using Mutation.Halo.Rendering;
 using Mutation.Halo.TagGroups.Attributes;

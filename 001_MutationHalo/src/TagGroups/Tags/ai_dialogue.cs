@@ -13,30 +13,30 @@ namespace Mutation.Halo.TagGroups.Tags
 	[TagBlockDefinition(8, 8, 12, 0, 4, 1)]
 	public class ai_mission_dialogue_block : TagInstance
 	{
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "lines", extraData: "", comment: "", keywords: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "lines")]
 		public tag_block<mission_dialogue_lines_block> lines = new tag_block<mission_dialogue_lines_block>();
 	}
 
 	[TagBlockDefinition(16, 264, 20, 0, 4, 500)]
 	public class mission_dialogue_lines_block
 	{
-		[EditorMarkUp(flags: EditorMarkUpFlags.BlockName, name: "name", extraData: "", comment: "", keywords: "")]
+		[EditorMarkUp(EditorMarkUpFlags.BlockName, "name")]
 		public string_id name = (string_id)0;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "variants", extraData: "", comment: "", keywords: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "variants")]
 		public tag_block<mission_dialogue_variants_block> variants = new tag_block<mission_dialogue_variants_block>();
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "default sound effect", extraData: "", comment: "", keywords: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "default sound effect")]
 		public string_id default_sound_effect = (string_id)0;
 	}
 
 	[TagBlockDefinition(16, 264, 24, 0, 4, 10)]
 	public class mission_dialogue_variants_block
 	{
-		[EditorMarkUp(flags: EditorMarkUpFlags.BlockName, name: "variant designation", extraData: "", comment: "3-letter designation for the character^", keywords: "")]
+		[EditorMarkUp(EditorMarkUpFlags.BlockName, "variant designation", "", "3-letter designation for the character^")]
 		public string_id variant_designation = (string_id)0;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "sound", extraData: "", comment: "", keywords: "")]
-		[Attributes.TagReference(valueType: "snd!")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "sound")]
+		[Attributes.TagReference("snd!")]
 		public FieldTypes.TagReference sound = new FieldTypes.TagReference();
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "sound effect", extraData: "", comment: "", keywords: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "sound effect")]
 		public string_id sound_effect = (string_id)0;
 	}
 }

@@ -17,16 +17,16 @@ namespace Mutation.Halo.TagGroups.Tags
 		[Flags]
 		public enum b_flags : uint
 		{
-			[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "locked by human targeting", extraData: "", comment: "", keywords: "")]
+			[EditorMarkUp(EditorMarkUpFlags.None, "locked by human targeting")]
 			locked_by_human_targeting = 1 << 0,
-			[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "locked by plasma targeting", extraData: "", comment: "", keywords: "")]
+			[EditorMarkUp(EditorMarkUpFlags.None, "locked by plasma targeting")]
 			locked_by_plasma_targeting = 1 << 1,
-			[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "always locked by plasma targeting", extraData: "", comment: "", keywords: "")]
+			[EditorMarkUp(EditorMarkUpFlags.None, "always locked by plasma targeting")]
 			always_locked_by_plasma_targeting = 1 << 2,
 		}
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "flags", extraData: "", comment: "", keywords: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "flags")]
 		public b_flags flags;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "lock on distance", extraData: "", comment: "", keywords: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "lock on distance")]
 		public float lock_on_distance;
 
 		/// <summary>

@@ -14,16 +14,11 @@ using GameToolsDotNet.Rendering.Interfaces;
 
 using Mutation.Halo.TagGroups.Attributes;
 using Mutation.Halo.TagGroups.FieldTypes;
-using Mutation.Halo.Workspace;
-using Mutation.Halo.TagGroups.Collections;
 using Mutation.Halo.Debugging;
-using Mutation.Halo.Editing;
 using Mutation.Halo.Rendering;
-using Mutation.Halo.Rendering.Shaders;
 using Mutation.Halo.TagGroups.Tags;
 using Mutation.HEK;
 using Mutation.Halo.Cache.Map;
-using Mutation.Halo.IO.Partitions;
 
 namespace Mutation.Halo.TagGroups.Tags
 {

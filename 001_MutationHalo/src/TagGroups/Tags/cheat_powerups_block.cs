@@ -4,7 +4,7 @@ using Mutation.Halo.TagGroups.FieldTypes;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
-	[TagBlockDefinition(Align = 4, MaxElements = 20, Size = 16, CRC = 8, VersionedSize = null)]
+	[TagBlockDefinition(8, 8, 16, 0, 4, 20)]
 	public class cheat_powerups_block
 	{
         [EditorMarkUp(EditorMarkUpFlags.BlockName, "powerup", "", "", "")]

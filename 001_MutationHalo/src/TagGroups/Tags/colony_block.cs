@@ -15,8 +15,8 @@ namespace Mutation.Halo.TagGroups.Tags
 	/// The group is registered under tag coln with no parent and declares version 60 with an
 	/// accepted range of 60 to 76, while the block allows at most one element per tag.
 	/// </summary>
-	[TagGroupDefinition(version: 60, version_min: 60, version_max: 76, flags: 0, tag: "coln", parent_tag: "", short_name: "colony")]
-	[TagBlockDefinition(version: 60, version_min: 60, version_max: 76, flags: 0, alignment_bit: 4, maximum_element_count: 1)]
+	[TagGroupDefinition(60, 60, 76, 0, "coln", "", "colony")]
+	[TagBlockDefinition(60, 60, 76, 0, 4, 1)]
 	public class colony_block : TagInstance
 	{
 		/// <summary>
@@ -29,20 +29,20 @@ namespace Mutation.Halo.TagGroups.Tags
 			/// Bit value 1 is the only named flag; because the enum is backed by Int16, the flags
 			/// field occupies two bytes and any other bits have no named meaning.
 			/// </summary>
-			[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "unused", tooltip: "", unused0: "", unused1: "")]
+			[EditorMarkUp(EditorMarkUpFlags.None, "unused")]
 			unused = 1,
 		}
 
 		///<summary>Flags</summary>
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "flags", tooltip: "", unused0: "", unused1: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "flags")]
 		public colony_block.b_flags flags;
 
 		///<summary>Radius</summary>
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "radius", tooltip: "", unused0: "", unused1: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "radius")]
 		public RealBounds radius;
 
 		///<summary>Debug Color</summary>
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "debug color", tooltip: "", unused0: "", unused1: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "debug color")]
 		public RealColorArgb debug_color;
 
 		/// <summary>
@@ -64,13 +64,13 @@ namespace Mutation.Halo.TagGroups.Tags
 		public byte[] _padding2 = new byte[12];
 
 		///<summary>Base Map</summary>
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "base map", tooltip: "", unused0: "", unused1: "")]
-		[TagReference(group: "bitm")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "base map")]
+		[TagReference("bitm")]
 		public TagReference base_map = new TagReference();
 
 		///<summary>Detail Map</summary>
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "detail map", tooltip: "", unused0: "", unused1: "")]
-		[TagReference(group: "bitm")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "detail map")]
+		[TagReference("bitm")]
 		public TagReference detail_map = new TagReference();
 	}
 }

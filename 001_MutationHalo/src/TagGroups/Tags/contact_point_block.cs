@@ -11,7 +11,7 @@ namespace Mutation.Halo.TagGroups.Tags
 	[TagBlockDefinition(4, 128, 4, 0, 4, 3)]
 	public class contact_point_block
 	{
-		[EditorMarkUp(flags: EditorMarkUpFlags.BlockName, name: "marker name", extraData: "", comment: "", keywords: "")]
+		[EditorMarkUp(EditorMarkUpFlags.BlockName, "marker name")]
 		public string_id marker_name;
 		[Padding(PaddingType.Useless, 32)]
 		public Byte[] _padding0 = new Byte[32];

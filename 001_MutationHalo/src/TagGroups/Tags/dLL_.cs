@@ -11,16 +11,16 @@ namespace Mutation.Halo.TagGroups.Tags
 	[TagBlockDefinition(4, 4, 4, 0, 4, 200)]
 	public class dialogue_data_block
 	{
-		[EditorMarkUp(flags: EditorMarkUpFlags.ReadOnly, name: "start index (postprocess)", extraData: "", comment: "", keywords: "")]
+		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "start index (postprocess)")]
 		public Int16 start_index__postprocess;
-		[EditorMarkUp(flags: EditorMarkUpFlags.ReadOnly, name: "length (postprocess)", extraData: "", comment: "", keywords: "")]
+		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "length (postprocess)")]
 		public Int16 length__postprocess;
 	}
 
 	[TagBlockDefinition(4, 4, 4, 0, 4, 100)]
 	public class involuntary_data_block
 	{
-		[EditorMarkUp(flags: EditorMarkUpFlags.ReadOnly, name: "involuntary vocalization index", extraData: "", comment: "", keywords: "")]
+		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "involuntary vocalization index")]
 		public Int16 involuntary_vocalization_index;
 		/// <summary>
 		/// Two pad bytes bring the 16-bit index up to 4 bytes; keep the attribute count and the

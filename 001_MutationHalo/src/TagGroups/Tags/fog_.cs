@@ -23,21 +23,21 @@ namespace Mutation.Halo.TagGroups.Tags
 		public b_flags flags = 0;
 		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "priority")]
 		public short priority = 0;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "maximum density", info: "[0,1]", tooltip: "planar fog density is clamped to this value")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "maximum density", "[0,1]", "planar fog density is clamped to this value")]
 		public float maximum_density = 0.0f;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "opaque distance", info: "world units", tooltip: "the fog becomes opaque (maximum density) at this distance from the viewer")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "opaque distance", "world units", "the fog becomes opaque (maximum density) at this distance from the viewer")]
 		public float opaque_distance = 0.0f;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "opaque depth", info: "world units", tooltip: "the fog becomes opaque at this distance below fog plane")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "opaque depth", "world units", "the fog becomes opaque at this distance below fog plane")]
 		public float opaque_depth = 0.0f;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "atmospheric-planar depth", info: "world units", tooltip: "distances above fog plane where atmospheric fog supercedes planar fog and visa-versa")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "atmospheric-planar depth", "world units", "distances above fog plane where atmospheric fog supercedes planar fog and visa-versa")]
 		public RealBounds atmospheric_planar_depth;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "eye offset scale", info: "[-1,1]", tooltip: "negative numbers are bad, mmmkay?")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "eye offset scale", "[-1,1]", "negative numbers are bad, mmmkay?")]
 		public float eye_offset_scale = 0.0f;
 		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "color")]
 		public RealColorRgb color;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "environment damping factor", info: "", tooltip: "scales the surrounding background sound by this much")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "environment damping factor", "", "scales the surrounding background sound by this much")]
 		public float environment_damping_factor = 0.0f;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "background sound gain", info: "", tooltip: "scale for fog background sound")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "background sound gain", "", "scale for fog background sound")]
 		public float background_sound_gain = 0.0f;
 		public Explanation _explanationField0 = new Explanation("PLANAR FOG", info: "Please don't use these flags unless you know what you're doing! Come talk to Dana first.");
 		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "global material name")]
@@ -65,16 +65,16 @@ namespace Mutation.Halo.TagGroups.Tags
 		public tag_block<planar_fog_patchy_fog_block> patchy_fog = new tag_block<planar_fog_patchy_fog_block>();
 		public Explanation _explanationField4 = new Explanation("SOUND", info: @"");
 		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "background sound")]
-		[TagReference(groups: new[] {"lsnd"})]
+		[TagReference("lsnd")]
 		public TagReference background_sound = new TagReference();
 		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "sound environment")]
-		[TagReference(groups: new[] {"snde"})]
+		[TagReference("snde")]
 		public TagReference sound_environment = new TagReference();
 		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "enter sound")]
-		[TagReference(groups: new[] {"snd!"})]
+		[TagReference("snd!")]
 		public TagReference enter_sound = new TagReference();
 		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "exit sound")]
-		[TagReference(groups: new[] {"snd!"})]
+		[TagReference("snd!")]
 		public TagReference exit_sound = new TagReference();
 		[Padding(PaddingType.Useless, 80)]
 		public byte[] _padding8 = new byte[80];
@@ -98,11 +98,11 @@ namespace Mutation.Halo.TagGroups.Tags
 
 		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "color")]
 		public RealColorRgb color;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "density", info: "[0,1]")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "density", "[0,1]")]
 		public RealFractionBounds density;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "distance", info: "world units")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "distance", "world units")]
 		public RealBounds distance;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "min depth fraction", info: "[0,1]", tooltip: "in range (0,max_depth) world units, where patchy fog starts fading in")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "min depth fraction", "[0,1]", "in range (0,max_depth) world units, where patchy fog starts fading in")]
 		public float min_depth_fraction = 0.0f;
 		[Padding(PaddingType.Padding, 12)]
 		public byte[] _padding0 = new byte[12];
@@ -111,7 +111,7 @@ namespace Mutation.Halo.TagGroups.Tags
 		[Padding(PaddingType.Useless, 12)]
 		public byte[] _padding2 = new byte[12];
 		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "patchy fog")]
-		[TagReference(groups: new[] {"fpch"})]
+		[TagReference("fpch")]
 		public TagReference patchy_fog = new TagReference();
 
 		#endregion

@@ -16,82 +16,82 @@ namespace Mutation.Halo.TagGroups.Tags
 		[Flags]
 		public enum b_flags : Int16
 		{
-			[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "quantity message", description: "", defaultStr: "", possibleStr: "")]
+			[EditorMarkUp(EditorMarkUpFlags.None, "quantity message")]
 			quantity_message = 1 << 0
 		}
 		
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "flags", description: "", defaultStr: "", possibleStr: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "flags")]
 		public b_flags flags;
 		
 		public enum e_event : Int16
 		{
-			[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "game start", description: "", defaultStr: "", possibleStr: "")]
+			[EditorMarkUp(EditorMarkUpFlags.None, "game start")]
 			game_start = 0,
-			[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "territory control gained", description: "", defaultStr: "", possibleStr: "")]
+			[EditorMarkUp(EditorMarkUpFlags.None, "territory control gained")]
 			territory_control_gained = 1,
-			[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "territory contest lost", description: "", defaultStr: "", possibleStr: "")]
+			[EditorMarkUp(EditorMarkUpFlags.None, "territory contest lost")]
 			territory_contest_lost = 2,
-			[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "all territories cntrld", description: "", defaultStr: "", possibleStr: "")]
+			[EditorMarkUp(EditorMarkUpFlags.None, "all territories cntrld")]
 			all_territories_cntrld = 3,
-			[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "team territory ctrl gained", description: "", defaultStr: "", possibleStr: "")]
+			[EditorMarkUp(EditorMarkUpFlags.None, "team territory ctrl gained")]
 			team_territory_ctrl_gained = 4,
-			[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "team territory ctrl lost", description: "", defaultStr: "", possibleStr: "")]
+			[EditorMarkUp(EditorMarkUpFlags.None, "team territory ctrl lost")]
 			team_territory_ctrl_lost = 5,
-			[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "team all territories cntrld", description: "", defaultStr: "", possibleStr: "")]
+			[EditorMarkUp(EditorMarkUpFlags.None, "team all territories cntrld")]
 			team_all_territories_cntrld = 6
 		}
 		
-		[EditorMarkUp(flags: EditorMarkUpFlags.BlockName, name: "event", description: "", defaultStr: "", possibleStr: "")]
+		[EditorMarkUp(EditorMarkUpFlags.BlockName, "event")]
 		public e_event @event;
 		
 		public enum e_audience : Int16
 		{
-			[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "cause player", description: "", defaultStr: "", possibleStr: "")]
+			[EditorMarkUp(EditorMarkUpFlags.None, "cause player")]
 			cause_player = 0,
-			[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "cause team", description: "", defaultStr: "", possibleStr: "")]
+			[EditorMarkUp(EditorMarkUpFlags.None, "cause team")]
 			cause_team = 1,
-			[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "effect player", description: "", defaultStr: "", possibleStr: "")]
+			[EditorMarkUp(EditorMarkUpFlags.None, "effect player")]
 			effect_player = 2,
-			[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "effect team", description: "", defaultStr: "", possibleStr: "")]
+			[EditorMarkUp(EditorMarkUpFlags.None, "effect team")]
 			effect_team = 3,
-			[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "all", description: "", defaultStr: "", possibleStr: "")]
+			[EditorMarkUp(EditorMarkUpFlags.None, "all")]
 			all = 4
 		}
 		
-		[EditorMarkUp(flags: EditorMarkUpFlags.BlockName, name: "audience", description: "", defaultStr: "", possibleStr: "")]
+		[EditorMarkUp(EditorMarkUpFlags.BlockName, "audience")]
 		public e_audience audience;
 		
 		public enum e_required_field : Int16
 		{
-			[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "NONE", description: "", defaultStr: "", possibleStr: "")]
+			[EditorMarkUp(EditorMarkUpFlags.None, "NONE")]
 			none = 0,
-			[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "cause player", description: "", defaultStr: "", possibleStr: "")]
+			[EditorMarkUp(EditorMarkUpFlags.None, "cause player")]
 			cause_player = 1,
-			[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "cause team", description: "", defaultStr: "", possibleStr: "")]
+			[EditorMarkUp(EditorMarkUpFlags.None, "cause team")]
 			cause_team = 2,
-			[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "effect player", description: "", defaultStr: "", possibleStr: "")]
+			[EditorMarkUp(EditorMarkUpFlags.None, "effect player")]
 			effect_player = 3,
-			[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "effect team", description: "", defaultStr: "", possibleStr: "")]
+			[EditorMarkUp(EditorMarkUpFlags.None, "effect team")]
 			effect_team = 4
 		}
 		
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "required field", description: "", defaultStr: "", possibleStr: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "required field")]
 		public e_required_field required_field;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "excluded audience", description: "", defaultStr: "", possibleStr: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "excluded audience")]
 		public e_required_field excluded_audience;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "primary string duration", description: "seconds", defaultStr: "", possibleStr: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "primary string duration", "", "seconds")]
 		public Int32 primary_string_duration;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "sound delay (announcer only)", description: "", defaultStr: "", possibleStr: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "sound delay (announcer only)")]
 		public float sound_delay__announcer_only;
 		
 		[Flags]
 		public enum b_sound_flags : Int16
 		{
-			[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "announcer sound", description: "", defaultStr: "", possibleStr: "")]
+			[EditorMarkUp(EditorMarkUpFlags.None, "announcer sound")]
 			announcer_sound = 1 << 0
 		}
 		
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "sound flags", description: "", defaultStr: "", possibleStr: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "sound flags")]
 		public b_sound_flags sound_flags;
 		
 		[Padding(type: PaddingType.Padding, size: 2)]
@@ -100,27 +100,27 @@ namespace Mutation.Halo.TagGroups.Tags
 		public byte[] _padding1 = new byte[2];
 		[Padding(type: PaddingType.Padding, size: 2)]
 		public byte[] _padding2 = new byte[2];
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "display string", description: "", defaultStr: "", possibleStr: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "display string")]
 		public string_id display_string = (string_id)0;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "primary string", description: "", defaultStr: "", possibleStr: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "primary string")]
 		public string_id primary_string = (string_id)0;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "plural display string", description: "", defaultStr: "", possibleStr: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "plural display string")]
 		public string_id plural_display_string = (string_id)0;
 		[Padding(type: PaddingType.Padding, size: 28)]
 		public byte[] _padding3 = new byte[28];
 		[Padding(type: PaddingType.Padding, size: 2)]
 		public byte[] _padding4 = new byte[2];
-		[EditorMarkUp(flags: EditorMarkUpFlags.BlockName, name: "sound", description: "", defaultStr: "", possibleStr: "")]
-		[TagReference(groupTags: "snd!")]
+		[EditorMarkUp(EditorMarkUpFlags.BlockName, "sound")]
+		[TagReference("snd!")]
 		public TagReference sound = new TagReference();
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "extra sounds", description: "", defaultStr: "", possibleStr: "")]
-		[TagStruct(name: "masd")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "extra sounds")]
+		[TagStruct("masd")]
 		public sound_response_extra_sounds_struct_block extra_sounds = new sound_response_extra_sounds_struct_block();
 		[Padding(type: PaddingType.Padding, size: 4)]
 		public byte[] _padding5 = new byte[4];
 		[Padding(type: PaddingType.Padding, size: 16)]
 		public byte[] _padding6 = new byte[16];
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "sound permutations", description: "", defaultStr: "", possibleStr: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "sound permutations")]
 		public tag_block<sound_response_definition_block> sound_permutations = new tag_block<sound_response_definition_block>();
 	}
 }

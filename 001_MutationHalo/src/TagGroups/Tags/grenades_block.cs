@@ -4,7 +4,7 @@ using Mutation.Halo.TagGroups.FieldTypes;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
-	[TagBlockDefinition(Align = 4, MaxElements = 2, Size = 68, CRC = 44, VersionedSize = null)]
+	[TagBlockDefinition(44, 44, 68, 0, 4, 2)]
 	public class grenades_block
 	{
         [EditorMarkUp(EditorMarkUpFlags.None, "maximum count", "", "", "")]

@@ -112,33 +112,21 @@ namespace Mutation.Halo.TagGroups.Tags
 		public float total_damage_threshold;
 		public Mutation.Halo.TagGroups.FieldTypes.Explanation _explanationField0 = new Mutation.Halo.TagGroups.FieldTypes.Explanation("Constraint damage type", "* if you specify a constraint group name (see lower section of this block)\n  you can specify a constraint damage\n* loosening a constraint takes it out of the rigid state - activates it\n* destroying a constraint sets the attached body free");
 		public Mutation.Halo.TagGroups.FieldTypes.Explanation _explanationField1 = new Mutation.Halo.TagGroups.FieldTypes.Explanation("Damage response flags", "* kills object: when the response fires the object dies regardless of its current health\n* inhibits <x>: from halo 1 - disallows basic behaviors for a unit\n* forces drop weapon: from halo 1 - makes the unit drop its current weapon\n* kills weapon <x> trigger: destroys the <x> trigger on the unit's current weapon\n* destroys object: when the response fires the object is destroyed");
-		[Mutation.Halo.TagGroups.Attributes.TagReference(new string[]
-		{
-			"effe"
-		})]
+		[Mutation.Halo.TagGroups.Attributes.TagReference("effe")]
 		[Mutation.Halo.TagGroups.Attributes.EditorMarkUp(Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "transition effect", "", "", "")]
 		public Mutation.Halo.TagGroups.FieldTypes.TagReference transition_effect = new Mutation.Halo.TagGroups.FieldTypes.TagReference();
 		[Mutation.Halo.TagGroups.Attributes.EditorMarkUp(Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "damage effect", "", "", "")]
-		[Mutation.Halo.TagGroups.Attributes.TagStruct(new string[]
-		{
-			"ires"
-		})]
+		[Mutation.Halo.TagGroups.Attributes.TagStruct("ires")]
 		public instantaneous_response_damage_effect_struct_block damage_effect = new instantaneous_response_damage_effect_struct_block();
 		[Mutation.Halo.TagGroups.Attributes.EditorMarkUp(Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "region", "", "", "")]
 		public Mutation.Halo.TagGroups.FieldTypes.string_id region = (Mutation.Halo.TagGroups.FieldTypes.string_id)0;
 		[Mutation.Halo.TagGroups.Attributes.EditorMarkUp(Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "effect marker name", "", "", "")]
 		public Mutation.Halo.TagGroups.FieldTypes.string_id effect_marker_name = (Mutation.Halo.TagGroups.FieldTypes.string_id)0;
 		[Mutation.Halo.TagGroups.Attributes.EditorMarkUp(Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "damage effect marker", "", "", "")]
-		[Mutation.Halo.TagGroups.Attributes.TagStruct(new string[]
-		{
-			"irem"
-		})]
+		[Mutation.Halo.TagGroups.Attributes.TagStruct("irem")]
 		public instantaneous_response_damage_effect_marker_struct_block damage_effect_marker = new instantaneous_response_damage_effect_marker_struct_block();
 		public Mutation.Halo.TagGroups.FieldTypes.Explanation _explanationField2 = new Mutation.Halo.TagGroups.FieldTypes.Explanation("Response delay", "If desired, you can specify a delay until the response fires.This delay is pre-empted if another timed response for the same section fires.The delay effect plays while the timer is counting down");
-		[Mutation.Halo.TagGroups.Attributes.TagReference(new string[]
-		{
-			"effe"
-		})]
+		[Mutation.Halo.TagGroups.Attributes.TagReference("effe")]
 		[Mutation.Halo.TagGroups.Attributes.EditorMarkUp(Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "delay effect", "", "", "")]
 		public Mutation.Halo.TagGroups.FieldTypes.TagReference delay_effect = new Mutation.Halo.TagGroups.FieldTypes.TagReference();
 		[Mutation.Halo.TagGroups.Attributes.EditorMarkUp(Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "delay effect marker name", "", "", "")]
@@ -159,10 +147,7 @@ namespace Mutation.Halo.TagGroups.Tags
 	public class instantaneous_response_damage_effect_struct_block
 	{
 		[Mutation.Halo.TagGroups.Attributes.EditorMarkUp(Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "transition damage effect", "", "", "")]
-		[Mutation.Halo.TagGroups.Attributes.TagReference(new string[]
-		{
-			"jpt!"
-		})]
+		[Mutation.Halo.TagGroups.Attributes.TagReference("jpt!")]
 		public Mutation.Halo.TagGroups.FieldTypes.TagReference transition_damage_effect = new Mutation.Halo.TagGroups.FieldTypes.TagReference();
 	}
 	[Mutation.Halo.TagGroups.Attributes.TagBlockDefinition(4, 128, 4, 1, 4, 1)]
@@ -226,10 +211,7 @@ namespace Mutation.Halo.TagGroups.Tags
 		[Mutation.Halo.TagGroups.Attributes.BlockIndex("model_variant_block", null, null)]
 		[Mutation.Halo.TagGroups.Attributes.EditorMarkUp(Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "variant", "", "the target will only appear with this variant", "")]
 		public short variant = -1;
-		[Mutation.Halo.TagGroups.Attributes.TagStruct(new string[]
-		{
-			"MTLO"
-		})]
+		[Mutation.Halo.TagGroups.Attributes.TagStruct("MTLO")]
 		[Mutation.Halo.TagGroups.Attributes.EditorMarkUp(Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "lock-on data", "", "", "")]
 		public model_target_lock_on_data_struct_block lock_on_data = new model_target_lock_on_data_struct_block();
 	}

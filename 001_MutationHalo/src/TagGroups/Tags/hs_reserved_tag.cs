@@ -3,7 +3,6 @@ using System;
 using Mutation.Halo.TagGroups.Attributes;
 using Mutation.Halo.TagGroups.FieldTypes;
 using Mutation.Halo.TagGroups.Interface;
-using Mutation.Halo.TagGroups.Parser;
 
 namespace Mutation.Halo.TagGroups.Tags
 {

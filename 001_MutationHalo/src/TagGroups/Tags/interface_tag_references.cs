@@ -4,7 +4,7 @@ using Mutation.Halo.TagGroups.FieldTypes;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
-	[TagBlockDefinition(Align = 4, MaxElements = 1, Size = 304, CRC = 152, VersionedSize = 152)]
+	[TagBlockDefinition(152, 152, 304, 0, 4, 1)]
 	public class interface_tag_references
 	{
         [EditorMarkUp(EditorMarkUpFlags.Advanced, "obsolete1", "", "", "")]

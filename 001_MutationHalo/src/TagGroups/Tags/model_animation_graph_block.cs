@@ -18,7 +18,7 @@ using Mutation.Halo.TagGroups.Serialization;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
-	[TagGroupDefinition(188u, 196u, 236u, 0, "jmad", "", "model_animation_graph")]
+	[TagGroupDefinition(188, 196, 236, 0, "jmad", "", "model_animation_graph")]
 	[TagBlockDefinition(188u, 196u, 236u, 0, 4u, 1u)]
 	public partial class model_animation_graph_block : TagInstance, IRenderable, IRawDataOwner
 	{

@@ -13,29 +13,29 @@ namespace Mutation.Halo.TagGroups.Tags
 	public class multiplayer_constants_block
 	{
 		
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "maximum random spawn bias", description: "", defaultStr: "", possibleStr: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "maximum random spawn bias")]
 		public float maximum_random_spawn_bias;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "teleporter recharge time", description: "seconds", defaultStr: "", possibleStr: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "teleporter recharge time", "", "seconds")]
 		public float teleporter_recharge_time;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "grenade danger weight", description: "", defaultStr: "", possibleStr: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "grenade danger weight")]
 		public float grenade_danger_weight;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "grenade danger inner radius", description: "", defaultStr: "", possibleStr: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "grenade danger inner radius")]
 		public float grenade_danger_inner_radius;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "grenade danger outer radius", description: "", defaultStr: "", possibleStr: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "grenade danger outer radius")]
 		public float grenade_danger_outer_radius;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "grenade danger lead time", description: "seconds", defaultStr: "", possibleStr: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "grenade danger lead time", "", "seconds")]
 		public float grenade_danger_lead_time;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "vehicle danger min speed", description: "wu/sec", defaultStr: "", possibleStr: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "vehicle danger min speed", "", "wu/sec")]
 		public float vehicle_danger_min_speed;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "vehicle danger weight", description: "", defaultStr: "", possibleStr: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "vehicle danger weight")]
 		public float vehicle_danger_weight;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "vehicle danger radius", description: "", defaultStr: "", possibleStr: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "vehicle danger radius")]
 		public float vehicle_danger_radius;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "vehicle danger lead time", description: "seconds", defaultStr: "", possibleStr: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "vehicle danger lead time", "", "seconds")]
 		public float vehicle_danger_lead_time;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "vehicle nearby player dist", description: "", defaultStr: "how nearby a player is to count a vehicle as 'occupied'", possibleStr: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "vehicle nearby player dist", "", "how nearby a player is to count a vehicle as 'occupied'")]
 		public float vehicle_nearby_player_dist;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "flag reset stop distance", description: "", defaultStr: "", possibleStr: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "flag reset stop distance")]
 		public float flag_reset_stop_distance;
 		[Padding(type: PaddingType.Padding, size: 84)]
 		public byte[] _padding0 = new byte[84];
@@ -43,23 +43,23 @@ namespace Mutation.Halo.TagGroups.Tags
 		public byte[] _padding1 = new byte[32];
 		[Padding(type: PaddingType.Padding, size: 32)]
 		public byte[] _padding2 = new byte[32];
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "hill shader", description: "", defaultStr: "", possibleStr: "")]
-		[TagReference(groupTags: "shad")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "hill shader")]
+		[TagReference("shad")]
 		public TagReference hill_shader = new TagReference();
 		[Padding(type: PaddingType.Padding, size: 16)]
 		public byte[] _padding3 = new byte[16];
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "bomb explode effect", description: "", defaultStr: "", possibleStr: "")]
-		[TagReference(groupTags: "effe")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "bomb explode effect")]
+		[TagReference("effe")]
 		public TagReference bomb_explode_effect = new TagReference();
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "bomb explode dmg effect", description: "", defaultStr: "", possibleStr: "")]
-		[TagReference(groupTags: "jpt!")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "bomb explode dmg effect")]
+		[TagReference("jpt!")]
 		public TagReference bomb_explode_dmg_effect = new TagReference();
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "bomb defuse effect", description: "", defaultStr: "", possibleStr: "")]
-		[TagReference(groupTags: "effe")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "bomb defuse effect")]
+		[TagReference("effe")]
 		public TagReference bomb_defuse_effect = new TagReference();
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "bomb defusal string", description: "", defaultStr: "", possibleStr: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "bomb defusal string")]
 		public string_id bomb_defusal_string = (string_id)0;
-		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "blocked teleporter string", description: "", defaultStr: "", possibleStr: "")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "blocked teleporter string")]
 		public string_id blocked_teleporter_string = (string_id)0;
 		[Padding(type: PaddingType.Padding, size: 4)]
 		public byte[] _padding4 = new byte[4];

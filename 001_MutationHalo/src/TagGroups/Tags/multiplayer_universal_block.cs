@@ -1,8 +1,5 @@
 using Mutation.Halo.TagGroups.Attributes;
 using Mutation.Halo.TagGroups.FieldTypes;
-using Mutation.Halo.TagGroups.BlockFieldTypes;
-using Mutation.Halo.TagGroups.Enums;
-using Mutation.Halo.TagGroups.RawFieldTypes;
 using System.Windows.Forms;
 
 namespace Mutation.Halo.TagGroups.Tags

@@ -13,66 +13,66 @@ namespace Mutation.Halo.TagGroups.Tags
 	[TagBlockDefinition(60, 60, 64, 0, 4, 256)]
 	public class bitmap_group_sequence_block
 	{
-		[EditorMarkUp(flags: EditorMarkUpFlags.BlockName, name: "name", extraData: "", comment: "", keywords: "")]
+		[EditorMarkUp(EditorMarkUpFlags.BlockName, "name")]
 		public String32 name;
-		[EditorMarkUp(flags: EditorMarkUpFlags.ReadOnly, name: "first bitmap index", extraData: "", comment: "", keywords: "")]
+		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "first bitmap index")]
 		public Int16 first_bitmap_index;
-		[EditorMarkUp(flags: EditorMarkUpFlags.ReadOnly, name: "bitmap count", extraData: "", comment: "", keywords: "")]
+		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "bitmap count")]
 		public Int16 bitmap_count;
 
 		/// <summary>
 		/// Sixteen pad bytes sit between the count and the sprite list; the attribute count and the
 		/// array length must match so the layout stays aligned.
 		/// </summary>
-		[Padding(PaddingType.Padding, bytes: 16)]
+		[Padding(PaddingType.Padding, 16)]
 		public Byte[] _padding0 = new Byte[16];
-		[EditorMarkUp(flags: EditorMarkUpFlags.ReadOnly, name: "sprites", extraData: "", comment: "", keywords: "")]
+		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "sprites")]
 		public tag_block<bitmap_group_sprite_block> sprites = new tag_block<bitmap_group_sprite_block>();
 	}
 
 	[TagBlockDefinition(32, 32, 32, 0, 4, 64)]
 	public class bitmap_group_sprite_block
 	{
-		[EditorMarkUp(flags: EditorMarkUpFlags.ReadOnly, name: "bitmap index", extraData: "", comment: "", keywords: "")]
+		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "bitmap index")]
 		public Int16 bitmap_index;
 
-		[EditorMarkUp(flags: EditorMarkUpFlags.ReadOnly, name: "left", extraData: "", comment: "", keywords: "")]
+		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "left")]
 		public float left;
-		[EditorMarkUp(flags: EditorMarkUpFlags.ReadOnly, name: "right", extraData: "", comment: "", keywords: "")]
+		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "right")]
 		public float right;
-		[EditorMarkUp(flags: EditorMarkUpFlags.ReadOnly, name: "top", extraData: "", comment: "", keywords: "")]
+		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "top")]
 		public float top;
-		[EditorMarkUp(flags: EditorMarkUpFlags.ReadOnly, name: "bottom", extraData: "", comment: "", keywords: "")]
+		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "bottom")]
 		public float bottom;
 
-		[EditorMarkUp(flags: EditorMarkUpFlags.ReadOnly, name: "registration point", extraData: "", comment: "", keywords: "")]
+		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "registration point")]
 		public RealPoint2d registration_point;
 
 		/// <summary>
 		/// The two pads, 2 and 4 bytes, are kept as separate entries; together with the 2-byte
 		/// index and four 4-byte floats they account for 24 of the block's bytes.
 		/// </summary>
-		[Padding(PaddingType.Padding, bytes: 2)]
+		[Padding(PaddingType.Padding, 2)]
 		public Byte[] _padding0 = new Byte[2];
-		[Padding(PaddingType.Padding, bytes: 4)]
+		[Padding(PaddingType.Padding, 4)]
 		public Byte[] _padding1 = new Byte[4];
 	}
 
 	[TagBlockDefinition(20, 20, 24, 0, 4, 1)]
 	public class bitmap_native_info_struct_block
 	{
-		[EditorMarkUp(flags: EditorMarkUpFlags.ReadOnly, name: "native size", extraData: "", comment: "", keywords: "")]
+		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "native size")]
 		public Int32 native_size;
-		[EditorMarkUp(flags: EditorMarkUpFlags.ReadOnly, name: "tile mode", extraData: "", comment: "", keywords: "")]
+		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "tile mode")]
 		public Int32 tile_mode;
-		[EditorMarkUp(flags: EditorMarkUpFlags.ReadOnly, name: "native mipmap info", extraData: "", comment: "", keywords: "")]
+		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "native mipmap info")]
 		public tag_block<bitmap_native_mipmap_info_block> native_mipmap_info = new tag_block<bitmap_native_mipmap_info_block>();
 
 		/// <summary>
 		/// Four trailing pad bytes end the record; as with every pad here, its attribute size and
 		/// array length must agree.
 		/// </summary>
-		[Padding(PaddingType.Padding, bytes: 4)]
+		[Padding(PaddingType.Padding, 4)]
 		public Byte[] _padding0 = new Byte[4];
 	}
 }

@@ -4,7 +4,7 @@ using Mutation.Halo.TagGroups.FieldTypes;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
-	[TagBlockDefinition(cSize: 136, entriesOffset: 12, maxEntryCount: 255, minEntryCount: 0, maximumAlignment: 4, version: 12)]
+	[TagBlockDefinition(12, 136, 12, 0, 4, 255)]
 	public class nodes_block
 	{
 		[EditorMarkUp(EditorMarkUpFlags.None, "flags", "", "", "")]

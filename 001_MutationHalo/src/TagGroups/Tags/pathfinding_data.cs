@@ -3,7 +3,6 @@ using Mutation.Halo.TagGroups.Enums;
 using Mutation.Halo.TagGroups.FieldTypes;
 using Mutation.Halo.TagGroups.Tags;
 using Mutation.Halo.TagGroups.Code;
-using Mutation.Halo.TagGroups.Definitions;
 using Mutation.Halo.TagGroups.Code.Misc;
 
 namespace Mutation.Halo.TagGroups.Tags

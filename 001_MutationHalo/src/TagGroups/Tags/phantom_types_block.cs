@@ -4,7 +4,7 @@ using Mutation.Halo.TagGroups.FieldTypes;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
-	[TagBlockDefinition(cSize: 352, entriesOffset: 104, maxEntryCount: 16, minEntryCount: 1, maximumAlignment: 4, version: 104)]
+	[TagBlockDefinition(104, 352, 104, 1, 4, 16)]
 	public class phantom_types_block
 	{
 		[EditorMarkUp(EditorMarkUpFlags.None, "flags", "", "", "")]

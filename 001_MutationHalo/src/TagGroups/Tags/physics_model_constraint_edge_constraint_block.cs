@@ -3,7 +3,7 @@ using Mutation.Halo.TagGroups.Attributes;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
-	[TagBlockDefinition(cSize: 12, entriesOffset: 12, maxEntryCount: 64, minEntryCount: 0, maximumAlignment: 4, version: 12)]
+	[TagBlockDefinition(12, 12, 12, 0, 4, 64)]
 	public class physics_model_constraint_edge_constraint_block
 	{
 		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "type", "", "", "")]

@@ -3,7 +3,7 @@ using Mutation.Halo.TagGroups.FieldTypes;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
-	[TagBlockDefinition(cSize: 272, entriesOffset: 24, maxEntryCount: 4096, minEntryCount: 0, maximumAlignment: 4, version: 28)]
+	[TagBlockDefinition(24, 272, 28, 0, 4, 4096)]
 	public class physics_model_node_constraint_edge_block
 	{
 		[Padding(PaddingType.Padding, 4)]

@@ -4,7 +4,7 @@ using Mutation.Halo.TagGroups.FieldTypes;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
-	[TagBlockDefinition(Align = 4, MaxElements = 1, Size = 428, CRC = 264, VersionedSize = 264)]
+	[TagBlockDefinition(264, 264, 428, 0, 4, 1)]
 	public class rasterizer_data_block
 	{
         [System.Flags]

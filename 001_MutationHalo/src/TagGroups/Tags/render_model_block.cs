@@ -19,7 +19,6 @@ using GameToolsDotNet.IO;
 using GameToolsDotNet.Rendering.DirectX.Misc;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using ViridiX.Mason;
 using Mutation.Halo.Debugging;
 
 namespace Mutation.Halo.TagGroups.Tags

@@ -1,8 +1,5 @@
-using Mutation.Halo.TagGroups.Primitives;
 using Mutation.Halo.TagGroups.Attributes;
 using Mutation.Halo.TagGroups.FieldTypes;
-using Mutation.Halo.TagGroups.FieldTypes.PhysicsModelEnums;
-using Mutation.Halo.TagGroups.Enums;
 
 namespace Mutation.Halo.TagGroups.Tags
 {

@@ -6,8 +6,6 @@ using SharpDX;
 using SharpDX.Mathematics.Interop;
 using Mutation.Halo.TagGroups.Attributes;
 using Mutation.Halo.TagGroups.FieldTypes;
-using Mutation.Halo.TagGroups.Misc;
-using Mutation.Halo.Misc;
 
 namespace Mutation.Halo.TagGroups.Tags
 {

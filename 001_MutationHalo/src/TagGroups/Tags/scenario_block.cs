@@ -10,8 +10,6 @@ using GameToolsDotNet.Rendering.DirectX.Misc;
 using GameToolsDotNet.Rendering.DirectX.RenderData;
 using Mutation.Halo.Utilities;
 using Mutation.Halo.TagGroups.Serialization;
-using Mutation.Halo.TagGroups.Layouts;
-using Mutation.Halo.TagGroups.TextureInterop;
 using Mutation.Halo.Cache;
 using Mutation.Halo.Debugging;
 using SharpDX;
@@ -19,10 +17,7 @@ using SharpDX;
 using Mutation.Halo.TagGroups.FieldTypes;
 using Mutation.Halo.TagGroups.Attributes;
 using Mutation.Halo.Geometry;
-using Mutation.Halo.TagGroups.Code.Animation;
 using Mutation.Halo.TagGroups.Code.Misc;
-using Mutation.Halo.TagGroups.Code.Structure;
-using Mutation.Halo.Cache.CacheFiles;
 
 namespace Mutation.Halo.TagGroups.Tags
 {

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using Mutation;
 using Mutation.Halo;
 using Mutation.Halo.TagGroups.FieldTypes;
-using Mutation.Halo.TagGroups.FieldSets;
 using Mutation.Halo.TagGroups.Attributes;
 
 namespace Mutation.Halo.TagGroups.Tags

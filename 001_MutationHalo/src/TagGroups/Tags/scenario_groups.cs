@@ -8,7 +8,6 @@ using Mutation.Halo.TagGroups.Serialization;
 using Mutation.Halo.TagGroups.FieldTypes;
 using Mutation.Halo.TagGroups.Attributes;
 using SharpDX.Direct3D11;
-using Mutation.Halo.Memory;
 using Mutation.Halo.Rendering;
 using Mutation.Halo.Properties;
 using Mutation.Halo.Debugging;
@@ -17,9 +16,6 @@ using SharpDX;
 using GameToolsDotNet.Rendering.DirectX;
 using SharpDX.Mathematics.Interop;
 using GameToolsDotNet.Rendering.DirectX.Misc;
-using Mutation.Halo.Shaders;
-using Mutation.Halo.Rendering.Kernel;
-using Mutation.Halo.TagGroups.Debugging;
 using GameToolsDotNet.Rendering.Interfaces;
 
 namespace Mutation.Halo.TagGroups.Tags
@@ -256,13 +252,13 @@ namespace Mutation.Halo.TagGroups.Tags
         [BlockIndex("scenario_object_names_block")]
         public short name = -1;
         [EditorMarkUp(EditorMarkUpFlags.None, "object data")]
-        [TagStruct(Group = "sobj")]
+        [TagStruct("sobj")]
         public scenario_object_datum_struct_block object_data = new scenario_object_datum_struct_block();
         [EditorMarkUp(EditorMarkUpFlags.None, "permutation data")]
-        [TagStruct(Group = "sper")]
+        [TagStruct("sper")]
         public scenario_object_permutation_struct_block permutation_data = new scenario_object_permutation_struct_block();
         [EditorMarkUp(EditorMarkUpFlags.None, "scenery data")]
-        [TagStruct(Group = "sct3")]
+        [TagStruct("sct3")]
         public scenario_scenery_datum_struct_v4_block scenery_data = new scenario_scenery_datum_struct_v4_block();
 
 

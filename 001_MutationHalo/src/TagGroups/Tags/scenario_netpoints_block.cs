@@ -2,7 +2,6 @@ using GameToolsDotNet.Rendering.DirectX;
 using GameToolsDotNet.Rendering.DirectX.Misc;
 using GameToolsDotNet.Rendering.Interfaces;
 using Mutation.Halo.Geometry.Shaders;
-using Mutation.Halo.NonTagDefinitions;
 using Mutation.Halo.Rendering;
 using Mutation.Halo.TagGroups.Attributes;
 using Mutation.Halo.TagGroups.FieldTypes;

@@ -1,7 +1,6 @@
 using Mutation;
 using Mutation.Halo;
 using Mutation.Halo.TagGroups.FieldTypes;
-using Mutation.Halo.TagGroups.FieldSets;
 using Mutation.Halo.TagGroups.Attributes;
 
 namespace Mutation.Halo.TagGroups.Tags

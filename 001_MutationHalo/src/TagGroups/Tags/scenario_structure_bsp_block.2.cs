@@ -16,9 +16,7 @@ using GameToolsDotNet.Rendering.Vertices;
 using Mutation.Halo.Geometry;
 using Mutation.Halo.Geometry.Shaders;
 using Mutation.Halo.Rendering;
-using Mutation.Halo.Rendering.Shaders;
 using Mutation.Halo.TagGroups.Attributes;
-using Mutation.Halo.TagGroups.Definition;
 using Mutation.Halo.TagGroups.Serialization;
 using Mutation.Halo.TagGroups.FieldTypes;
 
@@ -36,7 +34,6 @@ using Dx11Buffer = global::SharpDX.Direct3D11.Buffer;
 using Dx11PrimitiveTopology = global::SharpDX.Direct3D.PrimitiveTopology;
 using ResourceUsage = global::SharpDX.Direct3D11.ResourceUsage;
 using Mutation.Halo.Utilities;
-using Mutation.Halo.Geometry.Plugins;
 
 namespace Mutation.Halo.TagGroups.Tags
 {

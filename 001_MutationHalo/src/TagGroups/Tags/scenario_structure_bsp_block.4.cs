@@ -17,11 +17,6 @@ namespace Mutation.Halo.TagGroups.Tags
     using GameToolsDotNet.Rendering.Interfaces;
     using GameToolsDotNet.Rendering.DirectX.Shaders;
     using Mutation.Halo.Geometry.Shaders;
-    using Mutation.HEK.Shaders;
-    using Mutation.Halo.Geometry.Shaders.ShaderModel5;
-    using Mutation.Halo.Geometry.Shaders.ShaderModel3;
-    using Mutation.Halo.Geometry.Models;
-    using Mutation.HEK.Projects;
     using SharpDX;
     using GameToolsDotNet;
     using GameToolsDotNet.Rendering.DirectX;

@@ -6,7 +6,6 @@
  */
 using Mutation.Halo.TagGroups.Attributes;
 using Mutation.Halo.TagGroups.FieldTypes;
-using Mutation.Halo.TagGroups.Groups;
 using System;
 
 namespace Mutation.Halo.TagGroups.Tags

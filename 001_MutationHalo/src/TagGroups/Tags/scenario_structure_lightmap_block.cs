@@ -6,7 +6,6 @@ using Mutation.Halo.Cache.Map;
 using Mutation.Halo.Geometry;
 using Mutation.Halo.TagGroups.Attributes;
 using Mutation.Halo.TagGroups.FieldTypes;
-using Mutation.Halo.TagGroups.SPECIAL;
 using Mutation.Halo.TagGroups.Serialization;
 using SharpDX.Direct3D11;
 using System;
@@ -18,7 +17,7 @@ using EngineVersion = Mutation.Halo.TagGroups.Attributes.EngineVersion;
 namespace Mutation.Halo.TagGroups.Tags
 {
 	[TagGroupDefinition(260, 260, 268, 0, "ltmp", "", "scenario_structure_lightmap")]
-	[TagBlockDefinition(260, 260, 268, 0, 4, BlockAlignment = 1)]
+	[TagBlockDefinition(260, 260, 268, 0, 4, 1)]
 	public class scenario_structure_lightmap_block
 		: TagInstance, IRawDataOwner, IRenderable
 	{
@@ -246,19 +245,19 @@ namespace Mutation.Halo.TagGroups.Tags
 			"LIGHTPROBE INTERPOLATION OVERIDE(speed): " +
 			"overide the default sampling behavior");
 
-		[Padding(PaddingType.Padding, Length = 72)]
+		[Padding(PaddingType.Padding, 72)]
 		public byte[] _padding0 = new byte[72];
 		
 		[EditorMarkUp(EditorMarkUpFlags.None, "lightmap groups", "", "", "")]
 		public tag_block<structure_lightmap_group_block> lightmap_groups = new tag_block<structure_lightmap_group_block>();
 
-		[Padding(PaddingType.Padding, Length = 12)]
+		[Padding(PaddingType.Padding, 12)]
 		public byte[] _padding1 = new byte[12];
 
 		[EditorMarkUp(EditorMarkUpFlags.None | EditorMarkUpFlags.ReadOnly, "errors", "", "", "")]
 		public tag_block<global_error_report_categories_block> errors = new tag_block<global_error_report_categories_block>();
 
-		[Padding(PaddingType.Padding, Length = 104)]
+		[Padding(PaddingType.Padding, 104)]
 		public byte[] _padding2 = new byte[104];
 		
 		//

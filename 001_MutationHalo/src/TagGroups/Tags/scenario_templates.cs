@@ -8,7 +8,6 @@
  */
 using Mutation.Halo.TagGroups.Attributes;
 using Mutation.Halo.TagGroups.FieldTypes;
-using Mutation.Halo.TagGroups.Groups;
 using System;
 using System.Linq;
 
@@ -260,7 +259,7 @@ namespace Mutation.Halo.TagGroups.Tags
 		/// The [0,1] range is passed to the editor markup only as field information; nothing here
 		/// clamps the float, so 1.5 is stored as given.
 		/// </summary>
-		[EditorMarkUp(EditorMarkUpFlags.None, "body vitality", fieldInformation: "[0,1]")]
+		[EditorMarkUp(EditorMarkUpFlags.None, "body vitality", "[0,1]")]
 		public float body_vitality;
 
 		[EditorMarkUp(EditorMarkUpFlags.None, "flags")]

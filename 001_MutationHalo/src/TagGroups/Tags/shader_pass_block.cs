@@ -6,9 +6,7 @@ using Mutation.Halo.Debugging;
 using Mutation.Halo.Rendering;
 using Mutation.Halo.TagGroups.Attributes;
 using Mutation.Halo.TagGroups.Code.Rendering.shaders.JIT;
-using Mutation.Halo.TagGroups.Exceptions;
 using Mutation.Halo.TagGroups.FieldTypes;
-using Mutation.Halo.TagGroups.FieldTypes.ReferenceTypes;
 using SharpDX.Direct3D;
 using SharpDX.Direct3D11;
 using SharpDX.DXGI;
@@ -22,8 +20,8 @@ using System.Reflection;
 
 namespace Mutation.Halo.TagGroups.Tags;
 
-[TagGroupDefinition("spas", Version = 0, VersionSet = 36, VersionSetBuild = 36, VersionSetRevision = 60, MagicValue = "shader_pass")]
-[TagBlockDefinition(Size = 0x4, Alignment = 0x1, Version = 0, VersionSet = 36, VersionSetBuild = 36, VersionSetRevision = 60)]
+[TagGroupDefinition(36, 36, 60, 0, "spas", "", "shader_pass")]
+[TagBlockDefinition(36, 36, 60, 0, 0x4, 0x1)]
 public class shader_pass_block : TagInstance, IRenderable
 {
     [TagFieldFlags(TagFieldFlags.NonTagField)]

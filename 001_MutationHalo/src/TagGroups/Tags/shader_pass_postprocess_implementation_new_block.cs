@@ -4,7 +4,6 @@ using System.Text;
 
 using Mutation.Halo.TagGroups.Attributes;
 using Mutation.Halo.TagGroups.FieldTypes;
-using Mutation.Halo.TagGroups.Misc;
 
 using SharpDX;
 using SharpDX.Mathematics.Interop;

@@ -12,11 +12,11 @@ using System;
 namespace Mutation.Halo.TagGroups.Tags
 {
 	/// <summary>
-	/// The positional TagBlockDefinition repeats the group, parent and grouping numbers and the
-	/// flags given by name in TagGroupDefinition, so when either attribute is edited the other
+	/// The TagBlockDefinition repeats the three sizes and the version given in
+	/// TagGroupDefinition, so when either attribute is edited the other
 	/// should be changed to match.
 	/// </summary>
-	[global::Mutation.Halo.TagGroups.Attributes.TagGroupDefinition(group_tag = 28, parent_tag = 152, grouping_tag = 40, flags = 1, ShortName = "<fx>", Description = "", DisplayName = "sound_effect_template")]
+	[global::Mutation.Halo.TagGroups.Attributes.TagGroupDefinition(28, 152, 40, 1, "<fx>", "", "sound_effect_template")]
 	[global::Mutation.Halo.TagGroups.Attributes.TagBlockDefinition(28, 152, 40, 1, 4, 1)]
 	public class sound_effect_template_block : TagInstance
 	{
@@ -24,27 +24,27 @@ namespace Mutation.Halo.TagGroups.Tags
 		/// Starts at string_id zero through an explicit cast from int. Every string_id field in
 		/// this file is initialized the same way.
 		/// </summary>
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "input effect name", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "input effect name")]
 		public global::Mutation.Halo.TagGroups.FieldTypes.string_id input_effect_name = (global::Mutation.Halo.TagGroups.FieldTypes.string_id)0;
 
 		/// <summary>
 		/// Each element of this list carries its own flags, DSP effect name and parameter list, so
 		/// parameters belong to a single template and not to the tag as a whole.
 		/// </summary>
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "template collection", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "template collection")]
 		public global::Mutation.Halo.TagGroups.FieldTypes.tag_block<sound_effect_templates_block> template_collection = new global::Mutation.Halo.TagGroups.FieldTypes.tag_block<sound_effect_templates_block>();
 
 		/// <summary>
 		/// Each element pairs a time period and a DSP effect name with one mapping function.
 		/// </summary>
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "additional sound inputs", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "additional sound inputs")]
 		public global::Mutation.Halo.TagGroups.FieldTypes.tag_block<sound_effect_template_additional_sound_input_block> additional_sound_inputs = new global::Mutation.Halo.TagGroups.FieldTypes.tag_block<sound_effect_template_additional_sound_input_block>();
 
 		/// <summary>
 		/// This list nests two levels deep: each collection element holds platform templates, and
 		/// each of those holds its own list of components.
 		/// </summary>
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "platform sound effect template collection", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "platform sound effect template collection")]
 		public global::Mutation.Halo.TagGroups.FieldTypes.tag_block<platform_sound_effect_template_collection_block> platform_sound_effect_template_collection = new global::Mutation.Halo.TagGroups.FieldTypes.tag_block<platform_sound_effect_template_collection_block>();
 
 		/// <summary>
@@ -69,13 +69,13 @@ namespace Mutation.Halo.TagGroups.Tags
 		[Flags]
 		public enum b_flags : uint
 		{
-			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "use high level parameters", markup = "", tooltip = "", cachetooltip = "")]
+			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "use high level parameters")]
 			use_high_level_parameters = 1u,
-			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "custom parameters", markup = "", tooltip = "", cachetooltip = "")]
+			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "custom parameters")]
 			custom_parameters = 2u
 		}
 
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "flags", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "flags")]
 		public b_flags flags;
 
 		/// <summary>
@@ -87,7 +87,7 @@ namespace Mutation.Halo.TagGroups.Tags
 
 		public short _noNameField1;
 
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "dsp effect", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "dsp effect")]
 		public global::Mutation.Halo.TagGroups.FieldTypes.string_id dsp_effect = (global::Mutation.Halo.TagGroups.FieldTypes.string_id)0;
 
 		/// <summary>
@@ -100,7 +100,7 @@ namespace Mutation.Halo.TagGroups.Tags
 		/// Despite its label, this field is not the fixed Explanation above. It is a TagData value
 		/// that starts empty, and the numbers in its TagData attribute apply to it.
 		/// </summary>
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "explanation", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "explanation")]
 		[global::Mutation.Halo.TagGroups.Attributes.TagData(65536, 4, "64*k_kilo")]
 		public global::Mutation.Halo.TagGroups.FieldTypes.TagData explanation = new global::Mutation.Halo.TagGroups.FieldTypes.TagData();
 
@@ -108,7 +108,7 @@ namespace Mutation.Halo.TagGroups.Tags
 		/// The parameters of this one template. The list starts empty, so a template can exist with
 		/// no parameters.
 		/// </summary>
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "parameters", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "parameters")]
 		public global::Mutation.Halo.TagGroups.FieldTypes.tag_block<sound_effect_template_parameter_block> parameters = new global::Mutation.Halo.TagGroups.FieldTypes.tag_block<sound_effect_template_parameter_block>();
 
 		public sound_effect_templates_block()
@@ -129,11 +129,11 @@ namespace Mutation.Halo.TagGroups.Tags
 		/// </summary>
 		public enum e_type : short
 		{
-			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "integer", markup = "", tooltip = "", cachetooltip = "")]
+			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "integer")]
 			integer,
-			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "real", markup = "", tooltip = "", cachetooltip = "")]
+			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "real")]
 			real,
-			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "filter type", markup = "", tooltip = "", cachetooltip = "")]
+			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "filter type")]
 			filter_type
 		}
 
@@ -144,43 +144,43 @@ namespace Mutation.Halo.TagGroups.Tags
 		[Flags]
 		public enum b_flags : short
 		{
-			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "expose as function", markup = "", tooltip = "", cachetooltip = "")]
+			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "expose as function")]
 			expose_as_function = 1
 		}
 
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "type", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "type")]
 		public e_type type;
 
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "flags", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "flags")]
 		public b_flags flags;
 
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "hardware offset", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "hardware offset")]
 		public int hardware_offset;
 
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "default enum integer value", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "default enum integer value")]
 		public int default_enum_integer_value;
 
 		/// <summary>
 		/// The default, minimum and maximum are three independent floats. Nothing in this class
 		/// orders them or clamps the default into the range.
 		/// </summary>
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "default scalar value", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "default scalar value")]
 		public float default_scalar_value;
 
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "minimum scalar value", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "minimum scalar value")]
 		public float minimum_scalar_value;
 
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "maximum scalar value", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "maximum scalar value")]
 		public float maximum_scalar_value;
 
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "name", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "name")]
 		public global::Mutation.Halo.TagGroups.FieldTypes.string_id name = (global::Mutation.Halo.TagGroups.FieldTypes.string_id)0;
 
 		/// <summary>
 		/// A single nested mapping_function_block object, not a tag_block list, so every parameter
 		/// has exactly one default function. It is never null after construction.
 		/// </summary>
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "default function", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "default function")]
 		[global::Mutation.Halo.TagGroups.Attributes.TagStruct("MAPP")]
 		public mapping_function_block default_function1 = new mapping_function_block();
 
@@ -198,17 +198,17 @@ namespace Mutation.Halo.TagGroups.Tags
 		/// The markup gives seconds as the unit. The value is a plain float and is not
 		/// range-checked here.
 		/// </summary>
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "time period", markup = " seconds", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "time period", " seconds")]
 		public float time_period;
 
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "dsp effect", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "dsp effect")]
 		public global::Mutation.Halo.TagGroups.FieldTypes.string_id dsp_effect = (global::Mutation.Halo.TagGroups.FieldTypes.string_id)0;
 
 		/// <summary>
 		/// Like default_function1 in the parameter block, this is one embedded mapping function per
 		/// element that is created up front.
 		/// </summary>
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "low frequency sound", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "low frequency sound")]
 		[global::Mutation.Halo.TagGroups.Attributes.TagStruct("MAPP")]
 		public mapping_function_block low_frequency_sound1 = new mapping_function_block();
 
@@ -223,10 +223,10 @@ namespace Mutation.Halo.TagGroups.Tags
 	[global::Mutation.Halo.TagGroups.Attributes.TagBlockDefinition(12, 136, 16, 0, 4, 1)]
 	public class platform_sound_effect_template_collection_block
 	{
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "platform effect templates", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "platform effect templates")]
 		public global::Mutation.Halo.TagGroups.FieldTypes.tag_block<platform_sound_effect_template_block> platform_effect_templates = new global::Mutation.Halo.TagGroups.FieldTypes.tag_block<platform_sound_effect_template_block>();
 
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "input dsp effect name", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "input dsp effect name")]
 		public global::Mutation.Halo.TagGroups.FieldTypes.string_id input_dsp_effect_name = (global::Mutation.Halo.TagGroups.FieldTypes.string_id)0;
 
 		public platform_sound_effect_template_collection_block()
@@ -240,17 +240,17 @@ namespace Mutation.Halo.TagGroups.Tags
 	[global::Mutation.Halo.TagGroups.Attributes.TagBlockDefinition(24, 148, 28, 0, 4, 8)]
 	public class platform_sound_effect_template_block
 	{
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "input dsp effect name", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "input dsp effect name")]
 		public global::Mutation.Halo.TagGroups.FieldTypes.string_id input_dsp_effect_name = (global::Mutation.Halo.TagGroups.FieldTypes.string_id)0;
 
 		/// <summary>
 		/// The array length must equal PaddingSize, here 12 for both. If they differ, the attribute
 		/// and the actual data no longer describe the same span.
 		/// </summary>
-		[global::Mutation.Halo.TagGroups.Attributes.Padding(Type = global::Mutation.Halo.TagGroups.Attributes.PaddingType.Padding, PaddingSize = 12)]
+		[global::Mutation.Halo.TagGroups.Attributes.Padding(global::Mutation.Halo.TagGroups.Attributes.PaddingType.Padding, 12)]
 		public byte[] _padding0 = new byte[12];
 
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "components", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "components")]
 		public global::Mutation.Halo.TagGroups.FieldTypes.tag_block<platform_sound_effect_template_component_block> components = new global::Mutation.Halo.TagGroups.FieldTypes.tag_block<platform_sound_effect_template_component_block>();
 
 		public platform_sound_effect_template_block()
@@ -270,30 +270,30 @@ namespace Mutation.Halo.TagGroups.Tags
 		/// </summary>
 		public enum e_value_type : int
 		{
-			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "zero", markup = "", tooltip = "", cachetooltip = "")]
+			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "zero")]
 			zero,
-			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "time", markup = "", tooltip = "", cachetooltip = "")]
+			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "time")]
 			time,
-			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "scale", markup = "", tooltip = "", cachetooltip = "")]
+			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "scale")]
 			scale,
-			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "rolloff", markup = "", tooltip = "", cachetooltip = "")]
+			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "rolloff")]
 			rolloff
 		}
 
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "value type", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "value type")]
 		public e_value_type value_type;
 
 		/// <summary>
 		/// The default, minimum and maximum are separate floats. The class does not check that the
 		/// default lies between the minimum and the maximum.
 		/// </summary>
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "default value", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "default value")]
 		public float default_value;
 
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "minimum value", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "minimum value")]
 		public float minimum_value;
 
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "maximum value", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "maximum value")]
 		public float maximum_value;
 
 		public platform_sound_effect_template_component_block()

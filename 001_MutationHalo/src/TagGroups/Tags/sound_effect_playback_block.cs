@@ -2,8 +2,6 @@
  * Declares the sound effect playback block, a wrapper around one nested sound effect struct tagged
  * "ssfx".
  */
-using Mutation.HEK.Guerilla.DataTypes;
-using Mutation.HEK.Guerilla.DataTypes.ValidationTypes;
 using Mutation.Halo.TagGroups.Attributes;
 using Mutation.Halo.TagGroups.FieldTypes;
 using RangeAttribute = Mutation.Halo.TagGroups.Attributes.RangeAttribute;

@@ -10,10 +10,10 @@ using System;
 namespace Mutation.Halo.TagGroups.Tags
 {
 	/// <summary>
-	/// Unlike the other groups shown, this one uses flags = 3, and the positional
-	/// TagBlockDefinition repeats that 3 along with the three tag numbers.
+	/// Unlike the other groups shown, this one has version 3, and the TagBlockDefinition repeats
+	/// that 3 along with the three sizes.
 	/// </summary>
-	[global::Mutation.Halo.TagGroups.Attributes.TagGroupDefinition(group_tag = 44, parent_tag = 44, grouping_tag = 76, flags = 3, ShortName = "lsnd", Description = "", DisplayName = "sound_looping")]
+	[global::Mutation.Halo.TagGroups.Attributes.TagGroupDefinition(44, 44, 76, 3, "lsnd", "", "sound_looping")]
 	[global::Mutation.Halo.TagGroups.Attributes.TagBlockDefinition(44, 44, 76, 3, 4, 1)]
 	public class sound_looping_block : TagInstance
 	{
@@ -24,31 +24,31 @@ namespace Mutation.Halo.TagGroups.Tags
 		[Flags]
 		public enum b_flags : uint
 		{
-			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "deafening to AIs", markup = "", tooltip = "when used as a background stereo track, causes nearby AIs to be unable to hear", cachetooltip = "")]
+			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "deafening to AIs", "", "when used as a background stereo track, causes nearby AIs to be unable to hear")]
 			deafening_to_ais = 1u,
-			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "not a loop", markup = "", tooltip = "this is a collection of permutations strung together that should play once then stop.", cachetooltip = "")]
+			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "not a loop", "", "this is a collection of permutations strung together that should play once then stop.")]
 			not_a_loop = 2u,
-			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "stops music", markup = "", tooltip = "all other music loops will stop when this one starts.", cachetooltip = "")]
+			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "stops music", "", "all other music loops will stop when this one starts.")]
 			stops_music = 4u,
-			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "always spatialize", markup = "", tooltip = "always play as 3d sound, even in first person", cachetooltip = "")]
+			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "always spatialize", "", "always play as 3d sound, even in first person")]
 			always_spatialize = 8u,
-			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "synchronize playback", markup = "", tooltip = "synchronizes playback with other looping sounds attached to the owner of this sound", cachetooltip = "")]
+			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "synchronize playback", "", "synchronizes playback with other looping sounds attached to the owner of this sound")]
 			synchronize_playback = 16u,
-			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "synchronize tracks", markup = "", tooltip = "", cachetooltip = "")]
+			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "synchronize tracks")]
 			synchronize_tracks = 32u,
-			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "fake spatialization with distance", markup = "", tooltip = "", cachetooltip = "")]
+			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "fake spatialization with distance")]
 			fake_spatialization_with_distance = 64u,
-			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "combine all 3d playback", markup = "", tooltip = "", cachetooltip = "")]
+			[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "combine all 3d playback")]
 			combine_all_3d_playback = 128u
 		}
 
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "flags", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "flags")]
 		public b_flags flags;
 
 		/// <summary>
 		/// A time in seconds, per its markup. It is a plain float with no bounds set here.
 		/// </summary>
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "robin\'s music time", markup = " seconds", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "robin\'s music time", " seconds")]
 		public float marty_s_music_time;
 
 		/// <summary>
@@ -61,7 +61,7 @@ namespace Mutation.Halo.TagGroups.Tags
 		/// Limited to tags of the lsnd group and flagged HEKTagOnly. It starts as a new
 		/// TagReference rather than null.
 		/// </summary>
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "remastered looping sound", markup = "", tooltip = "", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "remastered looping sound")]
 		[global::Mutation.Halo.TagGroups.Attributes.TagReference("lsnd")]
 		[global::Mutation.Halo.TagGroups.Attributes.TagFieldFlagsAttribute(global::Mutation.Halo.TagGroups.Attributes.TagFieldFlags.HEKTagOnly)]
 		public global::Mutation.Halo.TagGroups.FieldTypes.TagReference remastered_looping_sound = new global::Mutation.Halo.TagGroups.FieldTypes.TagReference();
@@ -69,7 +69,7 @@ namespace Mutation.Halo.TagGroups.Tags
 		/// <summary>
 		/// Eight bytes of padding. The array length has to keep matching PaddingSize.
 		/// </summary>
-		[global::Mutation.Halo.TagGroups.Attributes.Padding(Type = global::Mutation.Halo.TagGroups.Attributes.PaddingType.Padding, PaddingSize = 8)]
+		[global::Mutation.Halo.TagGroups.Attributes.Padding(global::Mutation.Halo.TagGroups.Attributes.PaddingType.Padding, 8)]
 		public byte[] _padding0 = new byte[8];
 
 		/// <summary>
@@ -83,13 +83,13 @@ namespace Mutation.Halo.TagGroups.Tags
 		/// A list of looping_sound_track_block elements. It starts empty, so a new looping sound
 		/// has no tracks until some are added.
 		/// </summary>
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "tracks", markup = "", tooltip = "tracks play in parallel and loop continuously for the duration of the looping sound.", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "tracks", "", "tracks play in parallel and loop continuously for the duration of the looping sound.")]
 		public global::Mutation.Halo.TagGroups.FieldTypes.tag_block<looping_sound_track_block> tracks = new global::Mutation.Halo.TagGroups.FieldTypes.tag_block<looping_sound_track_block>();
 
 		/// <summary>
 		/// Random detail sounds, held separately from the tracks. This list also starts empty.
 		/// </summary>
-		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(flags = global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, label = "detail sounds", markup = "", tooltip = "detail sounds play at random throughout the duration of the looping sound.", cachetooltip = "")]
+		[global::Mutation.Halo.TagGroups.Attributes.EditorMarkUp(global::Mutation.Halo.TagGroups.Attributes.EditorMarkUpFlags.None, "detail sounds", "", "detail sounds play at random throughout the duration of the looping sound.")]
 		public global::Mutation.Halo.TagGroups.FieldTypes.tag_block<looping_sound_detail_block> detail_sounds = new global::Mutation.Halo.TagGroups.FieldTypes.tag_block<looping_sound_detail_block>();
 
 		public sound_looping_block()

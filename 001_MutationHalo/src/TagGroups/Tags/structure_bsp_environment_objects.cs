@@ -6,9 +6,9 @@ namespace Mutation.Halo.TagGroups.Tags
     [TagBlockDefinition(20, 20, 36, 0, 4, 100)]
     public class structure_bsp_environment_object_palette_block
     {
-        [EditorMarkUp(EditorMarkUpFlags.None,"definition"), TagReference("scen", null)]
+        [EditorMarkUp(EditorMarkUpFlags.None,"definition"), TagReference("scen")]
         public TagReference definition = new TagReference();
-        [EditorMarkUp(EditorMarkUpFlags.None,"model"), TagReference("mode", null)]
+        [EditorMarkUp(EditorMarkUpFlags.None,"model"), TagReference("mode")]
         public TagReference model = new TagReference();
         [Padding(PaddingType.Padding,4)]
         public byte[] _padding0 = new byte[4];

@@ -1,6 +1,5 @@
 using System;
 using Mutation.Halo.TagGroups.Attributes;
-using Mutation.Halo.TagGroups.Definitions;
 using Mutation.Halo.TagGroups.FieldTypes;
 using static Mutation.Halo.TagGroups.Definitions.Enumerations;
 

@@ -1,5 +1,4 @@
 using Mutation.Halo.TagGroups.Attributes;
-using Mutation.Halo.TagGroups.Definitions;
 using Mutation.Halo.TagGroups.FieldTypes;
 using static Mutation.Halo.TagGroups.Definitions.Enumerations;
 

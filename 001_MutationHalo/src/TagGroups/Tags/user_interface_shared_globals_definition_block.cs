@@ -4,7 +4,6 @@ using Mutation;
 using Mutation.Halo.TagGroups;
 using Mutation.Halo.TagGroups.FieldTypes;
 using Mutation.Halo.TagGroups.Attributes;
-using Mutation.Halo.TagGroups.Types;
 
 namespace Mutation.Halo.TagGroups.Tags
 {

@@ -1,5 +1,4 @@
 using Mutation.Halo.TagGroups.Attributes;
-using Mutation.Halo.TagGroups.Definitions;
 using Mutation.Halo.TagGroups.FieldTypes;
 
 namespace Mutation.Halo.TagGroups.Tags

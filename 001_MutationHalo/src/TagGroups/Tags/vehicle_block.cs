@@ -122,7 +122,7 @@ public class vehicle_block : unit_block
     [EditorMarkUp(EditorMarkUpFlags.None, "blur speed")]
     public float blur_speed = 0;
 
-    [EditorMarkUp(EditorMarkUpFlags.None, "specific type", help: "if your type corresponds to something in this list choose it")]
+    [EditorMarkUp(EditorMarkUpFlags.None, "specific type", "", "if your type corresponds to something in this list choose it")]
     public e_specific_type specific_type;
 
     [EditorMarkUp(EditorMarkUpFlags.None, "player training vehicle type")]
@@ -155,7 +155,7 @@ public class vehicle_block : unit_block
     [EditorMarkUp(EditorMarkUpFlags.None, "maximum flipping angular velocity")]
     public float maximum_flipping_angular_velocity = 0;
 
-    [EditorMarkUp(EditorMarkUpFlags.None, "vehicle size", help: "The size determine what kind of seats in larger vehicles it may occupy (i.e. small or large cargo seats)")]
+    [EditorMarkUp(EditorMarkUpFlags.None, "vehicle size", "", "The size determine what kind of seats in larger vehicles it may occupy (i.e. small or large cargo seats)")]
     public e_vehicle_size vehicle_size;
 
     [EditorMarkUp(EditorMarkUpFlags.None, "fixed gun yaw")]
@@ -173,25 +173,25 @@ public class vehicle_block : unit_block
     [EditorMarkUp(EditorMarkUpFlags.None, "crouch transition time", units: "seconds")]
     public float crouch_transition_time = 0;
 
-    [EditorMarkUp(EditorMarkUpFlags.None, "engine moment", help: "higher moments make engine spin up slower")]
+    [EditorMarkUp(EditorMarkUpFlags.None, "engine moment", "", "higher moments make engine spin up slower")]
     public float engine_moment = 0;
 
-    [EditorMarkUp(EditorMarkUpFlags.None, "engine max angular velocity", help: "higher moments make engine spin up slower")]
+    [EditorMarkUp(EditorMarkUpFlags.None, "engine max angular velocity", "", "higher moments make engine spin up slower")]
     public float engine_max_angular_velocity = 0;
 
-    [EditorMarkUp(EditorMarkUpFlags.None, "flying torque scale", help: "big vehicles need to scale this down.  0 defaults to 1, which is generally a good value.  This is used with alien fighter physics")]
+    [EditorMarkUp(EditorMarkUpFlags.None, "flying torque scale", "", "big vehicles need to scale this down.  0 defaults to 1, which is generally a good value.  This is used with alien fighter physics")]
     public float flying_torque_scale = 0;
 
-    [EditorMarkUp(EditorMarkUpFlags.None, "seat enterance acceleration scale", help: "how much do we scale the force the biped the applies down on the seat when he enters. 0 == no acceleration")]
+    [EditorMarkUp(EditorMarkUpFlags.None, "seat enterance acceleration scale", "", "how much do we scale the force the biped the applies down on the seat when he enters. 0 == no acceleration")]
     public float seat_enterance_acceleration_scale = 0;
 
-    [EditorMarkUp(EditorMarkUpFlags.None, "seat exit accelersation scale", help: "how much do we scale the force the biped the applies down on the seat when he exits. 0 == no acceleration")]
+    [EditorMarkUp(EditorMarkUpFlags.None, "seat exit accelersation scale", "", "how much do we scale the force the biped the applies down on the seat when he exits. 0 == no acceleration")]
     public float seat_exit_accelersation_scale = 0;
 
-    [EditorMarkUp(EditorMarkUpFlags.None, "air friction deceleration", help: "human plane physics only. 0 is nothing.  1 is like thowing the engine to full reverse")]
+    [EditorMarkUp(EditorMarkUpFlags.None, "air friction deceleration", "", "human plane physics only. 0 is nothing.  1 is like thowing the engine to full reverse")]
     public float air_friction_deceleration = 0;
 
-    [EditorMarkUp(EditorMarkUpFlags.None, "thrust scale", help: "human plane physics only. 0 is default (1)")]
+    [EditorMarkUp(EditorMarkUpFlags.None, "thrust scale", "", "human plane physics only. 0 is default (1)")]
     public float thrust_scale = 0;
     public Explanation _explanationField0 = new Explanation("$$$ VEHICLE $$$", "");
     [EditorMarkUp(EditorMarkUpFlags.None, "flip message")]
@@ -242,19 +242,19 @@ public class vehicle_block : unit_block
 
 public class gear_block
 {
-    [EditorMarkUp(EditorMarkUpFlags.None, "min time to upshift", help: "seconds")]
+    [EditorMarkUp(EditorMarkUpFlags.None, "min time to upshift", "", "seconds")]
     public float min_time_to_upshift = 0;
 
-    [EditorMarkUp(EditorMarkUpFlags.None, "engine up-shift scale", help: "0-1")]
+    [EditorMarkUp(EditorMarkUpFlags.None, "engine up-shift scale", "", "0-1")]
     public float engine_up_shift_scale = 0;
 
     [EditorMarkUp(EditorMarkUpFlags.None, "gear ratio")]
     public float gear_ratio = 0;
 
-    [EditorMarkUp(EditorMarkUpFlags.None, "min time to downshift", help: "seconds")]
+    [EditorMarkUp(EditorMarkUpFlags.None, "min time to downshift", "", "seconds")]
     public float min_time_to_downshift = 0;
 
-    [EditorMarkUp(EditorMarkUpFlags.None, "engine down-shift scale", help: "0-1")]
+    [EditorMarkUp(EditorMarkUpFlags.None, "engine down-shift scale", "", "0-1")]
     public float engine_down_shift_scale = 0;
     public Explanation _explanationField0 = new Explanation("loaded torque", "");
     [EditorMarkUp(EditorMarkUpFlags.None, "loaded torque curve")]
@@ -286,7 +286,7 @@ public class torque_curve_struct_block
     [EditorMarkUp(EditorMarkUpFlags.None, "past peak torque exponent")]
     public float past_peak_torque_exponent = 0;
 
-    [EditorMarkUp(EditorMarkUpFlags.None, "torque at max angular velocity", help: "generally 0 for loading torque and something less than max torque for cruising torque")]
+    [EditorMarkUp(EditorMarkUpFlags.None, "torque at max angular velocity", "", "generally 0 for loading torque and something less than max torque for cruising torque")]
     public float torque_at_max_angular_velocity = 0;
 
     [EditorMarkUp(EditorMarkUpFlags.None, "torque at 2x max angular velocity")]

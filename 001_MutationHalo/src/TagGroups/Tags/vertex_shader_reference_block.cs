@@ -4,7 +4,7 @@ using Mutation.Halo.TagGroups.FieldTypes;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
-	[TagBlockDefinition(Align = 4, MaxElements = 32, Size = 16, CRC = 8, VersionedSize = null)]
+	[TagBlockDefinition(8, 8, 16, 0, 4, 32)]
 	public class vertex_shader_reference_block
 	{
         [EditorMarkUp(EditorMarkUpFlags.None, "vertex shader", "", "", "")]

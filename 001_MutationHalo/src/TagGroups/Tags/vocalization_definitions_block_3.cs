@@ -29,10 +29,10 @@ namespace Mutation.Halo.TagGroups.Tags
             cancel_low_priority = 1<<2,
         }
 
-        [EditorMarkUp(EditorMarkUpFlags.None, "glance behavior", comment: "how does the speaker of this vocalization direct his gaze?")]
+        [EditorMarkUp(EditorMarkUpFlags.None, "glance behavior", "", "how does the speaker of this vocalization direct his gaze?")]
         public e_glance_behavior glance_behavior;
 
-        [EditorMarkUp(EditorMarkUpFlags.None, "glance recipient behavior", comment: "how does someone who hears me behave?")]
+        [EditorMarkUp(EditorMarkUpFlags.None, "glance recipient behavior", "", "how does someone who hears me behave?")]
         public e_glance_behavior glance_recipient_behavior;
 
         public enum e_glance_behavior : Int16 {
@@ -201,31 +201,31 @@ namespace Mutation.Halo.TagGroups.Tags
         [EditorMarkUp(EditorMarkUpFlags.None, "overlap priority")]
         public e_priority overlap_priority;
 
-        [EditorMarkUp(EditorMarkUpFlags.None, "sound repetition delay", "minutes", comment: "Minimum delay time between playing the same permutation")]
+        [EditorMarkUp(EditorMarkUpFlags.None, "sound repetition delay", "minutes", "Minimum delay time between playing the same permutation")]
         public float sound_repetition_delay;
 
-        [EditorMarkUp(EditorMarkUpFlags.None, "allowable queue delay", "seconds", comment: "How long to wait to actually start the vocalization")]
+        [EditorMarkUp(EditorMarkUpFlags.None, "allowable queue delay", "seconds", "How long to wait to actually start the vocalization")]
         public float allowable_queue_delay;
 
-        [EditorMarkUp(EditorMarkUpFlags.None, "pre voc. delay", "seconds", comment: "How long to wait to actually start the vocalization")]
+        [EditorMarkUp(EditorMarkUpFlags.None, "pre voc. delay", "seconds", "How long to wait to actually start the vocalization")]
         public float pre_voc__delay;
 
-        [EditorMarkUp(EditorMarkUpFlags.None, "notification delay", "seconds", comment: "How long into the vocalization the AI should be notified")]
+        [EditorMarkUp(EditorMarkUpFlags.None, "notification delay", "seconds", "How long into the vocalization the AI should be notified")]
         public float notification_delay;
 
-        [EditorMarkUp(EditorMarkUpFlags.None, "post voc. delay", "seconds", comment: "How long speech is suppressed in the speaking unit after vocalizing")]
+        [EditorMarkUp(EditorMarkUpFlags.None, "post voc. delay", "seconds", "How long speech is suppressed in the speaking unit after vocalizing")]
         public float post_voc__delay;
 
-        [EditorMarkUp(EditorMarkUpFlags.None, "repeat delay", "seconds", comment: "How long before the same vocalization can be repeated")]
+        [EditorMarkUp(EditorMarkUpFlags.None, "repeat delay", "seconds", "How long before the same vocalization can be repeated")]
         public float repeat_delay;
 
-        [EditorMarkUp(EditorMarkUpFlags.None, "weight", "[0-1]", comment: "Inherent weight of this vocalization")]
+        [EditorMarkUp(EditorMarkUpFlags.None, "weight", "[0-1]", "Inherent weight of this vocalization")]
         public float weight;
 
-        [EditorMarkUp(EditorMarkUpFlags.None, "speaker freeze time", comment: "speaker won't move for the given amount of time")]
+        [EditorMarkUp(EditorMarkUpFlags.None, "speaker freeze time", "", "speaker won't move for the given amount of time")]
         public float speaker_freeze_time;
 
-        [EditorMarkUp(EditorMarkUpFlags.None, "listener freeze time", comment: "listener won't move for the given amount of time (from start of vocalization)")]
+        [EditorMarkUp(EditorMarkUpFlags.None, "listener freeze time", "", "listener won't move for the given amount of time (from start of vocalization)")]
         public float listener_freeze_time;
 
         [EditorMarkUp(EditorMarkUpFlags.None, "speaker emotion")]

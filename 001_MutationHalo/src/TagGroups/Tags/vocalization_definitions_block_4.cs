@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Mutation.Halo.TagGroups.Attributes;
 using Mutation.Halo.TagGroups.FieldTypes;
-using GameTools.Bitmaps;
 using Mutation.Halo;
 
 namespace Mutation.Halo.TagGroups.Tags

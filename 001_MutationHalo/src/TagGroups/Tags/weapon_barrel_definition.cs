@@ -5,7 +5,7 @@ using Mutation.Halo.TagGroups.FieldTypes;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
-	[TagBlockDefinition(0x8, diskSize: 0x8, fileSize: 0x10, alignment_bit: 1, maximumCount: 4, hashCode: 1)]
+	[TagBlockDefinition(0x8, 0x8, 0x10, 1, 4, 1)]
 	public class weapon_barrel_damage_effect_struct_block
 	{
 		[EditorMarkUp(EditorMarkUpFlags.None,"damage effect","","","")]
@@ -13,7 +13,7 @@ namespace Mutation.Halo.TagGroups.Tags
 		public TagReference damage_effect = new TagReference();
 	}
 
-	[TagBlockDefinition(0x34, diskSize: 0x34, fileSize: 0x64, alignment_bit: 1, maximumCount: 4, hashCode: 3)]
+	[TagBlockDefinition(0x34, 0x34, 0x64, 1, 4, 3)]
 	public class barrel_firing_effect_block
 	{
 		[EditorMarkUp(EditorMarkUpFlags.None,"shot count lower bound","","the minimum number of times this firing effect will be used, once it has been chosen","")]
@@ -40,7 +40,7 @@ namespace Mutation.Halo.TagGroups.Tags
 		public TagReference empty_damage = new TagReference();
 	}
 
-	[TagBlockDefinition(0xC, diskSize: 0xC, fileSize: 0xC, alignment_bit: 0, maximumCount: 4, hashCode: 1)]
+	[TagBlockDefinition(0xC, 0xC, 0xC, 0, 4, 1)]
 	public class weapon_trigger_autofire_struct_block
 	{
 		public enum e_secondary_action : short
@@ -65,7 +65,7 @@ namespace Mutation.Halo.TagGroups.Tags
 		public Explanation _explanationField0 = new Explanation("AUTOFIRE","");
 	}
 
-	[TagBlockDefinition(0x24, diskSize: 0x24, fileSize: 0x34, alignment_bit: 0, maximumCount: 4, hashCode: 1)]
+	[TagBlockDefinition(0x24, 0x24, 0x34, 0, 4, 1)]
 	public class weapon_trigger_charging_struct_block
 	{
 		public enum e_overcharged_action : short
@@ -98,8 +98,8 @@ namespace Mutation.Halo.TagGroups.Tags
 		public TagReference charging_damage_effect = new TagReference();
 	}
 
-	[TagGroupDefinition(0x158, diskSize: 0x158, fileSize: 0x17C, alignment_bit: 0, tag: "wphi", name: "", binaryName: "weapon_hud_interface")]
-	[TagBlockDefinition(0x158, diskSize: 0x158, fileSize: 0x17C, alignment_bit: 0, maximumCount: 4, hashCode: 1)]
+	[TagGroupDefinition(0x158, 0x158, 0x17C, 0, "wphi", "", "weapon_hud_interface")]
+	[TagBlockDefinition(0x158, 0x158, 0x17C, 0, 4, 1)]
 	public class weapon_hud_interface_block : TagInstance
 	{
 		[Flags]
@@ -195,7 +195,7 @@ namespace Mutation.Halo.TagGroups.Tags
 		public byte[] _padding6 = new byte[0x30];
 	}
 
-	[TagBlockDefinition(0xA8, diskSize: 0xA8, fileSize: 0xB4, alignment_bit: 0, maximumCount: 4, hashCode: 0x10)]
+	[TagBlockDefinition(0xA8, 0xA8, 0xB4, 0, 4, 0x10)]
 	public class weapon_hud_static_block
 	{
 		public enum e_state_attached_to : short

@@ -6,7 +6,6 @@ using Mutation.Halo.TagGroups;
 using Mutation.Halo.TagGroups.Attributes;
 using Mutation.Halo.TagGroups.FieldTypes;
 using Mutation.Halo.TagGroups.Serialization;
-using Mutation.ManagedDirectX.Utilities;
 using Mutation.Halo.Cache;
 using TagReference = Mutation.Halo.TagGroups.FieldTypes.TagReference;
 

@@ -1,7 +1,6 @@
 using Mutation.Halo.TagGroups;
 using Mutation.Halo.TagGroups.Attributes;
 using Mutation.Halo.TagGroups.FieldTypes;
-using Mutation.Halo.TagGroups.Valid;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
