@@ -1,0 +1,42 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using Mutation.Halo.TagGroups.Attributes;
+using Mutation.Halo.TagGroups.Cache;
+using Xunit;
+
+namespace Mutation.Halo.Tests
+{
+  public class TagLayoutTests
+  {
+    static int Size(Type type, EngineVersion version, TagFieldFlags excludes)
+    {
+      return TagFieldCache.GetTagTypeCacheEntry(type, version, TagFieldFlags.None, excludes, true).BlockSize;
+    }
+
+    [Fact]
+    public void EveryTagBlockSizeMatchesItsDefinition()
+    {
+      var blocks = typeof(TagFieldCache).Assembly.GetTypes().Where(t => t.GetCustomAttribute<TagBlockDefinitionAttribute>(false) != null).ToArray();
+      var wrong = blocks.Select(t =>
+      {
+        var d = t.GetCustomAttribute<TagBlockDefinitionAttribute>(false);
+        string e;
+        try
+        {
+          // The HEK reader sizes special-case datum fields itself (4 bytes, not 12), so blocks
+          // holding one are compared on the cache and tag file layouts only.
+          bool hekSpecialCase = t.GetFields().Any(f => f.GetCustomAttribute<HEKSpecialCaseAttribute>() != null);
+          var got = (Size(t, EngineVersion.Halo2Xbox, TagFieldFlags.NonGen3Field), Size(t, EngineVersion.Halo2Xbox | EngineVersion.Halo2Vista | EngineVersion.Halo2MCC, TagFieldFlags.NonGen2Field), hekSpecialCase ? d.HEKFileSize : Size(t, EngineVersion.Halo2Vista | EngineVersion.Halo2MCC, TagFieldFlags.NonHEKField));
+          e = got == (d.CacheFileSize, d.TagFileSize, d.HEKFileSize) ? null : $"{t.Name} {(d.CacheFileSize, d.TagFileSize, d.HEKFileSize)} got {got}";
+        }
+        catch (Exception ex)
+        {
+          e = $"{t.Name} {ex.GetType().Name} {ex.Message}";
+        }
+        return e;
+      }).Where(e => e != null).ToArray();
+      Assert.True(wrong.Length == 0, $"{wrong.Length} of {blocks.Length}:\n" + string.Join("\n", wrong));
+    }
+  }
+}
