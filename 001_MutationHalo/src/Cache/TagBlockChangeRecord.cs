@@ -1,8 +1,3 @@
-using Mutation.Blam;
-using Mutation.Halo.Cache.TagFile;
-using Mutation.Halo.Cache.TagStruct;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -168,7 +163,8 @@ namespace Mutation.Halo.Cache
 
 			TagBlockChangeRecord change = new TagBlockChangeRecord(Source, type, TagBlock, BlocksModified);
 			change.ChangeInfo = ChangeInfo;
-			change.BlockIndex = BlockIndex;
+			// An added block was appended, so its removal happens at the end of the block.
+			change.BlockIndex = Type == TagChangeType.TagBlock_BlockAdded ? TagBlock.Count : BlockIndex;
 
 			return change;
 		}

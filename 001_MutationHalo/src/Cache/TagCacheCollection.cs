@@ -14,7 +14,6 @@ using System.Collections.Generic;
 
 using Mutation.Halo.TagGroups;
 using Mutation.Halo.TagGroups.Serialization;
-using Mutation.Halo.Cache.InstanceCaching;
 
 namespace Mutation.Halo.Cache
 {

@@ -6,6 +6,11 @@ namespace Mutation.Halo.Cache
 		TagEditor,
 		SpawnPalette,
 		SpawnPaletteEditor,
-		SpawnTransformationTool
+		SpawnTransformationTool,
+		User,
+		Api,
+		Tool,
+		ToolChange,
+		LocalEdit
 	}
 }

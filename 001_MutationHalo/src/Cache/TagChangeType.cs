@@ -12,6 +12,15 @@ namespace Mutation.Halo.Cache
 		TagBlock_BlockRemoved,
 		TagBlock_BlockCleared,
 		TagBlock_BlockClearedRevert,
-		ObjectTransform
+		ObjectTransform,
+
+		Add = TagBlock_BlockAdded,
+		Apply = TagBlock_BlockAdded,
+		BlockElementChange = TagBlock_BlockAdded,
+		Removed = TagBlock_BlockRemoved,
+		BlockElementDelete = TagBlock_BlockRemoved,
+		TagBlock_BlockDeleted = TagBlock_BlockRemoved,
+		Cleared = TagBlock_BlockCleared,
+		TagBlock_AllBlocksDeleted = TagBlock_BlockCleared
 	}
 }

@@ -14,7 +14,6 @@ using Mutation.Halo.TagGroups.FieldTypes;
 using Mutation.Halo.TagGroups.Serialization;
 using Mutation.Halo.TagGroups.Attributes;
 
-using Mutation.Halo.Cache.InstanceCaching;
 
 namespace Mutation.Halo.Cache
 {
@@ -52,7 +51,7 @@ namespace Mutation.Halo.Cache
         /// </summary>
         /// <param name="tagFile">The tag file to add.</param>
         /// <returns>The index of the new dependency list entry.</returns>
-        public virtual datum_index ReferenceTag(string tagFile)
+        public override datum_index ReferenceTag(string tagFile)
         {
             // Look up the tag file in the dependency list
             int entry = IndexOf(tagFile);

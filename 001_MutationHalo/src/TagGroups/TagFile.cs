@@ -1,7 +1,5 @@
-using GameToolsDotNet.Bitmaps;
 using Microsoft.CSharp.RuntimeBinder;
 using Mutation.Halo.Cache;
-using Mutation.Halo.Common;
 using Mutation.Halo.TagGroups.Cache;
 using Mutation.Halo.TagGroups.FieldTypes;
 using Mutation.Halo.TagGroups.Serialization;
@@ -180,7 +178,7 @@ namespace Mutation.Halo.TagGroups
             tagSerializer.SerializeBlock(this, writer, SerializationFlags.FileType_TagFile, tagHeader);
 
             //Write tag file to disk
-            Directory.CreateDirectory(Path.GetDirectoryName(FullFilePath));
+            System.IO.Directory.CreateDirectory(Path.GetDirectoryName(FullFilePath));
             byte[] fileData = ((MemoryStream)writer.BaseStream).ToArray();
             File.WriteAllBytes(FullFilePath, fileData);
 

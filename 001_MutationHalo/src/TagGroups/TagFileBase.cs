@@ -1,5 +1,4 @@
 using Mutation.Halo.Cache;
-using Mutation.Halo.Common;
 using Mutation.Halo.TagGroups.Attributes;
 using Mutation.Halo.TagGroups.FieldTypes;
 using Mutation.Halo.TagGroups.Serialization;

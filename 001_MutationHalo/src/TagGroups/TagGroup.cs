@@ -38,10 +38,10 @@ namespace Mutation.Halo.TagGroups
             get; set;
         }
 
-        public Cache.TagCache TagCacheOwner {
+        public Halo.Cache.TagCache TagCacheOwner {
             get; set;
         }
-        public Cache.StringIdCache StringIdCache {
+        public Halo.Cache.StringIdCache StringIdCache {
             get; set;
         }
 
@@ -72,7 +72,7 @@ namespace Mutation.Halo.TagGroups
             return tagInstance;
         }
 
-        public Cache.TagChangeHistory GetTagChangeHistory()
+        public Halo.Cache.TagChangeHistory GetTagChangeHistory()
         {
             if (TagCacheOwner != null && TagCacheOwner.TagModificationCache != null)
                 return TagCacheOwner.TagModificationCache.GetOrAddTagChangeHistory(GetFullTagPath());

@@ -24,5 +24,9 @@ public enum EngineVersion
 	/// <summary>
 	/// Master Chief Collection version of Halo 2
 	/// </summary>
-	Halo2MCC = 1 << 2
+	Halo2MCC = 1 << 2,
+
+	Xbox = Halo2Xbox,
+	MccXbox = Halo2Xbox,
+	Generic = None
 }

@@ -15,5 +15,28 @@ public enum TagFieldFlags
 	/// <summary>
 	/// Equals 0x6. HasFlag would require both bits, while a nonzero AND matches either one.
 	/// </summary>
-	NonHEKField = TagFileOnly | CacheMapOnly
+	NonHEKField = TagFileOnly | CacheMapOnly,
+
+	/// <summary>
+	/// Fields a tag file does not hold; excluding them selects the tag file layout.
+	/// </summary>
+	NonGen2Field = NonTagField | CacheMapOnly | HEKTagOnly,
+	/// <summary>
+	/// Fields a cache map does not hold; excluding them selects the cache layout.
+	/// </summary>
+	NonGen3Field = NonTagField | TagFileOnly | HEKTagOnly | NonCacheField,
+	/// <summary>
+	/// The fields of a tag file that can own tag references.
+	/// </summary>
+	TagReferenceOwner = NonGen2Field,
+
+	ReadOnly = 0x40,
+	PatchVersionMismatch = NonGen3Field,
+	HEKManaged = NonGen2Field,
+	// Exclusion sets for the field walks: a tag file's set adds up to NonGen2Field, a cache
+	// file's set to NonGen3Field.
+	AllowUnknownData = NonTagField | HEKTagOnly,
+	AllowDefaultOverride = CacheMapOnly,
+	AllowTagRecoveryInfo = NonTagField | HEKTagOnly,
+	AllowExpandedCacheFileData = TagFileOnly | NonCacheField
 }

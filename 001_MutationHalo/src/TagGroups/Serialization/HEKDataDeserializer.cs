@@ -23,7 +23,7 @@ namespace Mutation.Halo.TagGroups.Serialization
         /// <returns></returns>
         public virtual T DeserializeTag<T>(ISerializationContext context, SerializationFlags flags)
         {
-            BinaryReader reader = context.BeginDeserialization(flags);
+            BinaryReader reader = context.BeginDeserialization(flags, null);
             T tag = (T)DeserializeTag(context, reader, flags, typeof(T));
             context.EndDeserialization();
             return tag;
@@ -52,7 +52,7 @@ namespace Mutation.Halo.TagGroups.Serialization
         /// <returns></returns>
         public virtual T DeserializeBlock<T>(ISerializationContext context, SerializationFlags flags)
         {
-            BinaryReader reader = context.BeginDeserialization(flags);
+            BinaryReader reader = context.BeginDeserialization(flags, null);
             T block = (T)DeserializeBlock(context, reader, flags, typeof(T));
             context.EndDeserialization();
             return block;

@@ -12,7 +12,7 @@ public enum ReferenceType
 	ExternalData
 }
 
-public enum SerializationFlags
+public enum SerializationFlags : long
 {
 	None = 0,
 	FileType_CacheMap = 1 << 0,
@@ -41,5 +41,32 @@ public enum SerializationFlags
 	Option_NoCaching = 1 << 15, // Disable caching of certain blocks in tags
 	Option_Reparse = 1 << 16, // Used to correctly re-parse terms from tag blocks
 
-	Option_CachedInstance = 1 << 17 // bsp("sbsp") and instance geometry
+	Option_CachedInstance = 1 << 17, // bsp("sbsp") and instance geometry
+
+	Operation_SkipSerialization = 1 << 18,
+	Operation_TemplateDeserialization = 1 << 19, // load without caching the instance
+	TagRoot = 1 << 20,
+	HasSecondaryParamDefaults = 1 << 21,
+	Endian_Swap = 1 << 22, // every layout here is little-endian; kept as a marker only
+	Field_TerminatorAll = 1 << 23,
+	CacheType_Xbox = 1 << 24,
+	OverwriteObjects = 1 << 25,
+	Option_IgnoreFixups = 1 << 26,
+	Option_SeekTags = 1 << 27,
+	AllowDirtyDehandled = 1 << 28, // return only an instance that is already loaded
+	SkipOnSavePostprocess = 1 << 29,
+	HasDefinitionData = 1L << 30,
+	LimboDataRestore = 1L << 31,
+	ExpandedCacheFile = 1L << 32,
+	UsePreferredVersion = 1L << 33,
+
+	Default = Operation_Compile,
+	Endianness_LittleEndian = None,
+	IgnoreVersion = Option_NoVersionChecks,
+	IsTagFile = FileType_TagFile,
+	FileType_MapFile = FileType_CacheMap,
+	FileType_TagFilesAsXml = FileType_HEKTagFile,
+	Mask_LocationFlags = FileType_TagStream | FileType_XboxMemory,
+	DoNotValidateTagData = Option_SkipValidation,
+	DoNotReadRawData = Option_SkipRawDataCaching
 }

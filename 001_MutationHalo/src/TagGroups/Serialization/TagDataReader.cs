@@ -1,6 +1,5 @@
 using System;
 using Mutation.Halo;
-using GameTools.IO;
 using System.IO;
 
 namespace Mutation.Halo.TagGroups.Serialization

@@ -1,5 +1,3 @@
-using Mutation.Halo.TagGroups.Structures;
-using Newtonsoft.Json.Linq;
 using System;
 using System.IO;
 

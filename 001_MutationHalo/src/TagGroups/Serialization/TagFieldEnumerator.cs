@@ -10,8 +10,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Mutation.Halo.TagGroups.Attributes;
-using SharpDX.XInput;
-using Mutation.Halo.TagGroups.PrimaryFileTags;
 
 namespace Mutation.Halo.TagGroups.Serialization
 {
