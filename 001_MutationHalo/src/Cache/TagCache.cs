@@ -89,20 +89,12 @@ namespace Mutation.Halo.Cache
     }
 
     /// <summary>
-    /// Adds an entry under a datum given by the caller (a map's own datums); the slot is the
-    /// datum's index.
+    /// Appends an entry under a datum given by the caller (a map's own datums, which follow the
+    /// order of its tag table).
     /// </summary>
     public datum_index Add(datum_index datum, GroupTag groupTag, string tagPath, bool isExternal = false)
     {
-      while (tagCache.Count < datum.index)
-        tagCache.Add(null);
-
-      TagCacheEntry entry = new TagCacheEntry(new datum_index(datum), groupTag, tagPath, isExternal);
-      if (datum.index < tagCache.Count)
-        tagCache[datum.index] = entry;
-      else
-        tagCache.Add(entry);
-
+      tagCache.Add(new TagCacheEntry(new datum_index(datum), groupTag, tagPath, isExternal));
       return new datum_index(datum);
     }
 
