@@ -1,0 +1,23 @@
+using System;
+
+namespace GameToolsDotNet.Rendering.DirectX
+{
+  /// <summary>
+  /// Frame timing: the tick count of the last frame (DateTime ticks, 100 ns) and the seconds between the last two frames.
+  /// </summary>
+  public class RenderTime
+  {
+    public long CurrentTickCount { get; set; } = DateTime.Now.Ticks;
+
+    public float TimeDelta { get; private set; } = 0f;
+
+    /// <summary>
+    /// Starts a new frame at <paramref name="tickCount"/>: TimeDelta becomes the seconds since the previous frame.
+    /// </summary>
+    public void Update(long tickCount)
+    {
+      TimeDelta = Math.Max(0L, tickCount - CurrentTickCount) / (float)TimeSpan.TicksPerSecond;
+      CurrentTickCount = tickCount;
+    }
+  }
+}
