@@ -3,13 +3,16 @@ using System;
 namespace GameToolsDotNet.Rendering.DirectX
 {
   /// <summary>
-  /// Frame timing: the tick count of the last frame (DateTime ticks, 100 ns) and the seconds between the last two frames.
+  /// Frame timing: the tick count of the last frame (DateTime ticks, 100 ns), the seconds between the last two frames
+  /// and the seconds of all frames so far (for animation).
   /// </summary>
   public class RenderTime
   {
     public long CurrentTickCount { get; set; } = DateTime.Now.Ticks;
 
     public float TimeDelta { get; private set; } = 0f;
+
+    public float ElapsedTimeInSeconds { get; private set; } = 0f;
 
     /// <summary>
     /// Starts a new frame at <paramref name="tickCount"/>: TimeDelta becomes the seconds since the previous frame.
@@ -18,6 +21,7 @@ namespace GameToolsDotNet.Rendering.DirectX
     {
       TimeDelta = Math.Max(0L, tickCount - CurrentTickCount) / (float)TimeSpan.TicksPerSecond;
       CurrentTickCount = tickCount;
+      ElapsedTimeInSeconds += TimeDelta;
     }
   }
 }
