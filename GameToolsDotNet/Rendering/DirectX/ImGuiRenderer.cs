@@ -149,7 +149,7 @@ float4 PS(PS_INPUT input) : SV_Target
       });
       device.ImmediateContext.UpdateSubresource(new DataBox(pixels, width * bytesPerPixel, width * height * bytesPerPixel), fontTexture, 0);
       fontView = new ShaderResourceView(device, fontTexture);
-      textureViews[fontView.NativePointer] = fontView;
+      RegisterTextureView(fontView);
       io.Fonts.SetTexID(fontView.NativePointer);
       return true;
     }
@@ -252,7 +252,16 @@ float4 PS(PS_INPUT input) : SV_Target
     }
 
     /// <summary>
-    /// The view behind an ImGui texture id (a shader resource view's native pointer).
+    /// Makes <paramref name="view"/> known by its texture id (its native pointer), so it is bound as it is.
+    /// </summary>
+    public void RegisterTextureView(ShaderResourceView view)
+    {
+      textureViews[view.NativePointer] = view;
+    }
+
+    /// <summary>
+    /// The view behind an ImGui texture id (a shader resource view's native pointer): a registered one, else a view
+    /// wrapping the pointer.
     /// </summary>
     private ShaderResourceView GetTextureView(IntPtr textureId)
     {

@@ -205,6 +205,7 @@ namespace GameToolsDotNet.Rendering.DirectX
       imGuiRenderer = new ImGuiRenderer();
       if (!imGuiRenderer.InitializeGraphics(this, io))
         return false;
+      imGuiRenderer.RegisterTextureView(CheckerboardTextureResource);
 
       UpdateViewMatrices();
       return InitializeGameData();
@@ -363,8 +364,8 @@ namespace GameToolsDotNet.Rendering.DirectX
 
     #region Resources
     /// <summary>
-    /// Creates a texture (every mip level) and its view from DDS file data. False, with both left as they were, when
-    /// the data is not a DDS the reader takes.
+    /// Creates a texture (every mip level) and its view from DDS file data; the view can be drawn in the interface by
+    /// its native pointer. False, with both left as they were, when the data is not a DDS the reader takes.
     /// </summary>
     public bool LoadTexture(byte[] data, ref Texture2D texture, ref ShaderResourceView resourceView)
     {
@@ -410,6 +411,8 @@ namespace GameToolsDotNet.Rendering.DirectX
 
       texture = newTexture;
       resourceView = new ShaderResourceView(Device, newTexture);
+      if (imGuiRenderer != null)
+        imGuiRenderer.RegisterTextureView(resourceView);
       return true;
     }
 

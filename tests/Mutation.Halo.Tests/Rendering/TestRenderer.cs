@@ -121,6 +121,7 @@ namespace Mutation.Halo.Tests.Rendering
       Calls.Add("RenderGuiLayer");
       ImGui.SetNextWindowPos(new System.Numerics.Vector2(10f, 10f));
       ImGui.Begin("Test window");
+      ImGui.Image(CheckerboardTextureResource.NativePointer, new System.Numerics.Vector2(16f, 16f));
       if (ImGui.Button("Press"))
         ButtonPresses++;
       System.Numerics.Vector2 centre = (ImGui.GetItemRectMin() + ImGui.GetItemRectMax()) * 0.5f;
