@@ -7,7 +7,6 @@ using GameToolsDotNet.Bitmaps.Formats;
 using GameToolsDotNet.Input;
 using GameToolsDotNet.Rendering.DirectX.Misc;
 using GameToolsDotNet.Rendering.DirectX.Shaders;
-using GameToolsDotNet.Utilities;
 using ImGuiNET;
 using SharpDX;
 using SharpDX.Direct3D;
@@ -139,11 +138,11 @@ namespace GameToolsDotNet.Rendering.DirectX
     }
 
     /// <summary>
-    /// Gives the resource registered under <paramref name="key"/>; the base knows none.
+    /// Gives the resource a subclass keeps under <paramref name="key"/>; the base keeps none (null).
     /// </summary>
     public virtual object GetResourceFromKey(object key)
     {
-      throw new ArgumentException("key type not supported");
+      return null;
     }
 
     public T GetResourceFromKey<T>(object key)
