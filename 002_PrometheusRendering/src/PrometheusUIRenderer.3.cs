@@ -58,9 +58,9 @@ namespace Prometheus.Rendering
 
 		private bool LoadResourceMaps()
 		{
-			bool success = AddResourceMapToCache(Config.Instance().XboxMapPaths.MainMenuPath, EngineVersion.Xbox, cache_file_offset_location.XboxMainMenu);
-			success &= AddResourceMapToCache(Config.Instance().XboxMapPaths.SingleplayerSharedPath, EngineVersion.Xbox, cache_file_offset_location.XboxSingleplayerShared);
-			success &= AddResourceMapToCache(Config.Instance().XboxMapPaths.MultiplayerSharedPath, EngineVersion.Xbox, cache_file_offset_location.XboxMultiplayerShared);
+			bool success = AddResourceMapToCache(Config.Instance().XboxMapPaths.MainMenuPath, EngineVersion.Halo2Xbox, cache_file_offset_location._cache_file_location_main_menu);
+			success &= AddResourceMapToCache(Config.Instance().XboxMapPaths.SingleplayerSharedPath, EngineVersion.Halo2Xbox, cache_file_offset_location._cache_file_location_singleplayer_shared);
+			success &= AddResourceMapToCache(Config.Instance().XboxMapPaths.MultiplayerSharedPath, EngineVersion.Halo2Xbox, cache_file_offset_location._cache_file_location_multiplayer_shared);
 
 			return success;
 		}

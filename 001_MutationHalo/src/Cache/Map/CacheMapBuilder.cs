@@ -1511,7 +1511,7 @@ namespace Mutation.Halo.Cache.Map
 			}
 			else if (mapType == scenario_block.e_type.solo)
 			{
-				if (ResourceMapCache.GetCacheFileLocationForOffset(offset) != cache_file_offset_location._cache_file_location_resources)
+				if (ResourceMapCache.GetCacheFileLocationForOffset(offset) != cache_file_offset_location._cache_file_location_internal)
 					return false;
 			}
 			else

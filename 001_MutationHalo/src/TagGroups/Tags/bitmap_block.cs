@@ -274,7 +274,7 @@ namespace Mutation.Halo.TagGroups.Tags
                 for (int i = 0; i < bitmaps.Count; i++)
                 {
                     // Check if resource bitmap. if so, skip the raw data locating
-                    if (version == EngineVersion.Halo2Xbox && ResourceMapCache.GetCacheFileLocationForOffset(bitmaps[i].lod_1_texture_data_offset) != ResourceMapCache.CacheFileLocation.TagsMap) continue;
+                    if (version == EngineVersion.Halo2Xbox && ResourceMapCache.GetCacheFileLocationForOffset(bitmaps[i].lod_1_texture_data_offset) != GameToolsDotNet.IO.IndexableExternally.CacheFileLocation.BuildCache) continue;
 
                     bitmaps[i].lod_1_pixel_data = new TagData(
                         context.LocateRawData(bitmaps[i].lod_1_texture_data_offset, bitmaps[i].lod_1_texture_data_size));

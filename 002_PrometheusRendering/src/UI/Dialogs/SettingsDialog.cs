@@ -117,9 +117,9 @@ namespace Prometheus.Rendering.UI.Dialogs
 
                 if (cfg.SaveToFile())
                 {
-                    ResourceMapCache.SetResourceMapPath(EngineVersion.MccXbox, cache_file_offset_location.MainMenu, xboxMainMenu);
-                    ResourceMapCache.SetResourceMapPath(EngineVersion.MccXbox, cache_file_offset_location.Shared, xboxShared);
-                    ResourceMapCache.SetResourceMapPath(EngineVersion.MccXbox, cache_file_offset_location.SingleplayerShared, xboxSinglePlayerShaderd);
+                    ResourceMapCache.SetResourceMapPath(EngineVersion.Halo2Xbox, cache_file_offset_location._cache_file_location_main_menu, xboxMainMenu);
+                    ResourceMapCache.SetResourceMapPath(EngineVersion.Halo2Xbox, cache_file_offset_location._cache_file_location_multiplayer_shared, xboxShared);
+                    ResourceMapCache.SetResourceMapPath(EngineVersion.Halo2Xbox, cache_file_offset_location._cache_file_location_singleplayer_shared, xboxSinglePlayerShaderd);
                     messageBox = new ImGuiMessageBox("Success", "Settings saved successfully!", ImGuiMessageBoxOptions.OK) { AllowMove = false, AllowResize = false };
                 }
                 else
