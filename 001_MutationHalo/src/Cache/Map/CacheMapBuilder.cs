@@ -13,7 +13,7 @@ using Mutation.Halo.TagGroups.Attributes;
 using Mutation.Halo.TagGroups.FieldTypes;
 using Mutation.Halo.TagGroups.Serialization;
 using Mutation.Halo.TagGroups.Tags;
-using Mutation.Halo.TagGroups.TagGroups;
+using static Mutation.Halo.TagGroups.TagGroups;
 
 namespace Mutation.Halo.Cache.Map
 {
@@ -728,7 +728,7 @@ namespace Mutation.Halo.Cache.Map
 
 			serializer.SerializeBlock(this, writer, SerializationFlags.Operation_Serialize, tagIndexHeader);
 
-			TagGroup[] tagGroups = TagGroupCollection.TagGroups.ToArray();
+			TagGroup[] tagGroups = TagGroupCollection.ToArray();
 
 			Array.Sort(tagGroups);
 
@@ -1129,7 +1129,7 @@ namespace Mutation.Halo.Cache.Map
 
 			serializer.SerializeBlock(this, writer, SerializationFlags.Operation_Serialize, tagIndexHeader);
 
-			TagGroup[] tagGroups = TagGroupCollection.TagGroups.ToArray();
+			TagGroup[] tagGroups = TagGroupCollection.ToArray();
 			Array.Sort(tagGroups);
 
 			for (int i = 0; i < tagGroups.Length; i++)

@@ -66,7 +66,7 @@ namespace Mutation.Halo.TagGroups.Serialization
             using (MemoryStream tagFileStream = new MemoryStream())
             {
                 writer = new BinaryWriter(tagFileStream);
-                serializer.SerializeTag(this, SerializationFlags.FileType_TagFile | SerializationFlags.Operation_Decompile, tagInstance);
+                serializer.SerializeTag(this, SerializationFlags.FileType_TagFile | SerializationFlags.Operation_Decompile, this.tagInstance);
                 
                 string tagFile = GetTagFilePath(this.tagInstance);
                 Directory.CreateDirectory(Path.GetDirectoryName(tagFile));
@@ -114,14 +114,14 @@ namespace Mutation.Halo.TagGroups.Serialization
                         for (int i = 0; i < bsp.clusters.Count; i++)
                         {
                             if (bsp.clusters[i].scenario_visible_sky_index != byte.MaxValue &&
-                                bsp.clusters[i].scenario_visible_sky_index >= CacheMap.TagCache.Scenario.skies.Count)
+                                bsp.clusters[i].scenario_visible_sky_index >= CacheMap.Scenario.skies.Count)
                             {
                                 DebugLog.WriteLine(DebugLogLevel.Error,
                                     string.Format("bsp '{0}' cluster {1} references invalid scenario sky index, resetting to default",
                                         bsp.GetFullTagPath(), i));
                                 
                                 var cluster = bsp.clusters[i];
-                                cluster.scenario_visible_sky_index = (byte)(CacheMap.TagCache.Scenario.skies.Count > 0 ? 0 : byte.MaxValue);
+                                cluster.scenario_visible_sky_index = (byte)(CacheMap.Scenario.skies.Count > 0 ? 0 : byte.MaxValue);
                             }
                         }
                     }
@@ -148,7 +148,7 @@ namespace Mutation.Halo.TagGroups.Serialization
                                 TagFilePath = tagInstance.TagFilePath,
                                 IsExternal = tagInstance.IsExternal,
                                 TagCacheOwner = tagInstance.TagCacheOwner,
-                                StringIdCache = new Cache.StringIdCache(tagInstance.StringIdCache.Version)
+                                StringIdCache = new Mutation.Halo.Cache.StringIdCache(tagInstance.StringIdCache.Version)
                             };
                             
                             tagInstance = sound;
@@ -268,7 +268,7 @@ namespace Mutation.Halo.TagGroups.Serialization
         {
             var renderSectionData = new Tags.render_model_section_data_block();
             
-            var rawData = Cache.Map.ResourceMapCache.GetRawData(EngineVersion.Halo2Xbox,
+            var rawData = Mutation.Halo.Cache.Map.ResourceMapCache.GetRawData(EngineVersion.Halo2Xbox,
                 geometryBlockInfo.block_offset, geometryBlockInfo.block_size, geometryBlockInfo.raw_data.Data);
             
             using (MemoryStream stream = new MemoryStream(rawData))

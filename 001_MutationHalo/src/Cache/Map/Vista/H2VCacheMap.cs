@@ -148,6 +148,7 @@ namespace Mutation.Halo.Cache.Map.Vista
 			if (mapHeader.mapType == scenario_block.e_type.multiplayer)
 			{
 				sharedReader.BaseStream.Position = sharedHeader.indexOffset;
+				tagWriter.BaseStream.Position = sharedHeader.tagDataBaseAddress;
 				tagWriter.Write(sharedReader.ReadBytes(sharedHeader.indexSize));
 				sharedReader.BaseStream.Position = sharedHeader.indexOffset + sharedHeader.indexSize;
 				tagWriter.Write(sharedReader.ReadBytes(sharedHeader.total_tags_size));
