@@ -213,7 +213,7 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.shaders.JIT
                                 writer.WriteLine($"\tT{s} = Texture{s}.Sample(Sampler{s}, I.oT{s}.xy / I.oT{s}.w);");
                                 break;
                             case TextureType.TextureCube:
-                            case TextureType.Volume:
+                            case TextureType.Texture3D:
                                 writer.WriteLine($"\tT{s} = Texture{s}.Sample(Sampler{s}, I.oT{s}.xyz / I.oT{s}.w);");
                                 break;
                         }
