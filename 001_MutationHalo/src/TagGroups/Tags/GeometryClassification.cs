@@ -7,6 +7,8 @@ namespace Mutation.Halo.TagGroups.Tags
         World,
         Rigid,
         RigidBoned,
+        // Skinned_one_node + n is the skinned classification for n nodes per vertex.
+        Skinned_one_node = RigidBoned,
         Skinned1Bone,
         Skinned2Bone,
         Skinned3Bone,

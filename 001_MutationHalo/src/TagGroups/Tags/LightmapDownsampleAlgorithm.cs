@@ -2,6 +2,8 @@ namespace Mutation.Halo.TagGroups.Tags
 {
     public enum LightmapDownsampleAlgorithm
     {
-        Average = 0
+        Average = 0,
+        MajorityMerge = 1,
+        DominantCount = 2
     };
 }

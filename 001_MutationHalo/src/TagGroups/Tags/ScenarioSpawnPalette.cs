@@ -3,6 +3,7 @@ namespace Mutation.Halo.TagGroups.Tags
     public enum ScenarioSpawnPalette
     {
         none = -1,
+        Invalid = none,
         biped,
         vehicle,
         weapon,

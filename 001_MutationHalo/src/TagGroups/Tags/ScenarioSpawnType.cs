@@ -8,6 +8,11 @@ namespace Mutation.Halo.TagGroups.Tags
         PlayerStartingLocation,
         NetgameEquipment,
         AiStartingLocation,
-        AiFiringPosition
+        AiFiringPosition,
+        palette = Palette,
+        CratesSceneryWeaponsMachines = Palette,
+        PlayerStartingLocations = PlayerStartingLocation,
+        AiStartingLocations = AiStartingLocation,
+        AiFiringPositions = AiFiringPosition
     }
 }

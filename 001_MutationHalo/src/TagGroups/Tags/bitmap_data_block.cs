@@ -934,6 +934,10 @@ namespace Mutation.Halo.TagGroups.Tags
             p8,
             [EditorMarkUp(EditorMarkUpFlags.None, "argbfp32")]
             argbfp32,
+            [EditorMarkUp(EditorMarkUpFlags.None, "a8r8g8b8")]
+            A8R8G8B8 = a8r8g8b8,
+            [EditorMarkUp(EditorMarkUpFlags.None, "p8")]
+            P8 = p8,
             [EditorMarkUp(EditorMarkUpFlags.None, "rgbfp32")]
             rgbfp32,
             [EditorMarkUp(EditorMarkUpFlags.None, "rgbfp16")]

@@ -324,7 +324,18 @@ namespace Mutation.Halo.TagGroups.Tags
             [EditorMarkUp(EditorMarkUpFlags.None, "device_name")]
             device_name,
             [EditorMarkUp(EditorMarkUpFlags.None, "scenery_name")]
-            scenery_name
+            scenery_name,
+            // Aliases script compilation checks syntax nodes with: the value types run from
+            // ai_line to begin_random, those from ai_script on hold string data, and a function
+            // call's name node has type String.
+            [EditorMarkUp(EditorMarkUpFlags.None, "void")]
+            ai_line = @void,
+            [EditorMarkUp(EditorMarkUpFlags.None, "string")]
+            ai_script = @string,
+            [EditorMarkUp(EditorMarkUpFlags.None, "scenery_name")]
+            begin_random = scenery_name,
+            [EditorMarkUp(EditorMarkUpFlags.None, "function name")]
+            String = function_name
         }
     }
     #endregion

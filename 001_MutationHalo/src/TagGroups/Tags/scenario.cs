@@ -181,6 +181,8 @@ namespace Mutation.Halo.TagGroups.Tags
 		{
 			AiSquads = 0,
 			AiZones = 1,
+			PathfindingStarts = 2,
+			VehicleLocations = 3,
 		}
 
 		[System.Flags]

@@ -81,7 +81,25 @@ namespace Mutation.Halo.TagGroups.Tags
 			[EditorMarkUp("King Hill 4")] king_hill_4 = 15,
 			[EditorMarkUp("King Hill 5")] king_hill_5 = 16,
 			[EditorMarkUp("King Hill 6")] king_hill_6 = 17,
-			[EditorMarkUp("King Hill 7")] king_hill_7 = 18
+			[EditorMarkUp("King Hill 7")] king_hill_7 = 18,
+			[EditorMarkUp("CTF flag spawn")] _0_Multiplayer = ctf_flag_spawn,
+			[EditorMarkUp("CTF flag return")] _1 = ctf_flag_return,
+			[EditorMarkUp("Assault bomb spawn")] _2 = assault_bomb_spawn,
+			[EditorMarkUp("Assault bomb return")] _3 = assault_bomb_return,
+			[EditorMarkUp("Oddball spawn")] _4 = oddball_spawn,
+			[EditorMarkUp("Race checkpoint")] _6 = race_checkpoint,
+			[EditorMarkUp("Teleporter (src)")] _7 = teleporter__src,
+			[EditorMarkUp("Teleporter (dest)")] _8 = teleporter__dest,
+			[EditorMarkUp("Headhunter bin")] _9 = headhunter_bin,
+			[EditorMarkUp("Territories flag")] _10 = territories_flag,
+			[EditorMarkUp("King Hill 0")] _11 = king_hill_0,
+			[EditorMarkUp("King Hill 1")] _12 = king_hill_1,
+			[EditorMarkUp("King Hill 2")] _13 = king_hill_2,
+			[EditorMarkUp("King Hill 3")] _14 = king_hill_3,
+			[EditorMarkUp("King Hill 4")] _15 = king_hill_4,
+			[EditorMarkUp("King Hill 5")] _16 = king_hill_5,
+			[EditorMarkUp("King Hill 6")] _17 = king_hill_6,
+			[EditorMarkUp("King Hill 7")] _18 = king_hill_7
 		}
 
 		[EditorMarkUp(EditorMarkUpFlags.None, "type")]

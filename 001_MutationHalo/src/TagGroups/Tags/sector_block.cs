@@ -25,6 +25,10 @@ namespace Mutation.Halo.TagGroups.Tags
             sector_bsp_source = 1 << 3,
                         [EditorMarkUp(EditorMarkUpFlags.None, "floor", "", "", "")]
             floor = 1 << 4,
+                        [EditorMarkUp(EditorMarkUpFlags.None, "floor", "", "", "")]
+            Floor = floor,
+                        [EditorMarkUp(EditorMarkUpFlags.None, "sector walkable", "", "", "")]
+            SectorWalkable = sector_walkable,
                         [EditorMarkUp(EditorMarkUpFlags.None, "ceiling", "", "", "")]
             ceiling = 1 << 5,
                         [EditorMarkUp(EditorMarkUpFlags.None, "wall north", "", "", "")]

@@ -27,6 +27,8 @@ namespace Mutation.Halo.TagGroups.Tags
         {
                         [EditorMarkUp(EditorMarkUpFlags.None, "sector link from collision edge", "", "", "")]
             sector_link_from_collision_edge = 1 << 0,
+                        [EditorMarkUp(EditorMarkUpFlags.None, "sector link from collision edge", "", "", "")]
+            SectorLinkFromCollisionEdge = sector_link_from_collision_edge,
                         [EditorMarkUp(EditorMarkUpFlags.None, "sector intersection link", "", "", "")]
             sector_intersection_link = 1 << 1,
                         [EditorMarkUp(EditorMarkUpFlags.None, "sector link bsp2d creation error", "", "", "")]
