@@ -7,9 +7,9 @@ using Mutation.Halo.TagGroups.FieldTypes;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
-    [TagGroupDefinition(492, 1236, 652, 0, "bipd", "unit", "biped")]
-    [TagBlockDefinition(492, 1236, 652, 0, 4, 1)]
-    public class biped_block : unit_block
-    {
-    }
+  [TagGroupDefinition(492, 1236, 652, 0, "bipd", "unit", "biped")]
+  [TagBlockDefinition(492, 1236, 652, 0, 4, 1)]
+  public class biped_block : unit_block
+  {
+  }
 }

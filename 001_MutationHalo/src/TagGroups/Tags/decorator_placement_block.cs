@@ -8,20 +8,20 @@ using Mutation.Halo.TagGroups.FieldTypes;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
-    [TagBlockDefinition(24, 24, 24, 0, 4, 65536)]
-    public class decorator_placement_block
-    {
-        [EditorMarkUp(EditorMarkUpFlags.ReadOnly, "internal data 1", "", "", "")]
-        public int internal_data_1;
-        [EditorMarkUp(EditorMarkUpFlags.ReadOnly, "compressed position", "", "", "")]
-        public int compressed_position;
-        [EditorMarkUp(EditorMarkUpFlags.ReadOnly, "tint color", "", "", "")]
-        public ColorRgb tint_color;
-        [EditorMarkUp(EditorMarkUpFlags.ReadOnly, "lightmap color", "", "", "")]
-        public ColorRgb lightmap_color;
-        [EditorMarkUp(EditorMarkUpFlags.ReadOnly, "compressed light direction", "", "", "")]
-        public int compressed_light_direction;
-        [EditorMarkUp(EditorMarkUpFlags.ReadOnly, "compressed light 2 direction", "", "", "")]
-        public int compressed_light_2_direction;
-    }
+  [TagBlockDefinition(24, 24, 24, 0, 4, 65536)]
+  public class decorator_placement_block
+  {
+    [EditorMarkUp(EditorMarkUpFlags.ReadOnly, "internal data 1", "", "", "")]
+    public int internal_data_1;
+    [EditorMarkUp(EditorMarkUpFlags.ReadOnly, "compressed position", "", "", "")]
+    public int compressed_position;
+    [EditorMarkUp(EditorMarkUpFlags.ReadOnly, "tint color", "", "", "")]
+    public ColorRgb tint_color;
+    [EditorMarkUp(EditorMarkUpFlags.ReadOnly, "lightmap color", "", "", "")]
+    public ColorRgb lightmap_color;
+    [EditorMarkUp(EditorMarkUpFlags.ReadOnly, "compressed light direction", "", "", "")]
+    public int compressed_light_direction;
+    [EditorMarkUp(EditorMarkUpFlags.ReadOnly, "compressed light 2 direction", "", "", "")]
+    public int compressed_light_2_direction;
+  }
 }

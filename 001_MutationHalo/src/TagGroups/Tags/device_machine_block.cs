@@ -7,9 +7,9 @@ using Mutation.Halo.TagGroups.FieldTypes;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
-    [TagGroupDefinition(0x11C, 0x198, 0x198, 0, "mach", "devi", "device_machine")]
-    [TagBlockDefinition(0x11C, 0x198, 0x198, 0, 4, 1)]
-    public class device_machine_block : device_block
-    {
-    }
+  [TagGroupDefinition(0x11C, 0x198, 0x198, 0, "mach", "devi", "device_machine")]
+  [TagBlockDefinition(0x11C, 0x198, 0x198, 0, 4, 1)]
+  public class device_machine_block : device_block
+  {
+  }
 }

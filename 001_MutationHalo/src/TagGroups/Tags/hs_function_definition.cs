@@ -5,16 +5,16 @@
  */
 namespace Mutation.Halo.TagGroups.Tags
 {
-    public class hs_function_definition
-    {
-        public string name;
-        public hs_globals_block.e_type return_type;
-        public int unknown;
-        public short parameter_count;
-    }
+  public class hs_function_definition
+  {
+    public string name;
+    public hs_globals_block.e_type return_type;
+    public int unknown;
+    public short parameter_count;
+  }
 
-    public class hs_external_global
-    {
-        public hs_globals_block.e_type type;
-    }
+  public class hs_external_global
+  {
+    public hs_globals_block.e_type type;
+  }
 }

@@ -8,18 +8,18 @@ using Mutation.Halo.TagGroups.FieldTypes;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
-    /// <summary>
-    /// Callers copy this struct whole; no field of it is read.
-    /// </summary>
-    [TagBlockDefinition(52, 52, 72, 0, 4, 1)]
-    public class platform_sound_playback_struct_block
-    {
-        [TagReference("****")]
-        public TagReference _noNameField0 = new TagReference();
-        [TagReference("****")]
-        public TagReference _noNameField1 = new TagReference();
-        public tag_block<g_null_block> _noNameField2 = new tag_block<g_null_block>();
-        [Padding(PaddingType.Padding, 28)]
-        public byte[] _padding0 = new byte[28];
-    }
+  /// <summary>
+  /// Callers copy this struct whole; no field of it is read.
+  /// </summary>
+  [TagBlockDefinition(52, 52, 72, 0, 4, 1)]
+  public class platform_sound_playback_struct_block
+  {
+    [TagReference("****")]
+    public TagReference _noNameField0 = new TagReference();
+    [TagReference("****")]
+    public TagReference _noNameField1 = new TagReference();
+    public tag_block<g_null_block> _noNameField2 = new tag_block<g_null_block>();
+    [Padding(PaddingType.Padding, 28)]
+    public byte[] _padding0 = new byte[28];
+  }
 }

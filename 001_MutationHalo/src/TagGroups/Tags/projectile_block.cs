@@ -7,9 +7,9 @@ using Mutation.Halo.TagGroups.FieldTypes;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
-    [TagGroupDefinition(188, 312, 256, 0, "proj", "obje", "projectile")]
-    [TagBlockDefinition(188, 312, 256, 0, 4, 1)]
-    public class projectile_block : object_block
-    {
-    }
+  [TagGroupDefinition(188, 312, 256, 0, "proj", "obje", "projectile")]
+  [TagBlockDefinition(188, 312, 256, 0, 4, 1)]
+  public class projectile_block : object_block
+  {
+  }
 }

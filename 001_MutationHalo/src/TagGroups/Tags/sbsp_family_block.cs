@@ -8,10 +8,10 @@ using SharpDX;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
-    public class sbsp_family_block
-    {
-        public int bspIndex;
-        public scenario_block scenario;
-        public List<(scenario_object_id_struct_block.e_type Type, int UniqueId, datum_index Object, BoundingBox SpawnBox)> scenarioObjectSpawns;
-    }
+  public class sbsp_family_block
+  {
+    public int bspIndex;
+    public scenario_block scenario;
+    public List<(scenario_object_id_struct_block.e_type Type, int UniqueId, datum_index Object, BoundingBox SpawnBox)> scenarioObjectSpawns;
+  }
 }

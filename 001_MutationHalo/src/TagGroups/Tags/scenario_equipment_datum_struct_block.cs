@@ -6,13 +6,13 @@ using Mutation.Halo.TagGroups.FieldTypes;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
-    /// <summary>
-    /// No field of it is read.
-    /// </summary>
-    [TagBlockDefinition(4, 4, 4, 0, 4, 1)]
-    public class scenario_equipment_datum_struct_block
-    {
-        [Padding(PaddingType.Padding, 4)]
-        public byte[] _padding0 = new byte[4];
-    }
+  /// <summary>
+  /// No field of it is read.
+  /// </summary>
+  [TagBlockDefinition(4, 4, 4, 0, 4, 1)]
+  public class scenario_equipment_datum_struct_block
+  {
+    [Padding(PaddingType.Padding, 4)]
+    public byte[] _padding0 = new byte[4];
+  }
 }

@@ -6,13 +6,13 @@ using Mutation.Halo.TagGroups.FieldTypes;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
-    /// <summary>
-    /// Only stored in tag files; no field of it is read.
-    /// </summary>
-    [TagBlockDefinition(12, 12, 12, 0, 4, 1)]
-    public class sound_reflection_parameters_struct_block
-    {
-        [Padding(PaddingType.Padding, 12)]
-        public byte[] _padding0 = new byte[12];
-    }
+  /// <summary>
+  /// Only stored in tag files; no field of it is read.
+  /// </summary>
+  [TagBlockDefinition(12, 12, 12, 0, 4, 1)]
+  public class sound_reflection_parameters_struct_block
+  {
+    [Padding(PaddingType.Padding, 12)]
+    public byte[] _padding0 = new byte[12];
+  }
 }

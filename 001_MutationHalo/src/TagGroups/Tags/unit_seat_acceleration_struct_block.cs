@@ -6,13 +6,13 @@ using Mutation.Halo.TagGroups.FieldTypes;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
-    /// <summary>
-    /// No field of it is read.
-    /// </summary>
-    [TagBlockDefinition(20, 20, 20, 0, 4, 1)]
-    public class unit_seat_acceleration_struct_block
-    {
-        [Padding(PaddingType.Padding, 20)]
-        public byte[] _padding0 = new byte[20];
-    }
+  /// <summary>
+  /// No field of it is read.
+  /// </summary>
+  [TagBlockDefinition(20, 20, 20, 0, 4, 1)]
+  public class unit_seat_acceleration_struct_block
+  {
+    [Padding(PaddingType.Padding, 20)]
+    public byte[] _padding0 = new byte[20];
+  }
 }
