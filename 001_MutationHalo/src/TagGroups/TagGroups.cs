@@ -16,6 +16,11 @@ namespace Mutation.Halo.TagGroups
         private static Dictionary<GroupTag, int> tagGroupByGroupTagDictionary = new Dictionary<GroupTag, int>();
         private static Dictionary<string, int> tagGroupByNameDictionary = new Dictionary<string, int>();
 
+        static TagGroups()
+        {
+            InitializeTagGroupsCache();
+        }
+
         public static void InitializeTagGroupsCache()
         {
             var tagGroupTypes = Assembly.GetExecutingAssembly().GetTypes().Where(t => t.GetCustomAttribute<TagGroupDefinitionAttribute>() != null).ToArray();
