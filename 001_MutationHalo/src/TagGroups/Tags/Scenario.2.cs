@@ -10,8 +10,6 @@ using GameToolsDotNet.Rendering.Interfaces;
 
 using SharpDX.Mathematics;
 using DirectX = GameToolsDotNet.Rendering.DirectX;
-using Pen = Mutation.Pen;
-using Brush = Mutation.Brush;
 using Mutation.Halo.TagGroups.Serialization;
 
 namespace Mutation.Halo.TagGroups.Tags

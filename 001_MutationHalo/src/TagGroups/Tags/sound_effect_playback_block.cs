@@ -4,8 +4,6 @@
  */
 using Mutation.Halo.TagGroups.Attributes;
 using Mutation.Halo.TagGroups.FieldTypes;
-using RangeAttribute = Mutation.Halo.TagGroups.Attributes.RangeAttribute;
-using SoundFormatMpeg = Mutation.HEK.Guerilla.DataTypes.ValidationTypes.SoundFormatMpeg;
 namespace Mutation.Halo.TagGroups.Tags
 {
 	#region sound_effect_playback

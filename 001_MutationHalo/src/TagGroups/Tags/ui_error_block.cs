@@ -3,7 +3,6 @@ using System.Linq;
 using Mutation.Halo.TagGroups.Attributes;
 using Mutation.Halo.TagGroups.FieldTypes;
 using static Mutation.Halo.TagGroups.TagGroup;
-using static Mutation.Halo.TagGroups.Attributes.IndexedEditorMarkUps;
 
 namespace Mutation.Halo.TagGroups.Tags
 {

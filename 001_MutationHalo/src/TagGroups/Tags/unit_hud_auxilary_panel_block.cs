@@ -1,7 +1,6 @@
 using System;
 using Mutation.Halo.TagGroups.Attributes;
 using Mutation.Halo.TagGroups.FieldTypes;
-using static Mutation.Halo.TagGroups.Definitions.Enumerations;
 
 namespace Mutation.Halo.TagGroups.Tags
 {

@@ -1,6 +1,5 @@
 using Mutation.Halo.TagGroups.Attributes;
 using Mutation.Halo.TagGroups.FieldTypes;
-using static Mutation.Halo.TagGroups.Definitions.Enumerations;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
