@@ -7,9 +7,6 @@ using Mutation.Halo.TagGroups.FieldTypes;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
-  /// <summary>
-  /// No field of it is read.
-  /// </summary>
   [TagBlockDefinition(144, 392, 260, 0, 4, 1)]
   public class global_new_hud_globals_struct_block
   {

@@ -8,9 +8,6 @@ using Mutation.Halo.TagGroups.FieldTypes;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
-  /// <summary>
-  /// Callers copy this struct whole; no field of it is read.
-  /// </summary>
   [TagBlockDefinition(52, 52, 72, 0, 4, 1)]
   public class platform_sound_playback_struct_block
   {

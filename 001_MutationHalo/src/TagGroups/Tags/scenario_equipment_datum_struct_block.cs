@@ -6,9 +6,6 @@ using Mutation.Halo.TagGroups.FieldTypes;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
-  /// <summary>
-  /// No field of it is read.
-  /// </summary>
   [TagBlockDefinition(4, 4, 4, 0, 4, 1)]
   public class scenario_equipment_datum_struct_block
   {

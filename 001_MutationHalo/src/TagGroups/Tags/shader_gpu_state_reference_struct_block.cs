@@ -7,9 +7,6 @@ using Mutation.Halo.TagGroups.FieldTypes;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
-  /// <summary>
-  /// No field of it is read.
-  /// </summary>
   [TagBlockDefinition(14, 14, 14, 0, 4, 1)]
   public class shader_gpu_state_reference_struct_block
   {

@@ -6,9 +6,6 @@ using Mutation.Halo.TagGroups.FieldTypes;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
-  /// <summary>
-  /// Only stored in tag files; no field of it is read.
-  /// </summary>
   [TagBlockDefinition(12, 12, 12, 0, 4, 1)]
   public class sound_reflection_parameters_struct_block
   {

@@ -7,9 +7,6 @@ using Mutation.Halo.TagGroups.FieldTypes;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
-  /// <summary>
-  /// No field of it is read.
-  /// </summary>
   [TagBlockDefinition(28, 28, 28, 0, 4, 1)]
   public class sound_scenery_datum_struct_block
   {

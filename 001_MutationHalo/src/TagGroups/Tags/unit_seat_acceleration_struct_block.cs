@@ -6,9 +6,6 @@ using Mutation.Halo.TagGroups.FieldTypes;
 
 namespace Mutation.Halo.TagGroups.Tags
 {
-  /// <summary>
-  /// No field of it is read.
-  /// </summary>
   [TagBlockDefinition(20, 20, 20, 0, 4, 1)]
   public class unit_seat_acceleration_struct_block
   {
