@@ -37,6 +37,7 @@ namespace Mutation.Halo.Cache
     private readonly bool watchFileSystem;
     private FileSystemWatcher watcher;
     private readonly object collectionLock = new object();
+    private readonly object watcherLock = new object();
     private readonly Dictionary<int, T> tagFiles = new Dictionary<int, T>();
     private readonly Dictionary<int, DateTime> reportedWriteTimes = new Dictionary<int, DateTime>();
 
@@ -63,10 +64,12 @@ namespace Mutation.Halo.Cache
       if (watchFileSystem)
       {
         watcher = new FileSystemWatcher(TagDirectory) { IncludeSubdirectories = true };
-        watcher.Created += (s, e) => TagFileCreated(GetTagFilePath(e.FullPath));
-        watcher.Deleted += (s, e) => TagFileDeleted(GetTagFilePath(e.FullPath));
-        watcher.Renamed += (s, e) => TagFileRenamed(GetTagFilePath(e.OldFullPath), GetTagFilePath(e.FullPath));
-        watcher.Changed += (s, e) => TagFileChanged(GetTagFilePath(e.FullPath));
+        // Events may be raised on several threads at once and out of order, so they are handled
+        // one at a time and each checks the file as it is now.
+        watcher.Created += (s, e) => { lock (watcherLock) TagFileCreated(GetTagFilePath(e.FullPath)); };
+        watcher.Deleted += (s, e) => { lock (watcherLock) TagFileDeleted(GetTagFilePath(e.FullPath)); };
+        watcher.Renamed += (s, e) => { lock (watcherLock) TagFileRenamed(GetTagFilePath(e.OldFullPath), GetTagFilePath(e.FullPath)); };
+        watcher.Changed += (s, e) => { lock (watcherLock) TagFileChanged(GetTagFilePath(e.FullPath)); };
         watcher.EnableRaisingEvents = true;
       }
     }
@@ -184,6 +187,9 @@ namespace Mutation.Halo.Cache
 
     private void TagFileCreated(string tagFilePath)
     {
+      if (!File.Exists(TagDirectory + "\\" + tagFilePath))
+        return;
+
       int index;
       lock (collectionLock)
         index = AddEntry(tagFilePath);
@@ -195,7 +201,7 @@ namespace Mutation.Halo.Cache
     private void TagFileDeleted(string tagFilePath)
     {
       int index = IndexOf(tagFilePath);
-      if (index == -1)
+      if (index == -1 || File.Exists(TagDirectory + "\\" + tagFilePath))
         return;
 
       datum_index datum = tagCache[index].Datum;
