@@ -111,11 +111,6 @@ namespace Mutation.Halo.Cache
       return tagCache.Where(e => e != null && (includeChildren ? TagGroups.TagGroups.CheckGroupTagConstraint(e.GroupTag, groupTag) : e.GroupTag == groupTag)).ToArray();
     }
 
-    public IEnumerable<TagCacheEntry> GetTagsByType(string groupTag, bool includeChildren = false)
-    {
-      return GetTagsByType(new GroupTag(groupTag), includeChildren);
-    }
-
     /// <summary>
     /// Returns the instance already attached to the entry; caches that load tags override this.
     /// </summary>
