@@ -17,7 +17,6 @@ namespace Mutation.Halo.Tests
 
     public TagFileTests()
     {
-      TagTestData.EnsureTagGroups();
       Directory.CreateDirectory(folder);
     }
 

@@ -6,17 +6,6 @@ namespace Mutation.Halo.Tests
 {
   internal static class TagTestData
   {
-    private static readonly object registryLock = new object();
-
-    public static void EnsureTagGroups()
-    {
-      lock (registryLock)
-      {
-        if (TagGroups.TagGroups.TagGroupCollection == null)
-          TagGroups.TagGroups.InitializeTagGroupsCache();
-      }
-    }
-
     /// <summary>
     /// An HEK vehicle collection: spawn time 12 and one permutation (weight 0.75, a reference to
     /// scripts\main of group hsc*, variant "warthog").
