@@ -1,6 +1,7 @@
 using System;
 using GameToolsDotNet.Rendering.DirectX.Gizmos.Polygons;
 using SharpDX;
+using SharpDX.Direct3D11;
 using Xunit;
 
 namespace Mutation.Halo.Tests.Rendering
@@ -22,6 +23,29 @@ namespace Mutation.Halo.Tests.Rendering
         renderer.DrawFrame();
 
         Assert.Equal(new[] { "UpdateCameraInput", "DrawFrameEarly", "DrawFrameLate", "RenderGuiLayer", "DrawFramePostUI" }, renderer.Calls);
+      }
+      finally
+      {
+        renderer.Dispose();
+      }
+    }
+
+    [Fact]
+    public void ResizingGivesTheBackBufferAndDepthBufferTheNewSize()
+    {
+      TestRenderer renderer = TestRenderer.Create();
+      try
+      {
+        renderer.ResizeView(new System.Drawing.Size(1024, 512));
+        renderer.DrawFrame();
+
+        Assert.Equal(new System.Drawing.Size(1024, 512), renderer.ViewSize);
+        Texture2D backBuffer = (Texture2D)renderer.RenderView.Resource;
+        Texture2D depthBuffer = (Texture2D)renderer.DepthStencilView.Resource;
+        Assert.Equal(1024, backBuffer.Description.Width);
+        Assert.Equal(512, backBuffer.Description.Height);
+        Assert.Equal(1024, depthBuffer.Description.Width);
+        Assert.Equal(512, depthBuffer.Description.Height);
       }
       finally
       {
