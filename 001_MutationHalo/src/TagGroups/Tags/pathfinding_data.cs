@@ -41,7 +41,7 @@ namespace Mutation.Halo.TagGroups.Tags
 			hitTestResult = CollisionHitTest.DoHitTest(CollisionTestFlags.BspCollision | CollisionTestFlags.InstancedGeometryCollision | CollisionTestFlags.EvaluateBinarySTPlaneTests,
 				bsp, position + normal * 0.5f, normal * -4.0f);
 
-			if (hitTestResult.HitType != CollisionResultType.NoHit)
+			if (hitTestResult.HitType != CollisionHitType.None)
 				return bsp.CollisionSurfaceGetSector(hitTestResult.SurfaceIndex, hitTestResult.BspInstanceGeometryInstanceIndex, hitTestResult.ObjectDatum, -1, position + normal * 0.5f);
 
 			return -1;

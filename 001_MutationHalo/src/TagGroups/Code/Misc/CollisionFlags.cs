@@ -17,15 +17,21 @@ public enum CollisionHitType
 public enum CollisionTestFlags : uint
 {
 	TestStructureBsp = 0x1,
+	BspCollision = TestStructureBsp,
 	//vehicle/object collision flags don't exist in halo 2
 
 	TestInstancedGeometryInstances = 0x4,
+	InstancedGeometryCollision = TestInstancedGeometryInstances,
 	FrontFacingSurfaces = 0x00800000,
 	BackFacingSurfaces = 0x01000000,
 	IgnoreTwoSidedSurfacs = 0x02000000,
 	IgnoreInvisibleSurfaces = 0x04000000,
 	IgnoreBreakableSurfaces = 0x08000000,
 	AllowEarlyOut = 0x10000000,
+	/// <summary>
+	/// Asked for by the AI sector lookup; the bsp hit test has no option for it, so it is not passed on.
+	/// </summary>
+	EvaluateBinarySTPlaneTests = 0x20000000,
 	RequireInstanceGeometryHasPathfindingReference = 0x40000000,
 	/// <summary>
 	/// This is bit 31, which fits only because the enum's base type is uint.
