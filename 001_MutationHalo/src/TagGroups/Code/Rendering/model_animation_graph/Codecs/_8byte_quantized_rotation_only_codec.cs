@@ -1,7 +1,6 @@
 using Mutation.Halo.TagGroups.Tags;
 using GameToolsDotNet;
 using GameToolsDotNet.Extensions;
-using GameToolsDotNet.Types;
 using SharpDX;
 using System;
 using System.Linq;

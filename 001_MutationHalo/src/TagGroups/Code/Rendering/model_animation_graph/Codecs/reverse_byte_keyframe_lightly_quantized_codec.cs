@@ -1,7 +1,6 @@
 using Mutation.Halo.TagGroups.Tags;
 using GameToolsDotNet;
 using GameToolsDotNet.Extensions;
-using GameToolsDotNet.Types;
 using SharpDX;
 
 namespace Mutation.Halo.TagGroups.Code.Rendering.model_animation_graph.Codecs
