@@ -148,7 +148,7 @@ namespace Mutation.Halo.Geometry
                         {
                             for (int k = 0; k < vertexDeclaration.Elements.Length; k++)
                             {
-                                VertexDeclarationElement element = vertexDeclaration.Elements[k];
+                                VertexElement element = vertexDeclaration.Elements[k];
                                 if (element.InputRegister == VertexInputRegisterAlias.va_skip)
                                 {
                                     // skip
@@ -613,7 +613,7 @@ namespace Mutation.Halo.Geometry
                 {
                     for (int j = 0; j < vertexDeclaration.Elements.Length; j++)
                     {
-                        VertexDeclarationElement element = vertexDeclaration.Elements[j];
+                        VertexElement element = vertexDeclaration.Elements[j];
                         if (element.InputRegister == VertexInputRegisterAlias.va_skip)
                         {
                             // skip
