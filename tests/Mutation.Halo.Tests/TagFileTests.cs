@@ -97,6 +97,38 @@ namespace Mutation.Halo.Tests
       Assert.Equal(new byte[] { 1, 2, 3, 4, 5 }, read.source.Data);
     }
 
+    // Gives every block of the tag one element, a few levels deep, so nested blocks are written.
+    private static void AddBlockElements(object block, int depth)
+    {
+      foreach (var field in block.GetType().GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
+      {
+        if (depth < 3 && field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(tag_block<>))
+        {
+          object elements = field.GetValue(block) ?? Activator.CreateInstance(field.FieldType);
+          field.SetValue(block, elements);
+          AddBlockElements(field.FieldType.GetMethod("AddNewBlock").Invoke(elements, null), depth + 1);
+        }
+        else if (field.FieldType == typeof(float))
+          field.SetValue(block, 1.5f);
+      }
+    }
+
+    [Fact]
+    public void EveryTagGroupRoundTripsWithNestedBlocks()
+    {
+      foreach (TagGroup group in TagGroups.TagGroups.TagGroupCollection)
+      {
+        TagInstance tag = TagGroups.TagGroups.CreateTagInstance(group.GroupTag);
+        tag.TagFilePath = "tag";
+        AddBlockElements(tag, 0);
+        TagFile.CreateNew(folder, "tag." + group.Name, tag).Save();
+        byte[] written = File.ReadAllBytes(FilePath("tag." + group.Name));
+
+        TagFile.ReadFromFile(folder, "tag." + group.Name).Save();
+        Assert.Equal(written, File.ReadAllBytes(FilePath("tag." + group.Name)));
+      }
+    }
+
     [Fact]
     public void UnknownGroupsAndTruncatedFilesAreRejected()
     {
