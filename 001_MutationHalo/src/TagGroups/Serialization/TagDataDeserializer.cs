@@ -19,7 +19,7 @@ namespace Mutation.Halo.TagGroups.Serialization
 {
   public class TagDataDeserializer
   {
-    public const int TagFileStringIdLength = 128;
+    internal const int TagFileStringIdLength = 128;
 
     protected EngineVersion version;
     protected SerializationFlags unsupportedFlags = SerializationFlags.None;
@@ -34,7 +34,7 @@ namespace Mutation.Halo.TagGroups.Serialization
     /// </summary>
     public virtual object DeserializeTag(ISerializationContext context, BinaryReader reader, SerializationFlags flags, Type type)
     {
-      flags |= SerializationFlags.Operation_Deserialize | SerializationFlags.TagRoot;
+      flags |= SerializationFlags.Operation_Deserialize;
       object tag = DeserializeBlock(context, reader, flags, type);
 
       // Map tags find their raw data (pixels, geometry...) through the map.
@@ -47,6 +47,9 @@ namespace Mutation.Halo.TagGroups.Serialization
 
     public virtual object DeserializeBlock(ISerializationContext context, BinaryReader reader, SerializationFlags flags, Type type)
     {
+      if ((flags & unsupportedFlags) != 0)
+        throw new NotSupportedException("Serialization flags " + (flags & unsupportedFlags) + " are not supported by " + GetType().Name);
+
       object block = Activator.CreateInstance(type);
       return DeserializeBlockInternal(context, reader, CreateTagFieldIterator(type, flags), block, flags | SerializationFlags.Operation_Deserialize);
     }
