@@ -3,6 +3,7 @@
  * rectangles. Each is a struct of public fields, as the engine lays them out, so a field can be
  * edited through a reference to it.
  */
+using System;
 using Mutation.HEK.Common;
 using Mutation.Halo.TagGroups.Attributes;
 using SharpDX;
@@ -38,6 +39,11 @@ namespace Mutation.Halo.TagGroups.FieldTypes
     public Vector3 ToVector3()
     {
       return new Vector3(x, y, z);
+    }
+
+    public static explicit operator RealPoint3d(Vector3 vector)
+    {
+      return new RealPoint3d(vector.X, vector.Y, vector.Z);
     }
   }
 
@@ -117,6 +123,11 @@ namespace Mutation.Halo.TagGroups.FieldTypes
     public Vector3 ToVector3()
     {
       return new Vector3(yaw, pitch, roll);
+    }
+
+    public static explicit operator RealEulerAngle3d(Vector3 vector)
+    {
+      return new RealEulerAngle3d(vector.X, vector.Y, vector.Z);
     }
   }
 
@@ -239,7 +250,7 @@ namespace Mutation.Halo.TagGroups.FieldTypes
   /// An 8-bit colour with alpha in 4 bytes: blue, green, red, alpha, as one little-endian int.
   /// </summary>
   [GuerillaType(field_type._field_argb_color)]
-  public struct ColorArgb
+  public struct ColorArgb : IComparable
   {
     public const int kSizeOf = 4;
     public byte b, g, r, a;
@@ -250,6 +261,39 @@ namespace Mutation.Halo.TagGroups.FieldTypes
       this.r = r;
       this.g = g;
       this.b = b;
+    }
+
+    /// <summary>
+    /// The colour packed as 0xAARRGGBB; colours sort by this value.
+    /// </summary>
+    public static explicit operator uint(ColorArgb color)
+    {
+      return (uint)(color.a << 24 | color.r << 16 | color.g << 8 | color.b);
+    }
+
+    public int CompareTo(object obj)
+    {
+      return ((uint)this).CompareTo((uint)(ColorArgb)obj);
+    }
+
+    public static bool operator ==(ColorArgb x, ColorArgb y)
+    {
+      return (uint)x == (uint)y;
+    }
+
+    public static bool operator !=(ColorArgb x, ColorArgb y)
+    {
+      return (uint)x != (uint)y;
+    }
+
+    public override bool Equals(object obj)
+    {
+      return obj is ColorArgb && (ColorArgb)obj == this;
+    }
+
+    public override int GetHashCode()
+    {
+      return (int)(uint)this;
     }
   }
 
