@@ -39,7 +39,10 @@ namespace Mutation.Halo.Cache
     private readonly object collectionLock = new object();
     private readonly object watcherLock = new object();
     private readonly Dictionary<int, T> tagFiles = new Dictionary<int, T>();
-    private readonly Dictionary<int, DateTime> reportedWriteTimes = new Dictionary<int, DateTime>();
+    /// <summary>
+    /// Loaded tags reported as changed on disk, with the time they were last saved then.
+    /// </summary>
+    private readonly Dictionary<int, DateTime> reportedTags = new Dictionary<int, DateTime>();
 
     public TagFileCollection(string tagDirectory, bool readOnly, bool watchFileSystem)
       : base(EngineVersion.None, null, SerializationFlags.FileType_TagFile, readOnly)
@@ -170,7 +173,7 @@ namespace Mutation.Halo.Cache
       TagCacheEntry entry = tagCache[index];
       tagCache[index] = null;
       tagFiles.Remove(index);
-      reportedWriteTimes.Remove(index);
+      reportedTags.Remove(index);
       TagModificationCache.Remove(entry.GetFullTagPath());
       return entry;
     }
@@ -254,17 +257,17 @@ namespace Mutation.Halo.Cache
 
       lock (collectionLock)
       {
-        // Only a loaded tag has a copy that the change makes stale; a write time seen before is
-        // the same change reported again, or the collection's own save.
+        // Only a loaded tag has a copy that the change makes stale. It is reported once, until
+        // the tag is saved again; a write no later than the tag's own save is that save.
         if (!tagFiles.TryGetValue(index, out T tagFile))
           return;
 
         DateTime writeTime = File.GetLastWriteTimeUtc(GetFullFilePath(index));
         if (writeTime <= tagFile.LastWriteTime.ToUniversalTime() ||
-          (reportedWriteTimes.TryGetValue(index, out DateTime reported) && reported == writeTime))
+          (reportedTags.TryGetValue(index, out DateTime savedTime) && savedTime == tagFile.LastWriteTime))
           return;
 
-        reportedWriteTimes[index] = writeTime;
+        reportedTags[index] = tagFile.LastWriteTime;
       }
 
       OnTagModified?.Invoke(tagCache[index].Datum);
