@@ -157,17 +157,7 @@ namespace Mutation.Halo
 
     internal static void WriteGroupTag(this BinaryWriter writer, GroupTag groupTag)
     {
-      writer.Write(GroupTagToInt(groupTag));
-    }
-
-    internal static int GroupTagToInt(GroupTag groupTag)
-    {
-      string text = groupTag.AsString();
-      int value = 0;
-      for (int i = 0; i < 4; i++)
-        value = (value << 8) | (i < text.Length ? (text[i] & 0xFF) : 0);
-
-      return value;
+      writer.Write((uint)groupTag);
     }
 
     public static void WriteNullTerminatedString(this BinaryWriter writer, string value)
