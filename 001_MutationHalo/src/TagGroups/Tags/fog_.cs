@@ -39,7 +39,7 @@ namespace Mutation.Halo.TagGroups.Tags
 		public float environment_damping_factor = 0.0f;
 		[EditorMarkUp(EditorMarkUpFlags.None, "background sound gain", "", "scale for fog background sound")]
 		public float background_sound_gain = 0.0f;
-		public Explanation _explanationField0 = new Explanation("PLANAR FOG", info: "Please don't use these flags unless you know what you're doing! Come talk to Dana first.");
+		public Explanation _explanationField0 = new Explanation("PLANAR FOG", "Please don't use these flags unless you know what you're doing! Come talk to Dana first.");
 		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "global material name")]
 		public string_id global_material_name = 0;
 		[Padding(PaddingType.Padding, 2)]
@@ -48,22 +48,22 @@ namespace Mutation.Halo.TagGroups.Tags
 		public byte[] _padding1 = new byte[2];
 		[Padding(PaddingType.Useless, 72)]
 		public byte[] _padding2 = new byte[72];
-		public Explanation _explanationField1 = new Explanation("DENSITY", info: @"");
+		public Explanation _explanationField1 = new Explanation("DENSITY", @"");
 		[Padding(PaddingType.Useless, 4)]
 		public byte[] _padding3 = new byte[4];
 		[Padding(PaddingType.Useless, 4)]
 		public byte[] _padding4 = new byte[4];
 		[Padding(PaddingType.Useless, 4)]
 		public byte[] _padding5 = new byte[4];
-		public Explanation _explanationField2 = new Explanation("DENSITY (ADVANCED CONTROLS)", info: @"");
+		public Explanation _explanationField2 = new Explanation("DENSITY (ADVANCED CONTROLS)", @"");
 		[Padding(PaddingType.Useless, 32)]
 		public byte[] _padding6 = new byte[32];
-		public Explanation _explanationField3 = new Explanation("COLOR", info: @"");
+		public Explanation _explanationField3 = new Explanation("COLOR", @"");
 		[Padding(PaddingType.Useless, 100)]
 		public byte[] _padding7 = new byte[100];
 		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "patchy fog")]
 		public tag_block<planar_fog_patchy_fog_block> patchy_fog = new tag_block<planar_fog_patchy_fog_block>();
-		public Explanation _explanationField4 = new Explanation("SOUND", info: @"");
+		public Explanation _explanationField4 = new Explanation("SOUND", @"");
 		[EditorMarkUp(flags: EditorMarkUpFlags.None, name: "background sound")]
 		[TagReference("lsnd")]
 		public TagReference background_sound = new TagReference();

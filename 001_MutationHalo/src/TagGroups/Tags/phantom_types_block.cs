@@ -41,12 +41,12 @@ namespace Mutation.Halo.TagGroups.Tags
 		public string_id marker_name = (string_id)0;
 		[EditorMarkUp(EditorMarkUpFlags.None, "alignment marker name", "", "you don't need this if you're just generating effects.  If empty it defaults to \"marker name\"", "")]
 		public string_id alignment_marker_name = (string_id)0;
-		public Explanation _explanationField0 = new Explanation(name: "Linear Motion", text: "0 - means do nothing\nCENTER: motion towards marker position \nAXIS: motion towards marker axis, such that object is on the axis\nDIRECTION: motion along marker direction");
+		public Explanation _explanationField0 = new Explanation("Linear Motion", "0 - means do nothing\nCENTER: motion towards marker position \nAXIS: motion towards marker axis, such that object is on the axis\nDIRECTION: motion along marker direction");
 		[Padding(PaddingType.Padding, 8)]
 		public byte[] _padding1 = new byte[8];
 		[Padding(PaddingType.Padding, 28)]
 		public byte[] _padding2 = new byte[28];
-		public Explanation _explanationField1 = new Explanation(name: "Angular Motion", text: "0 - means do nothing\nALIGNMENT: algin objects in the phantom with the marker\nSPIN: spin the object about the marker axis");
+		public Explanation _explanationField1 = new Explanation("Angular Motion", "0 - means do nothing\nALIGNMENT: algin objects in the phantom with the marker\nSPIN: spin the object about the marker axis");
 		[Padding(PaddingType.Padding, 8)]
 		public byte[] _padding3 = new byte[8];
 
