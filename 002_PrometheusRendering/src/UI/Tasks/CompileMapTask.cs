@@ -97,11 +97,11 @@ namespace Prometheus.Rendering.UI.Tasks
 
             switch (progressType)
             {
-                case CacheMapBuilderProgress.ValueCountExpected:
+                case CacheMapBuilderProgress.SetTotalProgress:
                     progressDialog.TotalProgressMaxValue = data.Item2;
                     break;
 
-                case CacheMapBuilderProgress.StartOperation:
+                case CacheMapBuilderProgress.StageStarted:
                     progressDialog.Operation = data.Item1;
                     progressDialog.CurrentTagFile = "";
 
@@ -109,13 +109,13 @@ namespace Prometheus.Rendering.UI.Tasks
                     progressDialog.StageMaxProgressValue = data.Item2;
                     break;
 
-                case CacheMapBuilderProgress.Progressed:
+                case CacheMapBuilderProgress.StageProgress:
                     progressDialog.StageCurrentProgressValue = data.Item2;
                     progressDialog.TotalProgressCurrentValue = stageCounter + (progressDialog.StageCurrentProgressValue / progressDialog.StageMaxProgressValue);
                     progressDialog.CurrentTagFile = data.Item1;
                     break;
 
-                case CacheMapBuilderProgress.CompleteOperation:
+                case CacheMapBuilderProgress.StageFinished:
                     progressDialog.StageCurrentProgressValue = progressDialog.StageMaxProgressValue;
                     progressDialog.TotalProgressCurrentValue = ++stageCounter;
                     break;
