@@ -1,13 +1,11 @@
 using GameToolsDotNet.IO.Streams;
 using Mutation.Halo.Debugging;
 using Mutation.Halo.TagGroups.Attributes;
-using Mutation.Halo.TagGroups.Built_In.VertexTypes;
 using Mutation.Halo.TagGroups.Cache;
 using System;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using Mutation.Halo.TagGroups.Serialization.Base;
 
 namespace Mutation.Halo.TagGroups.Serialization.Native
 {
