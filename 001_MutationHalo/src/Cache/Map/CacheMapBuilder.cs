@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -73,6 +74,8 @@ namespace Mutation.Halo.Cache.Map
 		{
 			if (ProgressUpdated == null)
 				ProgressUpdated = new ProgressUpdatedHandler(DefaultProgressUpdatedHandler);
+
+			ProgressUpdated += StopWhenCancelled;
 
 			// Do everything sequentially
 			this.ProgressUpdated(CacheMapBuilderProgress.SetTotalProgress, "", 18, TimeSpan.Zero, progressContext);
@@ -1669,6 +1672,23 @@ namespace Mutation.Halo.Cache.Map
 			}
 			
 			return stringTableOffset;
+		}
+
+		/// <summary>
+		/// A build run on a background worker (the progress argument) stops at its next progress
+		/// report once the worker is asked to cancel; the unfinished map file is removed.
+		/// </summary>
+		private void StopWhenCancelled(CacheMapBuilderProgress type, string description, int progress, TimeSpan time, object context)
+		{
+			if (!(context is BackgroundWorker worker) || !worker.CancellationPending)
+				return;
+
+			writer.Close();
+			reader.Close();
+			fileStream.Close();
+			File.Delete(FileName);
+
+			throw new OperationCanceledException("The map build was cancelled");
 		}
 
 		private void DefaultProgressUpdatedHandler(CacheMapBuilderProgress type, string description, int progress, TimeSpan time, object context)

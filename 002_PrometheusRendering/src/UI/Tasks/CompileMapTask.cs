@@ -61,7 +61,15 @@ namespace Prometheus.Rendering.UI.Tasks
  
             CacheMapBuilder compiler = new CacheMapBuilder(tags.TagDirectory + "\\" + mapName, worker, false);
             compiler.ProgressUpdated += Compiler_ProgressUpdated;
-            compiler.BuildCacheMap(tags.TagDirectory, workInformation.ScenarioPath, null);
+
+            try
+            {
+                compiler.BuildCacheMap(tags.TagDirectory, workInformation.ScenarioPath, null);
+            }
+            catch (OperationCanceledException)
+            {
+                e.Cancel = true;
+            }
         }
 
         protected override void BackgroundWorkCompleted(object sender, RunWorkerCompletedEventArgs e)
