@@ -154,7 +154,7 @@ namespace Mutation.Halo.TagGroups.Serialization.Native
 					block.Address + count * block.CacheFileSize > (reader.BaseStream as VirtualMemoryStream).BaseAddress + reader.BaseStream.Length))
 				{
 					// Read raw data block
-					byte[] data = (byte[])context.ResolveReference(flags, ReferenceType.ExternalData, count, block);
+					byte[] data = (byte[])context.ResolveReference(flags, ReferenceType.ExternalData, new object[] { count, block });
 					if (data == null || data.Length == 0)
 					{
 						DebugLog.WriteLine(DebugLogLevel.Warning,
