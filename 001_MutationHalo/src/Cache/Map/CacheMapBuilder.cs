@@ -585,7 +585,7 @@ namespace Mutation.Halo.Cache.Map
 					bspWriter.Write(scenario.structure_bsps[i].structure_bsp_size);
 					bspWriter.Write(scenario.structure_bsps[i].structure_bsp_base_address + 16);
 					bspWriter.Write((uint)(scenario.structure_bsps[i].structure_bsp_base_address + lightmapStartAddress));
-					bspWriter.Write((GroupTag)"sbsp");
+					bspWriter.Write((uint)(GroupTag)"sbsp");
 
 					DebugLog.WriteLine(DebugLogLevel.Debug, $"BSP {i}: 0x{scenario.structure_bsps[i].structure_bsp_base_address.ToString("X8")} 0x{scenario.structure_bsps[i].structure_bsp_size.ToString("X8")}");
 
@@ -737,16 +737,16 @@ namespace Mutation.Halo.Cache.Map
 
 			for (int i = 0; i < tagGroups.Length; i++)
 			{
-				writer.Write(tagGroups[i].GroupTag);
+				writer.Write((uint)tagGroups[i].GroupTag);
 
 				if (tagGroups[i].ParentGroupTag != "")
 				{
-					writer.Write(tagGroups[i].ParentGroupTag);
+					writer.Write((uint)tagGroups[i].ParentGroupTag);
 
 					TagGroup parentGroup = tagGroups.First(t => t.GroupTag == tagGroups[i].ParentGroupTag);
 
 					if (parentGroup.ParentGroupTag != "")
-						writer.Write(parentGroup.ParentGroupTag);
+						writer.Write((uint)parentGroup.ParentGroupTag);
 					else
 						writer.Write(uint.MaxValue);
 				}
@@ -769,7 +769,7 @@ namespace Mutation.Halo.Cache.Map
 			{
 				ProgressUpdated(CacheMapBuilderProgress.StageProgress, tagCache[i].GetFullTagPath(), i, TimeSpan.Zero, progressContext);
 
-				writer.Write(tagCache[i].GroupTag);
+				writer.Write((uint)tagCache[i].GroupTag);
 				writer.Write(tagCache[i].Datum);
 
 				if (tagCache[i].GroupTag == "sbsp" || tagCache[i].GroupTag == "ltmp")
@@ -1006,7 +1006,7 @@ namespace Mutation.Halo.Cache.Map
 					bspWriter.Write(scenario.structure_bsps[i].structure_bsp_size);
 					bspWriter.Write(scenario.structure_bsps[i].structure_bsp_base_address + 16);
 					bspWriter.Write((uint)(scenario.structure_bsps[i].structure_bsp_base_address + lightmapStartAddress));
-					bspWriter.Write((GroupTag)"sbsp");
+					bspWriter.Write((uint)(GroupTag)"sbsp");
 
 					DebugLog.WriteLine(DebugLogLevel.Debug, $"BSP {i}: 0x{scenario.structure_bsps[i].structure_bsp_base_address.ToString("X8")} 0x{scenario.structure_bsps[i].structure_bsp_size.ToString("X8")}");
 
@@ -1137,16 +1137,16 @@ namespace Mutation.Halo.Cache.Map
 
 			for (int i = 0; i < tagGroups.Length; i++)
 			{
-				writer.Write(tagGroups[i].GroupTag);
+				writer.Write((uint)tagGroups[i].GroupTag);
 
 				if (tagGroups[i].ParentGroupTag != "")
 				{
-					writer.Write(tagGroups[i].ParentGroupTag);
+					writer.Write((uint)tagGroups[i].ParentGroupTag);
 
 					var parentGroup = tagGroups.First(t => t.GroupTag == tagGroups[i].ParentGroupTag);
 
 					if (parentGroup.ParentGroupTag != "")
-						writer.Write(parentGroup.ParentGroupTag);
+						writer.Write((uint)parentGroup.ParentGroupTag);
 					else
 						writer.Write(uint.MaxValue);
 				}
@@ -1169,7 +1169,7 @@ namespace Mutation.Halo.Cache.Map
 
 			for (int i = 0; i < tagCache.Count; i++)
 			{
-				writer.Write(tagCache[i].GroupTag);
+				writer.Write((uint)tagCache[i].GroupTag);
 				writer.Write(tagCache[i].Datum);
 
 				if (tagCache[i].GroupTag == "sbsp" || tagCache[i].GroupTag == "ltmp")
@@ -1334,7 +1334,7 @@ namespace Mutation.Halo.Cache.Map
 
 			for (int i = 0; i < cacheMap.tagInstances.Length; i++)
 			{
-				cacheMap.writer.Write(cacheMap.tagInstances[i].group_tag);
+				cacheMap.writer.Write((uint)cacheMap.tagInstances[i].group_tag);
 				cacheMap.writer.Write(cacheMap.tagInstances[i].datum);
 				cacheMap.writer.Write(cacheMap.tagInstances[i].address);
 				cacheMap.writer.Write(cacheMap.tagInstances[i].size);

@@ -239,7 +239,7 @@ namespace Mutation.Halo.TagGroups.FieldTypes
   /// An 8-bit colour with alpha in 4 bytes: blue, green, red, alpha, as one little-endian int.
   /// </summary>
   [GuerillaType(field_type._field_argb_color)]
-  public struct ColorArgb
+  public struct ColorArgb : System.IComparable
   {
     public const int kSizeOf = 4;
     public byte b, g, r, a;
@@ -250,6 +250,42 @@ namespace Mutation.Halo.TagGroups.FieldTypes
       this.r = r;
       this.g = g;
       this.b = b;
+    }
+
+    /// <summary>
+    /// The colour as its int: alpha in the top byte, then red, green and blue.
+    /// </summary>
+    public static explicit operator uint(ColorArgb color)
+    {
+      return (uint)(color.a << 24 | color.r << 16 | color.g << 8 | color.b);
+    }
+
+    public static bool operator ==(ColorArgb left, ColorArgb right)
+    {
+      return (uint)left == (uint)right;
+    }
+
+    public static bool operator !=(ColorArgb left, ColorArgb right)
+    {
+      return (uint)left != (uint)right;
+    }
+
+    public override bool Equals(object obj)
+    {
+      return obj is ColorArgb color && color == this;
+    }
+
+    public override int GetHashCode()
+    {
+      return (int)(uint)this;
+    }
+
+    /// <summary>
+    /// Orders by alpha, then red, green and blue.
+    /// </summary>
+    public int CompareTo(object obj)
+    {
+      return ((uint)this).CompareTo((uint)(ColorArgb)obj);
     }
   }
 

@@ -300,59 +300,59 @@ namespace Mutation.Halo.TagGroups.Serialization
                             case Geometry.PrimaryLocatorBlockType.Parts:
                             {
                                 renderSectionData.section.parts.AddRange(
-                                    Geometry.MeshUtilities.DeserializeBlock<Tags.global_geometry_part_block_new>(reader, deserializer, blockCount));
+                                    FieldTypes.MeshUtilities.DeserializeBlock<Tags.global_geometry_part_block_new>(reader, deserializer, blockCount));
                                 break;
                             }
                             case Geometry.PrimaryLocatorBlockType.Subparts:
                             {
                                 renderSectionData.section.subparts.AddRange(
-                                    Geometry.MeshUtilities.DeserializeBlock<Tags.global_subparts_block>(reader, deserializer, blockCount));
+                                    FieldTypes.MeshUtilities.DeserializeBlock<Tags.global_subparts_block>(reader, deserializer, blockCount));
                                 break;
                             }
                             case Geometry.PrimaryLocatorBlockType.VisibilityBounds:
                             {
                                 renderSectionData.section.visibility_bounds.AddRange(
-                                    Geometry.MeshUtilities.DeserializeBlock<Tags.global_visibility_bounds_block>(reader, deserializer, blockCount));
+                                    FieldTypes.MeshUtilities.DeserializeBlock<Tags.global_visibility_bounds_block>(reader, deserializer, blockCount));
                                 
                                 break;
                             }
                             case Geometry.PrimaryLocatorBlockType.StripIndices:
                             {
                                 renderSectionData.section.strip_indices.AddRange(
-                                    Geometry.MeshUtilities.DeserializeBlock<Tags.global_geometry_section_strip_index_block>(reader, deserializer, blockCount));
+                                    FieldTypes.MeshUtilities.DeserializeBlock<Tags.global_geometry_section_strip_index_block>(reader, deserializer, blockCount));
                                 
                                 break;
                             }
                             case Geometry.PrimaryLocatorBlockType.MoppReorderTable:
                             {
                                 renderSectionData.section.mopp_reorder_table.AddRange(
-                                    Geometry.MeshUtilities.DeserializeBlock<Tags.global_geometry_section_strip_index_block>(reader, deserializer, blockCount));
+                                    FieldTypes.MeshUtilities.DeserializeBlock<Tags.global_geometry_section_strip_index_block>(reader, deserializer, blockCount));
                                 break;
                             }
                             case Geometry.PrimaryLocatorBlockType.VertexBuffers:
                             {
                                 renderSectionData.section.vertex_buffers.AddRange(
-                                    Geometry.MeshUtilities.DeserializeBlock<Tags.global_geometry_section_vertex_buffer_block>(reader, deserializer, blockCount));
+                                    FieldTypes.MeshUtilities.DeserializeBlock<Tags.global_geometry_section_vertex_buffer_block>(reader, deserializer, blockCount));
                                 break;
                             }
                             case Geometry.PrimaryLocatorBlockType.RawPoints:
                             {
-                                renderSectionData.point_data.raw_points.AddRange(Geometry.MeshUtilities.DeserializeBlock<Tags.global_geometry_raw_point_block>(reader, deserializer, blockCount));
+                                renderSectionData.point_data.raw_points.AddRange(FieldTypes.MeshUtilities.DeserializeBlock<Tags.global_geometry_raw_point_block>(reader, deserializer, blockCount));
                                 break;
                             }
                             case Geometry.PrimaryLocatorBlockType.RigidPointGroups:
                             {
-                                renderSectionData.point_data.rigid_point_groups.AddRange(Geometry.MeshUtilities.DeserializeBlock<Tags.global_geometry_rigid_point_group_block>(reader, deserializer, blockCount));
+                                renderSectionData.point_data.rigid_point_groups.AddRange(FieldTypes.MeshUtilities.DeserializeBlock<Tags.global_geometry_rigid_point_group_block>(reader, deserializer, blockCount));
                                 break;
                             }
                             case Geometry.PrimaryLocatorBlockType.VertexPointIndices:
                             {
-                                renderSectionData.point_data.vertex_point_indices.AddRange(Geometry.MeshUtilities.DeserializeBlock<Tags.global_geometry_point_data_index_block>(reader, deserializer, blockCount));
+                                renderSectionData.point_data.vertex_point_indices.AddRange(FieldTypes.MeshUtilities.DeserializeBlock<Tags.global_geometry_point_data_index_block>(reader, deserializer, blockCount));
                                 break;
                             }
                             case Geometry.PrimaryLocatorBlockType.NodeMap:
                             {
-                                renderSectionData.node_map.AddRange(Geometry.MeshUtilities.DeserializeBlock<Tags.render_model_node_map_block>(reader, deserializer, blockCount));
+                                renderSectionData.node_map.AddRange(FieldTypes.MeshUtilities.DeserializeBlock<Tags.render_model_node_map_block>(reader, deserializer, blockCount));
                                 break;
                             }
                             default: 
