@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -73,6 +74,8 @@ namespace Mutation.Halo.Cache.Map
 		{
 			if (ProgressUpdated == null)
 				ProgressUpdated = new ProgressUpdatedHandler(DefaultProgressUpdatedHandler);
+
+			ProgressUpdated += StopWhenCancelled;
 
 			// Do everything sequentially
 			this.ProgressUpdated(CacheMapBuilderProgress.SetTotalProgress, "", 18, TimeSpan.Zero, progressContext);
@@ -582,7 +585,7 @@ namespace Mutation.Halo.Cache.Map
 					bspWriter.Write(scenario.structure_bsps[i].structure_bsp_size);
 					bspWriter.Write(scenario.structure_bsps[i].structure_bsp_base_address + 16);
 					bspWriter.Write((uint)(scenario.structure_bsps[i].structure_bsp_base_address + lightmapStartAddress));
-					bspWriter.Write((GroupTag)"sbsp");
+					bspWriter.Write((uint)(GroupTag)"sbsp");
 
 					DebugLog.WriteLine(DebugLogLevel.Debug, $"BSP {i}: 0x{scenario.structure_bsps[i].structure_bsp_base_address.ToString("X8")} 0x{scenario.structure_bsps[i].structure_bsp_size.ToString("X8")}");
 
@@ -734,16 +737,16 @@ namespace Mutation.Halo.Cache.Map
 
 			for (int i = 0; i < tagGroups.Length; i++)
 			{
-				writer.Write(tagGroups[i].GroupTag);
+				writer.Write((uint)tagGroups[i].GroupTag);
 
 				if (tagGroups[i].ParentGroupTag != "")
 				{
-					writer.Write(tagGroups[i].ParentGroupTag);
+					writer.Write((uint)tagGroups[i].ParentGroupTag);
 
 					TagGroup parentGroup = tagGroups.First(t => t.GroupTag == tagGroups[i].ParentGroupTag);
 
 					if (parentGroup.ParentGroupTag != "")
-						writer.Write(parentGroup.ParentGroupTag);
+						writer.Write((uint)parentGroup.ParentGroupTag);
 					else
 						writer.Write(uint.MaxValue);
 				}
@@ -766,7 +769,7 @@ namespace Mutation.Halo.Cache.Map
 			{
 				ProgressUpdated(CacheMapBuilderProgress.StageProgress, tagCache[i].GetFullTagPath(), i, TimeSpan.Zero, progressContext);
 
-				writer.Write(tagCache[i].GroupTag);
+				writer.Write((uint)tagCache[i].GroupTag);
 				writer.Write(tagCache[i].Datum);
 
 				if (tagCache[i].GroupTag == "sbsp" || tagCache[i].GroupTag == "ltmp")
@@ -1003,7 +1006,7 @@ namespace Mutation.Halo.Cache.Map
 					bspWriter.Write(scenario.structure_bsps[i].structure_bsp_size);
 					bspWriter.Write(scenario.structure_bsps[i].structure_bsp_base_address + 16);
 					bspWriter.Write((uint)(scenario.structure_bsps[i].structure_bsp_base_address + lightmapStartAddress));
-					bspWriter.Write((GroupTag)"sbsp");
+					bspWriter.Write((uint)(GroupTag)"sbsp");
 
 					DebugLog.WriteLine(DebugLogLevel.Debug, $"BSP {i}: 0x{scenario.structure_bsps[i].structure_bsp_base_address.ToString("X8")} 0x{scenario.structure_bsps[i].structure_bsp_size.ToString("X8")}");
 
@@ -1134,16 +1137,16 @@ namespace Mutation.Halo.Cache.Map
 
 			for (int i = 0; i < tagGroups.Length; i++)
 			{
-				writer.Write(tagGroups[i].GroupTag);
+				writer.Write((uint)tagGroups[i].GroupTag);
 
 				if (tagGroups[i].ParentGroupTag != "")
 				{
-					writer.Write(tagGroups[i].ParentGroupTag);
+					writer.Write((uint)tagGroups[i].ParentGroupTag);
 
 					var parentGroup = tagGroups.First(t => t.GroupTag == tagGroups[i].ParentGroupTag);
 
 					if (parentGroup.ParentGroupTag != "")
-						writer.Write(parentGroup.ParentGroupTag);
+						writer.Write((uint)parentGroup.ParentGroupTag);
 					else
 						writer.Write(uint.MaxValue);
 				}
@@ -1166,7 +1169,7 @@ namespace Mutation.Halo.Cache.Map
 
 			for (int i = 0; i < tagCache.Count; i++)
 			{
-				writer.Write(tagCache[i].GroupTag);
+				writer.Write((uint)tagCache[i].GroupTag);
 				writer.Write(tagCache[i].Datum);
 
 				if (tagCache[i].GroupTag == "sbsp" || tagCache[i].GroupTag == "ltmp")
@@ -1331,7 +1334,7 @@ namespace Mutation.Halo.Cache.Map
 
 			for (int i = 0; i < cacheMap.tagInstances.Length; i++)
 			{
-				cacheMap.writer.Write(cacheMap.tagInstances[i].group_tag);
+				cacheMap.writer.Write((uint)cacheMap.tagInstances[i].group_tag);
 				cacheMap.writer.Write(cacheMap.tagInstances[i].datum);
 				cacheMap.writer.Write(cacheMap.tagInstances[i].address);
 				cacheMap.writer.Write(cacheMap.tagInstances[i].size);
@@ -1669,6 +1672,23 @@ namespace Mutation.Halo.Cache.Map
 			}
 			
 			return stringTableOffset;
+		}
+
+		/// <summary>
+		/// A build run on a background worker (the progress argument) stops at its next progress
+		/// report once the worker is asked to cancel; the unfinished map file is removed.
+		/// </summary>
+		private void StopWhenCancelled(CacheMapBuilderProgress type, string description, int progress, TimeSpan time, object context)
+		{
+			if (!(context is BackgroundWorker worker) || !worker.CancellationPending)
+				return;
+
+			writer.Close();
+			reader.Close();
+			fileStream.Close();
+			File.Delete(FileName);
+
+			throw new OperationCanceledException("The map build was cancelled");
 		}
 
 		private void DefaultProgressUpdatedHandler(CacheMapBuilderProgress type, string description, int progress, TimeSpan time, object context)
