@@ -61,7 +61,15 @@ namespace Prometheus.Rendering.UI.Tasks
  
             CacheMapBuilder compiler = new CacheMapBuilder(tags.TagDirectory + "\\" + mapName, worker, false);
             compiler.ProgressUpdated += Compiler_ProgressUpdated;
-            compiler.BuildCacheMap(tags.TagDirectory, workInformation.ScenarioPath, null);
+
+            try
+            {
+                compiler.BuildCacheMap(tags.TagDirectory, workInformation.ScenarioPath, null);
+            }
+            catch (OperationCanceledException)
+            {
+                e.Cancel = true;
+            }
         }
 
         protected override void BackgroundWorkCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -97,11 +105,11 @@ namespace Prometheus.Rendering.UI.Tasks
 
             switch (progressType)
             {
-                case CacheMapBuilderProgress.ValueCountExpected:
+                case CacheMapBuilderProgress.SetTotalProgress:
                     progressDialog.TotalProgressMaxValue = data.Item2;
                     break;
 
-                case CacheMapBuilderProgress.StartOperation:
+                case CacheMapBuilderProgress.StageStarted:
                     progressDialog.Operation = data.Item1;
                     progressDialog.CurrentTagFile = "";
 
@@ -109,13 +117,13 @@ namespace Prometheus.Rendering.UI.Tasks
                     progressDialog.StageMaxProgressValue = data.Item2;
                     break;
 
-                case CacheMapBuilderProgress.Progressed:
+                case CacheMapBuilderProgress.StageProgress:
                     progressDialog.StageCurrentProgressValue = data.Item2;
                     progressDialog.TotalProgressCurrentValue = stageCounter + (progressDialog.StageCurrentProgressValue / progressDialog.StageMaxProgressValue);
                     progressDialog.CurrentTagFile = data.Item1;
                     break;
 
-                case CacheMapBuilderProgress.CompleteOperation:
+                case CacheMapBuilderProgress.StageFinished:
                     progressDialog.StageCurrentProgressValue = progressDialog.StageMaxProgressValue;
                     progressDialog.TotalProgressCurrentValue = ++stageCounter;
                     break;
