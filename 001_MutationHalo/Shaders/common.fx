@@ -1,6 +1,6 @@
-// Declarations shared by the pixel and vertex shaders translated from Xbox shader data (PixelShaderJIT,
+// Declarations shared by the pixel and vertex shaders translated from console shader data (PixelShaderJIT,
 // VertexShaderJIT): the vertex to pixel interface, the constant buffers the renderer binds and the register
-// mappings of the Xbox combiners.
+// mappings of the console combiners.
 
 struct VS_OUTPUT
 {
@@ -26,7 +26,7 @@ cbuffer PixelShaderConstants : register(b2)
   int LightDefinitionSpecularEnabled;
 };
 
-// HaloVertexShaderConstants: the Xbox constant registers, addressed as VSConstant numbers them
+// HaloVertexShaderConstants: the console constant registers, addressed as VSConstant numbers them
 cbuffer VertexShaderConstants : register(b3)
 {
   float4 c[208];

@@ -5,7 +5,7 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.shaders.JIT
   public partial class VertexShaderJIT
   {
     /// <summary>
-    /// Translates a geometry classification's Xbox microcode, whose inputs are named by its compiled shader entries.
+    /// Translates a geometry classification's console microcode, whose inputs are named by its compiled shader entries.
     /// </summary>
     public static byte[] JITShaderCode(string shaderTagPath, vertex_shader_classification_block classification, string additionalStatements = null)
     {

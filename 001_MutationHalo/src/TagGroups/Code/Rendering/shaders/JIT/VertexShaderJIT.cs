@@ -9,7 +9,7 @@ using System.Text;
 namespace Mutation.Halo.TagGroups.Code.Rendering.shaders.JIT
 {
   /// <summary>
-  /// Translates Xbox vertex shader microcode (16 bytes per instruction, optionally led by a 4 byte program header)
+  /// Translates console vertex shader microcode (16 bytes per instruction, optionally led by a 4 byte program header)
   /// into an HLSL vs_4_0 "main" that reads the inputs named by the classification's register aliases, the constant
   /// registers c[0..207] and writes the VS_OUTPUT of common.fx.
   /// </summary>
@@ -40,7 +40,7 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.shaders.JIT
       using (MemoryStream memStream = new MemoryStream())
       using (StreamWriter writer = new StreamWriter(memStream, Encoding.ASCII))
       {
-        writer.WriteLine("// Vertex shader code generated from Xbox microcode");
+        writer.WriteLine("// Vertex shader code generated from console microcode");
         writer.WriteLine("// Vertex shader: " + shaderTagPath);
         writer.WriteLine();
         writer.WriteLine("#include \"common.fx\"");
