@@ -1,8 +1,3 @@
-using Mutation.Blam;
-using Mutation.Halo.Cache.TagFile;
-using Mutation.Halo.Cache.TagStruct;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -46,6 +41,14 @@ namespace Mutation.Halo.Cache
 		}
 
 		/// <summary>
+		/// The form the tag editor uses, naming the record type first
+		/// </summary>
+		public TagBlockChangeRecord(Type recordType, TagChangeSource source, TagChangeType type, object tagBlock, params object[] blocksModified)
+			: this(source, type, tagBlock, blocksModified)
+		{
+		}
+
+		/// <summary>
 		/// Undo the change
 		/// </summary>
 		/// <param name="recordOwner"></param>
@@ -63,7 +66,7 @@ namespace Mutation.Halo.Cache
 						TagBlock.RemoveAt(TagBlock.Count - 1);
 					break;
 				case TagChangeType.TagBlock_AddedRangeRevert:
-					TagBlock.AddRange(BlocksModified);
+					foreach (dynamic block in BlocksModified) TagBlock.Add(block);
 					break;
 				case TagChangeType.TagBlock_BlockInserted:
 					Debug.Assert(BlocksModified.Length == 1);
@@ -77,16 +80,16 @@ namespace Mutation.Halo.Cache
 
 					if (BlockIndex == TagBlock.Count)
 					{
-						TagBlock.Add(BlocksModified[0]);
+						TagBlock.Add((dynamic)BlocksModified[0]);
 					}
 					else
 					{
-						TagBlock.Insert(BlockIndex, BlocksModified[0]);
+						TagBlock.Insert(BlockIndex, (dynamic)BlocksModified[0]);
 					}
 
 					break;
 				case TagChangeType.TagBlock_BlockCleared:
-					TagBlock.AddRange(BlocksModified);
+					foreach (dynamic block in BlocksModified) TagBlock.Add(block);
 					break;
 				case TagChangeType.TagBlock_BlockClearedRevert:
 					TagBlock.Clear();
@@ -106,10 +109,10 @@ namespace Mutation.Halo.Cache
 			{
 				case TagChangeType.TagBlock_BlockAdded:
 					Debug.Assert(BlocksModified.Length == 1);
-					TagBlock.Add(BlocksModified[0]);
+					TagBlock.Add((dynamic)BlocksModified[0]);
 					break;
 				case TagChangeType.TagBlock_AddedRange:
-					TagBlock.AddRange(BlocksModified);
+					foreach (dynamic block in BlocksModified) TagBlock.Add(block);
 					break;
 				case TagChangeType.TagBlock_AddedRangeRevert:
 					for (var i = 0; i < BlocksModified.Length; i++)
@@ -118,7 +121,7 @@ namespace Mutation.Halo.Cache
 				case TagChangeType.TagBlock_BlockInserted:
 					Debug.Assert(BlocksModified.Length == 1);
 					Debug.Assert(BlockIndex != -1);
-					TagBlock.Insert(BlockIndex, BlocksModified[0]);
+					TagBlock.Insert(BlockIndex, (dynamic)BlocksModified[0]);
 					break;
 				case TagChangeType.TagBlock_BlockRemoved:
 					Debug.Assert(BlocksModified.Length == 1);
@@ -129,7 +132,7 @@ namespace Mutation.Halo.Cache
 					TagBlock.Clear();
 					break;
 				case TagChangeType.TagBlock_BlockClearedRevert:
-					TagBlock.AddRange(BlocksModified);
+					foreach (dynamic block in BlocksModified) TagBlock.Add(block);
 					break;
 				default:
 					throw new Exception($"Tag change type '{Type}' is not valid for {nameof(TagBlockChangeRecord)}");
@@ -168,7 +171,8 @@ namespace Mutation.Halo.Cache
 
 			TagBlockChangeRecord change = new TagBlockChangeRecord(Source, type, TagBlock, BlocksModified);
 			change.ChangeInfo = ChangeInfo;
-			change.BlockIndex = BlockIndex;
+			// An added block was appended, so its removal happens at the end of the block.
+			change.BlockIndex = Type == TagChangeType.TagBlock_BlockAdded ? TagBlock.Count : BlockIndex;
 
 			return change;
 		}
