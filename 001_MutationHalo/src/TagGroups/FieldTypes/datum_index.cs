@@ -63,9 +63,14 @@ namespace Mutation.Halo.TagGroups.FieldTypes
     {
     }
 
-    public static explicit operator datum_index(uint datum)
+    public static implicit operator datum_index(uint datum)
     {
       return new datum_index(datum);
+    }
+
+    public static implicit operator datum_index(int datum)
+    {
+      return new datum_index((uint)datum);
     }
 
     public static implicit operator uint(datum_index datum)
