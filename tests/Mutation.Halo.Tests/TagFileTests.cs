@@ -250,6 +250,11 @@ namespace Mutation.Halo.Tests
       Assert.Equal(0.75f, tag.vehicle_permutations.Single().weight);
       Assert.Equal(@"scripts\main.scenario_hs_source_file", tagFile.ResolveTagReference(tag.vehicle_permutations[0].vehicle));
       Assert.Equal("warthog", tagFile.ResolveStringId(tag.vehicle_permutations[0].variant_name));
+
+      // and it converts to a tag file
+      TagFile.FromHekTag(folder, "converted.vehicle_collection", tagFile).Save();
+      TagFile converted = TagFile.ReadFromFile(folder, "converted.vehicle_collection");
+      Assert.Equal(@"scripts\main.scenario_hs_source_file", converted.ResolveTagReference(((vehicle_collection_block)converted.TagInstance).vehicle_permutations[0].vehicle));
     }
   }
 }
