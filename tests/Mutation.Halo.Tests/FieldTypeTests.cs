@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Mutation.Halo.TagGroups.FieldTypes;
+using Mutation.Halo.TagGroups.Tags;
 using Xunit;
 
 namespace Mutation.Halo.Tests
@@ -51,6 +52,28 @@ namespace Mutation.Halo.Tests
       Assert.Equal("", new GroupTag("").AsString());
       Assert.True(tag == "head" && "head" == tag && tag != "heaD");
       Assert.Equal(1, new Dictionary<GroupTag, int> { { "scnr", 1 } }[(GroupTag)new GroupTag("scnr").Clone()]);
+    }
+
+    [Fact]
+    public void TagBlockTellsSubscribersOfEachChangeAndTakesItsLimitsFromTheDefinition()
+    {
+      var block = new tag_block<cached_data_block>();
+      Assert.Equal((32, 1, typeof(cached_data_block)), (block.CacheFileSize, block.MaxBlockCount, block.Definition));
+
+      var heard = new List<string>();
+      System.Action<object, TagBlockNotification, object[]> subscriber = (b, n, args) => heard.Add(n + ":" + string.Join(",", args));
+      block.RegisterSubscriber(subscriber);
+      cached_data_block first = block.AddNewBlock();
+      cached_data_block second = new cached_data_block();
+      block.Insert(0, second);
+      block[1] = second;
+      block.Swap(0, 1);
+      block.RemoveAt(0);
+      block.UnregisterSubscriber(subscriber);
+      block.Clear();
+
+      Assert.Equal(new[] { "BlockAdded:" + first + ",0", "BlockInserted:" + second + ",0", "BlockChanged:" + first + "," + second + ",1", "BlocksSwapped:0,1", "BlockRemoved:" + second + ",0" }, heard);
+      Assert.Empty(block);
     }
   }
 }
