@@ -1,10 +1,17 @@
 using System;
+using System.ComponentModel;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
+using GameToolsDotNet.Rendering.ImGuiUI.Utilities;
+using Mutation.Halo.Debugging;
 using Prometheus;
+using Prometheus.Rendering.UI.Tasks;
 using UpdateServer;
 using Xunit;
 
@@ -12,6 +19,21 @@ namespace Mutation.Halo.Tests
 {
   public class AutoUpdateTests
   {
+    private class ObservedUpdateCheck : CheckForUpdateTask
+    {
+      public bool Done;
+
+      public ObservedUpdateCheck() : base("check_for_updates")
+      {
+      }
+
+      protected override void BackgroundWorkCompleted(object sender, RunWorkerCompletedEventArgs e)
+      {
+        base.BackgroundWorkCompleted(sender, e);
+        Done = true;
+      }
+    }
+
     private static int FreePort()
     {
       var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -21,35 +43,52 @@ namespace Mutation.Halo.Tests
       return port;
     }
 
-    private static bool CheckAgainst(string servedVersion, out Version version, out string changeLog, out string downloadUrl, out int port)
+    // The start-up update check, run by the frame loop's task pool against a stand-in server that serves servedVersion
+    // (none: nothing listens); the update it offers, or null.
+    private static CheckForUpdateTaskResult RunUpdateCheck(string servedVersion, int port)
     {
       Config config = Config.Instance();
       string address = config.UpdateAddress;
-      port = FreePort();
-      using (new Server(port, servedVersion, "Fixed the spawn tool.", Server.BuildZip()))
+      Server server = servedVersion == null ? null : new Server(port, servedVersion, "Fixed the spawn tool.", Server.BuildZip());
+      config.UpdateAddress = string.Format("http://127.0.0.1:{0}/version.json", port);
+      try
       {
-        config.UpdateAddress = string.Format("http://127.0.0.1:{0}/version.json", port);
-        try
+        CheckForUpdateTaskResult offered = null;
+        var pool = new UITaskPool();
+        var task = new ObservedUpdateCheck { OnNewVersionAvailable = result => offered = result };
+        pool.AddTask(task);
+        task.StartWork(null);
+
+        var clock = Stopwatch.StartNew();
+        while (!task.Done)
         {
-          return AutoUpdate.CheckForUpdates(out version, out changeLog, out downloadUrl);
+          Assert.True(clock.Elapsed < TimeSpan.FromSeconds(10), "the update check did not complete");
+          pool.ProcessTasks();
+          Thread.Sleep(5);
         }
-        finally
-        {
-          config.UpdateAddress = address;
-        }
+        return offered;
+      }
+      finally
+      {
+        config.UpdateAddress = address;
+        server?.Dispose();
       }
     }
 
     [Fact]
     public void UpdateCheckOffersOnlyANewerServedVersion()
     {
-      Assert.True(CheckAgainst("99.1.2.3", out Version version, out string changeLog, out string downloadUrl, out int port));
-      Assert.Equal(new Version(99, 1, 2, 3), version);
-      Assert.Equal("Fixed the spawn tool.", changeLog);
-      Assert.Equal(string.Format("http://127.0.0.1:{0}/Update.zip", port), downloadUrl);
+      int port = FreePort();
+      CheckForUpdateTaskResult offered = RunUpdateCheck("99.1.2.3", port);
+      Assert.Equal(new Version(99, 1, 2, 3), offered.NewVersion);
+      Assert.Equal("Fixed the spawn tool.", offered.ChangeLog);
+      Assert.Equal(string.Format("http://127.0.0.1:{0}/Update.zip", port), offered.DownloadUrl);
 
-      string current = typeof(AutoUpdate).Assembly.GetName().Version.ToString();
-      Assert.False(CheckAgainst(current, out version, out changeLog, out downloadUrl, out port));
+      Assert.Null(RunUpdateCheck(typeof(AutoUpdate).Assembly.GetName().Version.ToString(), FreePort()));
+
+      int notices = DebugLog.GetLogMessages(DebugLogLevel.NOTICE).Count(m => m.Message == "An error occurred while checking for updates");
+      Assert.Null(RunUpdateCheck(null, FreePort()));
+      Assert.Equal(notices + 1, DebugLog.GetLogMessages(DebugLogLevel.NOTICE).Count(m => m.Message == "An error occurred while checking for updates"));
     }
 
     [Fact]
