@@ -5,6 +5,7 @@ using GameToolsDotNet.Rendering.ImGuiUI.Dialogs;
 using System.Windows.Forms;
 using Mutation.Halo.Debugging;
 using System.Diagnostics;
+using System.IO;
 
 namespace Prometheus.Rendering.UI.Dialogs
 {
@@ -22,7 +23,7 @@ namespace Prometheus.Rendering.UI.Dialogs
         public DownloadUpdateDialog(CheckForUpdateTaskResult updateInfo) : base("Downloading update")
         {
             UpdateInfo = updateInfo;
-            var updateFilePath = Application.StartupPath + "\\Update.zip";
+            var updateFilePath = Path.Combine(Application.StartupPath, "Update.zip");
 
             downloadClient.DownloadProgressChanged += (_sender, _e) =>
             {
@@ -45,7 +46,7 @@ namespace Prometheus.Rendering.UI.Dialogs
                     return;
                 }
 
-                Process.Start(Application.StartupPath + "\\Updater.exe");
+                Process.Start(Path.Combine(Application.StartupPath, "Updater.exe"));
                 Application.Exit();
             };
 
