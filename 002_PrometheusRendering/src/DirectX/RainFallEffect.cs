@@ -3,7 +3,6 @@ using GameToolsDotNet.Bitmaps.Formats;
 using GameToolsDotNet.Rendering.DirectX;
 using GameToolsDotNet.Rendering.DirectX.Misc;
 using GameToolsDotNet.Rendering.Interfaces;
-using GameToolsDotNet.Rendering.Utils;
 using SharpDX;
 using SharpDX.D3DCompiler;
 using SharpDX.Direct3D;

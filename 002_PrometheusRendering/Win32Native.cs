@@ -6,7 +6,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
-namespace Prometheus.Utilities
+namespace Prometheus
 {
   public static class Win32Native
   {
