@@ -41,6 +41,14 @@ namespace Mutation.Halo.Cache
 		}
 
 		/// <summary>
+		/// The form the tag editor uses, naming the record type first
+		/// </summary>
+		public TagBlockChangeRecord(Type recordType, TagChangeSource source, TagChangeType type, object tagBlock, params object[] blocksModified)
+			: this(source, type, tagBlock, blocksModified)
+		{
+		}
+
+		/// <summary>
 		/// Undo the change
 		/// </summary>
 		/// <param name="recordOwner"></param>
@@ -58,7 +66,7 @@ namespace Mutation.Halo.Cache
 						TagBlock.RemoveAt(TagBlock.Count - 1);
 					break;
 				case TagChangeType.TagBlock_AddedRangeRevert:
-					TagBlock.AddRange(BlocksModified);
+					foreach (dynamic block in BlocksModified) TagBlock.Add(block);
 					break;
 				case TagChangeType.TagBlock_BlockInserted:
 					Debug.Assert(BlocksModified.Length == 1);
@@ -72,16 +80,16 @@ namespace Mutation.Halo.Cache
 
 					if (BlockIndex == TagBlock.Count)
 					{
-						TagBlock.Add(BlocksModified[0]);
+						TagBlock.Add((dynamic)BlocksModified[0]);
 					}
 					else
 					{
-						TagBlock.Insert(BlockIndex, BlocksModified[0]);
+						TagBlock.Insert(BlockIndex, (dynamic)BlocksModified[0]);
 					}
 
 					break;
 				case TagChangeType.TagBlock_BlockCleared:
-					TagBlock.AddRange(BlocksModified);
+					foreach (dynamic block in BlocksModified) TagBlock.Add(block);
 					break;
 				case TagChangeType.TagBlock_BlockClearedRevert:
 					TagBlock.Clear();
@@ -101,10 +109,10 @@ namespace Mutation.Halo.Cache
 			{
 				case TagChangeType.TagBlock_BlockAdded:
 					Debug.Assert(BlocksModified.Length == 1);
-					TagBlock.Add(BlocksModified[0]);
+					TagBlock.Add((dynamic)BlocksModified[0]);
 					break;
 				case TagChangeType.TagBlock_AddedRange:
-					TagBlock.AddRange(BlocksModified);
+					foreach (dynamic block in BlocksModified) TagBlock.Add(block);
 					break;
 				case TagChangeType.TagBlock_AddedRangeRevert:
 					for (var i = 0; i < BlocksModified.Length; i++)
@@ -113,7 +121,7 @@ namespace Mutation.Halo.Cache
 				case TagChangeType.TagBlock_BlockInserted:
 					Debug.Assert(BlocksModified.Length == 1);
 					Debug.Assert(BlockIndex != -1);
-					TagBlock.Insert(BlockIndex, BlocksModified[0]);
+					TagBlock.Insert(BlockIndex, (dynamic)BlocksModified[0]);
 					break;
 				case TagChangeType.TagBlock_BlockRemoved:
 					Debug.Assert(BlocksModified.Length == 1);
@@ -124,7 +132,7 @@ namespace Mutation.Halo.Cache
 					TagBlock.Clear();
 					break;
 				case TagChangeType.TagBlock_BlockClearedRevert:
-					TagBlock.AddRange(BlocksModified);
+					foreach (dynamic block in BlocksModified) TagBlock.Add(block);
 					break;
 				default:
 					throw new Exception($"Tag change type '{Type}' is not valid for {nameof(TagBlockChangeRecord)}");

@@ -37,8 +37,12 @@ namespace Mutation.Halo.Cache
     private readonly bool watchFileSystem;
     private FileSystemWatcher watcher;
     private readonly object collectionLock = new object();
+    private readonly object watcherLock = new object();
     private readonly Dictionary<int, T> tagFiles = new Dictionary<int, T>();
-    private readonly Dictionary<int, DateTime> reportedWriteTimes = new Dictionary<int, DateTime>();
+    /// <summary>
+    /// Loaded tags reported as changed on disk, with the time they were last saved then.
+    /// </summary>
+    private readonly Dictionary<int, DateTime> reportedTags = new Dictionary<int, DateTime>();
 
     public TagFileCollection(string tagDirectory, bool readOnly, bool watchFileSystem)
       : base(EngineVersion.None, null, SerializationFlags.FileType_TagFile, readOnly)
@@ -63,10 +67,12 @@ namespace Mutation.Halo.Cache
       if (watchFileSystem)
       {
         watcher = new FileSystemWatcher(TagDirectory) { IncludeSubdirectories = true };
-        watcher.Created += (s, e) => TagFileCreated(GetTagFilePath(e.FullPath));
-        watcher.Deleted += (s, e) => TagFileDeleted(GetTagFilePath(e.FullPath));
-        watcher.Renamed += (s, e) => TagFileRenamed(GetTagFilePath(e.OldFullPath), GetTagFilePath(e.FullPath));
-        watcher.Changed += (s, e) => TagFileChanged(GetTagFilePath(e.FullPath));
+        // Events may be raised on several threads at once and out of order, so they are handled
+        // one at a time and each checks the file as it is now.
+        watcher.Created += (s, e) => { lock (watcherLock) TagFileCreated(GetTagFilePath(e.FullPath)); };
+        watcher.Deleted += (s, e) => { lock (watcherLock) TagFileDeleted(GetTagFilePath(e.FullPath)); };
+        watcher.Renamed += (s, e) => { lock (watcherLock) TagFileRenamed(GetTagFilePath(e.OldFullPath), GetTagFilePath(e.FullPath)); };
+        watcher.Changed += (s, e) => { lock (watcherLock) TagFileChanged(GetTagFilePath(e.FullPath)); };
         watcher.EnableRaisingEvents = true;
       }
     }
@@ -167,7 +173,7 @@ namespace Mutation.Halo.Cache
       TagCacheEntry entry = tagCache[index];
       tagCache[index] = null;
       tagFiles.Remove(index);
-      reportedWriteTimes.Remove(index);
+      reportedTags.Remove(index);
       TagModificationCache.Remove(entry.GetFullTagPath());
       return entry;
     }
@@ -184,6 +190,9 @@ namespace Mutation.Halo.Cache
 
     private void TagFileCreated(string tagFilePath)
     {
+      if (!File.Exists(TagDirectory + "\\" + tagFilePath))
+        return;
+
       int index;
       lock (collectionLock)
         index = AddEntry(tagFilePath);
@@ -195,7 +204,7 @@ namespace Mutation.Halo.Cache
     private void TagFileDeleted(string tagFilePath)
     {
       int index = IndexOf(tagFilePath);
-      if (index == -1)
+      if (index == -1 || File.Exists(TagDirectory + "\\" + tagFilePath))
         return;
 
       datum_index datum = tagCache[index].Datum;
@@ -248,17 +257,17 @@ namespace Mutation.Halo.Cache
 
       lock (collectionLock)
       {
-        // Only a loaded tag has a copy that the change makes stale; a write time seen before is
-        // the same change reported again, or the collection's own save.
+        // Only a loaded tag has a copy that the change makes stale. It is reported once, until
+        // the tag is saved again; a write no later than the tag's own save is that save.
         if (!tagFiles.TryGetValue(index, out T tagFile))
           return;
 
         DateTime writeTime = File.GetLastWriteTimeUtc(GetFullFilePath(index));
         if (writeTime <= tagFile.LastWriteTime.ToUniversalTime() ||
-          (reportedWriteTimes.TryGetValue(index, out DateTime reported) && reported == writeTime))
+          (reportedTags.TryGetValue(index, out DateTime savedTime) && savedTime == tagFile.LastWriteTime))
           return;
 
-        reportedWriteTimes[index] = writeTime;
+        reportedTags[index] = tagFile.LastWriteTime;
       }
 
       OnTagModified?.Invoke(tagCache[index].Datum);

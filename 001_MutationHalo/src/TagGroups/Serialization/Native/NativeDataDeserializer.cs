@@ -1,13 +1,11 @@
 using GameToolsDotNet.IO.Streams;
 using Mutation.Halo.Debugging;
 using Mutation.Halo.TagGroups.Attributes;
-using Mutation.Halo.TagGroups.Built_In.VertexTypes;
 using Mutation.Halo.TagGroups.Cache;
 using System;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using Mutation.Halo.TagGroups.Serialization.Base;
 
 namespace Mutation.Halo.TagGroups.Serialization.Native
 {
@@ -156,7 +154,7 @@ namespace Mutation.Halo.TagGroups.Serialization.Native
 					block.Address + count * block.CacheFileSize > (reader.BaseStream as VirtualMemoryStream).BaseAddress + reader.BaseStream.Length))
 				{
 					// Read raw data block
-					byte[] data = (byte[])context.ResolveReference(flags, ReferenceType.ExternalData, count, block);
+					byte[] data = (byte[])context.ResolveReference(flags, ReferenceType.ExternalData, new object[] { count, block });
 					if (data == null || data.Length == 0)
 					{
 						DebugLog.WriteLine(DebugLogLevel.Warning,
