@@ -8,7 +8,6 @@ using GameToolsDotNet.Input;
 using GameToolsDotNet.Rendering.ImGuiUI.Widgets;
 using GameToolsDotNet.Rendering.ImGuiUI.Dialogs;
 using GameToolsDotNet.Rendering.ImGuiUI;
-using GameToolsDotNet.Rendering.Framework.Win32;
 using Mutation.Halo.Rendering;
 using Mutation.Halo.TagGroups.Attributes;
 using Mutation.Halo.Cache.Map;
@@ -92,7 +91,7 @@ namespace Prometheus.Rendering.UI.Dialogs
             float buttonWidth = 80;
             float contentSectionWidth = (buttonWidth * 2) + ImGui.GetStyle().ItemInnerSpacing.X;
 
-            Vector2 windowSize = ImGui.GetWindowSize();
+            var windowSize = ImGui.GetWindowSize();
             if (windowSize.X > contentSectionWidth)
                 buttonsMaxX = windowSize.X / 2 - contentSectionWidth / 2;
 

@@ -34,7 +34,7 @@ namespace Prometheus.Rendering.UI.Dialogs
             float buttonWidth = 80;
             float contentSectionWidth = (buttonWidth * 2) + ImGui.GetStyle().ItemInnerSpacing.X;
 
-            Vector2 windowSize = ImGui.GetWindowSize();
+            var windowSize = ImGui.GetWindowSize();
             if (windowSize.X > contentSectionWidth)
                 buttonsMaxX = windowSize.X / 2 - contentSectionWidth / 2;
 
