@@ -68,6 +68,7 @@ namespace Mutation.Halo.Tests
       var globals = (globals_block)NewTag(GlobalsPath);
       TagFile globalsFile = TagFile.CreateNew(TagFolder, GlobalsPath, globals);
       globals.interface_tags.AddNewBlock();
+      globals.ai_globals.AddNewBlock().default_mission_dialogue_sound_effect = globalsFile.StringIdCache.Add("test_dialogue_effect");
       Reference(globalsFile, globals.sound_globals.AddNewBlock().sound_classes, SoundClassesPath);
 
       TagFile soundClassesFile = TagFile.CreateNew(TagFolder, SoundClassesPath, NewTag(SoundClassesPath));
@@ -124,6 +125,7 @@ namespace Mutation.Halo.Tests
       Assert.Equal(BspPath, map.TagCache[map.Scenario.structure_bsps[0].structure_bsp.Datum].GetFullTagPath());
       Assert.Equal(SoundClassesPath, map.TagCache[map.MatchGlobals.sound_globals[0].sound_classes.Datum].GetFullTagPath());
       Assert.Equal("ugh!", (string)map.TagCache[map.SoundCacheGestaltDatum].GroupTag);
+      Assert.Equal("test_dialogue_effect", map.StringIdCache[map.MatchGlobals.ai_globals[0].default_mission_dialogue_sound_effect]);
 
       map.SetActiveBsp(0);
       var bsp = map.TagCache.GetTagInstance<scenario_structure_bsp_block>(map.Scenario.structure_bsps[0].structure_bsp.Datum);
@@ -220,6 +222,7 @@ namespace Mutation.Halo.Tests
       var globals = (globals_block)globalsFile.TagInstance;
       Assert.Equal(SoundClassesPath, globalsFile.ResolveTagReference(globals.sound_globals[0].sound_classes));
       Assert.True(globals.sound_globals[0].sound_cache_gestalt == uint.MaxValue);
+      Assert.Equal("test_dialogue_effect", globalsFile.ResolveStringId(globals.ai_globals[0].default_mission_dialogue_sound_effect));
 
       var bsp = (scenario_structure_bsp_block)TagFile.ReadFromFile(output, BspPath).TagInstance;
       Assert.Equal(-12.5f, bsp.vehicle_floor);
