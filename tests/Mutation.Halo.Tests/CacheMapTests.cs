@@ -200,7 +200,7 @@ namespace Mutation.Halo.Tests
       foreach (TagCacheEntry entry in map.TagCache.ToArray())
       {
         if (entry.GroupTag != "sbsp" && entry.GroupTag != "ltmp" && entry.GroupTag != "ugh!")
-          decompiler.DecompileTag(entry.Datum);
+          decompiler.DecompileTag(map.TagCache.GetTagInstance(entry.Datum, flags: SerializationFlags.SkipOnSavePostprocess | SerializationFlags.Operation_Decompile));
       }
       for (int i = 0; i < map.Scenario.structure_bsps.Count; i++)
       {

@@ -216,7 +216,7 @@ namespace Prometheus.Rendering.UI.Tasks
                         else
                         {
                             worker.ReportProgress((int)ProgressUpdateType.DecompilingTag, map.TagCache[j].GetFullTagPath());
-                            var serializableTag = map.TagCache.GetTagInstance(map.TagCache[j].Datum.datum, flags:SerializationFlags.SkipOnSavePostprocess);
+                            var serializableTag = map.TagCache.GetTagInstance(map.TagCache[j].Datum, flags:SerializationFlags.SkipOnSavePostprocess | SerializationFlags.Operation_Decompile);
 
                             decompiler.DecompileTag(serializableTag);
                         }
