@@ -233,23 +233,28 @@ namespace Mutation.Halo.Tests
 
     // A PC map in the layout H2VCacheMap reads: the header, the string ids and tag names after it,
     // then the tag index (header and instance table) and the tag data, loaded together into tag
-    // memory at tagDataBaseAddress. Holds a solo scenario with one bsp, and the globals.
-    private string WriteVistaMap()
+    // memory at tagDataBaseAddress. Holds a scenario with one bsp, and the globals (with one AI
+    // globals element). A multiplayer map takes the globals from the shared map: their instance
+    // has no address and their name offset is -1; it also has the 9 (empty) unicode table
+    // descriptors of its own.
+    private string WriteVistaMap(string name = "pc.map", scenario_block.e_type type = scenario_block.e_type.solo, int tagDataBaseAddress = 0x10000)
     {
-      const int tagDataBaseAddress = 0x10000;
       var tags = new List<TagInstance>();
       var bsp = (scenario_structure_bsp_block)NewTag(BspPath);
       bsp.vehicle_floor = 7.25f;
       var scenario = (scenario_block)NewTag(ScenarioPath);
-      scenario.type = scenario_block.e_type.solo;
+      scenario.type = type;
       scenario_structure_bsp_reference_block bspReference = scenario.structure_bsps.AddNewBlock();
       bspReference.structure_bsp.GroupTag = "sbsp";
       bspReference.structure_bsp.Datum = new datum_index(1, 0xE175);
+      var globals = (globals_block)NewTag(GlobalsPath);
+      globals.ai_globals.AddNewBlock();
       tags.Add(scenario);
       tags.Add(bsp);
-      tags.Add(NewTag(GlobalsPath));
+      tags.Add(globals);
       for (int i = 0; i < tags.Count; i++)
         tags[i].TagDatum = new datum_index((ushort)i, (ushort)(0xE174 + i));
+      Func<TagInstance, bool> shared = tag => type == scenario_block.e_type.multiplayer && tag == globals;
 
       var serializer = new TagDataSerializer(EngineVersion.Halo2Vista);
       int indexSize = s_tag_cache_header.kSizeOf + tags.Count * tag_instance.kSizeOf;
@@ -258,11 +263,14 @@ namespace Mutation.Halo.Tests
       var instances = new List<tag_instance>();
       foreach (TagInstance tag in tags)
       {
-        uint address = (uint)tagData.Position;
-        serializer.SerializeBlock(null, tagWriter, SerializationFlags.FileType_TagStream, tag);
-        tagWriter.Seek(0, SeekOrigin.End);
-        tagWriter.AlignTo(4);
-        instances.Add(new tag_instance { group_tag = tag.TagGroupTag, datum = tag.TagDatum, address = address, size = (int)(tagData.Position - address) });
+        uint address = shared(tag) ? 0 : (uint)tagData.Position;
+        if (!shared(tag))
+        {
+          serializer.SerializeBlock(null, tagWriter, SerializationFlags.FileType_TagStream, tag);
+          tagWriter.Seek(0, SeekOrigin.End);
+          tagWriter.AlignTo(4);
+        }
+        instances.Add(new tag_instance { group_tag = tag.TagGroupTag, datum = tag.TagDatum, address = address, size = shared(tag) ? 0 : (int)(tagData.Position - address) });
       }
 
       var file = new MemoryStream();
@@ -273,7 +281,7 @@ namespace Mutation.Halo.Tests
         footer_signature = Cache.Map.Vista.s_cache_file_header.k_cache_file_footer_signature,
         version = 8,
         buildDate = Cache.Map.Vista.s_cache_file_header._k_build_date,
-        mapType = scenario_block.e_type.solo,
+        mapType = type,
         tagDataBaseAddress = tagDataBaseAddress,
         tagCount = tags.Count,
         stringIdCount = 1,
@@ -290,20 +298,26 @@ namespace Mutation.Halo.Tests
       int nameOffset = 0;
       foreach (TagInstance tag in tags)
       {
-        writer.Write(nameOffset);
-        nameOffset += tag.TagFilePath.Length + 1;
+        writer.Write(shared(tag) ? -1 : nameOffset);
+        nameOffset += shared(tag) ? 0 : tag.TagFilePath.Length + 1;
       }
       header.fileTableOffset = (int)file.Position;
-      foreach (TagInstance tag in tags)
+      foreach (TagInstance tag in tags.Where(t => !shared(t)))
         writer.WriteNullTerminatedString(tag.TagFilePath);
       header.fileTableSize = nameOffset;
+      header.UnicodeCacheTableOffset = (int)file.Position;
+      if (type == scenario_block.e_type.multiplayer)
+      {
+        for (int i = 0; i < 9; i++)
+          serializer.SerializeBlock(null, writer, SerializationFlags.FileType_CacheMap, new s_unicode_table_descriptor());
+      }
 
       header.indexOffset = (int)file.Position;
       serializer.SerializeBlock(null, writer, SerializationFlags.FileType_CacheMap, new s_tag_cache_header
       {
         tag_instance_table_address = s_tag_cache_header.kSizeOf,
         scenarioDatum = scenario.TagDatum,
-        globalsDatum = tags[2].TagDatum,
+        globalsDatum = globals.TagDatum,
         tag_count = tags.Count,
         signature = s_tag_cache_header._k_tag_cache_header_signature
       });
@@ -315,7 +329,7 @@ namespace Mutation.Halo.Tests
       file.Position = 0;
       serializer.SerializeBlock(null, writer, SerializationFlags.FileType_CacheMap, header);
 
-      string path = folder + "\\pc.map";
+      string path = folder + "\\" + name;
       File.WriteAllBytes(path, file.ToArray());
       return path;
     }
@@ -357,6 +371,22 @@ namespace Mutation.Halo.Tests
       var bsp = (scenario_structure_bsp_block)TagFile.ReadFromFile(collection.TagDirectory, BspPath).TagInstance;
       Assert.Equal(7.25f, bsp.vehicle_floor);
       Assert.False(File.Exists(collection.TagDirectory + "\\" + GlobalsPath));
+    }
+
+    [Fact]
+    public void AMultiplayerPcMapTakesItsSharedTagsFromTheSharedMap()
+    {
+      string sharedPath = WriteVistaMap("shared.map", scenario_block.e_type.multiplayer_shared, 0x10000);
+      string mapPath = WriteVistaMap("mp.map", scenario_block.e_type.multiplayer, 0x20000);
+      ResourceMapCache.SetResourceMapPath(EngineVersion.Halo2Vista, cache_file_offset_location._cache_file_location_multiplayer_shared, sharedPath);
+
+      var map = new H2VCacheMap(mapPath);
+      Assert.True(map.Read());
+      map.Close();
+
+      int globals = map.TagCache.IndexOf(GlobalsPath);
+      Assert.True(map.TagCache[globals].IsExternal);
+      Assert.Single(map.MatchGlobals.ai_globals);
     }
   }
 }
