@@ -107,19 +107,19 @@ namespace Mutation.Halo.Cache
                                 for (int ii = 0; ii < bitm.bitmaps.Count; ii++)
                                 {
                                     var lod1Loc = ResourceMapCache.GetCacheFileLocationForOffset(bitm.bitmaps[ii].lod_1_texture_data_offset);
-                                    if (bitm.bitmaps[ii].lod_1_texture_data_offset != -1 && lod1Loc != cache_file_offset_location._invalid)
+                                    if (bitm.bitmaps[ii].lod_1_texture_data_offset != -1 && lod1Loc != cache_file_offset_location._cache_file_location_internal)
                                     {
                                         AddLocation(tagFilePath, bitm.bitmaps[ii].lod_1_pixel_data.Data, lod1Loc, bitm.bitmaps[ii].lod_1_texture_data_offset, bitm.bitmaps[ii].lod_1_texture_data_size, "", 0, 0, ref sha1, sharedTagResourceDictionary);
                                     }
 
                                     var lod2Loc = ResourceMapCache.GetCacheFileLocationForOffset(bitm.bitmaps[ii].lod_2_texture_data_offset);
-                                    if (bitm.bitmaps[ii].lod_2_texture_data_offset != -1 && lod2Loc != cache_file_offset_location._invalid)
+                                    if (bitm.bitmaps[ii].lod_2_texture_data_offset != -1 && lod2Loc != cache_file_offset_location._cache_file_location_internal)
                                     {
                                         AddLocation(tagFilePath, bitm.bitmaps[ii].lod_2_pixel_data.Data, lod2Loc, bitm.bitmaps[ii].lod_2_texture_data_offset, bitm.bitmaps[ii].lod_2_texture_data_size, "", 0, 0, ref sha1, sharedTagResourceDictionary);
                                     }
 
                                     var lod3Loc = ResourceMapCache.GetCacheFileLocationForOffset(bitm.bitmaps[ii].lod_3_texture_data_offset);
-                                    if (bitm.bitmaps[ii].lod_3_texture_data_offset != -1 && lod3Loc != cache_file_offset_location._invalid)
+                                    if (bitm.bitmaps[ii].lod_3_texture_data_offset != -1 && lod3Loc != cache_file_offset_location._cache_file_location_internal)
                                     {
                                         AddLocation(tagFilePath, bitm.bitmaps[ii].lod_3_pixel_data.Data, lod3Loc, bitm.bitmaps[ii].lod_3_texture_data_offset, bitm.bitmaps[ii].lod_3_texture_data_size, "", 0, 0, ref sha1, sharedTagResourceDictionary);
                                     }
@@ -131,7 +131,7 @@ namespace Mutation.Halo.Cache
                             {
                                 var decr = cacheMap.TagCache.GetTagInstance<decorator_set_block>(cacheMap.TagCache[i].Datum, SerializationFlags.None);
                                 cache_file_offset_location location = ResourceMapCache.GetCacheFileLocationForOffset(decr.geometry_section_info.block_offset);
-                                if (decr.geometry_section_info.block_offset != -1 && location != cache_file_offset_location._invalid)
+                                if (decr.geometry_section_info.block_offset != -1 && location != cache_file_offset_location._cache_file_location_internal)
                                     AddLocation(tagFilePath, decr.geometry_section_info.raw_data.Data, location, decr.geometry_section_info.block_offset, decr.geometry_section_info.block_size, "", 0, 0, ref sha1, sharedTagResourceDictionary);
                             }
                             break;
@@ -145,7 +145,7 @@ namespace Mutation.Halo.Cache
                                         continue;
                                     int animIdx = jmad.resources.animations[ii].parent_graph_block_index;
                                     var location = ResourceMapCache.GetCacheFileLocationForOffset(jmad.animation_blocks[animIdx].file_offset);
-                                    if (jmad.animation_blocks[animIdx].file_offset != -1 && location != cache_file_offset_location._invalid)
+                                    if (jmad.animation_blocks[animIdx].file_offset != -1 && location != cache_file_offset_location._cache_file_location_internal)
                                     {
                                         string subId = jmad.StringIdCache[jmad.resources.animations[ii].name];
                                         AddLocation(tagFilePath, jmad.animation_blocks[animIdx].raw_data.Data, location, jmad.animation_blocks[animIdx].file_offset, jmad.animation_blocks[animIdx].file_size, subId, jmad.resources.animations[ii].parent_graph_block_offset, jmad.resources.animations[ii].data_sizes.GetTotalSize(), ref sha1, sharedTagResourceDictionary);
@@ -160,14 +160,14 @@ namespace Mutation.Halo.Cache
                                 for (int ii = 0; ii < mode.sections.Count; ii++)
                                 {
                                     var location = ResourceMapCache.GetCacheFileLocationForOffset(mode.sections[ii].geometry_block_info.block_offset);
-                                    if (mode.sections[ii].geometry_block_info.block_offset != -1 && location != cache_file_offset_location._invalid)
+                                    if (mode.sections[ii].geometry_block_info.block_offset != -1 && location != cache_file_offset_location._cache_file_location_internal)
                                         AddLocation(tagFilePath, mode.sections[ii].geometry_block_info.raw_data.Data, location, mode.sections[ii].geometry_block_info.block_offset, mode.sections[ii].geometry_block_info.block_size, "", 0, 0, ref sha1, sharedTagResourceDictionary);
                                 }
 
                                 for (int ii = 0; ii < mode.prt_info.Count; ii++)
                                 {
                                     var location = ResourceMapCache.GetCacheFileLocationForOffset(mode.prt_info[ii].geometry_block_info.block_offset);
-                                    if (mode.prt_info[ii].geometry_block_info.block_offset != -1 && location != cache_file_offset_location._invalid)
+                                    if (mode.prt_info[ii].geometry_block_info.block_offset != -1 && location != cache_file_offset_location._cache_file_location_internal)
                                         AddLocation(tagFilePath, mode.prt_info[ii].geometry_block_info.raw_data.Data, location, mode.prt_info[ii].geometry_block_info.block_offset, mode.prt_info[ii].geometry_block_info.block_size, "", 0, 0, ref sha1, sharedTagResourceDictionary);
                                 }
                             }
@@ -177,7 +177,7 @@ namespace Mutation.Halo.Cache
                             {
                                 var prtm = cacheMap.TagCache.GetTagInstance<particle_model_block>(cacheMap.TagCache[i].Datum, SerializationFlags.None);
                                 var location = ResourceMapCache.GetCacheFileLocationForOffset(prtm.geometry_section_info.block_offset);
-                                if (prtm.geometry_section_info.block_offset != -1 && location != cache_file_offset_location._invalid)
+                                if (prtm.geometry_section_info.block_offset != -1 && location != cache_file_offset_location._cache_file_location_internal)
                                     AddLocation(tagFilePath, prtm.geometry_section_info.raw_data.Data, location, prtm.geometry_section_info.block_offset, prtm.geometry_section_info.block_size, "", 0, 0, ref sha1, sharedTagResourceDictionary);
                             }
                             break;
@@ -188,7 +188,7 @@ namespace Mutation.Halo.Cache
                                 for (int ii = 0; ii < weat.particle_system.Count; ii++)
                                 {
                                     var location = ResourceMapCache.GetCacheFileLocationForOffset(weat.particle_system[ii].geometry_block_info.block_offset);
-                                    if (weat.particle_system[ii].geometry_block_info.block_offset != -1 && location != cache_file_offset_location._invalid)
+                                    if (weat.particle_system[ii].geometry_block_info.block_offset != -1 && location != cache_file_offset_location._cache_file_location_internal)
                                         AddLocation(tagFilePath, weat.particle_system[ii].geometry_block_info.raw_data.Data, location, weat.particle_system[ii].geometry_block_info.block_offset, weat.particle_system[ii].geometry_block_info.block_size, "", 0, 0, ref sha1, sharedTagResourceDictionary);
                                 }
                             }
@@ -206,7 +206,7 @@ namespace Mutation.Halo.Cache
                                         for (int kk = 0; kk < perm.chunk_count; kk++)
                                         {
                                             var location = ResourceMapCache.GetCacheFileLocationForOffset(soundGestalt.chunks[perm.first_chunk + kk].file_offset);
-                                            if (soundGestalt.chunks[perm.first_chunk + kk].file_offset != -1 && location != cache_file_offset_location._invalid)
+                                            if (soundGestalt.chunks[perm.first_chunk + kk].file_offset != -1 && location != cache_file_offset_location._cache_file_location_internal)
                                                 AddLocation(tagFilePath, soundGestalt.chunks[perm.first_chunk + kk].raw_data.Data, location, soundGestalt.chunks[perm.first_chunk + kk].file_offset, soundGestalt.chunks[perm.first_chunk + kk].file_size, "", 0, 0, ref sha1, sharedTagResourceDictionary);
                                         }
                                     }
@@ -215,7 +215,7 @@ namespace Mutation.Halo.Cache
                                 if (snd.extra_info_index != -1)
                                 {
                                     var location = ResourceMapCache.GetCacheFileLocationForOffset(soundGestalt.extra_infos[snd.extra_info_index].geometry_block_info.block_offset);
-                                    if (soundGestalt.extra_infos[snd.extra_info_index].geometry_block_info.block_offset != -1 && location != cache_file_offset_location._invalid)
+                                    if (soundGestalt.extra_infos[snd.extra_info_index].geometry_block_info.block_offset != -1 && location != cache_file_offset_location._cache_file_location_internal)
                                         AddLocation(tagFilePath, soundGestalt.extra_infos[snd.extra_info_index].geometry_block_info.raw_data.Data, location, soundGestalt.extra_infos[snd.extra_info_index].geometry_block_info.block_offset, soundGestalt.extra_infos[snd.extra_info_index].geometry_block_info.block_size, "", 0, 0, ref sha1, sharedTagResourceDictionary);
                                 }
                             }

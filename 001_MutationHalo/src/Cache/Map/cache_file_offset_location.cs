@@ -5,8 +5,6 @@ namespace Mutation.Halo.Cache.Map
 		_cache_file_location_internal = 0u,
 		_cache_file_location_main_menu = 1073741824u,
 		_cache_file_location_multiplayer_shared = 2147483648u,
-		_cache_file_location_singleplayer_shared = 3221225472u,
-		// No location: an offset masked with ResourceMapCache.CacheFileLocationMask is never this.
-		_invalid = 4294967295u
+		_cache_file_location_singleplayer_shared = 3221225472u
 	}
 }
