@@ -31,8 +31,6 @@ namespace Mutation.Halo.Cache.Map
 
     public datum_index SoundCacheGestaltDatum { get; private set; } = datum_index.None;
 
-    public int ActiveBspIndex { get; private set; } = -1;
-
     public H2XCacheMap(string fileName) : base(fileName, EngineVersion.Halo2Xbox)
     {
       deserializer = new TagDataDeserializer(EngineVersion.Halo2Xbox);
@@ -192,8 +190,6 @@ namespace Mutation.Halo.Cache.Map
 
       SetTagAddress(bsp.structure_bsp.Datum, bsp.structure_bsp_base_address, regionSize);
       SetTagAddress(bsp.structure_lightmap.Datum, lightmapAddress, (int)(bsp.structure_bsp_base_address + regionSize - lightmapAddress));
-
-      ActiveBspIndex = bspIndex;
     }
 
     private void SetTagAddress(datum_index datum, uint address, int size)
@@ -329,13 +325,10 @@ namespace Mutation.Halo.Cache.Map
 
       if (flags.HasFlag(SerializationFlags.FileType_TagStream))
       {
+        // A bsp or lightmap has an address once SetActiveBsp has loaded its region.
         if (context is TagCacheEntry entry)
-        {
-          if (tagInstances[entry.Datum.index].address == 0)
-            throw new InvalidOperationException($"Tag {entry.GetFullTagPath()} is not loaded (a bsp or lightmap needs SetActiveBsp first)");
-
           tagReader.BaseStream.Position = tagInstances[entry.Datum.index].address;
-        }
+
         return tagReader;
       }
 
