@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using GameToolsDotNet.Input;
 using ImGuiNET;
 using Mutation.Halo.Cache.Map;
@@ -26,6 +28,10 @@ namespace Mutation.Halo.Tests
       string mainMenu = Path.GetTempFileName();
       config.XboxMapPaths = new ResourceMapPaths { MainMenuPath = mainMenu, MultiplayerSharedPath = "/missing/shared.map", SingleplayerSharedPath = "/missing/single_player_shared.map" };
       config.TagDirectories.Add("/tags/first");
+      // Save registers the paths with the resource map cache: put back what other tests may find there
+      var xboxMaps = ((Dictionary<EngineVersion, Dictionary<cache_file_offset_location, string>>)typeof(ResourceMapCache)
+        .GetField("ResourceMapLocations", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))[EngineVersion.Halo2Xbox];
+      var oldXboxMaps = new Dictionary<cache_file_offset_location, string>(xboxMaps);
 
       IntPtr context = ImGui.CreateContext();
       try
@@ -69,6 +75,9 @@ namespace Mutation.Halo.Tests
       finally
       {
         ImGui.DestroyContext(context);
+        xboxMaps.Clear();
+        foreach (var map in oldXboxMaps)
+          xboxMaps.Add(map.Key, map.Value);
         config.TagDirectories.Remove("/tags/first");
         config.XboxMapPaths = oldPaths;
         File.Delete(Config.FileName);
