@@ -21,7 +21,7 @@ namespace Mutation.Halo.TagGroups.Tags
             "dth", "dth_fall", "dth_mjr", "dth_slw", "dth_hdsht", "dth_slnt", "dth_drama", "pain", "pain_mdm",
             "pain_mjr", "pain_shld", "pain_fall", "flee", "cower", "fall", "srprs", "brsrk", "pstcmbt", "melee", "meleeleap",
             "panic", "reanimate" };
-        public void PostprocessForCompilation(scenario_block.e_type scenarioType, Cache.StringIdCache stringIdCache)
+        public void PostprocessForCompilation(scenario_block.e_type scenarioType, Halo.Cache.StringIdCache stringIdCache)
         {
             // delete any vocalizations that are not allowed for multiplayer
             if (scenarioType != scenario_block.e_type.multiplayer) return;

@@ -284,7 +284,7 @@ namespace Mutation.Halo.TagGroups.Tags
 		[EditorMarkUp(EditorMarkUpFlags.None, "default global lighting", "", "", ""), TagReference("gldf")]
 		public TagReference default_global_lighting = new TagReference();
 
-		public void MergeWithTag(scenario_block.e_type mapType, globals_block other, Cache.StringIdCache otherStringIdCache)
+		public void MergeWithTag(scenario_block.e_type mapType, globals_block other, Halo.Cache.StringIdCache otherStringIdCache)
 		{
 			TagFile tagFile = (TagFile)TagCacheOwner.Owner;
 			switch (mapType)

@@ -571,7 +571,7 @@ namespace Mutation.Halo.TagGroups.Tags
 				 */
 				uint animationHashCode = Force.Crc32.Crc32CAlgorithm.Compute(resources.animations[animationIndex].animation_data.Data);
 				string animationStringId = StringIdCache[resources.animations[animationIndex].name];
-				SharedTagResourceDataInfo matchingAnimationInfo = SharedTagResourceCache.TryGetResourceInfo(GetFullTagPath(), animationStringId, Map.cache_file_offset_location._cache_file_location_main_menu, animationHashCode);
+				SharedTagResourceDataInfo matchingAnimationInfo = SharedTagResourceCache.TryGetResourceInfo(GetFullTagPath(), animationStringId, Halo.Cache.Map.cache_file_offset_location._cache_file_location_main_menu, animationHashCode);
 				if (matchingAnimationInfo != null)
 				{
 					/* If this is a completely unique file, we need to create a new block for it */

@@ -300,7 +300,7 @@ namespace Mutation.Halo.TagGroups.Tags
                     // For Halo2Xbox, a block whose offset the resource map cache places at a
                     // location other than 0 is left untouched. It gets no raw_data and keeps its
                     // offset and size.
-                    if (version == EngineVersion.Halo2Xbox && Cache.Map.ResourceMapCache.GetCacheFileLocationForOffset(clusters[i].geometry_block_info.block_offset) != 0) continue;
+                    if (version == EngineVersion.Halo2Xbox && Halo.Cache.Map.ResourceMapCache.GetCacheFileLocationForOffset(clusters[i].geometry_block_info.block_offset) != 0) continue;
                     // Reading must come before the two lines below. LocateRawData needs the
                     // original offset and size, which are zeroed right after.
                     clusters[i].geometry_block_info.raw_data = new TagData(context.LocateRawData(clusters[i].geometry_block_info.block_offset, clusters[i].geometry_block_info.block_size));
@@ -309,14 +309,14 @@ namespace Mutation.Halo.TagGroups.Tags
                 }
                 for (int i = 0; i < instanced_geometries_definitions.Count; i++)
                 {
-                    if (version == EngineVersion.Halo2Xbox && Cache.Map.ResourceMapCache.GetCacheFileLocationForOffset(instanced_geometries_definitions[i].render_info.geometry_block_info.block_offset) != 0) continue;
+                    if (version == EngineVersion.Halo2Xbox && Halo.Cache.Map.ResourceMapCache.GetCacheFileLocationForOffset(instanced_geometries_definitions[i].render_info.geometry_block_info.block_offset) != 0) continue;
                     instanced_geometries_definitions[i].render_info.geometry_block_info.raw_data = new TagData(context.LocateRawData(instanced_geometries_definitions[i].render_info.geometry_block_info.block_offset, instanced_geometries_definitions[i].render_info.geometry_block_info.block_size));
                     instanced_geometries_definitions[i].render_info.geometry_block_info.block_offset = 0;
                     instanced_geometries_definitions[i].render_info.geometry_block_info.block_size = 0;
                 }
                 for (int i = 0; i < water_definitions.Count; i++)
                 {
-                    if (version == EngineVersion.Halo2Xbox && Cache.Map.ResourceMapCache.GetCacheFileLocationForOffset(water_definitions[i].geometry_block_info.block_offset) != 0) continue;
+                    if (version == EngineVersion.Halo2Xbox && Halo.Cache.Map.ResourceMapCache.GetCacheFileLocationForOffset(water_definitions[i].geometry_block_info.block_offset) != 0) continue;
                     water_definitions[i].geometry_block_info.raw_data = new TagData(context.LocateRawData(water_definitions[i].geometry_block_info.block_offset, water_definitions[i].geometry_block_info.block_size));
                     water_definitions[i].geometry_block_info.block_offset = 0;
                     water_definitions[i].geometry_block_info.block_size = 0;
@@ -328,7 +328,7 @@ namespace Mutation.Halo.TagGroups.Tags
                 {
                     for (int j = 0; j < decorators1[i].cache_blocks.Count; j++)
                     {
-                        if (version == EngineVersion.Halo2Xbox && Cache.Map.ResourceMapCache.GetCacheFileLocationForOffset(decorators1[i].cache_blocks[j].geometry_block_info.block_offset) != 0) continue;
+                        if (version == EngineVersion.Halo2Xbox && Halo.Cache.Map.ResourceMapCache.GetCacheFileLocationForOffset(decorators1[i].cache_blocks[j].geometry_block_info.block_offset) != 0) continue;
                         decorators1[i].cache_blocks[j].geometry_block_info.raw_data = new TagData(context.LocateRawData(decorators1[i].cache_blocks[j].geometry_block_info.block_offset, decorators1[i].cache_blocks[j].geometry_block_info.block_size));
                         decorators1[i].cache_blocks[j].geometry_block_info.block_offset = 0;
                         decorators1[i].cache_blocks[j].geometry_block_info.block_size = 0;
