@@ -67,7 +67,6 @@ namespace Mutation.HEK.Common
     _field_code_pointer,
 
     // Other spellings of the same kinds.
-    _field_short_string = _field_string,
     _field_byte = _field_byte_integer,
     _field_short = _field_word_integer,
     _field_word = _field_dword_integer,
