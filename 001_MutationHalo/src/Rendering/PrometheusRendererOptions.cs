@@ -1,4 +1,3 @@
-using Mutation.Halo.Rendering.Bitmaps;
 using SharpDX;
 using Mutation.Halo.TagGroups.Tags;
 

@@ -1,10 +1,7 @@
 using GameToolsDotNet.Rendering.DirectX;
-using Mutation.Halo.Common;
-using Mutation.Halo.Rendering.Bitmaps;
 using Mutation.Halo.TagGroups.Tags;
 using System.Collections.Generic;
 using System.Threading;
-using halo_bitmap_pixel_format = Mutation.Halo.Rendering.RenderMethods.Definitions.halo_bitmap_pixel_format;
 
 namespace Mutation.Halo.Rendering
 {

@@ -1,5 +1,4 @@
 using GameToolsDotNet.Rendering.DirectX;
-using Mutation.Halo.Rendering.Bitmaps;
 using Mutation.Halo.TagGroups.Tags;
 
 namespace Mutation.Halo.Rendering
