@@ -13,6 +13,20 @@ namespace Mutation.Halo.UI.Utilities
             TagDatum = tagDatum;
         }
 
+        /// <summary>
+        /// An entry of the tag picker: what is handed back when it is chosen, the tag's name and its group's name.
+        /// </summary>
+        public object Index { get; private set; }
+        public string Name { get; private set; }
+        public string Group { get; private set; }
+
+        public FileTreeDatum(object index, string name, string group)
+        {
+            Index = index;
+            Name = name;
+            Group = group;
+        }
+
         public override bool Equals(object obj)
         {
             if (obj == null || obj.GetType() != typeof(FileTreeDatum))

@@ -6,7 +6,7 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
     public class TagBlockClipboardData
     {
         public Type BlockType;
-        public object BlockData;
+        public object[] BlockData;
         public TagCache TagCache;
         public StringIdCache StringIdCache;
     }

@@ -1,4 +1,3 @@
-using GameTools.IO;
 using ImGuiNET;
 using SharpDX;
 using Mutation.Halo.TagGroups.Cache;

@@ -4,11 +4,7 @@ using ImGuiNET;
 using SharpDX;
 using GameToolsDotNet.Rendering;
 using GameToolsDotNet.Rendering.ImGuiUI.Widgets;
-using GameToolsDotNet.Rendering.Managers;
-using GameToolsDotNet.Rendering.Windows;
-using Mutation.Halo.Rendering.Screens;
 using Mutation.Halo.UI.Cache;
-using Mutation.Halo.Global;
 using Mutation.Halo.TagGroups.FieldTypes;
 using Mutation.Halo.Cache;
 

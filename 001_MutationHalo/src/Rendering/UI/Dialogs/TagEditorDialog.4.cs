@@ -55,11 +55,11 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
                              field.UniqueFieldName))
             {
                 var tags = TagCacheCollection.GetTagCacheFromId(TagBlockOwner.CacheId).ToArray()
-                    .Where(t=>allowedGroupTag == GroupTag.Invalid || t.TagGroup.Tag == allowedGroupTag)
+                    .Where(t=>TagGroups.TagGroups.CheckGroupTagConstraint(t.GroupTag, allowedGroupTag))
                     .ToDictionary(t => t.GetFullTagPath(),
-                        t => new FileTreeDatum(TagFileSelectDialogResult.Create(field.FieldId, t.Index),
+                        t => new FileTreeDatum(TagFileSelectDialogResult.Create(field.FieldId, t.Datum),
                             Path.GetFileNameWithoutExtension(t.GetFullTagPath()),
-                            TagGroupTagCache.TagGroupCache[t.TagGroup.Tag]?.Block?.Name ?? t.TagGroup.Tag.ToString()));
+                            TagGroupTagCache.TagGroupCache[t.GroupTag]?.Block?.Name ?? t.GroupTag.ToString()));
                 var fileStructure = FileNameTree<FileTreeDatum>.BuildFileNameTree(tags);
                 resourceSelectDialog = new("Select a tag", fileStructure)
                 {
@@ -97,7 +97,7 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
             {
                 if (showRed == false)
                 {
-                    _ = Owner.OpenTagEditor(TagBlockOwner.CacheId, displayText);
+                    Owner.OpenTagEditor(TagBlockOwner.CacheId, displayText);
                 }
             }
 

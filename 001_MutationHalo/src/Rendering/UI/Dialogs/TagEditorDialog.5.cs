@@ -1,7 +1,5 @@
 using ImGuiNET;
 using Mutation.Halo.Cache;
-using Mutation.Halo.DotNet;
-using Mutation.Halo.Loading;
 using Mutation.Halo.TagGroups;
 using Mutation.Halo.TagGroups.Serialization;
 using Mutation.Halo.UI.Cache;
@@ -32,7 +30,7 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
             ImGui.BeginGroup();
 
             ImGui.Dummy(new Vector2(0, ImGui.GetFrameHeight() / 2));
-            var blockStartPosition = ImGui.GetCursorScreenPos();
+            var blockStartPosition = ImGui.GetCursorScreenPos().ToSharpDX();
             float blockEndPosition = ImGui.GetWindowPos().X + ImGui.GetWindowContentRegionWidth();
 
             var blockSize = new Vector2(blockEndPosition+8, blockStartPosition.Y + ImGui.GetFrameHeight()*2.75f);
@@ -122,7 +120,7 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
                 updateReferencedObjectMapping = true;
 
                 TagChangeHistory changeHistory = TagBlockOwner.TagInstance.GetTagChangeHistory();
-                TagBlockChangeRecord change = new TagBlockChangeRecord(typeof(TagBlockChangeRecord), TagChangeSource.TagEditor, TagChangeType.TagBlock_BlockAdded, owner, newBlock);
+                TagBlockChangeRecord change = new TagBlockChangeRecord(typeof(TagBlockChangeRecord), TagChangeSource.TagEditor, TagChangeType.TagBlock_BlockAdded, instance, newBlock);
                 change.ChangeInfo = "Added block to '" + displayName + "'";
                 changeHistory.AddChange(change);
             }
@@ -135,7 +133,7 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
                     instance.Insert(blockField.ActiveBlockIndex, newBlock);
 
                     TagChangeHistory changeHistory = TagBlockOwner.TagInstance.GetTagChangeHistory();
-                    TagBlockChangeRecord change = new TagBlockChangeRecord(typeof(TagBlockChangeRecord), TagChangeSource.TagEditor, TagChangeType.TagBlock_BlockInserted, owner, newBlock);
+                    TagBlockChangeRecord change = new TagBlockChangeRecord(typeof(TagBlockChangeRecord), TagChangeSource.TagEditor, TagChangeType.TagBlock_BlockInserted, instance, newBlock);
                     change.ChangeInfo = "Inserted block into '" + displayName + "'";
                     change.BlockIndex = blockField.ActiveBlockIndex;
                     changeHistory.AddChange(change);
@@ -146,7 +144,7 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
                     blockField.ActiveBlockIndex = 0;
 
                     TagChangeHistory changeHistory = TagBlockOwner.TagInstance.GetTagChangeHistory();
-                    TagBlockChangeRecord change = new TagBlockChangeRecord(typeof(TagBlockChangeRecord), TagChangeSource.TagEditor, TagChangeType.TagBlock_BlockAdded, owner, newBlock);
+                    TagBlockChangeRecord change = new TagBlockChangeRecord(typeof(TagBlockChangeRecord), TagChangeSource.TagEditor, TagChangeType.TagBlock_BlockAdded, instance, newBlock);
                     change.ChangeInfo = "Added block to '" + displayName + "'";
                     changeHistory.AddChange(change);
                 }
@@ -232,7 +230,7 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
                 }
 
                 TagChangeHistory changeHistory = TagBlockOwner.TagInstance.GetTagChangeHistory();
-                var change = new TagBlockChangeRecord(typeof(TagBlockChangeRecord), TagChangeSource.TagEditor, TagChangeType.TagBlock_AddedRange, owner, toPaste);
+                var change = new TagBlockChangeRecord(typeof(TagBlockChangeRecord), TagChangeSource.TagEditor, TagChangeType.TagBlock_AddedRange, instance, toPaste);
                 change.ChangeInfo = $"Pasted {toPaste.Length} blocks from clipboard into '{displayName}'";
                 changeHistory.AddChange(change);
 
@@ -249,7 +247,7 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
                 if (ImGui.Button("Delete" + field.UniqueFieldName + ".delete_btn"))
                 {
                     TagChangeHistory changeHistory = TagBlockOwner.TagInstance.GetTagChangeHistory();
-                    TagBlockChangeRecord change = new TagBlockChangeRecord(typeof(TagBlockChangeRecord), TagChangeSource.TagEditor, TagChangeType.TagBlock_BlockDeleted, owner, instance[blockField.ActiveBlockIndex]);
+                    TagBlockChangeRecord change = new TagBlockChangeRecord(typeof(TagBlockChangeRecord), TagChangeSource.TagEditor, TagChangeType.TagBlock_BlockDeleted, instance, instance[blockField.ActiveBlockIndex]);
                     change.ChangeInfo = $"Removed block {blockField.ActiveBlockIndex} from '{displayName}'";
                     change.BlockIndex = blockField.ActiveBlockIndex;
                     changeHistory.AddChange(change);
@@ -279,7 +277,7 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
                 if (ImGui.Button("Delete all" + field.UniqueFieldName + ".delete_all_btn"))
                 {
                     TagChangeHistory changeHistory = TagBlockOwner.TagInstance.GetTagChangeHistory();
-                    TagBlockChangeRecord change = new TagBlockChangeRecord(typeof(TagBlockChangeRecord), TagChangeSource.TagEditor, TagChangeType.TagBlock_AllBlocksDeleted, owner, instance.ToArray());
+                    TagBlockChangeRecord change = new TagBlockChangeRecord(typeof(TagBlockChangeRecord), TagChangeSource.TagEditor, TagChangeType.TagBlock_AllBlocksDeleted, instance, instance.ToArray());
                     change.ChangeInfo = "Cleared all blocks from '" + displayName + "'";
                     changeHistory.AddChange(change);
 
@@ -295,7 +293,7 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
             if (blockField.ExpandedState == TagBlockExpandedState.Expanded)
             {
                 //Block Indentation
-                var indentStartPosition = ImGui.GetCursorScreenPos();
+                var indentStartPosition = ImGui.GetCursorScreenPos().ToSharpDX();
                 ImGui.SetCursorPosX(ImGui.GetCursorPosX() + 20);
                 ImGui.BeginGroup();
 

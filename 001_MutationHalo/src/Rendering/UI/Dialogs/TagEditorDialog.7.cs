@@ -9,6 +9,16 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
 {
     public partial class TagEditorDialog
     {
+        private string GetBlockName(dynamic tagBlock, TagEditorTagBlockInfo tagBlockFieldInfo, int blockIndex)
+        {
+            return GetBlockName(tagBlockFieldInfo, tagBlock[blockIndex]);
+        }
+
+        private string GetBlockName(dynamic tagBlock, TagEditorTagBlockInfo tagBlockFieldInfo, object blockElement)
+        {
+            return GetBlockName(tagBlockFieldInfo, blockElement);
+        }
+
         private string GetBlockName(TagEditorTagBlockInfo tagBlockFieldInfo, dynamic tagBlock)
         {
             var blockName = "";

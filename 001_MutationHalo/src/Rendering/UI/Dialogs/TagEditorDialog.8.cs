@@ -10,19 +10,13 @@ using SharpDX.Direct3D;
 using SharpDX.Direct3D11;
 using Mutation.HEK;
 using Mutation.HEK.Common;
-using Mutation.HEK.Group.Tag.BlamTag;
-using Mutation.HEK.Group.Tag.GearTag;
-using Mutation.HEK.Group;
-using Mutation.HEK.Util;
 using ImGuiNET;
 using Mutation.Halo.TagGroups;
 using Mutation.Halo.TagGroups.Cache;
 using Mutation.Halo.Rendering.UI;
 using Mutation.Halo.Rendering.UI.Utilities;
-using Mutation.Halo.UI.ReflexiveList;
 using Mutation.Halo.UI;
 using Mutation.Halo.UI.Cache;
-using Mutation.Halo.Util;
 using Newtonsoft.Json;
 
 namespace Mutation.Halo.Rendering.UI.Dialogs

@@ -19,6 +19,11 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
         {
             public int FieldId;
             public datum_index Result;
+
+            public static TagFileSelectDialogResult Create(int fieldId, datum_index result)
+            {
+                return new TagFileSelectDialogResult() { FieldId = fieldId, Result = result };
+            }
         }
 
         private Stack<(string, int)> FindPathToTagBlock(int[] fieldTrail, int index, Mutation.Halo.UI.Cache.TagEditorField[] fields, object blockOwner, dynamic tagBlockInstance, int blockIndex)

@@ -4,8 +4,6 @@ using ImGuiNET;
 using Mutation.Halo.UI;
 using Mutation.Halo.UI.Cache;
 using Mutation.HEK.Common;
-using Mutation.HEK.TagDefinitions;
-using Mutation.HEK.Tags;
 using SharpDX;
 using System;
 using System.Collections.Generic;
@@ -130,6 +128,7 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
                 { field_type._field_short, DrawPrimitive },
                 { field_type._field_word, DrawPrimitive },
                 { field_type._field_angle, DrawPrimitive },
+                { field_type._field_real, DrawPrimitive },
                 { field_type._field_char_enum, DrawEnum },
                 { field_type._field_enum, DrawEnum },
                 { field_type._field_long_enum, DrawEnum },
@@ -463,7 +462,7 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
 
             uint currentValue = Convert.ToUInt32(field.GetValue<object>(owner));
 
-            Vector2 groupMin = ImGui.GetCursorPos();
+            Vector2 groupMin = ImGui.GetCursorPos().ToSharpDX();
 
             ImGui.BeginDisabled(TagBlockOwner.ReadOnly);
 
@@ -483,8 +482,8 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
 
             ImGui.EndDisabled();
 
-            Vector2 groupRectMin = ImGui.GetItemRectMin();
-            Vector2 groupMax = ImGui.GetItemRectMax();
+            Vector2 groupRectMin = ImGui.GetItemRectMin().ToSharpDX();
+            Vector2 groupMax = ImGui.GetItemRectMax().ToSharpDX();
 
             float frameHeight = ImGui.GetFrameHeight();
             groupMax.X += 6.0f;
@@ -493,7 +492,7 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
 
             ImGui.GetWindowDrawList().AddRect(groupRectMin, groupMax, ImGui.GetColorU32(ImGuiCol.Border), frameRounding.X);
 
-            Vector2 cursorPosition = ImGui.GetCursorPos();
+            Vector2 cursorPosition = ImGui.GetCursorPos().ToSharpDX();
 
             ImGui.SetCursorPos(new Vector2(groupMin.X + (groupMax.X - groupRectMin.X), groupMin.Y));
 
