@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using GameToolsDotNet.Rendering.DirectX;
 using ImGuiNET;
@@ -44,7 +45,6 @@ namespace Mutation.Halo.Tests.Rendering
 
     public TagEditorDialogTests()
     {
-      TagTestData.EnsureTagGroups();
       Directory.CreateDirectory(folder);
       context = ImGui.CreateContext();
       var io = ImGui.GetIO();
@@ -128,7 +128,7 @@ namespace Mutation.Halo.Tests.Rendering
     }
 
     [Fact]
-    public void AnEditAndABlockAddedInTheEditorAreRecordedSavedAndReverted()
+    public void EditsAndBlockChangesInTheEditorAreRecordedSavedAndReverted()
     {
       var tag = (vehicle_collection_block)TagGroups.TagGroups.CreateTagInstance("vehc");
       tag.TagFilePath = "set";
@@ -152,23 +152,28 @@ namespace Mutation.Halo.Tests.Rendering
       Assert.Equal(1, collection.TagModificationCache.UnsavedTagCount);
 
       Click(editor, "Add##tag_field_4.add_btn");
-      Assert.Single(opened.vehicle_permutations);
+      Type(editor, "##tag_field_1", "0.5");
+      Click(editor, "Copy##tag_field_4.copy_btn");
+      Click(editor, "Paste##tag_field_4.paste_btn");
+      Click(editor, "Insert##tag_field_4.insert_btn");
+      Assert.Equal(new[] { 0.5f, 0.0f, 0.5f }, opened.vehicle_permutations.Select(p => p.weight));
+      Assert.NotSame(opened.vehicle_permutations[0], opened.vehicle_permutations[2]);
 
       Click(editor, "##menubar", "Save");
       Assert.False(owner.Modified);
       Assert.Equal(0, collection.TagModificationCache.UnsavedTagCount);
       var saved = (vehicle_collection_block)TagFile.ReadFromFile(folder, "set.vehicle_collection").TagInstance;
       Assert.Equal(45, saved.spawn_time__in_seconds__0___default);
-      Assert.Single(saved.vehicle_permutations);
+      Assert.Equal(new[] { 0.5f, 0.0f, 0.5f }, saved.vehicle_permutations.Select(p => p.weight));
 
       Click(editor, "Delete##tag_field_4.delete_btn");
       Type(editor, "##tag_field_0", "7");
-      Assert.Empty(opened.vehicle_permutations);
+      Assert.Equal(2, opened.vehicle_permutations.Count);
       Assert.Equal(7, opened.spawn_time__in_seconds__0___default);
 
       opened.GetTagChangeHistory().DiscardUnsavedChanges();
       Assert.Equal(45, opened.spawn_time__in_seconds__0___default);
-      Assert.Single(opened.vehicle_permutations);
+      Assert.Equal(new[] { 0.5f, 0.0f, 0.5f }, opened.vehicle_permutations.Select(p => p.weight));
       Assert.Equal(0, collection.TagModificationCache.UnsavedTagCount);
     }
   }

@@ -226,7 +226,7 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
                         TagBlockOwner.TagCache, 
                         TagBlockOwner.StringIdCache);
 
-                    instance.Add(toPaste[i]);
+                    instance.Add((dynamic)toPaste[i]);
                 }
 
                 TagChangeHistory changeHistory = TagBlockOwner.TagInstance.GetTagChangeHistory();
