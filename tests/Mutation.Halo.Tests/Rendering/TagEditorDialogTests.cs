@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using GameToolsDotNet.Rendering.DirectX;
 using ImGuiNET;
@@ -10,8 +12,11 @@ using Mutation.Halo.Rendering;
 using Mutation.Halo.Rendering.UI;
 using Mutation.Halo.Rendering.UI.Dialogs;
 using Mutation.Halo.TagGroups;
+using Mutation.Halo.TagGroups.Attributes;
+using Mutation.Halo.TagGroups.Cache;
 using Mutation.Halo.TagGroups.FieldTypes;
 using Mutation.Halo.TagGroups.Tags;
+using Mutation.HEK.Common;
 using Xunit;
 using NVector2 = System.Numerics.Vector2;
 
@@ -127,21 +132,77 @@ namespace Mutation.Halo.Tests.Rendering
       Frame(editor);
     }
 
-    [Fact]
-    public void EditsAndBlockChangesInTheEditorAreRecordedSavedAndReverted()
+    /// <summary>A vehicle collection tag (spawn time 30, no permutations) in a tag folder, opened in the editor as the tag tree does.</summary>
+    private TagEditorDialog OpenVehicleCollection(out TagFileCollection<TagFile> collection, out TagBlockOwner owner)
     {
       var tag = (vehicle_collection_block)TagGroups.TagGroups.CreateTagInstance("vehc");
       tag.TagFilePath = "set";
       tag.spawn_time__in_seconds__0___default = 30;
       TagFile.CreateNew(folder, "set.vehicle_collection", tag).Save();
 
-      var collection = new TagFileCollection<TagFile>(folder, false, false);
+      collection = new TagFileCollection<TagFile>(folder, false, false);
       collection.Initialize();
       int cacheId = TagCacheCollection.AddTagCache(collection);
       datum_index datum = collection[collection.IndexOf("set.vehicle_collection")].Datum;
-      var owner = new TagBlockOwner(cacheId, datum, collection.GetTagFile(datum));
+      owner = new TagBlockOwner(cacheId, datum, collection.GetTagFile(datum));
+      return new TagEditorDialog(new EditorHost(), owner, owner.TagInstance, "set.vehicle_collection", false);
+    }
+
+    private enum CharKind : byte { A }
+    private enum ShortKind : short { A }
+    private enum LongKind : int { A }
+    [Flags] private enum CharFlags : byte { A = 1 }
+    [Flags] private enum ShortFlags : short { A = 1 }
+    [Flags] private enum LongFlags : int { A = 1 }
+
+    /// <summary>A field of each plain kind: integers and reals, enums and flags of each width, block indices with and without a block function.</summary>
+    private class PlainKinds
+    {
+      public byte u8;
+      public short s16;
+      public ushort u16;
+      public int s32;
+      public uint u32;
+      public float real;
+      public CharKind charEnum;
+      public ShortKind shortEnum;
+      public LongKind longEnum;
+      public CharFlags charFlags;
+      public ShortFlags shortFlags;
+      public LongFlags longFlags;
+      [BlockIndex("b")] public byte charIndex;
+      [BlockIndex("b")] public short shortIndex;
+      [BlockIndex("b")] public int longIndex;
+      [BlockIndex("", "Mutation.Halo.TagGroups.Attributes.BlockIndexAttribute::GetBlockNotImplemented")] public byte charIndex2;
+      [BlockIndex("", "Mutation.Halo.TagGroups.Attributes.BlockIndexAttribute::GetBlockNotImplemented")] public short shortIndex2;
+      [BlockIndex("", "Mutation.Halo.TagGroups.Attributes.BlockIndexAttribute::GetBlockNotImplemented")] public int longIndex2;
+    }
+
+    [Fact]
+    public void EveryFieldKindTheLayoutCacheGivesHasAWidget()
+    {
+      TagEditorDialog editor = OpenVehicleCollection(out _, out _);
+      var widgets = (System.Collections.IDictionary)typeof(TagEditorDialog)
+        .GetField("tagFieldRenderFunctions", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+
+      var kinds = new List<field_type>();
+      var fields = TagFieldCache.GetFieldIteratorForTagBlockType(typeof(PlainKinds), EngineVersion.None, TagFieldFlags.None, TagFieldFlags.NonTagField, true);
+      for (fields.Reset(); fields.HasNext(); fields++)
+        kinds.Add(fields.CurrentField.TagFieldType);
+      Assert.Equal(18, kinds.Count);
+      // the field types: every kind but raw data, vertex buffers and bare group tags, which the editor has no widget for
+      kinds.AddRange(typeof(TagReference).Assembly.GetTypes().SelectMany(t => t.GetCustomAttributes<GuerillaTypeAttribute>(false))
+        .Select(a => a.FieldType).Where(k => k != field_type._field_data && k != field_type._field_vertex_buffer && k != field_type._field_tag));
+      kinds.Add(field_type._field_struct);
+
+      Assert.Empty(kinds.Where(k => !widgets.Contains(k)).Select(k => k.ToString()));
+    }
+
+    [Fact]
+    public void EditsAndBlockChangesInTheEditorAreRecordedSavedAndReverted()
+    {
+      TagEditorDialog editor = OpenVehicleCollection(out TagFileCollection<TagFile> collection, out TagBlockOwner owner);
       var opened = (vehicle_collection_block)owner.TagInstance;
-      var editor = new TagEditorDialog(new EditorHost(), owner, opened, "set.vehicle_collection", false);
       for (int i = 0; i < 3; i++)
         Frame(editor);
 
