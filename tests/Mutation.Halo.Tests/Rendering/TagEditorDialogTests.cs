@@ -78,11 +78,16 @@ namespace Mutation.Halo.Tests.Rendering
     /// <summary>Moves the mouse over the editor's window until the widget with the label is hovered.</summary>
     private static NVector2 Find(TagEditorDialog editor, params string[] idPath)
     {
+      return FindIn(editor, editor.WindowId, idPath);
+    }
+
+    private static NVector2 FindIn(TagEditorDialog editor, string window, params string[] idPath)
+    {
       uint id = 0;
       NVector2 pos = default, size = default;
       ImGui.NewFrame();
       editor.RenderGuiLayer();
-      ImGui.Begin(editor.WindowId);
+      ImGui.Begin(window);
       for (int i = 0; i < idPath.Length - 1; i++)
         ImGui.PushID(idPath[i]);
       id = ImGui.GetID(idPath[idPath.Length - 1]);
@@ -108,13 +113,21 @@ namespace Mutation.Halo.Tests.Rendering
 
     private static void Click(TagEditorDialog editor, params string[] idPath)
     {
-      NVector2 at = Find(editor, idPath);
+      ClickAt(editor, Find(editor, idPath), 1);
+    }
+
+    private static void ClickAt(TagEditorDialog editor, NVector2 at, int clicks)
+    {
       var io = ImGui.GetIO();
       io.AddMousePosEvent(at.X, at.Y);
-      io.AddMouseButtonEvent(0, true);
       Frame(editor);
-      io.AddMouseButtonEvent(0, false);
-      Frame(editor);
+      for (int i = 0; i < clicks; i++)
+      {
+        io.AddMouseButtonEvent(0, true);
+        Frame(editor);
+        io.AddMouseButtonEvent(0, false);
+        Frame(editor);
+      }
       Frame(editor);
     }
 
@@ -196,6 +209,51 @@ namespace Mutation.Halo.Tests.Rendering
       kinds.Add(field_type._field_struct);
 
       Assert.Empty(kinds.Where(k => !widgets.Contains(k)).Select(k => k.ToString()));
+    }
+
+    [Fact]
+    public void ATagReferencePickedFromTheTagTreeIsAssignedAndSaved()
+    {
+      foreach (string name in new[] { "a", "b" })
+      {
+        var particle = (particle_physics_block)TagGroups.TagGroups.CreateTagInstance("pmov");
+        particle.TagFilePath = name;
+        TagFile.CreateNew(folder, name + ".particle_physics", particle).Save();
+      }
+      var collection = new TagFileCollection<TagFile>(folder, false, false);
+      collection.Initialize();
+      int cacheId = TagCacheCollection.AddTagCache(collection);
+      datum_index datum = collection[collection.IndexOf("a.particle_physics")].Datum;
+      TagFile tagFile = collection.GetTagFile(datum);
+      var owner = new TagBlockOwner(cacheId, datum, tagFile);
+      var tag = (particle_physics_block)owner.TagInstance;
+      var editor = new TagEditorDialog(new EditorHost(), owner, tag, "a.particle_physics", false);
+      for (int i = 0; i < 3; i++)
+        Frame(editor);
+
+      // field ids: flags 0, template 1; the picker lists the particle physics tags, filtered down to "b"
+      Click(editor, "...##tag_field_1");
+      ClickAt(editor, FindIn(editor, "Select a tag", "##resource_filter"), 1);
+      ImGui.GetIO().AddInputCharacter('b');
+      Frame(editor);
+      NVector2 pos = default;
+      ImGui.NewFrame();
+      editor.RenderGuiLayer();
+      ImGui.Begin("Select a tag");
+      pos = ImGui.GetWindowPos();
+      ImGui.End();
+      ImGui.Render();
+      var style = ImGui.GetStyle();
+      float firstRow = pos.Y + 2 * ImGui.GetFrameHeight() + style.ItemSpacing.Y + 2 * style.WindowPadding.Y + ImGui.GetTextLineHeight() / 2;
+      ClickAt(editor, new NVector2(pos.X + 40, firstRow), 2);
+
+      Assert.Equal("b.particle_physics", tagFile.ResolveTagReference(tag.template));
+      Assert.Equal("pmov", tag.template.GroupTag.AsString());
+      Assert.True(owner.Modified);
+
+      Click(editor, "##menubar", "Save");
+      var saved = TagFile.ReadFromFile(folder, "a.particle_physics");
+      Assert.Equal("b.particle_physics", saved.ResolveTagReference(((particle_physics_block)saved.TagInstance).template));
     }
 
     [Fact]
