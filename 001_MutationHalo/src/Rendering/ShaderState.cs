@@ -1,6 +1,5 @@
 using GameToolsDotNet.Rendering.DirectX;
 using Mutation.HEK.Common;
-using Mutation.Halo.Rendering.Bitmaps;
 using Mutation.Halo.TagGroups.Tags;
 using SharpDX;
 using SharpDX.Direct3D;

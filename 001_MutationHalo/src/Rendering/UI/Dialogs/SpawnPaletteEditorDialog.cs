@@ -6,7 +6,6 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
     using Mutation.Halo.Cache;
     using Mutation.Halo.Debugging;
     using Mutation.Halo.TagGroups.FieldTypes;
-    using Mutation.Halo.TagGroups.Primitives;
     using Mutation.Halo.TagGroups.Serialization;
     using Mutation.Halo.TagGroups.Tags;
     using SharpDX;
