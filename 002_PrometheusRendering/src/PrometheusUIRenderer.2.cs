@@ -72,14 +72,14 @@ namespace Prometheus.Rendering
                                     }
                                     if (x.Result != GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiDialogBoxResult.Cancel)
                                     {
-                                        BuildMap();
+                                        CompileActiveScenario();
                                     }
                                 }
                             });
                         }
                         else
                         {
-                            BuildMap();
+                            CompileActiveScenario();
                         }
                     }
                     ImGuiNET.ImGui.EndDisabled();
@@ -373,13 +373,13 @@ namespace Prometheus.Rendering
         {
             bool pressed = false;
             var mapping = Config.Instance().KeyBindings[(int)action];
-            if (mapping.KeyCode != GameToolsDotNet.Input.Keys.None)
+            if (mapping.KeyCode != GameToolsDotNet.Input.VkKeyCode.None)
                 pressed |= InputManager.ButtonPressed(mapping.KeyCode);
 
             if (mapping.MouseButton != GameToolsDotNet.Input.MouseButton.None)
                 pressed |= InputManager.ButtonPressed(mapping.MouseButton);
 
-            if (mapping.GamepadKeyCode != GameToolsDotNet.Input.GamepadKeyCodes.None)
+            if (mapping.GamepadKeyCode != SharpDX.XInput.GamepadButtonFlags.None)
                 pressed |= InputManager.ButtonPressed(mapping.GamepadKeyCode);
 
             return pressed;
@@ -390,13 +390,13 @@ namespace Prometheus.Rendering
             bool pressed = false;
             var mapping = Config.Instance().KeyBindings[(int)action];
 
-            if (mapping.KeyCode != GameToolsDotNet.Input.Keys.None)
+            if (mapping.KeyCode != GameToolsDotNet.Input.VkKeyCode.None)
                 pressed |= InputManager.ButtonHeld(mapping.KeyCode);
 
             if (mapping.MouseButton != GameToolsDotNet.Input.MouseButton.None)
                 pressed |= InputManager.ButtonHeld(mapping.MouseButton);
 
-            if (mapping.GamepadKeyCode != GameToolsDotNet.Input.GamepadKeyCodes.None)
+            if (mapping.GamepadKeyCode != SharpDX.XInput.GamepadButtonFlags.None)
                 pressed |= InputManager.ButtonHeld(mapping.GamepadKeyCode);
 
             return pressed;
@@ -406,13 +406,13 @@ namespace Prometheus.Rendering
         {
             bool pressed = false;
             var mapping = Config.Instance().KeyBindings[(int)action];
-            if (mapping.KeyCode != GameToolsDotNet.Input.Keys.None)
+            if (mapping.KeyCode != GameToolsDotNet.Input.VkKeyCode.None)
                 pressed |= InputManager.ButtonReleased(mapping.KeyCode);
 
             if (mapping.MouseButton != GameToolsDotNet.Input.MouseButton.None)
                 pressed |= InputManager.ButtonReleased(mapping.MouseButton);
 
-            if (mapping.GamepadKeyCode != GameToolsDotNet.Input.GamepadKeyCodes.None)
+            if (mapping.GamepadKeyCode != SharpDX.XInput.GamepadButtonFlags.None)
                 pressed |= InputManager.ButtonReleased(mapping.GamepadKeyCode);
 
             return pressed;
@@ -491,7 +491,7 @@ namespace Prometheus.Rendering
             tagEditorDialogs[fileTreeDatum].Add(dialog);
         }
 
-        public GameToolsDotNet.Utilities.FileNameTree<Halo.UI.Utilities.FileTreeDatum> GetTagFileTreeForCacheId(int cacheId)
+        public GameToolsDotNet.Utilities.FileNameTreeNode<Halo.UI.Utilities.FileTreeDatum> GetTagFileTreeForCacheId(int cacheId)
         {
             for (int i = 0; i < tagFileTree.Nodes.Count; i++)
             {

@@ -33,7 +33,7 @@ namespace Prometheus.Rendering
                     spawnsWindowRootNodeRightClicked,
                     spawnsWindowRightClickedSpawnCategory,
                     spawnsWindowRightClickedBlockInstance,
-                    spawnsWindowRightClickedBlockIndex);
+                    new[] { spawnsWindowRightClickedBlockIndex });
             }
             if (nodeOpen)
             {
@@ -95,7 +95,7 @@ namespace Prometheus.Rendering
                             spawnsWindowRootNodeRightClicked,
                             spawnsWindowRightClickedSpawnCategory,
                             spawnsWindowRightClickedBlockInstance,
-                            spawnsWindowRightClickedBlockIndex);
+                            new[] { spawnsWindowRightClickedBlockIndex });
                     }
                 }
                 ImGui.TreePop();

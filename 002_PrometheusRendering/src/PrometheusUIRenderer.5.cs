@@ -190,7 +190,7 @@ namespace Prometheus.Rendering
             {
                 if (!isLeaf)
                 {
-                    var baseDatums = GetAllLoadedTagsForNode(clickedNode);
+                    var baseDatums = GetTagDatums(clickedNode);
                     var tagFileCollection = (TagFileCollection<TagFile>)clickedTagCache;
                     for (var i = 0; i < baseDatums.Length; i++)
                         tagFileCollection.Remove(baseDatums[i]);

@@ -13,21 +13,14 @@ using GameToolsDotNet.Rendering;
 using GameToolsDotNet.Rendering.ImGuiUI;
 using GameToolsDotNet.Rendering.ImGuiUI.Utilities;
 using GameToolsDotNet.Rendering.ImGuiUI.Dialogs;
-using GameToolsDotNet.Rendering.ImGuiUI.ImGuiMenu;
-using GameToolsDotNet.Rendering.ImGuiUI.ImGuiMenu.Items;
-using GameToolsDotNet.Rendering.ImGuiUI.Dialogs.FileDialog;
 
 using Mutation.Halo.UI;
 using Mutation.Halo.Cache;
 using Mutation.Halo.Cache.Map;
 using Mutation.Halo.Rendering;
-using Mutation.Halo.UI.Userdata;
 using Mutation.Halo.UI.Utilities;
-using Mutation.Halo.Cache.SystemTags;
 using Mutation.Halo.TagGroups.Tags;
-using Mutation.Halo.Cache.CacheBuilder;
 using Mutation.Halo.TagGroups.FieldTypes;
-using Mutation.Halo.Rendering.Renderables;
 
 using Newtonsoft.Json;
 

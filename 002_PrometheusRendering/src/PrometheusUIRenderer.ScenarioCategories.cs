@@ -2,26 +2,15 @@ using ImGuiNET;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Mutation.SharpDXExtensions;
-using Mutation.SharpDXExtensions.Direct3D11;
-using Mutation.SharpDXExtensions.XInput;
 using SharpDX.DXGI;
 using SharpDX.Mathematics.Interop;
-using Mutation.Utilities;
 
 using Mutation.Halo.Cache;
 using Mutation.Halo.Rendering;
 using Mutation.Halo.TagGroups;
-using Mutation.Halo.TagGroups.Primitives;
 using Mutation.Halo.TagGroups.FieldTypes;
-using Mutation.Halo.TagGroups.Enumerations;
 using Mutation.Halo.TagGroups.Tags;
-using Mutation.Halo.Scenarios;
-using Mutation.Halo.Extensions;
 
-using Mutation.HEK.Compilation;
-using Mutation.SharpDXExtensions.Rendering.Primitives;
-using Prometheus.Rendering.Primitives;
 
 namespace Prometheus.Rendering
 {

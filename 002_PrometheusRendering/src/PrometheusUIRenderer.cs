@@ -1,6 +1,5 @@
 using Mutation;
 using Mutation.Halo.Debugging;
-using Mutation.Halo.Interop;
 using Mutation.Halo.UI.Utilities;
 using Mutation.Halo.Rendering;
 using Mutation.Halo.Rendering.UI;
@@ -8,7 +7,6 @@ using Mutation.Halo.Rendering.UI.Dialogs;
 using Mutation.Halo.Rendering.UI.Interfaces;
 using Mutation.Halo.TagGroups;
 using Mutation.Halo.TagGroups.Tags;
-using Mutation.Halo.TagGroups.Interop;
 using Prometheus.Properties;
 using ImGuiNET;
 using GameToolsDotNet.Bitmaps.Formats;
@@ -21,7 +19,6 @@ using Prometheus.Rendering.UI.Dialogs;
 using Prometheus.Rendering.UI.Tasks;
 using Prometheus.Rendering.UI.Tools;
 using Prometheus.Rendering.UI.Windows;
-using Prometheus.Utilities;
 using SharpDX;
 using SharpDX.Direct3D11;
 using SharpDX.Mathematics.Interop;
@@ -36,11 +33,8 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using System.Drawing;
 using SharpDX.D3DCompiler;
-using Mutation.IO.FileSystem;
 using System.IO.Compression;
 using GameToolsDotNet;
-using Mutation.Halo.Memory;
-using Mutation.Halo.Resources;
 
 namespace Prometheus.Rendering
 {
@@ -71,7 +65,7 @@ namespace Prometheus.Rendering
 
 		object dragDropContext;
 
-		ConcurrentQueue<(FileTreeChangeType, string, FileTreeDatum)> asyncFileTreeChanges = new ConcurrentQueue<(FileTreeChangeType, string, FileTreeDatum)>();
+		ConcurrentQueue<(FileTreeChangeType type, string path, FileTreeDatum datum)> asyncFileTreeChanges = new ConcurrentQueue<(FileTreeChangeType type, string path, FileTreeDatum datum)>();
 
         UITaskPool taskPool = new UITaskPool();
 		List<ImGuiDialogBox> dialogBoxStack = new List<ImGuiDialogBox>();
@@ -271,7 +265,7 @@ namespace Prometheus.Rendering
 				if (rectPtr.NativePtr != null)
 				{
 					var rectGlyph = font.FindGlyph((ushort)rectPtr.GlyphID);
-					rectGlyph.Colored = true;
+					rectGlyph.Colored |= 1;
 					for (int y = 0; y < rectPtr.Height; ++y)
 					{
 						for (int x = 0; x < rectPtr.Width; ++x)

@@ -77,7 +77,7 @@ namespace Prometheus.Rendering.UI.Dialogs
             float buttonStartOffsetX = 0f;
             float buttonWidth = 80.0f;
             float widthOfButtons = buttonWidth * 2 + ImGui.GetStyle().ItemInnerSpacing.X;
-            Vector2 windowContentRegionWidth = ImGui.GetWindowSize();
+            Vector2 windowContentRegionWidth = ImGui.GetWindowSize().ToSharpDX();
 
             if (windowContentRegionWidth.X > widthOfButtons) buttonStartOffsetX = (windowContentRegionWidth.X / 2) - (widthOfButtons / 2);
 

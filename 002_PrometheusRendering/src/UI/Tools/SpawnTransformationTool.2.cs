@@ -13,7 +13,6 @@ using Mutation.Halo.TagGroups.Tags;
 using SharpDX;
 using System;
 using System.Linq;
-using static Mutation.Halo.Rendering.UI.Utilities.ObjectSelection;
 
 namespace Prometheus.Rendering.UI.Tools
 {

@@ -1,17 +1,13 @@
 using Mutation.Halo.Cache;
-using Mutation.Halo.Rendering.Drawables;
 using Mutation.Halo.TagGroups;
 using Mutation.Halo.TagGroups.Code.Misc;
 using Mutation.Halo.TagGroups.Code.Rendering.scenario;
 using Mutation.Halo.TagGroups.Tags;
 using Mutation.Halo.Utilities;
-using GameToolsDotNet.Images;
 using GameToolsDotNet.Input;
 using GameToolsDotNet.Rendering.DirectX;
-using GameToolsDotNet.Rendering.DirectX.Drawables.Models;
 using GameToolsDotNet.Rendering.DirectX.Gizmos;
 using GameToolsDotNet.Rendering.DirectX.Gizmos.Polygons;
-using GameToolsDotNet.Rendering.WinForms;
 using ImGuiNET;
 using SharpDX;
 using SharpDX.Direct3D11;

@@ -1,12 +1,9 @@
 using GameToolsDotNet.Rendering.DirectX;
-using GameToolsDotNet.Shell.Commands;
 using Mutation.Halo.Cache;
 using Mutation.Halo.Debugging;
-using Mutation.Halo.GameInterface;
 using Mutation.Halo.TagGroups;
 using Mutation.Halo.TagGroups.Tags;
 using Newtonsoft.Json.Linq;
-using Prometheus.Human_Interface.User_Input;
 using SharpDX;
 
 namespace Prometheus.Rendering.UI.Tools

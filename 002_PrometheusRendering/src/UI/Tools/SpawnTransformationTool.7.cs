@@ -1,6 +1,5 @@
 using ImGuiNET;
 using SharpDX;
-using Prometheus.Rendering.UI.Utilities;
 using System;
 using System.Drawing;
 using System.Linq;
@@ -21,7 +20,6 @@ using Mutation.Halo.TagGroups.Code.Rendering.scenario;
 using Mutation.Halo.TagGroups.FieldTypes;
 using Mutation.Halo.TagGroups.Tags;
 using Prometheus.Rendering.UI;
-using Mutation.Halo.Rendering.UI.Gizmos;
 using Mutation.Halo.Rendering.UI.Utilities;
 
 namespace Prometheus.Rendering.UI.Tools

@@ -1,7 +1,6 @@
 using GameToolsDotNet.Rendering.DirectX;
 using GameToolsDotNet.Rendering.DirectX.Shaders;
 using GameToolsDotNet.Rendering.ImGuiUI.Dialogs;
-using GameToolsDotNet.Rendering.ImGuiUI.Views.TagElementArrays;
 using ImGuiNET;
 using Mutation.Halo;
 using Mutation.Halo.Cache;
@@ -10,11 +9,6 @@ using System.Windows.Forms;
 using SharpDX;
 using SharpDX.Direct3D11;
 using GameToolsDotNet.Rendering.DirectX.Misc;
-using GameToolsDotNet.Rendering.ImGuiUI.Dialogs.Picker;
-using Mutation.Halo.TagGroups.Tags.Extended;
-using Mutation.Halo.Resources;
-using Mutation.Halo.IO;
-using GameToolsDotNet.Rendering.DirectX.Drawable;
 
 namespace Prometheus.Rendering.UI.Tools
 {
