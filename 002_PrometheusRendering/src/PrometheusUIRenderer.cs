@@ -20,6 +20,7 @@ using Prometheus.Rendering.UI.Tasks;
 using Prometheus.Rendering.UI.Tools;
 using Prometheus.Rendering.UI.Windows;
 using SharpDX;
+using Vector4 = System.Numerics.Vector4;
 using SharpDX.Direct3D11;
 using SharpDX.Mathematics.Interop;
 using System;
@@ -265,7 +266,7 @@ namespace Prometheus.Rendering
 				if (rectPtr.NativePtr != null)
 				{
 					var rectGlyph = font.FindGlyph((ushort)rectPtr.GlyphID);
-					rectGlyph.Colored |= 1;
+					rectGlyph.SetColored(true);
 					for (int y = 0; y < rectPtr.Height; ++y)
 					{
 						for (int x = 0; x < rectPtr.Width; ++x)

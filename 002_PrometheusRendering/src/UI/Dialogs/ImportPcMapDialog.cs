@@ -273,13 +273,13 @@ namespace Prometheus.Rendering.UI.Dialogs
                     currentYPos = ImGui.GetCursorPosY();
                     ImGui.Text("Source lightmap:");
 
-                    sourceLightmapPos = ImGui.GetCursorScreenPos();
+                    sourceLightmapPos = ImGui.GetCursorScreenPos().ToSharpDX();
                     ImGui.Image(this.lightmapBitmap.bitmaps[this.lightmapBitmapIndex].GetShaderResourceView(this.renderer).NativePointer, new Vector2(
                         this.lightmapBitmap.bitmaps[this.lightmapBitmapIndex].width, this.lightmapBitmap.bitmaps[this.lightmapBitmapIndex].height));
                     if(ImGui.IsItemHovered() && this.convertedLightmapColorCount <= 256)
                     {
                         isHovered = true;
-                        mousePos = ImGui.GetMousePos() - sourceLightmapPos;
+                        mousePos = ImGui.GetMousePos().ToSharpDX() - sourceLightmapPos;
                     }
 
                     ImGui.NextColumn();
@@ -294,7 +294,7 @@ namespace Prometheus.Rendering.UI.Dialogs
                     }
                     else
                     {
-                        convertedLightmapPos = ImGui.GetCursorScreenPos();
+                        convertedLightmapPos = ImGui.GetCursorScreenPos().ToSharpDX();
                         ImGui.Image(this.shaderResourceView.NativePointer, new Vector2(
                             this.lightmapBitmap.bitmaps[this.lightmapBitmapIndex].width, this.lightmapBitmap.bitmaps[this.lightmapBitmapIndex].height),
                             new Vector2(0, 0), new Vector2(this.lightmapBitmap.bitmaps[this.lightmapBitmapIndex].width / this.lightmapTextureSize.X,
@@ -302,7 +302,7 @@ namespace Prometheus.Rendering.UI.Dialogs
                         if (ImGui.IsItemHovered())
                         {
                             isHovered = true;
-                            mousePos = ImGui.GetMousePos() - convertedLightmapPos;
+                            mousePos = ImGui.GetMousePos().ToSharpDX() - convertedLightmapPos;
                         }
                     }
 

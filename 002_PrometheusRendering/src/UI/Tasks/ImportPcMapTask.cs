@@ -137,7 +137,7 @@ namespace Prometheus.Rendering.UI.Tasks
                 }
 
                 string[] nonConvertingGroups = new string[] { "spas", "stem", "vrtx" };
-                if (nonConvertingGroups.Contains(tagDependency.GroupTag) == true)
+                if (nonConvertingGroups.Contains((string)tagDependency.GroupTag) == true)
                 {
                     // For some reason these tags are more trouble than they're worth, so just skip them
                     if (File.Exists(tagFileCollection.TagDirectory + "\\" + tagDependencyPath))

@@ -292,7 +292,7 @@ namespace Prometheus.Rendering.UI.Tools
                 ImGui.Text("Sector tools: ");
                 ImGui.SameLine();
 
-                var p = ImGui.GetCursorScreenPos() - new Vector2(4, 2);
+                var p = ImGui.GetCursorScreenPos().ToSharpDX() - new Vector2(4, 2);
                 var p2 = p + new Vector2(26, 17);
 
                 Vector2 size = new Vector2(ImGui.GetFrameHeight() * 0.25f, ImGui.GetFrameHeight()) * 0.5f;
@@ -306,7 +306,7 @@ namespace Prometheus.Rendering.UI.Tools
 
                 ImGui.SameLine(); ImGui.Dummy(new Vector2(0, 0)); ImGui.SameLine();
 
-                p = ImGui.GetCursorScreenPos() - new Vector2(4, 2);
+                p = ImGui.GetCursorScreenPos().ToSharpDX() - new Vector2(4, 2);
                 p2 = p + new Vector2(26, 17);
                 ImGui.GetWindowDrawList().AddRect(p, p2, ImGui.GetColorU32(ImGuiCol.Border), size.X);
 
@@ -556,6 +556,24 @@ namespace Prometheus.Rendering.UI.Tools
             }
 
             return activeTool != PathfindingTool.None;
+        }
+
+        public override bool DoPickingTest(RenderManager manager, Ray pickingRay, object context, out float distance, out object pickedObjectContext)
+        {
+            // The surface under the mouse is found each frame in DrawFrameLate
+            distance = triangleDistance;
+            pickedObjectContext = hoveredTriangleIndex != -1 ? (object)(hoveredStructureIndex, hoveredTriangleIndex) : null;
+            return pickedObjectContext != null;
+        }
+
+        public override void SelectObject(RenderManager manager, object context)
+        {
+            // Surfaces are added to or removed from the active sector by HandleInput; nothing stays selected
+        }
+
+        public override bool DeselectObject(RenderManager manager, object context)
+        {
+            return true;
         }
     }
 }

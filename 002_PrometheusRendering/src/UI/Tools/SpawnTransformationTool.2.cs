@@ -312,7 +312,7 @@ namespace Prometheus.Rendering.UI.Tools
                     var clip = new SpawnToolClipboardData() 
                     {
                         SpawnCategory = rcs.SpawnCategory,
-                        TagCache = new TagDependencyCache(),
+                        TagCache = new TagDependencyCache(null, null, SerializationFlags.None, false),
                         StringIdCache = new StringIdCache(scenario.StringIdCache.Version)
                     };
 
@@ -377,7 +377,7 @@ namespace Prometheus.Rendering.UI.Tools
                             var clip = new SpawnToolClipboardData()
                             {
                                 SpawnCategory = selectedSpawns[i].SpawnCategory,
-                                TagCache = new TagDependencyCache(),
+                                TagCache = new TagDependencyCache(null, null, SerializationFlags.None, false),
                                 StringIdCache = new StringIdCache(scenario.StringIdCache.Version)
                             };
 

@@ -136,7 +136,7 @@ namespace Prometheus.Rendering.UI.Tools
         {
             if (ImGui.BeginMenu(spawnCategoryInfo.Name))
             {
-                contextMenuPosition = ImGui.GetCursorScreenPos();
+                contextMenuPosition = ImGui.GetCursorScreenPos().ToSharpDX();
 
                 var paletteMatches = new SortedList<string, int>();
 
@@ -179,7 +179,7 @@ namespace Prometheus.Rendering.UI.Tools
                     activeDialogBox = paletteEditorDialog;
                 }
 
-                contextMenuSize = ImGui.GetItemRectSize();
+                contextMenuSize = ImGui.GetItemRectSize().ToSharpDX();
                 ImGui.EndMenu();
             }
         }

@@ -36,6 +36,15 @@ namespace Prometheus.Rendering.UI.Tools
 			public Vector3 MouseDownRotation { get; set; }
 		}
 
+		private bool IntializeButtonInfoGraphics(SpawnToolButtonInfo[] buttonInfos, RenderManager manager)
+		{
+			bool success = true;
+			for (int i = 0; i < buttonInfos.Length; i++)
+				success &= buttonInfos[i].Initialize(manager);
+
+			return success;
+		}
+
 		class SpawnToolButtonInfo
 		{
 			public string ActionName { get; set; }
@@ -196,7 +205,7 @@ namespace Prometheus.Rendering.UI.Tools
 		{
 			switch (notification)
 			{
-				case TagBlockNotification.Removed:
+				case TagBlockNotification.BlockRemoved:
 					for (var i = 0; i < selectedSpawns.Count; i++)
 					{
 						var spawnInfo = selectedSpawns[i];
@@ -239,7 +248,7 @@ namespace Prometheus.Rendering.UI.Tools
 
 		bool HitTestBspTriangle(Vector3 v1, Vector3 v2, Vector3 v3, ref float triangleDistance, ref Vector3 trianglePos, ref Vector3 triangleNormal, bool nudgeZCoord)
 		{
-			if (Owner.MouseToWorldRay.Intersects(ref v1, ref v2, ref v3, out var newDistance))
+			if (Owner.MouseToWorldRay.Intersects(ref v1, ref v2, ref v3, out float newDistance))
 			{
 				if (newDistance < triangleDistance)
 				{

@@ -211,7 +211,7 @@ namespace Prometheus.Rendering.UI.Tools
                 #endregion
 
                 #region Initialize spawn placement gizmo
-                transformationGizmo = new ItemPlacementGizmo(Vector3.Zero, Quaternion.Identity, new BoundingBox(-Vector3.One * 1.25f, Vector3.One * 1.25f));
+                transformationGizmo = new ItemPlacementGizmo(Vector3.Zero, Quaternion.Identity, new SharpDX.BoundingBox(-Vector3.One * 1.25f, Vector3.One * 1.25f));
 
                 if (!transformationGizmo.InitializeGraphics(renderer))
                     return false;

@@ -76,6 +76,8 @@ namespace GameToolsDotNet.Rendering.DirectX.Misc
       length = count;
     }
 
+    public int Length => length;
+
     public T this[int index]
     {
       get { return array[Offset(index)]; }
