@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using GameToolsDotNet.Rendering.DirectX;
 using ImGuiNET;
@@ -9,8 +12,11 @@ using Mutation.Halo.Rendering;
 using Mutation.Halo.Rendering.UI;
 using Mutation.Halo.Rendering.UI.Dialogs;
 using Mutation.Halo.TagGroups;
+using Mutation.Halo.TagGroups.Attributes;
+using Mutation.Halo.TagGroups.Cache;
 using Mutation.Halo.TagGroups.FieldTypes;
 using Mutation.Halo.TagGroups.Tags;
+using Mutation.HEK.Common;
 using Xunit;
 using NVector2 = System.Numerics.Vector2;
 
@@ -44,7 +50,6 @@ namespace Mutation.Halo.Tests.Rendering
 
     public TagEditorDialogTests()
     {
-      TagTestData.EnsureTagGroups();
       Directory.CreateDirectory(folder);
       context = ImGui.CreateContext();
       var io = ImGui.GetIO();
@@ -127,21 +132,77 @@ namespace Mutation.Halo.Tests.Rendering
       Frame(editor);
     }
 
-    [Fact]
-    public void AnEditAndABlockAddedInTheEditorAreRecordedSavedAndReverted()
+    /// <summary>A vehicle collection tag (spawn time 30, no permutations) in a tag folder, opened in the editor as the tag tree does.</summary>
+    private TagEditorDialog OpenVehicleCollection(out TagFileCollection<TagFile> collection, out TagBlockOwner owner)
     {
       var tag = (vehicle_collection_block)TagGroups.TagGroups.CreateTagInstance("vehc");
       tag.TagFilePath = "set";
       tag.spawn_time__in_seconds__0___default = 30;
       TagFile.CreateNew(folder, "set.vehicle_collection", tag).Save();
 
-      var collection = new TagFileCollection<TagFile>(folder, false, false);
+      collection = new TagFileCollection<TagFile>(folder, false, false);
       collection.Initialize();
       int cacheId = TagCacheCollection.AddTagCache(collection);
       datum_index datum = collection[collection.IndexOf("set.vehicle_collection")].Datum;
-      var owner = new TagBlockOwner(cacheId, datum, collection.GetTagFile(datum));
+      owner = new TagBlockOwner(cacheId, datum, collection.GetTagFile(datum));
+      return new TagEditorDialog(new EditorHost(), owner, owner.TagInstance, "set.vehicle_collection", false);
+    }
+
+    private enum CharKind : byte { A }
+    private enum ShortKind : short { A }
+    private enum LongKind : int { A }
+    [Flags] private enum CharFlags : byte { A = 1 }
+    [Flags] private enum ShortFlags : short { A = 1 }
+    [Flags] private enum LongFlags : int { A = 1 }
+
+    /// <summary>A field of each plain kind: integers and reals, enums and flags of each width, block indices with and without a block function.</summary>
+    private class PlainKinds
+    {
+      public byte u8;
+      public short s16;
+      public ushort u16;
+      public int s32;
+      public uint u32;
+      public float real;
+      public CharKind charEnum;
+      public ShortKind shortEnum;
+      public LongKind longEnum;
+      public CharFlags charFlags;
+      public ShortFlags shortFlags;
+      public LongFlags longFlags;
+      [BlockIndex("b")] public byte charIndex;
+      [BlockIndex("b")] public short shortIndex;
+      [BlockIndex("b")] public int longIndex;
+      [BlockIndex("", "Mutation.Halo.TagGroups.Attributes.BlockIndexAttribute::GetBlockNotImplemented")] public byte charIndex2;
+      [BlockIndex("", "Mutation.Halo.TagGroups.Attributes.BlockIndexAttribute::GetBlockNotImplemented")] public short shortIndex2;
+      [BlockIndex("", "Mutation.Halo.TagGroups.Attributes.BlockIndexAttribute::GetBlockNotImplemented")] public int longIndex2;
+    }
+
+    [Fact]
+    public void EveryFieldKindTheLayoutCacheGivesHasAWidget()
+    {
+      TagEditorDialog editor = OpenVehicleCollection(out _, out _);
+      var widgets = (System.Collections.IDictionary)typeof(TagEditorDialog)
+        .GetField("tagFieldRenderFunctions", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+
+      var kinds = new List<field_type>();
+      var fields = TagFieldCache.GetFieldIteratorForTagBlockType(typeof(PlainKinds), EngineVersion.None, TagFieldFlags.None, TagFieldFlags.NonTagField, true);
+      for (fields.Reset(); fields.HasNext(); fields++)
+        kinds.Add(fields.CurrentField.TagFieldType);
+      Assert.Equal(18, kinds.Count);
+      // the field types: every kind but raw data, vertex buffers and bare group tags, which the editor has no widget for
+      kinds.AddRange(typeof(TagReference).Assembly.GetTypes().SelectMany(t => t.GetCustomAttributes<GuerillaTypeAttribute>(false))
+        .Select(a => a.FieldType).Where(k => k != field_type._field_data && k != field_type._field_vertex_buffer && k != field_type._field_tag));
+      kinds.Add(field_type._field_struct);
+
+      Assert.Empty(kinds.Where(k => !widgets.Contains(k)).Select(k => k.ToString()));
+    }
+
+    [Fact]
+    public void EditsAndBlockChangesInTheEditorAreRecordedSavedAndReverted()
+    {
+      TagEditorDialog editor = OpenVehicleCollection(out TagFileCollection<TagFile> collection, out TagBlockOwner owner);
       var opened = (vehicle_collection_block)owner.TagInstance;
-      var editor = new TagEditorDialog(new EditorHost(), owner, opened, "set.vehicle_collection", false);
       for (int i = 0; i < 3; i++)
         Frame(editor);
 
@@ -152,23 +213,28 @@ namespace Mutation.Halo.Tests.Rendering
       Assert.Equal(1, collection.TagModificationCache.UnsavedTagCount);
 
       Click(editor, "Add##tag_field_4.add_btn");
-      Assert.Single(opened.vehicle_permutations);
+      Type(editor, "##tag_field_1", "0.5");
+      Click(editor, "Copy##tag_field_4.copy_btn");
+      Click(editor, "Paste##tag_field_4.paste_btn");
+      Click(editor, "Insert##tag_field_4.insert_btn");
+      Assert.Equal(new[] { 0.5f, 0.0f, 0.5f }, opened.vehicle_permutations.Select(p => p.weight));
+      Assert.NotSame(opened.vehicle_permutations[0], opened.vehicle_permutations[2]);
 
       Click(editor, "##menubar", "Save");
       Assert.False(owner.Modified);
       Assert.Equal(0, collection.TagModificationCache.UnsavedTagCount);
       var saved = (vehicle_collection_block)TagFile.ReadFromFile(folder, "set.vehicle_collection").TagInstance;
       Assert.Equal(45, saved.spawn_time__in_seconds__0___default);
-      Assert.Single(saved.vehicle_permutations);
+      Assert.Equal(new[] { 0.5f, 0.0f, 0.5f }, saved.vehicle_permutations.Select(p => p.weight));
 
       Click(editor, "Delete##tag_field_4.delete_btn");
       Type(editor, "##tag_field_0", "7");
-      Assert.Empty(opened.vehicle_permutations);
+      Assert.Equal(2, opened.vehicle_permutations.Count);
       Assert.Equal(7, opened.spawn_time__in_seconds__0___default);
 
       opened.GetTagChangeHistory().DiscardUnsavedChanges();
       Assert.Equal(45, opened.spawn_time__in_seconds__0___default);
-      Assert.Single(opened.vehicle_permutations);
+      Assert.Equal(new[] { 0.5f, 0.0f, 0.5f }, opened.vehicle_permutations.Select(p => p.weight));
       Assert.Equal(0, collection.TagModificationCache.UnsavedTagCount);
     }
   }
