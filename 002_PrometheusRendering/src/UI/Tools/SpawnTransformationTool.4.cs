@@ -88,7 +88,7 @@ namespace Prometheus.Rendering.UI.Tools
                     Vector3 point2 = cluster.render_data.mesh_vertices[(int)cluster.render_data.unpacked_indices[j * 3 + 1]];
                     Vector3 point3 = cluster.render_data.mesh_vertices[(int)cluster.render_data.unpacked_indices[j * 3 + 2]];
 
-                    if (RayCast(point1, point2, point3, ref hitScalar, ref position, ref normal, nudgeZCoord))
+                    if (HitTestBspTriangle(point1, point2, point3, ref hitScalar, ref position, ref normal, nudgeZCoord))
                         clusterIndex = i;
                 }
 

@@ -315,6 +315,18 @@ namespace Prometheus.Rendering.UI.Tools
             return buttonResult;
         }
 
+        private void DrawUISectionHeader(string title)
+        {
+            // A titled group of tool options
+            ImGui.Text(title);
+            ImGui.Separator();
+        }
+
+        private void DrawUISectionFooter()
+        {
+            ImGui.Separator();
+        }
+
         private void DrawVerticalSeparator()
         {
             // Add a fake vertical separator
