@@ -10,6 +10,7 @@ using Mutation.Halo.Cache;
 using Mutation.Halo.TagGroups;
 using Mutation.Halo.TagGroups.FieldTypes;
 using Mutation.Halo.TagGroups.Tags;
+using Prometheus;
 using Prometheus.Rendering;
 using Xunit;
 
@@ -28,9 +29,12 @@ namespace Mutation.Halo.Tests
     private readonly string folder = Path.Combine(Path.GetTempPath(), "editor_" + Guid.NewGuid().ToString("N"));
     private readonly System.Windows.Forms.Control window = new System.Windows.Forms.Control();
     private readonly PrometheusUIRenderer renderer;
+    private readonly string updateAddress = Config.Instance().UpdateAddress;
 
     public unsafe EditorWindowTests()
     {
+      // the start's update check finds no server, so no update dialog comes between the test and the window
+      Config.Instance().UpdateAddress = "http://127.0.0.1:1/version.json";
       renderer = new PrometheusUIRenderer(window.Handle, new Size(Width, Height),
         new RenderConfig { DebugLayerEnabled = false, UpAxis = UpAxis.Z, RightHandPerspective = true, DrawDistanceMinimum = 0.01f });
       Assert.True(renderer.InitializeGraphics());
@@ -41,6 +45,7 @@ namespace Mutation.Halo.Tests
     {
       renderer.Cleanup();
       window.Dispose();
+      Config.Instance().UpdateAddress = updateAddress;
       if (Directory.Exists(folder))
         Directory.Delete(folder, true);
     }
