@@ -156,7 +156,7 @@ namespace Prometheus.Rendering
             var isEditable = clickedTagCache != null && !clickedTagCache.ReadOnly;
             var isLeaf = clickedNode.FileDatum != null && clickedNode.FileDatum.TagDatum != (datum_index)uint.MaxValue;
 
-            if (ImGui.MenuItemEx("New tag", $"{Convert.ToChar(PrometheusUIIcons.NewTag)}", null, false, isEditable))
+            if (ImGui.MenuItemEx("New tag", $"{Convert.ToChar(PrometheusUIIcons.New)}", null, false, isEditable))
             {
                 var defaultDirectory = clickedNode.GetFullPath().Replace(rootNode.Name, "");
                 if (clickedNode.FileDatum != null)
@@ -212,7 +212,7 @@ namespace Prometheus.Rendering
                 switch ((string)clickedTagCache[clickedNode.FileDatum.TagDatum].GroupTag)
                 {
                     case "scnr":
-                        if (ImGui.MenuItemEx("Compile scenario", $"{Convert.ToChar(PrometheusUIIcons.CompileTag)}", null, false, !clickedTagCache.ReadOnly))
+                        if (ImGui.MenuItemEx("Compile scenario", $"{Convert.ToChar(PrometheusUIIcons.Compile)}", null, false, !clickedTagCache.ReadOnly))
                         {
                             if (clickedTagCache.TagModificationCache.UnsavedTagCount > 0)
                             {
@@ -229,7 +229,7 @@ namespace Prometheus.Rendering
                             return true;
                         }
 
-                        if (ImGui.MenuItemEx("Set active scenario", $"{Convert.ToChar(PrometheusUIIcons.SetActive)}"))
+                        if (ImGui.MenuItemEx("Set active scenario", $"{Convert.ToChar(PrometheusUIIcons.Scenario)}"))
                         {
                             LoadAndSetActiveScenario(clickedNode.FileDatum.CacheId, clickedNode.FileDatum.TagDatum);
                             return true;
@@ -240,7 +240,7 @@ namespace Prometheus.Rendering
                 }
             }
 
-            if (ImGui.MenuItemEx("Find references", $"{Convert.ToChar(PrometheusUIIcons.Find)}", null, false, isLeaf))
+            if (ImGui.MenuItemEx("Find references", $"{Convert.ToChar(PrometheusUIIcons.Search)}", null, false, isLeaf))
             {
                 var findReferencesWin = new FindReferencesWindow(this, clickedNode.FileDatum);
                 findReferencesWin.Size = new Vector2(850, -1);

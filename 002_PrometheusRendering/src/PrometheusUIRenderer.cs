@@ -53,11 +53,11 @@ namespace Prometheus.Rendering
 			(PrometheusUIIcons.Copy, 0, Prometheus.Properties.Resources.copy_16px),
 			(PrometheusUIIcons.Paste, 0, Prometheus.Properties.Resources.clipboard_16px),
 			(PrometheusUIIcons.Delete, 0, Prometheus.Properties.Resources.delete_16px),
-			(PrometheusUIIcons.NewDocument, 0, Prometheus.Properties.Resources.new_document_16px),
+			(PrometheusUIIcons.New, 0, Prometheus.Properties.Resources.new_document_16px),
 			(PrometheusUIIcons.Edit, 0, Prometheus.Properties.Resources.edit_16px),
 			(PrometheusUIIcons.Search, 0, Prometheus.Properties.Resources.search_16px),
 			(PrometheusUIIcons.Compile, 0, Prometheus.Properties.Resources.compile_16px),
-			(PrometheusUIIcons.Earth, 0, Prometheus.Properties.Resources.earth_16px),
+			(PrometheusUIIcons.Scenario, 0, Prometheus.Properties.Resources.earth_16px),
 		];
 
 		protected ImGuiResourceSelectTree<FileTreeDatum> tagFileTree = null;

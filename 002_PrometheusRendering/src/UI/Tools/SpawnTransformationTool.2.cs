@@ -191,7 +191,7 @@ namespace Prometheus.Rendering.UI.Tools
             if (ImGui.BeginPopup("spawn_tool_context_menu"))
             {
                 // New
-                if (ImGui.BeginMenuEx("New", $"{Convert.ToChar(PrometheusUIIcons.Add)}", !readOnly))
+                if (ImGui.BeginMenuEx("New", $"{Convert.ToChar(PrometheusUIIcons.New)}", !readOnly))
                 {
                     for (int category = 0; category < ScenarioSpawnInfo.SpawnCategories.Length; category++)
                     {

@@ -69,7 +69,7 @@ namespace Prometheus.Rendering.UI.Windows {
 
         public static void CreateIssue(PrometheusUIRenderer renderer) {
             ResourceInitializationFailedIssue issue = new ResourceInitializationFailedIssue();
-            issue.IssueType = RenderIssueType.Warning;
+            issue.IssueType = RenderIssueType.ResourceInitializationFailed;
             issue.Description = "Render model data is invalid or corrupt";
             issue.Source = "Test class object instance";
             issue.RenderState = instancce.renderState;
