@@ -132,7 +132,7 @@ namespace Prometheus.Rendering.UI.Tasks
                                         TagFile charTagFile = TagFile.ReadFromFile(taskInfo.TagCollectionDirectory, map.TagCache[j].GetFullTagPath());
                                         character_block charGameTag = map.TagCache.GetTagInstance<character_block>(map.TagCache[j].Datum);
 
-                                        if (charTagFile.TagInstance.MergeWithTag(charTagFile, charGameTag))
+                                        if (((character_block)charTagFile.TagInstance).MergeWithTag(charTagFile, charGameTag))
                                         {
                                             charTagFile.Save();
                                         }
@@ -145,7 +145,7 @@ namespace Prometheus.Rendering.UI.Tasks
                                         TagFile modelTagFile = TagFile.ReadFromFile(taskInfo.TagCollectionDirectory, map.TagCache[j].GetFullTagPath());
                                         model_block gameTag = map.TagCache.GetTagInstance<model_block>(map.TagCache[j].Datum);
 
-                                        if (modelTagFile.TagInstance.MergeWithTag(modelTagFile, gameTag))
+                                        if (((model_block)modelTagFile.TagInstance).MergeWithTag(modelTagFile, gameTag))
                                         {
                                             modelTagFile.Save();
                                         }
@@ -158,7 +158,7 @@ namespace Prometheus.Rendering.UI.Tasks
                                         TagFile jmadTagFile = TagFile.ReadFromFile(taskInfo.TagCollectionDirectory, map.TagCache[j].GetFullTagPath());
                                         model_animation_graph_block gameTag = map.TagCache.GetTagInstance<model_animation_graph_block>(map.TagCache[j].Datum);
 
-                                        if (jmadTagFile.TagInstance.MergeWithTag(true, gameTag))
+                                        if (((model_animation_graph_block)jmadTagFile.TagInstance).MergeWithTag(true, gameTag))
                                         {
                                             jmadTagFile.Save();
                                         }
@@ -172,7 +172,7 @@ namespace Prometheus.Rendering.UI.Tasks
                                             cachedAnimationGraphGlobals = TagFile.ReadFromFile(taskInfo.TagCollectionDirectory, map.TagCache[j].GetFullTagPath());
                                         globals_block gameTag = map.TagCache.GetTagInstance<globals_block>(map.TagCache[j].Datum);
 
-                                        cachedAnimationGraphGlobals.TagInstance.MergeWithTag(map.Scenario.type, gameTag, map.StringIdCache);
+                                        ((globals_block)cachedAnimationGraphGlobals.TagInstance).MergeWithTag(map.Scenario.type, gameTag, map.StringIdCache);
                                         break;
                                     }
                                 case "nhdt":
@@ -181,7 +181,7 @@ namespace Prometheus.Rendering.UI.Tasks
                                         TagFile hudTagFile = TagFile.ReadFromFile(taskInfo.TagCollectionDirectory, map.TagCache[j].GetFullTagPath());
                                         new_hud_definition_block gameTag = map.TagCache.GetTagInstance<new_hud_definition_block>(map.TagCache[j].Datum);
 
-                                        if (hudTagFile.TagInstance.MergeWithTag(gameTag, map.StringIdCache))
+                                        if (((new_hud_definition_block)hudTagFile.TagInstance).MergeWithTag(gameTag, map.StringIdCache))
                                         {
                                             hudTagFile.Save();
                                         }
@@ -195,7 +195,7 @@ namespace Prometheus.Rendering.UI.Tasks
                                             cachedMultiplayerGlobals = TagFile.ReadFromFile(taskInfo.TagCollectionDirectory, map.TagCache[j].GetFullTagPath());
                                         multiplayer_globals_block gameTag = map.TagCache.GetTagInstance<multiplayer_globals_block>(map.TagCache[j].Datum);
 
-                                        cachedMultiplayerGlobals.TagInstance.MergeWithTag(gameTag, map.StringIdCache);
+                                        ((multiplayer_globals_block)cachedMultiplayerGlobals.TagInstance).MergeWithTag(gameTag, map.StringIdCache);
                                         break;
                                     }
                                 case "weap":
@@ -204,7 +204,7 @@ namespace Prometheus.Rendering.UI.Tasks
                                         TagFile weapTagFile = TagFile.ReadFromFile(taskInfo.TagCollectionDirectory, map.TagCache[j].GetFullTagPath());
                                         weapon_block gameTag = map.TagCache.GetTagInstance<weapon_block>(map.TagCache[j].Datum);
 
-                                        if (weapTagFile.TagInstance.MergeWithTag(weapTagFile, gameTag))
+                                        if (((weapon_block)weapTagFile.TagInstance).MergeWithTag(weapTagFile, gameTag))
                                         {
                                             weapTagFile.Save();
                                         }
