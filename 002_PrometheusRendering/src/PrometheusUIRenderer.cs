@@ -1,6 +1,5 @@
 using Mutation;
 using Mutation.Halo.Debugging;
-using Mutation.Halo.Interop;
 using Mutation.Halo.UI.Utilities;
 using Mutation.Halo.Rendering;
 using Mutation.Halo.Rendering.UI;
@@ -8,7 +7,6 @@ using Mutation.Halo.Rendering.UI.Dialogs;
 using Mutation.Halo.Rendering.UI.Interfaces;
 using Mutation.Halo.TagGroups;
 using Mutation.Halo.TagGroups.Tags;
-using Mutation.Halo.TagGroups.Interop;
 using Prometheus.Properties;
 using ImGuiNET;
 using GameToolsDotNet.Bitmaps.Formats;
@@ -21,8 +19,8 @@ using Prometheus.Rendering.UI.Dialogs;
 using Prometheus.Rendering.UI.Tasks;
 using Prometheus.Rendering.UI.Tools;
 using Prometheus.Rendering.UI.Windows;
-using Prometheus.Utilities;
 using SharpDX;
+using Vector4 = System.Numerics.Vector4;
 using SharpDX.Direct3D11;
 using SharpDX.Mathematics.Interop;
 using System;
@@ -36,11 +34,8 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using System.Drawing;
 using SharpDX.D3DCompiler;
-using Mutation.IO.FileSystem;
 using System.IO.Compression;
 using GameToolsDotNet;
-using Mutation.Halo.Memory;
-using Mutation.Halo.Resources;
 
 namespace Prometheus.Rendering
 {
@@ -58,11 +53,11 @@ namespace Prometheus.Rendering
 			(PrometheusUIIcons.Copy, 0, Prometheus.Properties.Resources.copy_16px),
 			(PrometheusUIIcons.Paste, 0, Prometheus.Properties.Resources.clipboard_16px),
 			(PrometheusUIIcons.Delete, 0, Prometheus.Properties.Resources.delete_16px),
-			(PrometheusUIIcons.NewDocument, 0, Prometheus.Properties.Resources.new_document_16px),
+			(PrometheusUIIcons.New, 0, Prometheus.Properties.Resources.new_document_16px),
 			(PrometheusUIIcons.Edit, 0, Prometheus.Properties.Resources.edit_16px),
 			(PrometheusUIIcons.Search, 0, Prometheus.Properties.Resources.search_16px),
 			(PrometheusUIIcons.Compile, 0, Prometheus.Properties.Resources.compile_16px),
-			(PrometheusUIIcons.Earth, 0, Prometheus.Properties.Resources.earth_16px),
+			(PrometheusUIIcons.Scenario, 0, Prometheus.Properties.Resources.earth_16px),
 		];
 
 		protected ImGuiResourceSelectTree<FileTreeDatum> tagFileTree = null;
@@ -71,7 +66,7 @@ namespace Prometheus.Rendering
 
 		object dragDropContext;
 
-		ConcurrentQueue<(FileTreeChangeType, string, FileTreeDatum)> asyncFileTreeChanges = new ConcurrentQueue<(FileTreeChangeType, string, FileTreeDatum)>();
+		ConcurrentQueue<(FileTreeChangeType type, string path, FileTreeDatum datum)> asyncFileTreeChanges = new ConcurrentQueue<(FileTreeChangeType type, string path, FileTreeDatum datum)>();
 
         UITaskPool taskPool = new UITaskPool();
 		List<ImGuiDialogBox> dialogBoxStack = new List<ImGuiDialogBox>();
@@ -271,7 +266,7 @@ namespace Prometheus.Rendering
 				if (rectPtr.NativePtr != null)
 				{
 					var rectGlyph = font.FindGlyph((ushort)rectPtr.GlyphID);
-					rectGlyph.Colored = true;
+					rectGlyph.SetColored(true);
 					for (int y = 0; y < rectPtr.Height; ++y)
 					{
 						for (int x = 0; x < rectPtr.Width; ++x)

@@ -13,7 +13,6 @@ using Mutation.Halo.TagGroups.Tags;
 using SharpDX;
 using System;
 using System.Linq;
-using static Mutation.Halo.Rendering.UI.Utilities.ObjectSelection;
 
 namespace Prometheus.Rendering.UI.Tools
 {
@@ -192,7 +191,7 @@ namespace Prometheus.Rendering.UI.Tools
             if (ImGui.BeginPopup("spawn_tool_context_menu"))
             {
                 // New
-                if (ImGui.BeginMenuEx("New", $"{Convert.ToChar(PrometheusUIIcons.Add)}", !readOnly))
+                if (ImGui.BeginMenuEx("New", $"{Convert.ToChar(PrometheusUIIcons.New)}", !readOnly))
                 {
                     for (int category = 0; category < ScenarioSpawnInfo.SpawnCategories.Length; category++)
                     {
@@ -313,7 +312,7 @@ namespace Prometheus.Rendering.UI.Tools
                     var clip = new SpawnToolClipboardData() 
                     {
                         SpawnCategory = rcs.SpawnCategory,
-                        TagCache = new TagDependencyCache(),
+                        TagCache = new TagDependencyCache(null, null, SerializationFlags.None, false),
                         StringIdCache = new StringIdCache(scenario.StringIdCache.Version)
                     };
 
@@ -378,7 +377,7 @@ namespace Prometheus.Rendering.UI.Tools
                             var clip = new SpawnToolClipboardData()
                             {
                                 SpawnCategory = selectedSpawns[i].SpawnCategory,
-                                TagCache = new TagDependencyCache(),
+                                TagCache = new TagDependencyCache(null, null, SerializationFlags.None, false),
                                 StringIdCache = new StringIdCache(scenario.StringIdCache.Version)
                             };
 

@@ -10,9 +10,7 @@ using GameToolsDotNet.Rendering.DirectX;
 using GameToolsDotNet.Rendering.DirectX.Gizmos.Polygons;
 using GameToolsDotNet.Rendering.DirectX.Gizmos;
 using GameToolsDotNet.Rendering.ImGuiUI;
-using Mutation.Halo.Rendering.UI.Tools;
 using Mutation.Halo.Rendering.UI.Utilities;
-using GameToolsDotNet.Rendering.ImGuiUI.ContextMenus;
 using Microsoft.CSharp.RuntimeBinder;
 using Bind = Microsoft.CSharp.RuntimeBinder.Binder;
 using Mutation.Halo.Rendering.UI.Dialogs;
@@ -138,7 +136,7 @@ namespace Prometheus.Rendering.UI.Tools
         {
             if (ImGui.BeginMenu(spawnCategoryInfo.Name))
             {
-                contextMenuPosition = ImGui.GetCursorScreenPos();
+                contextMenuPosition = ImGui.GetCursorScreenPos().ToSharpDX();
 
                 var paletteMatches = new SortedList<string, int>();
 
@@ -181,7 +179,7 @@ namespace Prometheus.Rendering.UI.Tools
                     activeDialogBox = paletteEditorDialog;
                 }
 
-                contextMenuSize = ImGui.GetItemRectSize();
+                contextMenuSize = ImGui.GetItemRectSize().ToSharpDX();
                 ImGui.EndMenu();
             }
         }
@@ -315,6 +313,18 @@ namespace Prometheus.Rendering.UI.Tools
             ImGui.SetCursorPosX(nextButtonX);
 
             return buttonResult;
+        }
+
+        private void DrawUISectionHeader(string title)
+        {
+            // A titled group of tool options
+            ImGui.Text(title);
+            ImGui.Separator();
+        }
+
+        private void DrawUISectionFooter()
+        {
+            ImGui.Separator();
         }
 
         private void DrawVerticalSeparator()

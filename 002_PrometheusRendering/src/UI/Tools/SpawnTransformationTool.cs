@@ -3,24 +3,17 @@ using System.Collections.Generic;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using GameToolsDotNet.HaloUtils;
 using GameToolsDotNet.Rendering.DirectX;
 using GameToolsDotNet.Rendering.DirectX.Gizmos;
 using GameToolsDotNet.Rendering.DirectX.Gizmos.Polygons;
-using GameToolsDotNet.Rendering.DirectX.Input;
 using GameToolsDotNet.Rendering.ImGuiUI;
 using GameToolsDotNet.Rendering.ImGuiUI.Dialogs;
-using GameToolsDotNet.Rendering.ImGuiUI.Extensions;
-using GameToolsDotNet.Utilities.Memory;
 using ImGuiNET;
 using Microsoft.Win32;
 using Mutation;
 using Mutation.Halo.Cache;
-using Mutation.Halo.MemoryManagement;
 using Mutation.Halo.TagGroups;
 using Mutation.Halo.TagGroups.FieldTypes;
-using Mutation.Halo.TagGroups.Code.Rendering.bsp;
-using Mutation.Halo.TagGroups.Code.Rendering.math;
 using Mutation.Halo.TagGroups.Code.Rendering.scenario;
 using Mutation.Halo.TagGroups.Tags;
 using Newtonsoft.Json;
@@ -29,14 +22,8 @@ using SharpDX.Direct3D11;
 using SharpDX.DXGI;
 using SharpDX.Mathematics.Interop;
 using FileMode = System.IO.FileMode;
-using Prometheus.Rendering.UI.Extensions.ImGuiUI;
-using MouseButtons = GameToolsDotNet.Rendering.DirectX.Input.MouseButtons;
 using static Prometheus.Rendering.UI.Tools.SpawnTransformationTool;
-using Mutation.Halo.TagGroups.Code.Blam.scenario;
-using Byte4 = GameToolsDotNet.Rendering.DirectX.Misc.Byte4;
 using Plane = GameToolsDotNet.Rendering.DirectX.Gizmos.Polygons.Plane;
-using GameToolsDotNet.Scripting;
-using Mutation.Halo.TagGroups.Code.Collections;
 
 namespace Prometheus.Rendering.UI.Tools
 {
@@ -224,7 +211,7 @@ namespace Prometheus.Rendering.UI.Tools
                 #endregion
 
                 #region Initialize spawn placement gizmo
-                transformationGizmo = new ItemPlacementGizmo(Vector3.Zero, Quaternion.Identity, new BoundingBox(-Vector3.One * 1.25f, Vector3.One * 1.25f));
+                transformationGizmo = new ItemPlacementGizmo(Vector3.Zero, Quaternion.Identity, new SharpDX.BoundingBox(-Vector3.One * 1.25f, Vector3.One * 1.25f));
 
                 if (!transformationGizmo.InitializeGraphics(renderer))
                     return false;
