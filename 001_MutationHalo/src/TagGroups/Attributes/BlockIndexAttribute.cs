@@ -22,14 +22,16 @@ namespace Mutation.Halo.TagGroups.Attributes
       IsValidSourceBlockFunction = isValidSourceBlockFunction;
     }
 
+    // For fields whose block is not known: no block is found, so the editor shows the bare index.
     public static object GetBlockNotImplemented(int tagCacheId, datum_index tagDatum, TagCacheFieldEntry fieldEntry, object blockContainingField)
     {
-      throw new NotImplementedException();
+      return null;
     }
 
+    // No block is known, so no source is turned away.
     public static bool IsValidSourceBlockNotImplemented(datum_index tagIndex)
     {
-      throw new NotImplementedException();
+      return true;
     }
   }
 }
