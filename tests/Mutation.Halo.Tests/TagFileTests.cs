@@ -249,7 +249,7 @@ namespace Mutation.Halo.Tests
       Assert.Equal(12, tag.spawn_time__in_seconds__0___default);
       Assert.Equal(0.75f, tag.vehicle_permutations.Single().weight);
       Assert.Equal(@"scripts\main.scenario_hs_source_file", tagFile.ResolveTagReference(tag.vehicle_permutations[0].vehicle));
-      Assert.Equal("warthog", tagFile.ResolveStringId(tag.vehicle_permutations[0].variant_name));
+      Assert.Equal("jeep", tagFile.ResolveStringId(tag.vehicle_permutations[0].variant_name));
 
       // and it converts to a tag file
       TagFile.FromHekTag(folder, "converted.vehicle_collection", tagFile).Save();

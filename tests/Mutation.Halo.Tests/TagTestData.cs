@@ -8,7 +8,7 @@ namespace Mutation.Halo.Tests
   {
     /// <summary>
     /// An HEK vehicle collection: spawn time 12 and one permutation (weight 0.75, a reference to
-    /// scripts\main of group hsc*, variant "warthog").
+    /// scripts\main of group hsc*, variant "jeep").
     /// </summary>
     public static byte[] HekVehicleCollection()
     {
@@ -39,9 +39,9 @@ namespace Mutation.Halo.Tests
       writer.Write(0);
       writer.Write(name.Length);
       writer.Write(-1);
-      writer.Write("warthog".Length << 24);
+      writer.Write("jeep".Length << 24);
       writer.Write(Encoding.ASCII.GetBytes(name + "\0"));
-      writer.Write(Encoding.ASCII.GetBytes("warthog"));
+      writer.Write(Encoding.ASCII.GetBytes("jeep"));
 
       return stream.ToArray();
     }

@@ -272,8 +272,8 @@ namespace Mutation.Halo.Tests.Rendering
 
       Click(editor, "Add##tag_field_4.add_btn");
       Type(editor, "##tag_field_1", "0.5");
-      Type(editor, "##tag_field_3", "warthog");
-      Assert.Equal("warthog", owner.StringIdCache[opened.vehicle_permutations[0].variant_name]);
+      Type(editor, "##tag_field_3", "jeep");
+      Assert.Equal("jeep", owner.StringIdCache[opened.vehicle_permutations[0].variant_name]);
       Click(editor, "Copy##tag_field_4.copy_btn");
       Click(editor, "Paste##tag_field_4.paste_btn");
       Click(editor, "Insert##tag_field_4.insert_btn");
@@ -287,7 +287,7 @@ namespace Mutation.Halo.Tests.Rendering
       var saved = (vehicle_collection_block)savedFile.TagInstance;
       Assert.Equal(45, saved.spawn_time__in_seconds__0___default);
       Assert.Equal(new[] { 0.5f, 0.0f, 0.5f }, saved.vehicle_permutations.Select(p => p.weight));
-      Assert.Equal("warthog", savedFile.ResolveStringId(saved.vehicle_permutations[2].variant_name));
+      Assert.Equal("jeep", savedFile.ResolveStringId(saved.vehicle_permutations[2].variant_name));
 
       Click(editor, "Delete##tag_field_4.delete_btn");
       Type(editor, "##tag_field_0", "7");
