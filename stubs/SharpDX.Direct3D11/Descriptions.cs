@@ -59,8 +59,6 @@ namespace SharpDX.Direct3D11
 
   public struct InputElement
   {
-    public const int AppendAligned = -1;
-
     public string SemanticName;
     public int SemanticIndex;
     public Format Format;
@@ -100,16 +98,6 @@ namespace SharpDX.Direct3D11
     }
   }
 
-  public struct ResourceRegion
-  {
-    public int Left;
-    public int Top;
-    public int Front;
-    public int Right;
-    public int Bottom;
-    public int Back;
-  }
-
   public struct DepthStencilOperationDescription
   {
     public StencilOperation FailOperation;
@@ -142,12 +130,8 @@ namespace SharpDX.Direct3D11
     public CullMode CullMode;
     public bool IsFrontCounterClockwise;
     public int DepthBias;
-    public float DepthBiasClamp;
-    public float SlopeScaledDepthBias;
     public bool IsDepthClipEnabled;
     public bool IsScissorEnabled;
-    public bool IsMultisampleEnabled;
-    public bool IsAntialiasedLineEnabled;
 
     public static RasterizerStateDescription Default()
     {

@@ -1,7 +1,6 @@
 // Stand-in for SharpDX.Direct3D11's DeviceContext and pipeline stages (no Direct3D 11 here): every call is accepted and
 // nothing is drawn; uploads land in the resource's SubresourceData, and bound targets, viewports and states can be read back.
 using System;
-using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using SharpDX.Direct3D;
 using SharpDX.DXGI;
@@ -11,8 +10,6 @@ namespace SharpDX.Direct3D11
 {
   public class DeviceContext : DeviceChild
   {
-    private readonly Dictionary<Tuple<Resource, int>, GCHandle> mappedData = new Dictionary<Tuple<Resource, int>, GCHandle>();
-
     public InputAssemblerStage InputAssembler { get; } = new InputAssemblerStage();
 
     public OutputMergerStage OutputMerger { get; } = new OutputMergerStage();
@@ -44,12 +41,12 @@ namespace SharpDX.Direct3D11
     {
     }
 
-    public void UpdateSubresource<T>(ref T data, Resource resource, int subresource = 0, int rowPitch = 0, int depthPitch = 0, ResourceRegion? region = null) where T : struct
+    public void UpdateSubresource<T>(ref T data, Resource resource, int subresource = 0, int rowPitch = 0, int depthPitch = 0) where T : struct
     {
       resource.SubresourceData[subresource] = ToBytes(new[] { data });
     }
 
-    public void UpdateSubresource<T>(T[] data, Resource resource, int subresource = 0, int rowPitch = 0, int depthPitch = 0, ResourceRegion? region = null) where T : struct
+    public void UpdateSubresource<T>(T[] data, Resource resource, int subresource = 0, int rowPitch = 0, int depthPitch = 0) where T : struct
     {
       resource.SubresourceData[subresource] = ToBytes(data);
     }
@@ -59,27 +56,6 @@ namespace SharpDX.Direct3D11
     {
       resource.GetLayout(subresource, out _, out int rows, out int depth);
       resource.Write(subresource, source.DataPointer, depth > 1 ? source.SlicePitch * depth : source.RowPitch * rows);
-    }
-
-    /// <summary>Points at the subresource's bytes (made when none were given) until UnmapSubresource.</summary>
-    public DataBox MapSubresource(Resource resource, int subresource, MapMode mode, MapFlags flags)
-    {
-      resource.GetLayout(subresource, out int rowPitch, out int rows, out int depth);
-      if (resource.SubresourceData[subresource] == null)
-        resource.SubresourceData[subresource] = new byte[rowPitch * rows * depth];
-      var handle = GCHandle.Alloc(resource.SubresourceData[subresource], GCHandleType.Pinned);
-      mappedData.Add(Tuple.Create(resource, subresource), handle);
-      return new DataBox(handle.AddrOfPinnedObject(), rowPitch, rowPitch * rows);
-    }
-
-    public void UnmapSubresource(Resource resource, int subresource)
-    {
-      var key = Tuple.Create(resource, subresource);
-      if (mappedData.TryGetValue(key, out GCHandle handle))
-      {
-        handle.Free();
-        mappedData.Remove(key);
-      }
     }
 
     internal static byte[] ToBytes<T>(T[] data) where T : struct

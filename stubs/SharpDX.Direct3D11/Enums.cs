@@ -56,22 +56,6 @@ namespace SharpDX.Direct3D11
     BgraSupport = 32
   }
 
-  public enum MapMode
-  {
-    Read = 1,
-    Write = 2,
-    ReadWrite = 3,
-    WriteDiscard = 4,
-    WriteNoOverwrite = 5
-  }
-
-  [Flags]
-  public enum MapFlags
-  {
-    None = 0,
-    DoNotWait = 0x100000
-  }
-
   public enum InputClassification
   {
     PerVertexData = 0,

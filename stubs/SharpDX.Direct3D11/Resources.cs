@@ -1,5 +1,5 @@
 // Stand-in for SharpDX.Direct3D11's buffers and textures (no Direct3D 11 here): each keeps its description and, per
-// subresource, the bytes it was created with or last given by UpdateSubresource or Map.
+// subresource, the bytes it was created with or last given by UpdateSubresource.
 using System;
 using System.Runtime.InteropServices;
 using SharpDX.DXGI;
@@ -25,7 +25,7 @@ namespace SharpDX.Direct3D11
       return (T)(Resource)new Texture2D((Device)swapChain.Device, description);
     }
 
-    /// <summary>Row pitch and row count of a subresource, for data given without a pitch (Map).</summary>
+    /// <summary>Row pitch and row count of a subresource, for data given without a pitch.</summary>
     internal abstract void GetLayout(int subresource, out int rowPitch, out int rows, out int depth);
 
     internal void Write(int subresource, IntPtr data, int size)
