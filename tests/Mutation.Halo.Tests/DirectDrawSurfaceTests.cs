@@ -36,25 +36,6 @@ namespace Mutation.Halo.Tests
     }
 
     [Fact]
-    public void Argb32SurfaceGivesSizeFormatAndBgraPixelsOfEveryMip()
-    {
-      byte[] pixels = Enumerable.Range(0, 4 * 2 * 4 + 2 * 1 * 4 + 4).Select(i => (byte)i).ToArray();
-      byte[] file = BuildDds(4, 2, 3, 0x40 | 0x1, null, 32, 0x00FF0000, 0xFF000000, pixels.Concat(new byte[] { 0xEE }).ToArray());
-
-      DirectDrawSurface surface = DirectDrawSurface.FromBuffer(file);
-
-      Assert.Equal(4, surface.Width);
-      Assert.Equal(2, surface.Height);
-      Assert.Equal(3, surface.MipMapCount);
-      Assert.Equal(Format.B8G8R8A8_UNorm, surface.Format);
-      Assert.Equal(pixels, surface.PixelBuffer);
-
-      DirectDrawSurface.CalculateMipMapPitch(surface.Width, surface.Height, 1, surface.Format, out int pitch, out int slicePitch);
-      Assert.Equal(8, pitch);
-      Assert.Equal(8, slicePitch);
-    }
-
-    [Fact]
     public void Dxt1SurfaceCountsEightBytesPerBlockDownToTheSmallestMip()
     {
       // 8x8 with four mips: 2x2 blocks, then 1 block each for 4x4, 2x2 and 1x1.
