@@ -190,16 +190,8 @@ namespace SharpDX.Direct3D11
 
   public abstract class CommonShaderStage<T> : CommonShaderStage where T : DeviceChild
   {
-    private T shader;
-
     public void Set(T shader)
     {
-      this.shader = shader;
-    }
-
-    public T Get()
-    {
-      return shader;
     }
   }
 
