@@ -12,7 +12,6 @@ using Mutation.Halo.TagGroups.Code.Rendering.scenario;
 using Mutation.Halo.TagGroups.FieldTypes;
 using Mutation.Halo.TagGroups.Serialization;
 using Mutation.Halo.Rendering.UI.Utilities;
-using GameToolsDotNet.LocalizedStrings;
 using Mutation.Halo.TagGroups.Attributes;
 
 
@@ -29,7 +28,6 @@ using SharpDX.DXGI;
 using GameToolsDotNet;
 
 using SharpDX.Mathematics.Interop;
-using GameToolsDotNet.Filesystem;
 using Ionic.Zlib;
 using SharpDX.D3DCompiler;
 using System.Runtime.CompilerServices;

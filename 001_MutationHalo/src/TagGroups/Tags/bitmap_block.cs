@@ -11,7 +11,6 @@ using GameToolsDotNet.Bitmaps.Swizzling;
 using Mutation.Halo.Debugging;
 using GameToolsDotNet.Rendering.Interfaces;
 using GameToolsDotNet.Rendering.DirectX;
-using GameToolsDotNet.Rendering.DirectX.Managers;
 using GameToolsDotNet.Rendering.DirectX.Misc;
 
 namespace Mutation.Halo.TagGroups.Tags

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Mutation.Halo.TagGroups.FieldTypes;
 using Mutation.Halo.TagGroups.Attributes;
-using GameToolsDotNet.Utilities.Extensions;
 
 namespace Mutation.Halo.TagGroups.Tags
 {

@@ -1,5 +1,4 @@
 using Mutation.Halo.TagGroups.Attributes;
-using Mutation.Halo.TagGroups.Enums;
 using Mutation.Halo.TagGroups.FieldTypes;
 using Mutation.Halo.TagGroups.Tags;
 using Mutation.Halo.TagGroups.Code;

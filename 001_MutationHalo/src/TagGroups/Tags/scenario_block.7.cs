@@ -1,5 +1,4 @@
 using GameToolsDotNet.Rendering.DirectX;
-using GameToolsDotNet.Rendering.DirectX.Extensions;
 using GameToolsDotNet.Rendering.DirectX.Misc;
 using GameToolsDotNet.Rendering.Interfaces;
 using SharpDX;

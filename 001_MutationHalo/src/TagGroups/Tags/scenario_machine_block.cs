@@ -8,7 +8,6 @@ using Mutation.Halo.TagGroups.Attributes;
 using Mutation.Halo.Rendering;
 using GameToolsDotNet.Rendering.DirectX;
 using GameToolsDotNet.Rendering.DirectX.Misc;
-using GameToolsDotNet.Logging;
 
 namespace Mutation.Halo.TagGroups.Tags
 {

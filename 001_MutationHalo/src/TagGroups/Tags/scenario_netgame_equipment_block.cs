@@ -6,7 +6,6 @@ using SharpDX;
 using GameToolsDotNet.Rendering.Interfaces;
 using GameToolsDotNet.Rendering.DirectX;
 using Mutation.Halo.TagGroups.Serialization;
-using GameToolsDotNet.Rendering.DirectX.Rendering;
 using GameToolsDotNet.Rendering.DirectX.Misc;
 using Mutation.Halo.Debugging;
 

@@ -12,7 +12,6 @@ using GameToolsDotNet.IO;
 using GameToolsDotNet.Rendering.DirectX;
 using GameToolsDotNet.Rendering.DirectX.Misc;
 using GameToolsDotNet.Rendering.Interfaces;
-using GameToolsDotNet.Rendering.Vertices;
 using Mutation.Halo.Geometry;
 using Mutation.Halo.Geometry.Shaders;
 using Mutation.Halo.Rendering;

@@ -11,7 +11,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using GameToolsDotNet.Rendering.DirectX;
-using GameToolsDotNet.Rendering.DirectX.Collision;
 using GameToolsDotNet.Rendering.Interfaces;
 using Mutation.Halo.Debugging;
 using Mutation.Halo.Geometry;

@@ -20,8 +20,6 @@ namespace Mutation.Halo.TagGroups.Tags
     using SharpDX;
     using GameToolsDotNet;
     using GameToolsDotNet.Rendering.DirectX;
-    using GameToolsDotNet.MathF;
-    using GameToolsDotNet.Geometry;
     using SharpDX.Direct3D11;
     using SharpDX.DXGI;
     using Buffer = SharpDX.Direct3D11.Buffer;

@@ -5,13 +5,7 @@
  * is handed to a per-part draw method. The lightmap is passed through unchanged to the cluster and
  * instance draws.
  */
-using GameToolsDotNet.BlamData.Tags.Halo3.global_;
-using GameToolsDotNet.Models.Halo.ScenarioMeta;
 using GameToolsDotNet.Rendering.DirectX;
-using GameToolsDotNet.Rendering.DirectX.Geometry.BoundingVolume;
-using GameToolsDotNet.Rendering.DirectX.RenderTarget;
-using GameToolsDotNet.Rendering.Halo3;
-using GameToolsDotNet.Rendering.Halo3.MapGameData;
 using GameToolsDotNet.Rendering.Interfaces;
 using Mutation.Halo.Cache;
 using Mutation.Halo.Rendering;

@@ -5,7 +5,6 @@ using GameToolsDotNet.Bitmaps;
 using SharpDX;
 using SharpDX.Direct3D11;
 using SharpDX.DXGI;
-using GameToolsDotNet.IO.Extensions;
 using Device = SharpDX.Direct3D11.Device;
 using Color = SharpDX.Color;
 using Mutation.Halo.TagGroups.FieldTypes;

@@ -10,7 +10,6 @@
 using GameToolsDotNet.Rendering.DirectX;
 using GameToolsDotNet.Rendering.DirectX.Gizmos.Polygons;
 using GameToolsDotNet.Rendering.DirectX.Misc;
-using GameToolsDotNet.Rendering.Halo3.MapGameData;
 using GameToolsDotNet.Rendering.Interfaces;
 using Mutation.Halo.Debugging;
 using Mutation.Halo.Rendering;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using GameToolsDotNet.Maths;
 using GameToolsDotNet.Rendering.Vertex;
 using Mutation.Halo.Geometry;
 using Mutation.Halo.TagGroups.Attributes;

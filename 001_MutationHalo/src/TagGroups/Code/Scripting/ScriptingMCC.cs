@@ -1,5 +1,4 @@
 using Mutation.Halo.TagGroups.Code.Scripting;
-using Mutation.Halo.TagGroups.Code.Scripting.ScriptTypes;
 using System.Collections.Generic;
 
 namespace Mutation.Halo.TagGroups.Code.Scripting

@@ -10,16 +10,12 @@
  */
 using GameToolsDotNet.Rendering.DirectX;
 using GameToolsDotNet.Rendering.DirectX.Misc;
-using GameToolsDotNet.Rendering.DirectX.Primitives;
 using GameToolsDotNet.Rendering.Interfaces;
 using Mutation.Halo.Geometry.Shaders;
 using Mutation.Halo.Rendering;
-using Mutation.Halo.Rendering.Generics;
-using Mutation.Halo.Rendering.Passes;
 using Mutation.Halo.TagGroups.FieldTypes;
 using Mutation.Halo.TagGroups.Serialization;
 using Mutation.Halo.TagGroups.Tags;
-using Mutation.Halo.Xbox360.Tags;
 using SharpDX;
 using SharpDX.Direct3D;
 using SharpDX.Direct3D11;
