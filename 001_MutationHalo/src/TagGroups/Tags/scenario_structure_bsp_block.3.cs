@@ -250,7 +250,7 @@ namespace Mutation.Halo.TagGroups.Tags
 
                     // Builds a frame around the decompressed normal: b is perpendicular to it and
                     // c = normal × b. The normal is normalized only after the cross product.
-                    var b = decorator_set_block.GetPerpendicularVector(normal);
+                    var b = decorator_set_block.ComputePerpendicularVector(normal);
                     var c = Vector3.Cross(normal, b);
                     normal.Normalize();
 
@@ -290,7 +290,7 @@ namespace Mutation.Halo.TagGroups.Tags
                         rotation += 0xFFFFFFFF;
                     rotation = rotation * (2 * (float)Math.PI) * (1.0f / 0xF);
 
-                    model_space_to_world_space = decorator_set_block.CreateRotationMatrix(rotation, 0, 0);
+                    model_space_to_world_space = decorator_set_block.ComputeRotationMatrix(rotation, 0, 0);
                 }
 
                 // Vertex constant 203 gets the light position decoded from the two packed light

@@ -113,7 +113,7 @@ public partial class scenario_structure_bsp_block : TagInstance, IRawDataOwner, 
     /// </summary>
     public void PostprocessForCompilation(scenario_block scenario, int bspIndex, TagCache mapTagCache)
     {
-        PostprocessData data = new PostprocessData
+        sbsp_family_block data = new sbsp_family_block
         {
             bspIndex = bspIndex,
             scenario = scenario
@@ -126,26 +126,26 @@ public partial class scenario_structure_bsp_block : TagInstance, IRawDataOwner, 
         var scenarioTagCache = (TagDependencyCache)TagCacheOwner;
         var thisBspTagReference = scenarioTagCache.ReferenceTag(GetFullTagPath());
         // Each spawn records its type, unique id, object datum and spawn box. The four
-        // LoadSpawnsFor calls receive data by reference, and the cluster loop later looks only at
+        // AddSpawns calls receive data by reference, and the cluster loop later looks only at
         // this list for objects, so only the controls, light fixtures, machines and scenery passed
         // to those calls can contribute object resources.
         data.scenarioObjectSpawns = new List<(scenario_object_id_struct_block.e_type Type, int UniqueId, datum_index Object, BoundingBox SpawnBox)>();
-        LoadSpawnsFor(
+        AddSpawns(
             data.scenario.controls,
             data.scenario.control_palette,
             scenario_object_id_struct_block.e_type.control,
             ref data);
-        LoadSpawnsFor(
+        AddSpawns(
             data.scenario.light_fixtures,
             data.scenario.light_fixtures_palette,
             scenario_object_id_struct_block.e_type.light_fixture,
             ref data);
-        LoadSpawnsFor(
+        AddSpawns(
             data.scenario.machines,
             data.scenario.machine_palette,
             scenario_object_id_struct_block.e_type.machine,
             ref data);
-        LoadSpawnsFor(
+        AddSpawns(
             data.scenario.scenery,
             data.scenario.scenery_palette,
             scenario_object_id_struct_block.e_type.scenery,

@@ -195,7 +195,7 @@ namespace Prometheus.Rendering.UI.Tools
                 {
                     for (int category = 0; category < ScenarioSpawnInfo.SpawnCategories.Length; category++)
                     {
-                        if (ScenarioSpawnInfo.SpawnCategories[category].SpawnType != ScenarioSpawnInfo.ScenarioSpawnTypes.Palette)
+                        if (ScenarioSpawnInfo.SpawnCategories[category].SpawnType != ScenarioSpawnType.Palette)
                             continue;
 
                         NewPaletteSpawnMenuHelper(scenario,
