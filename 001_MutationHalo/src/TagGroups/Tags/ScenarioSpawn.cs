@@ -318,6 +318,11 @@ namespace Mutation.Halo.TagGroups.Tags
             return true;
         }
 
+        public override bool HandleInput(RenderManager manager, object context)
+        {
+            return false;
+        }
+
         public bool InitializeGraphics(RenderManager manager, params object[] args)
         {
             PrometheusRenderer instanceDataManager = (PrometheusRenderer)manager;

@@ -223,6 +223,30 @@ namespace Mutation.Halo.TagGroups.Tags
         /// Builds a 0.5 by 0.5 plane at the current position with identity rotation and ignores
         /// args; DrawFrame sets orientation and colour later.
         /// </summary>
+        /// <summary>
+        /// The marker is hit where the ray meets the box of its plane.
+        /// </summary>
+        public override bool DoPickingTest( RenderManager manager, Ray pickingRay, object context, out float distance, out object pickedObjectContext )
+        {
+            pickedObjectContext = null;
+            BoundingBox box = GetBoundingBox( (scenario_block) context );
+            return pickingRay.Intersects( ref box, out distance );
+        }
+
+        public override void SelectObject( RenderManager manager, object context )
+        {
+        }
+
+        public override bool DeselectObject( RenderManager manager, object context )
+        {
+            return true;
+        }
+
+        public override bool HandleInput( RenderManager manager, object context )
+        {
+            return false;
+        }
+
         public bool InitializeGraphics( RenderManager manager, params object[] args )
         {
             StartingPositionPlane = new DirectionalPlane( 0.5f, 0.5f, position.ToVector3(), Quaternion.Identity );
@@ -356,6 +380,30 @@ namespace Mutation.Halo.TagGroups.Tags
         {
             if ( FiringPositionPlane == null ) return new BoundingBox();
             return new BoundingBox( FiringPositionPlane.MinimumBounds, FiringPositionPlane.MaximumBounds );
+        }
+
+        /// <summary>
+        /// The marker is hit where the ray meets the box of its plane.
+        /// </summary>
+        public override bool DoPickingTest( RenderManager manager, Ray pickingRay, object context, out float distance, out object pickedObjectContext )
+        {
+            pickedObjectContext = null;
+            BoundingBox box = GetBoundingBox( (scenario_block) context );
+            return pickingRay.Intersects( ref box, out distance );
+        }
+
+        public override void SelectObject( RenderManager manager, object context )
+        {
+        }
+
+        public override bool DeselectObject( RenderManager manager, object context )
+        {
+            return true;
+        }
+
+        public override bool HandleInput( RenderManager manager, object context )
+        {
+            return false;
         }
 
         public bool InitializeGraphics( RenderManager manager, params object[] args )

@@ -176,6 +176,11 @@ namespace Mutation.Halo.TagGroups.Tags
             return true;
         }
 
+        public override bool HandleInput(RenderManager manager, object context)
+        {
+            return false;
+        }
+
 
         public bool InitializeGraphics(RenderManager manager, params object[] args)
         {
@@ -315,6 +320,11 @@ namespace Mutation.Halo.TagGroups.Tags
         public override bool DeselectObject(RenderManager manager, object context)
         {
             return true;
+        }
+
+        public override bool HandleInput(RenderManager manager, object context)
+        {
+            return false;
         }
 
 
