@@ -173,6 +173,27 @@ namespace Mutation.Halo.TagGroups.Tags
 			return false;
 		}
 
+		/// <summary>
+		/// Markers have no model of their own in the scenario; like player starts they take a unit box.
+		/// </summary>
+		public override BoundingBox GetBoundingBox(scenario_block scenario)
+		{
+			return new BoundingBox(new Vector3(-0.5f), new Vector3(0.5f));
+		}
+
+		public override bool DoPickingTest(RenderManager manager, Ray pickingRay, object context, out float distance, out object pickedObjectContext)
+		{
+			distance = float.MaxValue;
+			pickedObjectContext = null;
+
+			var model = GetObjectModel((PrometheusRenderer)manager);
+			var renderModel = model?.TagCacheOwner.GetTagInstance<render_model_block>(model.render_model.Datum);
+			if (renderModel == null)
+				return false;
+
+			return DoHitTestInternal(manager, pickingRay, renderModel, position.ToVector3(), facing, 0.0f, 0.0f, out distance, out pickedObjectContext);
+		}
+
 		public bool InitializeGraphics(RenderManager manager, params object[] args)
 		{
 			PrometheusRenderer renderer = (PrometheusRenderer)manager;

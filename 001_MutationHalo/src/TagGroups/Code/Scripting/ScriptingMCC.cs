@@ -1,4 +1,5 @@
 using Mutation.Halo.TagGroups.Code.Scripting;
+using Mutation.Halo.TagGroups.Tags;
 using System.Collections.Generic;
 
 namespace Mutation.Halo.TagGroups.Code.Scripting

@@ -22,7 +22,6 @@ using SharpDX.Direct3D11;
 using SharpDX.DXGI;
 using System;
 using System.Linq;
-using static Mutation.Halo.TagGroups.Tags.scenario_netgame_flags_block;
 
 namespace Mutation.Halo.TagGroups.Code.Rendering.scenario
 {

@@ -3,7 +3,6 @@
  * and a stack of object/int pairs.
  */
 using System.Collections.Generic;
-using static Mutation.Halo.TagGroups.Tags.scenario_netgame_flags_block;
 
 namespace Mutation.Halo.TagGroups.Code.Rendering.scenario
 {
