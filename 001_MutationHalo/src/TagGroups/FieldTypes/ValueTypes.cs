@@ -41,7 +41,7 @@ namespace Mutation.Halo.TagGroups.FieldTypes
       return new Vector3(x, y, z);
     }
 
-    public static explicit operator RealPoint3d(Vector3 vector)
+    public static implicit operator RealPoint3d(Vector3 vector)
     {
       return new RealPoint3d(vector.X, vector.Y, vector.Z);
     }
@@ -125,7 +125,7 @@ namespace Mutation.Halo.TagGroups.FieldTypes
       return new Vector3(yaw, pitch, roll);
     }
 
-    public static explicit operator RealEulerAngle3d(Vector3 vector)
+    public static implicit operator RealEulerAngle3d(Vector3 vector)
     {
       return new RealEulerAngle3d(vector.X, vector.Y, vector.Z);
     }
@@ -181,6 +181,11 @@ namespace Mutation.Halo.TagGroups.FieldTypes
       this.r = r;
       this.g = g;
       this.b = b;
+    }
+
+    public Vector3 ToVector3()
+    {
+      return new Vector3(r, g, b);
     }
   }
 
