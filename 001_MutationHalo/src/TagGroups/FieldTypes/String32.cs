@@ -29,6 +29,11 @@ namespace Mutation.Halo.TagGroups.FieldTypes
       return FixedString.ToText(text.value);
     }
 
+    public string AsString()
+    {
+      return this;
+    }
+
     public override string ToString()
     {
       return this;

@@ -21,6 +21,11 @@ namespace Mutation.Halo.TagGroups.FieldTypes
       this.x = x;
       this.y = y;
     }
+
+    public Vector2 ToVector2()
+    {
+      return new Vector2(x, y);
+    }
   }
 
   [GuerillaType(field_type._field_real_point_3d)]
@@ -249,6 +254,14 @@ namespace Mutation.Halo.TagGroups.FieldTypes
       this.b = b;
       unused = 0;
     }
+
+    /// <summary>
+    /// The channels as red, green and blue in the 0-1 range.
+    /// </summary>
+    public Vector3 ToRealVector3()
+    {
+      return new Vector3(r / 255.0f, g / 255.0f, b / 255.0f);
+    }
   }
 
   /// <summary>
@@ -332,6 +345,26 @@ namespace Mutation.Halo.TagGroups.FieldTypes
     {
       this.lower = lower;
       this.upper = upper;
+    }
+
+    public static bool operator ==(ShortBounds x, ShortBounds y)
+    {
+      return x.lower == y.lower && x.upper == y.upper;
+    }
+
+    public static bool operator !=(ShortBounds x, ShortBounds y)
+    {
+      return !(x == y);
+    }
+
+    public override bool Equals(object obj)
+    {
+      return obj is ShortBounds && (ShortBounds)obj == this;
+    }
+
+    public override int GetHashCode()
+    {
+      return lower << 16 | (ushort)upper;
     }
   }
 
