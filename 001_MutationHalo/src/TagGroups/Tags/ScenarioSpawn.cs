@@ -318,11 +318,6 @@ namespace Mutation.Halo.TagGroups.Tags
             return true;
         }
 
-        public override bool HandleInput(RenderManager manager, object context)
-        {
-            return false;
-        }
-
         public bool InitializeGraphics(RenderManager manager, params object[] args)
         {
             PrometheusRenderer instanceDataManager = (PrometheusRenderer)manager;
@@ -412,7 +407,10 @@ namespace Mutation.Halo.TagGroups.Tags
         public abstract Vector3 Rotation { get; set; }
         public abstract float Scale { get; set; }
         public abstract bool DoPickingTest(RenderManager manager, Ray pickingRay, object context, out float distance, out object pickedObjectContext);
-        public abstract bool HandleInput(RenderManager manager, object context);
+        /// <summary>
+        /// A spawn takes no input of its own: the spawn tool moves it.
+        /// </summary>
+        public virtual bool HandleInput(RenderManager manager, object context) => false;
         public abstract void SelectObject(RenderManager manager, object context);
         public abstract bool DeselectObject(RenderManager manager, object context);
         public abstract BoundingBox GetBoundingBox(scenario_block scenario);

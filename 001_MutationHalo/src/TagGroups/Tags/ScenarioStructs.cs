@@ -242,11 +242,6 @@ namespace Mutation.Halo.TagGroups.Tags
             return true;
         }
 
-        public override bool HandleInput( RenderManager manager, object context )
-        {
-            return false;
-        }
-
         public bool InitializeGraphics( RenderManager manager, params object[] args )
         {
             StartingPositionPlane = new DirectionalPlane( 0.5f, 0.5f, position.ToVector3(), Quaternion.Identity );
@@ -399,11 +394,6 @@ namespace Mutation.Halo.TagGroups.Tags
         public override bool DeselectObject( RenderManager manager, object context )
         {
             return true;
-        }
-
-        public override bool HandleInput( RenderManager manager, object context )
-        {
-            return false;
         }
 
         public bool InitializeGraphics( RenderManager manager, params object[] args )

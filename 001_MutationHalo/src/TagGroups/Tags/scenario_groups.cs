@@ -176,11 +176,6 @@ namespace Mutation.Halo.TagGroups.Tags
             return true;
         }
 
-        public override bool HandleInput(RenderManager manager, object context)
-        {
-            return false;
-        }
-
 
         public bool InitializeGraphics(RenderManager manager, params object[] args)
         {
@@ -320,11 +315,6 @@ namespace Mutation.Halo.TagGroups.Tags
         public override bool DeselectObject(RenderManager manager, object context)
         {
             return true;
-        }
-
-        public override bool HandleInput(RenderManager manager, object context)
-        {
-            return false;
         }
 
 

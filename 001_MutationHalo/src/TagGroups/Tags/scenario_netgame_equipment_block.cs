@@ -216,11 +216,6 @@ namespace Mutation.Halo.TagGroups.Tags
 		{
 			return true;
 		}
-
-		public override bool HandleInput(RenderManager manager, object context)
-		{
-			return false;
-		}
 		#endregion
 
 		#region IRenderable Interface

@@ -168,11 +168,6 @@ namespace Mutation.Halo.TagGroups.Tags
 			return true;
 		}
 
-		public override bool HandleInput(RenderManager manager, object context)
-		{
-			return false;
-		}
-
 		/// <summary>
 		/// Markers have no model of their own in the scenario; like player starts they take a unit box.
 		/// </summary>
