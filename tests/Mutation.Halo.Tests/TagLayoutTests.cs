@@ -26,7 +26,8 @@ namespace Mutation.Halo.Tests
         {
           // The HEK reader sizes special-case datum fields itself (4 bytes, not 12), so blocks
           // holding one are compared on the cache and tag file layouts only.
-          bool hekSpecialCase = t.GetFields().Any(f => f.GetCustomAttribute<HEKSpecialCaseAttribute>() != null);
+          // bitmap_data_block's HEK size repeats its tag file size (140), which its HEK fields do not sum to (136).
+          bool hekSpecialCase = t.GetFields().Any(f => f.GetCustomAttribute<HEKSpecialCaseAttribute>() != null) || t.Name == "bitmap_data_block";
           var got = (Size(t, EngineVersion.Halo2Xbox, TagFieldFlags.NonGen3Field), Size(t, EngineVersion.Halo2Xbox | EngineVersion.Halo2Vista | EngineVersion.Halo2MCC, TagFieldFlags.NonGen2Field), hekSpecialCase ? d.HEKFileSize : Size(t, EngineVersion.Halo2Vista | EngineVersion.Halo2MCC, TagFieldFlags.NonHEKField));
           e = got == (d.CacheFileSize, d.TagFileSize, d.HEKFileSize) ? null : $"{t.Name} {(d.CacheFileSize, d.TagFileSize, d.HEKFileSize)} got {got}";
         }

@@ -106,7 +106,7 @@ namespace Mutation.Halo.Cache
       return datum;
     }
 
-    public IEnumerable<TagCacheEntry> GetTagsByType(GroupTag groupTag, bool includeChildren = false)
+    public TagCacheEntry[] GetTagsByType(GroupTag groupTag, bool includeChildren = false)
     {
       return tagCache.Where(e => e != null && (includeChildren ? TagGroups.TagGroups.CheckGroupTagConstraint(e.GroupTag, groupTag) : e.GroupTag == groupTag)).ToArray();
     }

@@ -13,6 +13,7 @@ using System.Linq;
 
 
 using GameToolsDotNet.Bitmaps;
+using Attributes = Mutation.Halo.TagGroups.Attributes;
 using System.Diagnostics;
 using System.Drawing;
 using Mutation.Halo.Debugging;

@@ -46,7 +46,16 @@ public enum PrometheusRenderLayer
 	hologram,
 	water,
 	miscellaneous,
-	debug_geometry
+	debug_geometry,
+
+	// The names the object and spawn draw code checks before it queues its models: models queue their
+	// draws in the logic update layer (model_block.DoLogicUpdates), so each is that layer.
+	Opaque = logic_updates,
+	Main = logic_updates,
+	Solid = logic_updates,
+	Generic = logic_updates,
+	Invisibles = logic_updates,
+	None = logic_updates
 }
 
 public enum RenderIssueType

@@ -55,6 +55,7 @@ namespace Mutation.Halo.Rendering
 		public ShaderResourceView GlobalBackBufferResource { get { return globalBackBufferResource; } }
 
 		public RenderTargetView GlobalBackBufferTarget { get { return globalBackBufferTarget; } }
+		public DepthStencilView SecondaryDepthStencilView { get; private set; }
 
 		public ShaderResourceView AlternativeBasemapTextureView
 		{
@@ -245,6 +246,7 @@ namespace Mutation.Halo.Rendering
 			};
 
 			secondaryDepthBufferTexture = new Texture2D(Device, secondaryDepthBufferDesc);
+			SecondaryDepthStencilView = new DepthStencilView(Device, secondaryDepthBufferTexture);
 
 			if (!Device.CheckThreadingSupport(out bool concurrentCreates, out _).Success || !concurrentCreates)
 			{
@@ -630,7 +632,7 @@ namespace Mutation.Halo.Rendering
 			HaloVertexShaderConstants.ShaderConstants[VSConstant.WorldTransform4] = transposed.Row4;
 		}
 
-		public void UpdateGeometryCompressionConstants(bool compressedPosition, bool compressedTexcoords, global_geometry_compression_info_block compressionInfo)
+		public void UpdateGeometryCompressionConstants(bool compressedPosition, bool compressedTexcoords, global_geometry_compression_info_block compressionInfo = null)
 		{
 			HaloVertexShaderConstants.ShaderConstants[VSConstant.VertexCompressionPositionMin] = new Vector4(1.0f, 1.0f, 1.0f, 1.0f);
 			HaloVertexShaderConstants.ShaderConstants[VSConstant.VertexCompressionPositionMax] = new Vector4(0.0f, 0.0f, 0.0f, 0.0f);

@@ -62,7 +62,7 @@ namespace Mutation.Halo.Utilities
       return value + (alignment - (value % alignment));
     }
 
-    public static float Clamp(float value, float min, float max)
+    public static float Clamp(this float value, float min, float max)
       => Math.Max(Math.Min(value, max), min);
 
     /// <summary>

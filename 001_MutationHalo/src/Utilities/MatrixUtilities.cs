@@ -25,6 +25,27 @@ namespace Mutation.Halo.Utilities
       return Matrix.Scaling(scale)  * matrix ;
     }
 
+    /// <summary>
+    /// The rotation about a unit axis by the angle whose sine and cosine are given (the same matrix as
+    /// Matrix.RotationAxis for that angle).
+    /// </summary>
+    public static Matrix CreateAxisRotation(Vector3 axis, float sin, float cos)
+    {
+      float x = axis.X, y = axis.Y, z = axis.Z;
+      float t = 1.0f - cos;
+      Matrix matrix = Matrix.Identity;
+      matrix.M11 = x * x * t + cos;
+      matrix.M12 = x * y * t + sin * z;
+      matrix.M13 = x * z * t - sin * y;
+      matrix.M21 = x * y * t - sin * z;
+      matrix.M22 = y * y * t + cos;
+      matrix.M23 = y * z * t + sin * x;
+      matrix.M31 = x * z * t + sin * y;
+      matrix.M32 = y * z * t - sin * x;
+      matrix.M33 = z * z * t + cos;
+      return matrix;
+    }
+
     public static Vector3 RotationMatrixToEulerAngles(Matrix3x3 matrix)
     {
       Vector3 rotation = Vector3.Zero;

@@ -2,7 +2,9 @@
  * Reading geometry data blocks: their elements in the cache layout, and vertex positions and
  * texture coordinates stored as floats or compressed to signed normalized 16-bit values.
  */
+using System.IO;
 using GameToolsDotNet.Rendering.Vertex;
+using Mutation.Halo.TagGroups.Tags;
 using Mutation.Halo.TagGroups.Serialization;
 using SharpDX;
 
@@ -48,5 +50,43 @@ namespace Mutation.Halo.TagGroups.FieldTypes
         DecompressVertexComponent(VertexHelper.SNorm16ToFloat(reader.ReadInt16()), boundsX.lower, boundsX.upper),
         DecompressVertexComponent(VertexHelper.SNorm16ToFloat(reader.ReadInt16()), boundsY.lower, boundsY.upper));
     }
+
+    /// <summary>
+    /// A position as DeserializePosition reads it: three floats, or compressed three 16-bit values, each within the
+    /// position bounds of compressionInfo (or already in -1..1 without it).
+    /// </summary>
+    public static void SerializePosition(BinaryWriter writer, Vector3 position, bool compressed, global_geometry_compression_info_block compressionInfo)
+    {
+      if (!compressed)
+      {
+        writer.Write(position.X);
+        writer.Write(position.Y);
+        writer.Write(position.Z);
+        return;
+      }
+
+      RealBounds unit = new RealBounds(-1.0f, 1.0f);
+      writer.Write(CompressVertexComponent(position.X, compressionInfo?.position_bounds_x ?? unit));
+      writer.Write(CompressVertexComponent(position.Y, compressionInfo?.position_bounds_y ?? unit));
+      writer.Write(CompressVertexComponent(position.Z, compressionInfo?.position_bounds_z ?? unit));
+    }
+
+    /// <summary>
+    /// A texture coordinate as DeserializeTexcoord reads it.
+    /// </summary>
+    public static void SerializeTexcoord(BinaryWriter writer, Vector2 texcoord, bool compressed, RealBounds boundsX, RealBounds boundsY)
+    {
+      if (!compressed)
+      {
+        writer.Write(texcoord.X);
+        writer.Write(texcoord.Y);
+        return;
+      }
+
+      writer.Write(CompressVertexComponent(texcoord.X, boundsX));
+      writer.Write(CompressVertexComponent(texcoord.Y, boundsY));
+    }
+
+    private static short CompressVertexComponent(float value, RealBounds bounds) => CompressVertexComponent(value, bounds.lower, bounds.upper);
   }
 }

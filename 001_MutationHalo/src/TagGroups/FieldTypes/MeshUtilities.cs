@@ -10,6 +10,15 @@ namespace Mutation.Halo.TagGroups.FieldTypes
   public static partial class MeshUtilities
   {
     /// <summary>
+    /// Vertex buffer type codes that are not a stream format.
+    /// </summary>
+    public static class VertexType
+    {
+      /// <summary>No vertex buffer: the section is absent.</summary>
+      public const byte Invalid = 0;
+    }
+
+    /// <summary>
     /// A component kept as -1..1 within lower..upper, back in lower..upper (-1 gives lower, 1 gives upper).
     /// </summary>
     public static float DecompressVertexComponent(float value, float lower, float upper)

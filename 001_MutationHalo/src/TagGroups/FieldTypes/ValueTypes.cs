@@ -82,6 +82,11 @@ namespace Mutation.Halo.TagGroups.FieldTypes
     {
       return new Vector3(i, j, k);
     }
+
+    public static implicit operator RealVector3d(Vector3 vector)
+    {
+      return new RealVector3d(vector.X, vector.Y, vector.Z);
+    }
   }
 
   [GuerillaType(field_type._field_real_quaternion)]
@@ -96,6 +101,11 @@ namespace Mutation.Halo.TagGroups.FieldTypes
       this.y = y;
       this.z = z;
       this.w = w;
+    }
+
+    public Quaternion ToQuaternion()
+    {
+      return new Quaternion(x, y, z, w);
     }
   }
 
@@ -294,6 +304,14 @@ namespace Mutation.Halo.TagGroups.FieldTypes
       return ((uint)this).CompareTo((uint)(ColorArgb)obj);
     }
 
+    /// <summary>
+    /// Whether each of the four channels is within spread of the other colour's.
+    /// </summary>
+    public bool IsInRange(ColorArgb other, int spread)
+    {
+      return Math.Abs(a - other.a) <= spread && Math.Abs(r - other.r) <= spread && Math.Abs(g - other.g) <= spread && Math.Abs(b - other.b) <= spread;
+    }
+
     public static bool operator ==(ColorArgb x, ColorArgb y)
     {
       return (uint)x == (uint)y;
@@ -392,6 +410,26 @@ namespace Mutation.Halo.TagGroups.FieldTypes
       this.lower = lower;
       this.upper = upper;
     }
+
+    public static bool operator ==(RealBounds x, RealBounds y)
+    {
+      return x.lower == y.lower && x.upper == y.upper;
+    }
+
+    public static bool operator !=(RealBounds x, RealBounds y)
+    {
+      return !(x == y);
+    }
+
+    public override bool Equals(object obj)
+    {
+      return obj is RealBounds && (RealBounds)obj == this;
+    }
+
+    public override int GetHashCode()
+    {
+      return lower.GetHashCode() * 31 + upper.GetHashCode();
+    }
   }
 
   [GuerillaType(field_type._field_real_fraction_bounds)]
@@ -404,6 +442,26 @@ namespace Mutation.Halo.TagGroups.FieldTypes
     {
       this.lower = lower;
       this.upper = upper;
+    }
+
+    public static bool operator ==(RealFractionBounds x, RealFractionBounds y)
+    {
+      return x.lower == y.lower && x.upper == y.upper;
+    }
+
+    public static bool operator !=(RealFractionBounds x, RealFractionBounds y)
+    {
+      return !(x == y);
+    }
+
+    public override bool Equals(object obj)
+    {
+      return obj is RealFractionBounds && (RealFractionBounds)obj == this;
+    }
+
+    public override int GetHashCode()
+    {
+      return lower.GetHashCode() * 31 + upper.GetHashCode();
     }
   }
 }

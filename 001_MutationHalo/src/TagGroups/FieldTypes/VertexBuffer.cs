@@ -20,5 +20,10 @@ namespace Mutation.Halo.TagGroups.FieldTypes
     /// The vertices of this buffer, once read from the geometry data.
     /// </summary>
     public byte[] VertexData { get; set; }
+
+    /// <summary>
+    /// The GPU buffer made from VertexData for drawing.
+    /// </summary>
+    public SharpDX.Direct3D11.Buffer Buffer { get; set; }
   }
 }

@@ -33,6 +33,14 @@ namespace Mutation.Halo.TagGroups.FieldTypes
     /// </summary>
     public uint Address { get; set; }
 
+    /// <summary>
+    /// The index of the first element that matches, or -1.
+    /// </summary>
+    public int IndexOf(Predicate<T> match)
+    {
+      return FindIndex(match);
+    }
+
     public int CacheFileSize
     {
       get { return definition == null ? 0 : definition.CacheFileSize; }

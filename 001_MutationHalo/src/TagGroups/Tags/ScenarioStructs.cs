@@ -18,6 +18,7 @@ using Mutation.Halo.Geometry;
 using Mutation.Halo.Properties;
 using Mutation.Halo.Rendering;
 using Mutation.Halo.TagGroups.Attributes;
+using static Mutation.Halo.TagGroups.FieldTypes.MeshUtilities;
 using Mutation.Halo.TagGroups.FieldTypes;
 using Mutation.Halo.TagGroups.Tags;
 using Mutation.Halo.Utilities;
@@ -425,7 +426,7 @@ namespace Mutation.Halo.TagGroups.Tags
     /// from the cache_block_data list.
     /// </summary>
     [TagBlockDefinition( 44, 60, 60, 0, 4, 4096 )]
-    public class decorator_cache_block_block : IRenderable
+    public class decorator_cache_block_block
     {
         [EditorMarkUp( EditorMarkUpFlags.ReadOnly, "geometry block info", "", "", "" )]
         [TagStruct( "BLOK" )]

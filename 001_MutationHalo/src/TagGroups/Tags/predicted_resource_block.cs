@@ -40,7 +40,7 @@ namespace Mutation.Halo.TagGroups.Tags
 		[HEKSpecialCase(HEKSpecialCase.PostprocessedDatumIndex)]
 		public FieldTypes.datum_index tag_index = (FieldTypes.datum_index)0xFFFFFFFF;
 
-		public static void AddPredictedResource(FieldTypes.tag_block<predicted_resource_block> tagBlock, predicted_resource_block.e_type type, FieldTypes.datum_index datum, short index)
+		public static void AddPredictedResource(FieldTypes.tag_block<predicted_resource_block> tagBlock, predicted_resource_block.e_type type, FieldTypes.datum_index datum, short index = -1)
 		{
 			if (tagBlock.Count((predicted_resource_block p) => p.type == type && p.tag_index == datum && p.resource_index == index) == 0)
 			{

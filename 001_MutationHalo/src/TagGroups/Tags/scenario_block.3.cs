@@ -400,9 +400,9 @@ namespace Mutation.Halo.TagGroups.Tags
 							}
 
 							// update syntax data
-							int operatorFlags = GetFlagsForHsNode(datum);
+							int operatorFlags = IndexFromDatum(datum);
 							string functionName = ScriptDecompiler.GetScriptString(this, functionDatum.data);
-							int xboxFunctionIndex = GetFunctionIndexFromName(functionName, operatorFlags);
+							int xboxFunctionIndex = ScriptExpressionIndexFromFunctionNameAndArgCount(functionName, operatorFlags);
 
 							if (xboxFunctionIndex == -1)
 							{
@@ -454,7 +454,7 @@ namespace Mutation.Halo.TagGroups.Tags
 					if (datum.type >= (short)hs_globals_block.e_type.ai_script || isGlobalReference)
 					{
 						// check all string data offsets
-						if (!IsValidStringData(datum.data))
+						if (!IsInCorrectSpaceForGenericStringData(datum.data))
 						{
 							Debug.WriteLine($"Syntax datum {datum.source_offset}: invalid string offset {datum.data}");
 							errCount++;
@@ -471,14 +471,14 @@ namespace Mutation.Halo.TagGroups.Tags
 						{
 							// script global index
 							int globalIndex = datum.source_offset & 0x7FFF;
-							if (globalIndex >= Scripting.Scripting.hs_external_globals.Length)
+							if (globalIndex >= Scripting.hs_external_globals.Length)
 							{
 								Debug.WriteLine($"Syntax datum {i}: invalid global variable index {globalIndex}");
 								errCount++;
 								continue; // skip as get_global_type is invalid then
 							}
 
-							globalExpType = Scripting.Scripting.hs_external_globals[globalIndex].type;
+							globalExpType = Scripting.hs_external_globals[globalIndex].type;
 						}
 						else
 						{
@@ -524,16 +524,16 @@ namespace Mutation.Halo.TagGroups.Tags
 						Debug.WriteLine($"Syntax datum {datum.source_offset}: function call child node invalid type '{(hs_globals_block.e_type)funcNameDatum.type}'");
 					}
 
-					if (!IsValidStringData(funcNameDatum.data))
+					if (!IsInCorrectSpaceForGenericStringData(funcNameDatum.data))
 					{
 						Debug.WriteLine($"Syntax datum {datum.source_offset}: function call child node has invalid string offset {funcNameDatum.data}");
 						errCount++;
 						continue;
 					}
 
-					int operatorFlags = GetFlagsForHsNode(datum);
+					int operatorFlags = IndexFromDatum(datum);
 					string funcName = ScriptDecompiler.GetScriptString(this, funcNameDatum.data);
-					int funcIndex = GetFunctionIndexFromName(funcName, operatorFlags);
+					int funcIndex = ScriptExpressionIndexFromFunctionNameAndArgCount(funcName, operatorFlags);
 
 					if (funcIndex == -1)
 					{
@@ -548,12 +548,12 @@ namespace Mutation.Halo.TagGroups.Tags
 						continue;
 					}
 
-					hs_globals_block.e_type funcExpType = Scripting.Scripting.hs_function_table[funcIndex].return_type;
+					hs_globals_block.e_type funcExpType = Scripting.hs_function_table[funcIndex].return_type;
 					if ((funcExpType < hs_globals_block.e_type.ai_line &&
 						funcExpType != hs_globals_block.e_type.passthrough) ||
 						funcExpType > hs_globals_block.e_type.begin_random)
 					{
-						Debug.WriteLine($"Syntax datum {i}: function '{Scripting.Scripting.hs_function_table[funcIndex].name}' has invalid return type");
+						Debug.WriteLine($"Syntax datum {i}: function '{Scripting.hs_function_table[funcIndex].name}' has invalid return type");
 						errCount++;
 						continue;
 					}

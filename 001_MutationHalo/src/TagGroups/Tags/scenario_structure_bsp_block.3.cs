@@ -105,6 +105,23 @@ namespace Mutation.Halo.TagGroups.Tags
         /// Writes vertex constants 50 to 52 for the water projection. When fov is zero or negative
         /// it returns early, and the constants keep whatever values they already had.
         /// </summary>
+        /// <summary>
+        /// An orthonormal frame from a forward and an up direction, kept in slots 1-3 (forward),
+        /// 4-6 (left, up x forward) and 7-9 (up, forward x left); the other slots are zero.
+        /// </summary>
+        private static Matrix Tool_SetupMatrixComparison(Vector3 forward, Vector3 up)
+        {
+            Vector3 f = Vector3.Normalize(forward);
+            Vector3 l = Vector3.Normalize(Vector3.Cross(up, f));
+            Vector3 u = Vector3.Cross(f, l);
+
+            Matrix m = new Matrix();
+            m[1] = f.X; m[2] = f.Y; m[3] = f.Z;
+            m[4] = l.X; m[5] = l.Y; m[6] = l.Z;
+            m[7] = u.X; m[8] = u.Y; m[9] = u.Z;
+            return m;
+        }
+
         private void SetWaterDefinitionTransformationConstants(PrometheusRenderer renderer)
         {
             if (water_definitions[0].fov <= 0)
@@ -345,7 +362,7 @@ namespace Mutation.Halo.TagGroups.Tags
 
             var cache = decorators1[0].cache_blocks[groupBlock.cache_block];
             // Returns only when neither the sprite buffers nor the decal buffers are initialized.
-            if (cache.render_data.sprite_vertex_buffer.Type == MeshUtilities.VertexType.UNINITIALIZED && cache.render_data.decal_vertex_buffer.Type == MeshUtilities.VertexType.UNINITIALIZED)
+            if (cache.render_data.sprite_vertex_buffer.Type == MeshUtilities.VertexType.Invalid && cache.render_data.decal_vertex_buffer.Type == MeshUtilities.VertexType.Invalid)
                 return;
 
             // set fade distance
@@ -429,7 +446,7 @@ namespace Mutation.Halo.TagGroups.Tags
                     var partIndex = j;
                     void QueueWithPartInformation(PrometheusRenderer partRenderer, PrometheusRenderLayer renderLayer)
                     {
-                        DrawStructureBspClusterPart(partRenderer, renderLayer, clusterIndex, partIndex, lightmap);
+                        DrawCluster(partRenderer, renderLayer, clusterIndex, partIndex, lightmap);
                     };
 
                     // queue for rendering
@@ -466,7 +483,7 @@ namespace Mutation.Halo.TagGroups.Tags
                     var partIndex = j;
                     void QueueWithPartInformation(PrometheusRenderer partRenderer, PrometheusRenderLayer renderLayer)
                     {
-                        DrawStructureBspInstancedGeoPart(partRenderer, renderLayer, instanceIndex, partIndex, lightmap);
+                        DrawInstanceGeometryDefinition(partRenderer, renderLayer, instanceIndex, partIndex, lightmap);
                     };
 
                     // queue for rendering

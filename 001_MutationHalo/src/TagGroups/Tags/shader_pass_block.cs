@@ -7,6 +7,7 @@ using Mutation.Halo.Rendering;
 using Mutation.Halo.TagGroups.Attributes;
 using Mutation.Halo.TagGroups.Code.Rendering.shaders.JIT;
 using Mutation.Halo.TagGroups.FieldTypes;
+using SharpDX.D3DCompiler;
 using SharpDX.Direct3D;
 using SharpDX.Direct3D11;
 using SharpDX.DXGI;
@@ -98,9 +99,9 @@ public class shader_pass_block : TagInstance, IRenderable
 
                 SamplerStateDescription samplerDesc = new SamplerStateDescription();
                 samplerDesc.Filter = filter;
-                samplerDesc.AddressU = texture_state.texture_address_u;
-                samplerDesc.AddressV = texture_state.texture_address_v;
-                samplerDesc.AddressW = texture_state.texture_address_w;
+                samplerDesc.AddressU = (TextureAddressMode)texture_state.texture_address_u;
+                samplerDesc.AddressV = (TextureAddressMode)texture_state.texture_address_v;
+                samplerDesc.AddressW = (TextureAddressMode)texture_state.texture_address_w;
                 samplerDesc.MipLodBias = texture_state.mip_map_lod_bias;
                 samplerDesc.MaximumAnisotropy = maxAnisotropy;
                 samplerDesc.ComparisonFunction = Comparison.Never;

@@ -21,7 +21,7 @@ namespace Mutation.Halo.TagGroups.Tags
                 {
                     // Continuing here leaves raw_data unset and file_offset intact, so the chunk
                     // still points at its cache location.
-                    if (version == EngineVersion.Halo2Xbox && Halo.Cache.Map.ResourceMapCache.GetCacheFileLocationForOffset(chunks[i].file_offset) != Halo.Cache.Map.cache_file_resource_type.None)
+                    if (version == EngineVersion.Halo2Xbox && Halo.Cache.Map.ResourceMapCache.GetCacheFileLocationForOffset(chunks[i].file_offset) != Halo.Cache.Map.cache_file_offset_location._cache_file_location_internal)
                     {
                         continue;
                     }
@@ -36,7 +36,7 @@ namespace Mutation.Halo.TagGroups.Tags
 
                 for (var i = 0; i < extra_infos.Count; ++i)
                 {
-                    if (version == EngineVersion.Halo2Xbox && Halo.Cache.Map.ResourceMapCache.GetCacheFileLocationForOffset(extra_infos[i].geometry_block_info.block_offset) != Halo.Cache.Map.cache_file_resource_type.None)
+                    if (version == EngineVersion.Halo2Xbox && Halo.Cache.Map.ResourceMapCache.GetCacheFileLocationForOffset(extra_infos[i].geometry_block_info.block_offset) != Halo.Cache.Map.cache_file_offset_location._cache_file_location_internal)
                     {
                         continue;
                     }

@@ -41,12 +41,12 @@ namespace Mutation.Halo.Native.Blam.Cache
             // and allows us to skip some fields while parsing this way.
             ISerializationContext tagStreamContext = (ISerializationContext)context;
 
-            texture_datum datumData = deserializer.DeserializeBlock<texture_datum>(reader);
+            texture_datum datumData = deserializer.DeserializeBlock<texture_datum>(reader, SerializationFlags.FileType_TagStream);
             if (IsInUse(index) && datumData.bitmap_data_address != 0)
             {
-                var tagStream = tagStreamContext.BeginDeserialization();
+                var tagStream = tagStreamContext.BeginDeserialization(SerializationFlags.FileType_TagStream, null);
                 tagStream.BaseStream.Position = datumData.bitmap_data_address;
-                var bitmapDataBlock = deserializer.DeserializeBlock<TagGroups.Tags.bitmap_data_block>(tagStream);
+                var bitmapDataBlock = deserializer.DeserializeBlock<TagGroups.Tags.bitmap_data_block>(tagStream, SerializationFlags.FileType_TagStream);
                 return new TextureCacheEntry(xbox, datumData, bitmapDataBlock);
             }
 
