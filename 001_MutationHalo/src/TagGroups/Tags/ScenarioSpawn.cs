@@ -107,7 +107,7 @@ namespace Mutation.Halo.TagGroups.Tags
             paletteType = (ScenarioSpawnPalette)(categoryDatum & 0xFF);
         }
 
-        public static object GetScenarioSpawnBlock(scenario_block scenario, ushort categoryDatum)
+        public static dynamic GetScenarioSpawnBlock(scenario_block scenario, ushort categoryDatum)
         {
             ScenarioSpawnType spawnType = (ScenarioSpawnType)(categoryDatum >> 8);
             ScenarioSpawnPalette paletteType = (ScenarioSpawnPalette)(categoryDatum & 0xFF);
@@ -158,7 +158,7 @@ namespace Mutation.Halo.TagGroups.Tags
             }
         }
 
-        public static object GetScenarioPaletteBlock(scenario_block scenario, ushort categoryDatum)
+        public static dynamic GetScenarioPaletteBlock(scenario_block scenario, ushort categoryDatum)
         {
             ScenarioSpawnType spawnType = (ScenarioSpawnType)(categoryDatum >> 8);
             ScenarioSpawnPalette paletteType = (ScenarioSpawnPalette)(categoryDatum & 0xFF);

@@ -124,7 +124,7 @@ namespace Prometheus.Rendering.UI.Tasks
                         // Merge existing tags with the map's version
                         if (File.Exists(tagOutputPath))
                         {
-                            switch (map.TagCache[j].GroupTag)
+                            switch ((string)map.TagCache[j].GroupTag)
                             {
                                 case "char":
                                     {

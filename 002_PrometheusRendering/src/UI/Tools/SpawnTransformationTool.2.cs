@@ -154,7 +154,7 @@ namespace Prometheus.Rendering.UI.Tools
                     renderer.MouseToWorldRay.Direction
                     );
 
-                var bspHitIntersected = bspHitResult.HitType != BspHitType.BspHitNone;
+                var bspHitIntersected = bspHitResult.HitType != CollisionHitType.None;
 
                 if (bspHitIntersected)
                 {

@@ -36,5 +36,19 @@ public enum CollisionTestFlags : uint
 	/// <summary>
 	/// This is bit 31, which fits only because the enum's base type is uint.
 	/// </summary>
-	IgnoreNullMaterialSurfaces = 0x80000000
+	IgnoreNullMaterialSurfaces = 0x80000000,
+
+	// The names the spawn tool tests with. The structure collision and the bsp test are the structure
+	// bsp bit, and everything is the structure bsp and its instances.
+	HitTestIncludeCollision = TestStructureBsp,
+	TestBsp = TestStructureBsp,
+	IncludeAll = TestStructureBsp | TestInstancedGeometryInstances,
+	/// <summary>
+	/// Asked for by the spawn tool; the bsp hit test has no portal, seam or large collidable surfaces and
+	/// always fills its result, so these are not passed on.
+	/// </summary>
+	HitTestIncludePortals = 0x8,
+	HitTestIncludeSeams = 0x10,
+	IgnoreLargeCollidable = 0x20,
+	FillBspHitResult = 0x40
 };

@@ -12,6 +12,6 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.scenario
         public object SpawnBlockInstance { get; set; }
         public float Distance { get; set; }
 
-        public Stack<(object, int)> SpawnBlockFieldTrail { get; set; } = new Stack<(object, int)>();
+        public Stack<(object Block, int Index)> SpawnBlockFieldTrail { get; set; } = new Stack<(object Block, int Index)>();
     }
 }
