@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using GameToolsDotNet.Rendering.DirectX;
 using GameToolsDotNet.Utilities;
@@ -88,6 +89,27 @@ namespace Mutation.Halo.Tests
       renderer.DrawFrame();
       Send(0x0202, 0, pixel); // WM_LBUTTONUP
       renderer.DrawFrame();
+    }
+
+    /// <summary>The middle of a main menu bar item, laid out after the items before it.</summary>
+    private static PointF MenuBarItem(params string[] labels)
+    {
+      ImGuiStylePtr style = ImGui.GetStyle();
+      float x = Math.Max(Math.Max(style.WindowPadding.X, style.ItemSpacing.X), style.DisplaySafeAreaPadding.X);
+      for (int i = 0; i < labels.Length - 1; i++)
+        x += ImGui.CalcTextSize(labels[i]).X + style.ItemSpacing.X;
+      return new PointF(x + (ImGui.CalcTextSize(labels[labels.Length - 1]).X + style.ItemSpacing.X) / 2f, ImGui.GetFrameHeight() / 2f);
+    }
+
+    /// <summary>How many vertices the windows whose name contains the text drew in the last frame.</summary>
+    private static unsafe int DrawnVertices(string name)
+    {
+      int count = 0;
+      ImDrawDataPtr drawData = ImGui.GetDrawData();
+      for (int i = 0; i < drawData.CmdListsCount; i++)
+        if (Marshal.PtrToStringAnsi((IntPtr)drawData.CmdListsRange[i].NativePtr->_OwnerName).Contains(name))
+          count += drawData.CmdListsRange[i].VtxBuffer.Size;
+      return count;
     }
 
     /// <summary>
@@ -189,6 +211,56 @@ namespace Mutation.Halo.Tests
       Assert.Equal(0, collection.TagModificationCache.UnsavedTagCount);
       var saved = (vehicle_collection_block)TagFile.ReadFromFile(folder, "set.vehicle_collection").TagInstance;
       Assert.Equal(45, saved.spawn_time__in_seconds__0___default);
+    }
+
+    [Fact]
+    public void AboutOpensWithItsTwoRainEffectsAndOkClosesIt()
+    {
+      renderer.DrawFrame();
+      Click(MenuBarItem("File", "View", "About"));
+      renderer.DrawFrame();
+      RectangleF box = DrawnWindows()["About Prometheus"];
+      var rain = typeof(PrometheusUIRenderer).GetField("avatarRainFall", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+      var emblems = typeof(PrometheusUIRenderer).GetField("emblemRainFall", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+      Assert.NotNull(rain.GetValue(renderer));
+      Assert.NotNull(emblems.GetValue(renderer));
+
+      // Ok is the second of two 90 px buttons centred on the bottom row
+      ImGuiStylePtr style = ImGui.GetStyle();
+      float left = box.Left + box.Width / 2f - (2 * 90f + style.ItemInnerSpacing.X) / 2f + 90f + style.ItemSpacing.X;
+      Click(new PointF(left + 45f, box.Top + box.Height - 40f + 1f + style.ItemSpacing.Y + ImGui.GetFrameHeight() / 2f));
+      renderer.DrawFrame();
+
+      Assert.False(DrawnWindows().ContainsKey("About Prometheus"));
+      Assert.Null(rain.GetValue(renderer));
+      Assert.Null(emblems.GetValue(renderer));
+    }
+
+    [Fact]
+    public void MessagesShowTheLogAndTheContextMenuHidesALevel()
+    {
+      Mutation.Halo.Debugging.DebugLog.WriteLine(Mutation.Halo.Debugging.DebugLogLevel.Warning, "a warning to hide");
+      for (int i = 0; i < 3; i++)
+        renderer.DrawFrame();
+      int shown = DrawnVertices("output_log_text");
+      RectangleF messages = WindowSettings()["Messages"].Rect;
+      var inside = new PointF(messages.Left + messages.Width / 2f, messages.Top + messages.Height / 2f);
+
+      Send(0x0200, 0, inside); // WM_MOUSEMOVE
+      renderer.DrawFrame();
+      Send(0x0204, 2, inside); // WM_RBUTTONDOWN
+      renderer.DrawFrame();
+      Send(0x0205, 0, inside); // WM_RBUTTONUP
+      renderer.DrawFrame();
+      renderer.DrawFrame();
+      // the popup lists Info, then Warnings one row down
+      RectangleF popup = DrawnWindows().First(w => w.Key.StartsWith("##Popup")).Value;
+      ImGuiStylePtr style = ImGui.GetStyle();
+      Click(new PointF(popup.Left + style.WindowPadding.X + 20f, popup.Top + style.WindowPadding.Y + ImGui.GetFontSize() * 1.5f + style.ItemSpacing.Y));
+      renderer.DrawFrame();
+
+      Assert.True(shown > 0);
+      Assert.True(DrawnVertices("output_log_text") < shown);
     }
   }
 }

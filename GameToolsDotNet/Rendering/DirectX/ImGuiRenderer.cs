@@ -17,12 +17,6 @@ namespace GameToolsDotNet.Rendering.DirectX
   /// </summary>
   internal class ImGuiRenderer : Shader
   {
-    /// <summary>
-    /// A draw callback placed in a draw list (ImDrawListPtr.AddCallback); it is called with the user data in place of
-    /// drawing that command.
-    /// </summary>
-    private delegate void UserCallback(IntPtr userData);
-
     private const string Source = @"
 cbuffer ImGuiConstants : register(b0)
 {
@@ -222,7 +216,8 @@ float4 PS(PS_INPUT input) : SV_Target
             if (cmd.UserCallback == new IntPtr(-1))
               SetupRenderState(manager, drawData);
             else
-              Marshal.GetDelegateForFunctionPointer<UserCallback>(cmd.UserCallback)(cmd.UserCallbackData);
+              // A callback placed in a draw list (ImDrawListPtr.AddCallback) is called with its user data in place of drawing.
+              Marshal.GetDelegateForFunctionPointer<ImGuiUI.ImDrawList_UserCallback>(cmd.UserCallback)(cmd.UserCallbackData);
             continue;
           }
 

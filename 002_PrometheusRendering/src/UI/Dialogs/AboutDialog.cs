@@ -92,7 +92,9 @@ namespace Prometheus.Rendering.UI.Dialogs
 
         public override void CloseDialog()
         {
-            instanceHandle.Free();
+            // The frame that closes the dialog still holds the depth callback with this handle, so the handle
+            // stays valid and the callback finds no dialog.
+            instanceHandle.Target = null;
             base.CloseDialog();
         }
 
