@@ -55,6 +55,23 @@ namespace Mutation.Halo.TagGroups.Tags
         [TagFieldFlags(TagFieldFlags.NonTagField)]
         public bool useDecoratorFadeDistance = true;
 
+        // The map header of the bsp region: its size, the bsp and lightmap addresses and the
+        // signature, in this order (CacheMapBuilder writes them over these fields).
+        [TagFieldFlags(TagFieldFlags.CacheMapOnly)]
+        [EditorMarkUp(EditorMarkUpFlags.ReadOnly, "BSP Size")]
+        [EngineVersion(EngineVersion.Halo2Xbox)]
+        public int bsp_size;
+
+        [TagFieldFlags(TagFieldFlags.CacheMapOnly)]
+        [EditorMarkUp(EditorMarkUpFlags.ReadOnly, "BSP Address")]
+        [EngineVersion(EngineVersion.Halo2Xbox)]
+        public int bsp_address;
+
+        [TagFieldFlags(TagFieldFlags.CacheMapOnly)]
+        [EditorMarkUp(EditorMarkUpFlags.ReadOnly, "Lightmap Address")]
+        [EngineVersion(EngineVersion.Halo2Xbox)]
+        public int lightmap_address;
+
         /// <summary>
         /// Group tag "sbsp", present only in cache maps and only for the Halo2Xbox engine version.
         /// </summary>

@@ -59,21 +59,6 @@ public partial class scenario_structure_bsp_block : TagInstance, IRawDataOwner, 
     [TagFieldFlags(TagFieldFlags.NonTagField)]
     RasterizerState collisionBspRasterState;
 
-    [TagFieldFlags(TagFieldFlags.CacheMapOnly)]
-    [EditorMarkUp(EditorMarkUpFlags.ReadOnly, "BSP Size")]
-    [EngineVersion(EngineVersion.Halo2Xbox)]
-    public int bsp_size;
-
-    [TagFieldFlags(TagFieldFlags.CacheMapOnly)]
-    [EditorMarkUp(EditorMarkUpFlags.ReadOnly, "BSP Address")]
-    [EngineVersion(EngineVersion.Halo2Xbox)]
-    public int bsp_address;
-
-    [TagFieldFlags(TagFieldFlags.CacheMapOnly)]
-    [EditorMarkUp(EditorMarkUpFlags.ReadOnly, "Lightmap Address")]
-    [EngineVersion(EngineVersion.Halo2Xbox)]
-    public int lightmap_address;
-
     [EditorMarkUp(EditorMarkUpFlags.ReadOnly, "checksum")] public int checksum;
 
     [EditorMarkUp(EditorMarkUpFlags.None, "vehicle floor",
