@@ -492,7 +492,7 @@ namespace Mutation.Halo.Rendering
 
 			RenderIssuesLog.ClearIssueLog();
 
-			TagCache cache = Cache.TagCacheCollection.GetTagCacheFromId(ActiveTagCacheId);
+			TagCache cache = Cache.TagCacheCollection.GetTagCacheFromId(cacheId);
 			if (cache is Cache.TagIndex)
 			{
 				DebugLog.WriteLine(DebugLogLevel.Warning, "A map file has been opened and async resource loading has been disabled, you must restart the application to re-enable");

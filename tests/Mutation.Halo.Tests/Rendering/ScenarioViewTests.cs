@@ -1,0 +1,153 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using GameToolsDotNet.Rendering.DirectX;
+using ImGuiNET;
+using Mutation.Halo.Cache;
+using Mutation.Halo.Rendering;
+using Mutation.Halo.TagGroups;
+using Mutation.Halo.TagGroups.FieldTypes;
+using Mutation.Halo.TagGroups.Tags;
+using SharpDX;
+using Xunit;
+
+namespace Mutation.Halo.Tests.Rendering
+{
+  /// <summary>
+  /// A scenario with two bsps, a sky whose render model data is corrupt and a vehicle, in a tag folder, shown by the
+  /// editor's renderer on the stand-in device.
+  /// </summary>
+  [Collection("ImGui context")]
+  public class ScenarioViewTests : IDisposable
+  {
+    private const string ScenarioPath = @"scenarios\test\test.scenario";
+
+    private readonly string folder = Path.Combine(Path.GetTempPath(), "scenarioview_" + Guid.NewGuid().ToString("N"));
+    private readonly System.Windows.Forms.Control window = new System.Windows.Forms.Control();
+    private readonly ScenarioRenderer renderer;
+    private readonly int cacheId;
+    private readonly datum_index scenarioDatum;
+
+    private class ScenarioRenderer : PrometheusRenderer
+    {
+      public ScenarioRenderer(System.Windows.Forms.Control window)
+        : base(window.Handle, new Size(640, 480), new RenderConfig { UpAxis = UpAxis.Z, RightHandPerspective = true, DrawDistanceMinimum = 0.01f })
+      {
+      }
+
+      public override bool GetRemappedButtonPress(InputAction action) => false;
+
+      public override bool GetRemappedButtonHeld(InputAction action) => false;
+
+      public override bool GetRemappedButtonReleased(InputAction action) => false;
+
+      protected override unsafe void InitializeImGuiFont(ImGuiIOPtr io)
+      {
+        io.NativePtr->IniFilename = null;
+        base.InitializeImGuiFont(io);
+      }
+    }
+
+    private TagFile NewTag(string tagFilePath)
+    {
+      GroupTag group = TagGroups.TagGroups.TagGroupFromFromName(Path.GetExtension(tagFilePath).Substring(1)).GroupTag;
+      TagInstance tag = TagGroups.TagGroups.CreateTagInstance(group);
+      tag.TagFilePath = tagFilePath.Substring(0, tagFilePath.LastIndexOf('.'));
+      return TagFile.CreateNew(folder, tagFilePath, tag);
+    }
+
+    private static void Reference(TagFile owner, TagReference reference, string tagFilePath)
+    {
+      reference.GroupTag = TagGroups.TagGroups.TagGroupFromFromName(Path.GetExtension(tagFilePath).Substring(1)).GroupTag;
+      owner.AssignTagReference(reference.Datum, tagFilePath);
+    }
+
+    public ScenarioViewTests()
+    {
+      Directory.CreateDirectory(folder);
+      TagFile globals = NewTag(@"globals\globals.globals");
+      ((globals_block)globals.TagInstance).rasterizer_data.AddNewBlock();
+
+      TagFile scenarioFile = NewTag(ScenarioPath);
+      var scenario = (scenario_block)scenarioFile.TagInstance;
+      TagFile[] bsps = { NewTag(@"scenarios\test\a.scenario_structure_bsp"), NewTag(@"scenarios\test\b.scenario_structure_bsp") };
+      for (short i = 0; i < 2; i++)
+      {
+        Reference(scenarioFile, scenario.structure_bsps.AddNewBlock().structure_bsp, bsps[i].TagInstance.TagFilePath + ".scenario_structure_bsp");
+        // open space above the floor z = 0 is leaf 0, cluster 0, which sees the sky
+        var bsp = (scenario_structure_bsp_block)bsps[i].TagInstance;
+        var collision = bsp.collision_bsp.AddNewBlock();
+        collision.planes.Add(new planes_block { plane = new RealPlane3d(0, 0, 1, 0) });
+        collision.bsp3d_nodes.Add(new bsp3d_nodes_block { plane = 0, front_child = 0, front_child_flags = 0x80, back_child = -1, back_child_flags = 0xFF });
+        bsp.leaves.AddNewBlock();
+        bsp.clusters.AddNewBlock();
+        var start = scenario.player_starting_locations.AddNewBlock();
+        start.position = new Vector3(10 * i, 0, 0);
+        start.bsp_index = i;
+      }
+
+      // the sky's render model has a section whose data is no geometry block
+      TagFile sky = NewTag(@"sky\sky.sky");
+      TagFile skyModel = NewTag(@"sky\sky.render_model");
+      Reference(sky, ((sky_block)sky.TagInstance).render_model, @"sky\sky.render_model");
+      ((render_model_block)skyModel.TagInstance).sections.AddNewBlock().geometry_block_info.raw_data.Data = new byte[16];
+      Reference(scenarioFile, scenario.skies.AddNewBlock().sky, @"sky\sky.sky");
+
+      // a vehicle whose model spans one unit round its origin, at (5, 0, 0)
+      TagFile vehicle = NewTag(@"objects\jeep.vehicle");
+      TagFile model = NewTag(@"objects\jeep.model");
+      TagFile renderModel = NewTag(@"objects\jeep.render_model");
+      Reference(vehicle, ((vehicle_block)vehicle.TagInstance).model, @"objects\jeep.model");
+      Reference(model, ((model_block)model.TagInstance).render_model, @"objects\jeep.render_model");
+      var bounds = ((render_model_block)renderModel.TagInstance).compression_info.AddNewBlock();
+      bounds.position_bounds_x = new RealBounds(-1, 1);
+      bounds.position_bounds_y = new RealBounds(-1, 1);
+      bounds.position_bounds_z = new RealBounds(-1, 1);
+      Reference(scenarioFile, scenario.vehicle_palette.AddNewBlock().name, @"objects\jeep.vehicle");
+      var jeep = scenario.vehicles.AddNewBlock();
+      jeep.type = 0;
+      jeep.object_data.position = new Vector3(5, 0, 0);
+
+      foreach (TagFile file in new[] { globals, scenarioFile, sky, skyModel, vehicle, model, renderModel }.Concat(bsps))
+        Assert.True(file.Save());
+
+      var collection = new TagFileCollection<TagFile>(folder, false, false);
+      collection.Initialize();
+      cacheId = TagCacheCollection.AddTagCache(collection);
+      scenarioDatum = collection[collection.IndexOf(ScenarioPath)].Datum;
+
+      renderer = new ScenarioRenderer(window);
+      Assert.True(renderer.InitializeGraphics());
+    }
+
+    public void Dispose()
+    {
+      renderer.Cleanup();
+      window.Dispose();
+      Directory.Delete(folder, true);
+    }
+
+    [Fact]
+    public void TheScenarioAndItsBspsAreShownAndTheCorruptSkyIsAnIssueThatRetryReruns()
+    {
+      renderer.SetActiveScenario(cacheId, scenarioDatum);
+      Assert.Equal(@"scenarios\test\test", renderer.ActiveScenario.TagFilePath);
+      Assert.Equal(@"scenarios\test\a", renderer.ActiveBsp.TagFilePath);
+      Assert.Equal(new Vector3(0, 0, 0.5f), renderer.Camera.Position);
+      renderer.DrawFrame();
+      renderer.DrawFrame();
+
+      renderer.SwitchBsp(1);
+      Assert.Equal(@"scenarios\test\b", renderer.ActiveBsp.TagFilePath);
+      Assert.Equal(new Vector3(10, 0, 0.5f), renderer.Camera.Position);
+      renderer.DrawFrame();
+
+      var issue = Assert.Single(RenderIssuesLog.GetRenderingIssues());
+      Assert.Equal(@"sky\sky.render_model", issue.Source);
+      Assert.True(RenderIssuesLog.RemoveIssue(issue));
+      issue.RetryOperation();
+      Assert.Same(((ResourceInitializationFailedIssue)issue).RenderState, ((ResourceInitializationFailedIssue)Assert.Single(RenderIssuesLog.GetRenderingIssues())).RenderState);
+    }
+  }
+}
