@@ -7,7 +7,9 @@ using ImGuiNET;
 using Mutation.Halo.Cache;
 using Mutation.Halo.Rendering;
 using Mutation.Halo.TagGroups;
+using Mutation.Halo.TagGroups.Code.Rendering.scenario;
 using Mutation.Halo.TagGroups.FieldTypes;
+using Mutation.Halo.TagGroups.Serialization;
 using Mutation.Halo.TagGroups.Tags;
 using SharpDX;
 using Xunit;
@@ -148,6 +150,19 @@ namespace Mutation.Halo.Tests.Rendering
       Assert.True(RenderIssuesLog.RemoveIssue(issue));
       issue.RetryOperation();
       Assert.Same(((ResourceInitializationFailedIssue)issue).RenderState, ((ResourceInitializationFailedIssue)Assert.Single(RenderIssuesLog.GetRenderingIssues())).RenderState);
+    }
+
+    [Fact]
+    public void ARayThroughTheVehicleSpawnPicksItAndARayBesideItDoesNot()
+    {
+      var scenario = TagCacheCollection.GetTagCacheFromId(cacheId).GetTagInstance<scenario_block>(scenarioDatum, SerializationFlags.None);
+      scenario_vehicle_block jeep = scenario.vehicles[0];
+
+      Assert.True(jeep.DoPickingTest(renderer, new Ray(new Vector3(5, 0, 10), -Vector3.UnitZ), scenario, out float distance, out object picked));
+      Assert.Equal(9f, distance, 3);
+      Assert.Same(jeep, ((ScenarioSpawnHitTestResult)picked).SpawnBlockInstance);
+      Assert.False(jeep.DoPickingTest(renderer, new Ray(new Vector3(7, 0, 10), -Vector3.UnitZ), scenario, out _, out picked));
+      Assert.Null(picked);
     }
   }
 }
