@@ -1,11 +1,14 @@
 using System;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using System.IO;
 using System.Linq;
 using GameToolsDotNet.Rendering.DirectX;
+using GameToolsDotNet.Rendering.ImGuiUI.Dialogs;
 using ImGuiNET;
 using Mutation.Halo.Cache;
 using Mutation.Halo.Rendering;
+using Mutation.Halo.Rendering.UI.Dialogs;
 using Mutation.Halo.TagGroups;
 using Mutation.Halo.TagGroups.Code.Rendering.scenario;
 using Mutation.Halo.TagGroups.FieldTypes;
@@ -13,6 +16,7 @@ using Mutation.Halo.TagGroups.Serialization;
 using Mutation.Halo.TagGroups.Tags;
 using SharpDX;
 using Xunit;
+using NVector2 = System.Numerics.Vector2;
 
 namespace Mutation.Halo.Tests.Rendering
 {
@@ -50,6 +54,9 @@ namespace Mutation.Halo.Tests.Rendering
         base.InitializeImGuiFont(io);
       }
     }
+
+    [DllImport("cimgui", CallingConvention = CallingConvention.Cdecl)]
+    private static extern uint igGetHoveredID();
 
     private TagFile NewTag(string tagFilePath)
     {
@@ -111,7 +118,9 @@ namespace Mutation.Halo.Tests.Rendering
       jeep.type = 0;
       jeep.object_data.position = new Vector3(5, 0, 0);
 
-      foreach (TagFile file in new[] { globals, scenarioFile, sky, skyModel, vehicle, model, renderModel }.Concat(bsps))
+      TagFile tank = NewTag(@"tank.vehicle");
+
+      foreach (TagFile file in new[] { globals, scenarioFile, sky, skyModel, vehicle, model, renderModel, tank }.Concat(bsps))
         Assert.True(file.Save());
 
       var collection = new TagFileCollection<TagFile>(folder, false, false);
@@ -163,6 +172,56 @@ namespace Mutation.Halo.Tests.Rendering
       Assert.Same(jeep, ((ScenarioSpawnHitTestResult)picked).SpawnBlockInstance);
       Assert.False(jeep.DoPickingTest(renderer, new Ray(new Vector3(7, 0, 10), -Vector3.UnitZ), scenario, out _, out picked));
       Assert.Null(picked);
+    }
+
+    private static void Frame(ImGuiDialogBox dialog)
+    {
+      ImGui.NewFrame();
+      dialog.DrawDialog();
+      ImGui.Render();
+    }
+
+    [Fact]
+    public void TheSpawnPaletteEditorAddsACheckedVehicleToTheScenarioPalette()
+    {
+      renderer.SetActiveScenario(cacheId, scenarioDatum);
+      var editor = new SpawnPaletteEditorDialog(renderer, ScenarioSpawnPalette.vehicle);
+      editor.ShowDialog();
+      Frame(editor);
+
+      // the tree lists the folder "objects" (jeep, in the palette) and then tank, which is not
+      ImGui.NewFrame();
+      editor.DrawDialog();
+      ImGui.Begin("Spawn Palette Editor");
+      NVector2 pos = ImGui.GetWindowPos(), size = ImGui.GetWindowSize();
+      ImGui.BeginChild("tag_selection_tree", new NVector2(renderer.ViewSize.Width / 4.0f, renderer.ViewSize.Height / 2.0f));
+      ImGui.BeginChild("tag_file_tree", new NVector2(0, 0), true);
+      uint id = ImGui.GetID("##chk_tank.vehicle");
+      ImGui.EndChild();
+      ImGui.EndChild();
+      ImGui.End();
+      ImGui.Render();
+
+      var io = ImGui.GetIO();
+      NVector2 at = default;
+      for (float y = pos.Y + 4; y < pos.Y + size.Y && at == default; y += 4)
+        for (float x = pos.X + 4; x < pos.X + size.X && at == default; x += 4)
+        {
+          io.AddMousePosEvent(x, y);
+          Frame(editor);
+          if (igGetHoveredID() == id)
+            at = new NVector2(x, y);
+        }
+      Assert.NotEqual(default, at);
+      io.AddMouseButtonEvent(0, true);
+      Frame(editor);
+      io.AddMouseButtonEvent(0, false);
+      Frame(editor);
+
+      scenario_block scenario = renderer.ActiveScenario;
+      Assert.Equal(new[] { @"objects\jeep.vehicle", "tank.vehicle" }, scenario.vehicle_palette.Select(p => scenario.TagCacheOwner[p.name.Datum].GetFullTagPath()));
+      Assert.Equal("vehi", scenario.vehicle_palette[1].name.GroupTag.AsString());
+      Assert.True(scenario.GetTagChangeHistory().UnsavedChanges);
     }
   }
 }
