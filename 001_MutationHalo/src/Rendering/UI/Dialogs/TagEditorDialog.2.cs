@@ -88,7 +88,7 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
             }
 
             //Gets the name of the tag block at the index
-            else if (indexedTagBlockInfo != null && indexedTagBlockInfo.BlockNameFieldIndices.Length > 0)
+            else if (blockIndex != -1 && indexedTagBlockInfo != null && indexedTagBlockInfo.BlockNameFieldIndices.Length > 0)
             {
                 
                 blockIndexText = string.Format("{0}: {1}", blockIndex, GetBlockName(indexedTagBlock, indexedTagBlockInfo, blockIndex));
