@@ -40,7 +40,7 @@ namespace Mutation.Halo.TagGroups.Tags
 				return null;
 			}
 			scenario_block scnrParentBlock = TagCacheCollection.GetTagCacheFromId(tagCacheId).GetTagInstance<scenario_block>(tagDatum, Serialization.SerializationFlags.None);
-			zone_set_block zoneSetBlock = (zone_set_block)blockContainingField;
+			dynamic zoneSetBlock = blockContainingField;
 			if (zoneSetBlock.zone == -1)
 			{
 				return null;
