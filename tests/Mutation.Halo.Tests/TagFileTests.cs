@@ -98,7 +98,7 @@ namespace Mutation.Halo.Tests
     }
 
     // Gives every block of the tag one element, a few levels deep, so nested blocks are written.
-    private static void AddBlockElements(object block, int depth)
+    internal static void AddBlockElements(object block, int depth)
     {
       foreach (var field in block.GetType().GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
       {

@@ -299,5 +299,28 @@ namespace Mutation.Halo.Tests.Rendering
       Assert.Equal(new[] { 0.5f, 0.0f, 0.5f }, opened.vehicle_permutations.Select(p => p.weight));
       Assert.Equal(0, collection.TagModificationCache.UnsavedTagCount);
     }
+
+    /// <summary>The first frame of an editor draws every field, down to the elements of nested blocks.</summary>
+    [Fact]
+    public void ATagOfEveryGroupWithNestedBlocksIsShown()
+    {
+      foreach (TagGroup group in TagGroups.TagGroups.TagGroupCollection)
+      {
+        TagInstance tag = TagGroups.TagGroups.CreateTagInstance(group.GroupTag);
+        tag.TagFilePath = "tag";
+        TagFileTests.AddBlockElements(tag, 0);
+        TagFile.CreateNew(folder, "tag." + group.Name, tag).Save();
+      }
+      var collection = new TagFileCollection<TagFile>(folder, false, false);
+      collection.Initialize();
+      int cacheId = TagCacheCollection.AddTagCache(collection);
+
+      foreach (TagGroup group in TagGroups.TagGroups.TagGroupCollection)
+      {
+        datum_index datum = collection[collection.IndexOf("tag." + group.Name)].Datum;
+        var owner = new TagBlockOwner(cacheId, datum, collection.GetTagFile(datum));
+        Frame(new TagEditorDialog(new EditorHost(), owner, owner.TagInstance, group.Name, false));
+      }
+    }
   }
 }
