@@ -39,7 +39,8 @@ namespace Prometheus.Forms
             this.Text = "Prometheus";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainForm_FormClosing);
-            this.Load += new System.EventHandler(this.MainForm_Load);
+            // Shown, not Load: Mono maps a window whose handle already exists only after Load returns, and the loop never returns.
+            this.Shown += new System.EventHandler(this.MainForm_Load);
             this.SizeChanged += new System.EventHandler(this.MainForm_SizeChanged);
             this.ResumeLayout(false);
 

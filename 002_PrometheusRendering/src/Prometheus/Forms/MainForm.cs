@@ -1,6 +1,6 @@
 /*
  * Hosts the renderer in a Windows Forms window and runs the whole draw loop inside the Load
- * handler. The loop applies pending resizes, draws a frame, updates the title with a per-second
+ * handler (called once the form is shown). The loop applies pending resizes, draws a frame, updates the title with a per-second
  * frame count and pumps messages with DoEvents. It stops when the renderer reports it is ready to
  * exit or the form is disposed. SizeChanged only sets a flag for the loop to consume, and WndProc
  * lets the renderer take messages before default handling.
@@ -28,6 +28,11 @@ namespace Prometheus.Forms
         /// Starts true so the first loop pass sizes the view to the maximized client area.
         /// </summary>
         private Boolean hasResized = true;
+
+        /// <summary>
+        /// Set once the draw loop has ended; until then a close request only asks the renderer to get ready.
+        /// </summary>
+        private Boolean drawLoopEnded = false;
 
         public MainForm()
         {
@@ -88,6 +93,7 @@ namespace Prometheus.Forms
             }
 
             // Cleanup runs only after the loop ends.
+            drawLoopEnded = true;
             renderer.Cleanup();
             Application.Exit();
         }
@@ -109,9 +115,10 @@ namespace Prometheus.Forms
 
         private void MainForm_FormClosing(Object sender, FormClosingEventArgs e)
         {
-            // If closing is cancelled, the loop keeps running until ReadyToExit is set or the form
-            // is disposed.
-            if (!renderer.PrepareForShutdown())
+            // If closing is cancelled, the loop keeps running until ReadyToExit is set. While the loop
+            // runs the form stays open: the loop ends once the renderer is ready to exit and then
+            // closes the form itself (Mono loses the end of a form closed inside the loop).
+            if (!renderer.PrepareForShutdown() || !drawLoopEnded)
             {
                 e.Cancel = true;
             }
