@@ -27,7 +27,7 @@ namespace Mutation.Halo.Tests.Rendering
   [Collection("ImGui context")]
   public class ScenarioViewTests : IDisposable
   {
-    private const string ScenarioPath = @"scenarios\test\test.scenario";
+    internal const string ScenarioPath = @"scenarios\test\test.scenario";
 
     private readonly string folder = Path.Combine(Path.GetTempPath(), "scenarioview_" + Guid.NewGuid().ToString("N"));
     private readonly System.Windows.Forms.Control window = new System.Windows.Forms.Control();
@@ -58,7 +58,7 @@ namespace Mutation.Halo.Tests.Rendering
     [DllImport("cimgui", CallingConvention = CallingConvention.Cdecl)]
     private static extern uint igGetHoveredID();
 
-    private TagFile NewTag(string tagFilePath)
+    private static TagFile NewTag(string folder, string tagFilePath)
     {
       GroupTag group = TagGroups.TagGroups.TagGroupFromFromName(Path.GetExtension(tagFilePath).Substring(1)).GroupTag;
       TagInstance tag = TagGroups.TagGroups.CreateTagInstance(group);
@@ -74,6 +74,20 @@ namespace Mutation.Halo.Tests.Rendering
 
     public ScenarioViewTests()
     {
+      WriteScenario(folder);
+      var collection = new TagFileCollection<TagFile>(folder, false, false);
+      collection.Initialize();
+      cacheId = TagCacheCollection.AddTagCache(collection);
+      scenarioDatum = collection[collection.IndexOf(ScenarioPath)].Datum;
+
+      renderer = new ScenarioRenderer(window);
+      Assert.True(renderer.InitializeGraphics());
+    }
+
+    /// <summary>Writes the scenario, its bsps, sky and vehicle and a tank outside its palette as tag files in the folder.</summary>
+    internal static void WriteScenario(string folder)
+    {
+      TagFile NewTag(string tagFilePath) => ScenarioViewTests.NewTag(folder, tagFilePath);
       Directory.CreateDirectory(folder);
       TagFile globals = NewTag(@"globals\globals.globals");
       ((globals_block)globals.TagInstance).rasterizer_data.AddNewBlock();
@@ -122,14 +136,6 @@ namespace Mutation.Halo.Tests.Rendering
 
       foreach (TagFile file in new[] { globals, scenarioFile, sky, skyModel, vehicle, model, renderModel, tank }.Concat(bsps))
         Assert.True(file.Save());
-
-      var collection = new TagFileCollection<TagFile>(folder, false, false);
-      collection.Initialize();
-      cacheId = TagCacheCollection.AddTagCache(collection);
-      scenarioDatum = collection[collection.IndexOf(ScenarioPath)].Datum;
-
-      renderer = new ScenarioRenderer(window);
-      Assert.True(renderer.InitializeGraphics());
     }
 
     public void Dispose()

@@ -1,0 +1,157 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Runtime.InteropServices;
+using ImGuiNET;
+using Mutation.Halo.Cache;
+using Mutation.Halo.TagGroups;
+using Mutation.Halo.TagGroups.Tags;
+using Mutation.Halo.Tests.Rendering;
+using Prometheus.Rendering;
+using Xunit;
+
+namespace Mutation.Halo.Tests
+{
+  /// <summary>The spawn jobs of the editor on a scenario folder: the Spawns and Spawn Palettes windows, the spawn placement tool, the camera keys.</summary>
+  [Collection("ImGui context")]
+  public class EditorSpawnJobsTests : EditorHarness
+  {
+    [DllImport("cimgui", CallingConvention = CallingConvention.Cdecl)]
+    private static extern uint igGetHoveredID();
+
+    [DllImport("cimgui", CallingConvention = CallingConvention.Cdecl)]
+    private static extern uint igImHashStr(string data, UIntPtr size, uint seed);
+
+    /// <summary>
+    /// Writes the scenario folder (with <paramref name="change"/> made to the scenario), opens it and sets the scenario
+    /// active as the editor does, then lets the layout settle.
+    /// </summary>
+    private scenario_block OpenScenario(Action<scenario_block> change = null)
+    {
+      ScenarioViewTests.WriteScenario(folder);
+      if (change != null)
+      {
+        TagFile file = TagFile.ReadFromFile(folder, ScenarioViewTests.ScenarioPath);
+        change((scenario_block)file.TagInstance);
+        Assert.True(file.Save());
+      }
+      renderer.OpenTagCollection(folder);
+      for (int i = 0; i < 500 && renderer.ActiveTagCacheId == -1; i++)
+      {
+        renderer.DrawFrame();
+        System.Threading.Thread.Sleep(10);
+      }
+      TagCache cache = TagCacheCollection.GetTagCacheFromId(renderer.ActiveTagCacheId);
+      renderer.LoadAndSetActiveScenario(renderer.ActiveTagCacheId, cache[cache.IndexOf(ScenarioViewTests.ScenarioPath)].Datum);
+      for (int i = 0; i < 500 && (i < 3 || DrawnWindows().Keys.Any(w => w.StartsWith("Status"))); i++)
+      {
+        renderer.DrawFrame();
+        System.Threading.Thread.Sleep(10);
+      }
+      Send(0x0007, 0, PointF.Empty); // WM_SETFOCUS
+      return renderer.ActiveScenario;
+    }
+
+    /// <summary>The imgui id of an item, by the name of the window it is drawn in and the labels of the tree nodes round it.</summary>
+    private static uint Id(string window, params string[] labels)
+    {
+      uint id = igImHashStr(window, UIntPtr.Zero, 0);
+      foreach (string label in labels)
+        id = igImHashStr(label, UIntPtr.Zero, id);
+      return id;
+    }
+
+    /// <summary>The first window drawn whose name starts with the text.</summary>
+    private static string Window(string name)
+    {
+      return DrawnWindows().Keys.First(w => w.StartsWith(name));
+    }
+
+    /// <summary>Where the item is, found by moving the mouse down the window at <paramref name="x"/> until imgui hovers it.</summary>
+    private PointF Find(string window, float x, params string[] labels)
+    {
+      RectangleF area = DrawnWindows()[window];
+      uint id = Id(window, labels);
+      for (float y = area.Top + 2f; y < area.Bottom; y += 3f)
+      {
+        Send(0x0200, 0, new PointF(x, y)); // WM_MOUSEMOVE
+        renderer.DrawFrame();
+        if (igGetHoveredID() == id)
+          return new PointF(x, y);
+      }
+      throw new Xunit.Sdk.XunitException("no item " + string.Join("/", labels) + " in " + window);
+    }
+
+    private void RightClick(PointF pixel)
+    {
+      Send(0x0200, 0, pixel); // WM_MOUSEMOVE
+      renderer.DrawFrame();
+      Send(0x0204, 2, pixel); // WM_RBUTTONDOWN
+      renderer.DrawFrame();
+      Send(0x0205, 0, pixel); // WM_RBUTTONUP
+      renderer.DrawFrame();
+      renderer.DrawFrame();
+    }
+
+    /// <summary>Clicks a menu item of the popup that is open.</summary>
+    private void ClickMenuItem(string label)
+    {
+      string popup = Window("##Popup");
+      Click(Find(popup, DrawnWindows()[popup].Left + 20f, label));
+    }
+
+    [Fact]
+    public void TheSpawnsWindowShowsACategoryAndDoubleClickFliesTheCameraToASpawn()
+    {
+      scenario_block scenario = OpenScenario();
+      string tree = Window("Spawns/##scenario_spawn_tree");
+      float left = DrawnWindows()[tree].Left + ImGui.GetStyle().WindowPadding.X;
+
+      // a category shows from when its box is ticked
+      Assert.False(scenario.DrawScenarioPaletteSpawnFlags[1]);
+      Click(Find(tree, left + ImGui.GetFrameHeight() / 2f, "##vehicles.chk"));
+      Assert.True(scenario.DrawScenarioPaletteSpawnFlags[1]);
+
+      Click(Find(tree, left + ImGui.GetFrameHeight() * 2f, "Vehicles"));
+      PointF jeep = Find(tree, left + 60f, "Vehicles", "jeep##vehicles.0");
+      Click(jeep);
+      Click(jeep);
+      Assert.Equal(new SharpDX.Vector3(5, 5, 1), renderer.Camera.Position);
+      SharpDX.Vector3 forward = renderer.Camera.CamForward;
+      Assert.Equal(0f, forward.X, 3);
+      Assert.True(forward.Y < -0.9f && forward.Z < 0f);
+    }
+
+    [Fact]
+    public void TheSpawnsWindowContextMenuEditsDeletesAndDeletesAllSpawns()
+    {
+      scenario_block scenario = OpenScenario(s =>
+      {
+        for (int i = 0; i < 2; i++)
+        {
+          var jeep = s.vehicles.AddNewBlock();
+          jeep.type = 0;
+          jeep.object_data.position = new SharpDX.Vector3(5, 2 + i, 0);
+        }
+      });
+      string tree = Window("Spawns/##scenario_spawn_tree");
+      float left = DrawnWindows()[tree].Left + ImGui.GetStyle().WindowPadding.X;
+      Click(Find(tree, left + ImGui.GetFrameHeight() * 2f, "Vehicles"));
+
+      RightClick(Find(tree, left + 60f, "Vehicles", "jeep##vehicles.1"));
+      ClickMenuItem("Edit");
+      renderer.DrawFrame();
+      Assert.Contains(DrawnWindows().Keys, w => w.StartsWith("Vehicles - 1"));
+
+      RightClick(Find(tree, left + 60f, "Vehicles", "jeep##vehicles.1"));
+      ClickMenuItem("Delete");
+      Assert.Equal(new[] { 0f, 3f }, scenario.vehicles.Select(v => v.Position.Y));
+      Assert.True(scenario.GetTagChangeHistory().UnsavedChanges);
+
+      RightClick(Find(tree, left + ImGui.GetFrameHeight() * 2f, "Vehicles"));
+      ClickMenuItem("Delete All");
+      Assert.Empty(scenario.vehicles);
+      Assert.Equal(1, scenario.TagCacheOwner.TagModificationCache.UnsavedTagCount);
+    }
+  }
+}
