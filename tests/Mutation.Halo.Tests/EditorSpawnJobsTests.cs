@@ -72,7 +72,10 @@ namespace Mutation.Halo.Tests
     {
       RectangleF area = DrawnWindows()[window];
       uint id = Id(window, labels);
-      for (float y = area.Top + 2f; y < area.Bottom; y += 3f)
+      // imgui answers the item hovered in the frame before when none is hovered in this one
+      Send(0x0200, 0, new PointF(x, area.Top)); // WM_MOUSEMOVE
+      renderer.DrawFrame();
+      for (float y = area.Top + 6f; y < area.Bottom - 4f; y += 3f)
       {
         Send(0x0200, 0, new PointF(x, y)); // WM_MOUSEMOVE
         renderer.DrawFrame();
@@ -90,6 +93,20 @@ namespace Mutation.Halo.Tests
       renderer.DrawFrame();
       Send(0x0205, 0, pixel); // WM_RBUTTONUP
       renderer.DrawFrame();
+      renderer.DrawFrame();
+    }
+
+    /// <summary>Scrolls the window to its end with the mouse wheel.</summary>
+    private void ScrollDown(string window)
+    {
+      RectangleF area = DrawnWindows()[window];
+      var inside = new PointF(area.Left + area.Width / 2f, area.Bottom - 20f);
+      Send(0x0200, 0, inside); // WM_MOUSEMOVE
+      for (int i = 0; i < 4; i++)
+      {
+        Send(0x020A, -120 << 16, inside); // WM_MOUSEWHEEL, down
+        renderer.DrawFrame();
+      }
       renderer.DrawFrame();
     }
 
@@ -152,6 +169,46 @@ namespace Mutation.Halo.Tests
       ClickMenuItem("Delete All");
       Assert.Empty(scenario.vehicles);
       Assert.Equal(1, scenario.TagCacheOwner.TagModificationCache.UnsavedTagCount);
+    }
+
+    [Fact]
+    public void TheAiListsSelectOneSquadOrZoneAndCtrlAddsAnother()
+    {
+      scenario_block scenario = OpenScenario(s =>
+      {
+        for (int i = 0; i < 2; i++)
+        {
+          s.squads.AddNewBlock();
+          s.zones.AddNewBlock();
+        }
+      });
+      string tree = Window("Spawns/##scenario_spawn_tree");
+      float left = DrawnWindows()[tree].Left + ImGui.GetStyle().WindowPadding.X;
+      // each row is a check box and then a tree node; the Ai rows stand 22 pixels in
+      float box = ImGui.GetFrameHeight() / 2f, node = ImGui.GetFrameHeight() + ImGui.GetStyle().ItemSpacing.X + 20f, sub = left + node + 2f;
+      Click(Find(tree, left + node, "Ai"));
+      ScrollDown(tree);
+
+      Click(Find(tree, sub + node, "Ai", "Ai Squads"));
+      Click(Find(tree, sub + node + 40f, "Ai", "Ai Squads", "Squad 0##ai_squad_0.btn"));
+      Click(Find(tree, sub + node + 40f, "Ai", "Ai Squads", "Squad 1##ai_squad_1.btn"));
+      Assert.Equal(new[] { 1 }, scenario.SelectedAiSquadIndices);
+      Send(0x0100, 0x11, PointF.Empty); // WM_KEYDOWN control
+      Click(Find(tree, sub + node + 40f, "Ai", "Ai Squads", "Squad 0##ai_squad_0.btn"));
+      Send(0x0101, 0x11, PointF.Empty); // WM_KEYUP control
+      Assert.Equal(new[] { 0, 1 }, scenario.SelectedAiSquadIndices.OrderBy(i => i));
+      Click(Find(tree, sub + node, "Ai", "Ai Squads"));
+
+      Assert.False(scenario.DrawAiSpawns);
+      Click(Find(tree, sub + box, "Ai", "##ai_zones.chk"));
+      Assert.True(scenario.DrawAiZones);
+      Assert.True(scenario.DrawAiSpawns);
+      Click(Find(tree, sub + node, "Ai", "Ai Zones"));
+      ScrollDown(tree);
+      Click(Find(tree, sub + node + 40f, "Ai", "Ai Zones", "Zone 1##ai_zone_1.btn"));
+      Assert.Equal(new[] { 1 }, scenario.SelectedAiZoneIndices);
+      Click(Find(tree, sub + node + 40f, "Ai", "Ai Zones", "Zone 1##ai_zone_1.btn"));
+      Assert.Empty(scenario.SelectedAiZoneIndices);
     }
   }
 }
