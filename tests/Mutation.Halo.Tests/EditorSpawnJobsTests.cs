@@ -96,6 +96,36 @@ namespace Mutation.Halo.Tests
       renderer.DrawFrame();
     }
 
+    /// <summary>Where a point of the world is seen in the view.</summary>
+    private PointF Pixel(SharpDX.Vector3 point)
+    {
+      SharpDX.Vector3 screen = SharpDX.Vector3.Project(point, 0f, 0f, Width, Height, 0f, 1f, renderer.Camera.ViewMatrix * renderer.ProjectionMatrix);
+      return new PointF(screen.X, screen.Y);
+    }
+
+    /// <summary>Holds the left button down at one point of the view, moves to another and lets go.</summary>
+    private void Drag(PointF from, PointF to)
+    {
+      Send(0x0200, 0, from); // WM_MOUSEMOVE
+      renderer.DrawFrame();
+      Send(0x0201, 1, from); // WM_LBUTTONDOWN
+      renderer.DrawFrame();
+      Send(0x0200, 1, to); // WM_MOUSEMOVE
+      renderer.DrawFrame();
+      Send(0x0202, 0, to); // WM_LBUTTONUP
+      renderer.DrawFrame();
+    }
+
+    /// <summary>Shows the vehicles, picks the spawn placement tool on the toolbar and selects the jeep by clicking it in the view.</summary>
+    private void SelectTheJeep()
+    {
+      string tree = Window("Spawns/##scenario_spawn_tree");
+      Click(Find(tree, DrawnWindows()[tree].Left + ImGui.GetStyle().WindowPadding.X + ImGui.GetFrameHeight() / 2f, "##vehicles.chk"));
+      RectangleF toolbar = DrawnWindows()["Toolbar"];
+      Click(new PointF(toolbar.Left + toolbar.Width / 2f, toolbar.Top + toolbar.Height / 2f));
+      Click(Pixel(new SharpDX.Vector3(5, 0, 0)));
+    }
+
     /// <summary>Scrolls the window to its end with the mouse wheel.</summary>
     private void ScrollDown(string window)
     {
@@ -209,6 +239,23 @@ namespace Mutation.Halo.Tests
       Assert.Equal(new[] { 1 }, scenario.SelectedAiZoneIndices);
       Click(Find(tree, sub + node + 40f, "Ai", "Ai Zones", "Zone 1##ai_zone_1.btn"));
       Assert.Empty(scenario.SelectedAiZoneIndices);
+    }
+
+    [Fact]
+    public void ThePlacementToolSelectsASpawnClickedInTheViewAndItsGizmoMovesIt()
+    {
+      scenario_block scenario = OpenScenario();
+      SelectTheJeep();
+
+      // the gizmo stands on the jeep; its Y handle reaches 1.25 times its scale
+      float reach = 1.25f * (float)Math.Max(SharpDX.Vector3.Distance(renderer.Camera.Position, new SharpDX.Vector3(5, 0, 0)) / 5.0, 1.0);
+      Drag(Pixel(new SharpDX.Vector3(5, reach, 0)), Pixel(new SharpDX.Vector3(5, reach + 1f, 0)));
+
+      // the mouse moves in whole pixels
+      Assert.Equal(5f, scenario.vehicles[0].Position.X, 2);
+      Assert.InRange(scenario.vehicles[0].Position.Y, 0.95f, 1.05f);
+      Assert.Equal("Transformed spawns", scenario.GetTagChangeHistory().UndoChanges.Peek().ChangeInfo);
+      Assert.True(scenario.GetTagChangeHistory().UnsavedChanges);
     }
   }
 }

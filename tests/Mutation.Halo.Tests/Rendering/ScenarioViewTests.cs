@@ -103,6 +103,7 @@ namespace Mutation.Halo.Tests.Rendering
         var collision = bsp.collision_bsp.AddNewBlock();
         collision.planes.Add(new planes_block { plane = new RealPlane3d(0, 0, 1, 0) });
         collision.bsp3d_nodes.Add(new bsp3d_nodes_block { plane = 0, front_child = 0, front_child_flags = 0x80, back_child = -1, back_child_flags = 0xFF });
+        collision.leaves.AddNewBlock();
         bsp.leaves.AddNewBlock();
         bsp.clusters.AddNewBlock();
         var start = scenario.player_starting_locations.AddNewBlock();
