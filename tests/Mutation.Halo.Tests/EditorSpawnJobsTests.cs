@@ -14,13 +14,23 @@ namespace Mutation.Halo.Tests
 {
   /// <summary>The spawn jobs of the editor on a scenario folder: the Spawns and Spawn Palettes windows, the spawn placement tool, the camera keys.</summary>
   [Collection("ImGui context")]
-  public class EditorSpawnJobsTests : EditorHarness
+  public class EditorSpawnJobsTests : EditorHarness, IDisposable
   {
     [DllImport("cimgui", CallingConvention = CallingConvention.Cdecl)]
     private static extern uint igGetHoveredID();
 
     [DllImport("cimgui", CallingConvention = CallingConvention.Cdecl)]
     private static extern uint igImHashStr(string data, UIntPtr size, uint seed);
+
+    /// <summary>Leaves no unsaved tag behind for the tests after this one.</summary>
+    public new void Dispose()
+    {
+      TagCache cache = renderer.ActiveTagCacheId == -1 ? null : TagCacheCollection.GetTagCacheFromId(renderer.ActiveTagCacheId);
+      if (cache?.TagModificationCache != null)
+        foreach (var tag in cache.TagModificationCache.GetUnsavedTags())
+          tag.Value.FlushUnsavedChanges();
+      base.Dispose();
+    }
 
     /// <summary>
     /// Writes the scenario folder (with <paramref name="change"/> made to the scenario), opens it and sets the scenario
@@ -242,7 +252,7 @@ namespace Mutation.Halo.Tests
     }
 
     [Fact]
-    public void ThePlacementToolSelectsASpawnClickedInTheViewAndItsGizmoMovesIt()
+    public void ThePlacementToolSelectsASpawnClickedInTheViewAndItsGizmoMovesAndTurnsIt()
     {
       scenario_block scenario = OpenScenario();
       SelectTheJeep();
@@ -256,6 +266,61 @@ namespace Mutation.Halo.Tests
       Assert.InRange(scenario.vehicles[0].Position.Y, 0.95f, 1.05f);
       Assert.Equal("Transformed spawns", scenario.GetTagChangeHistory().UndoChanges.Peek().ChangeInfo);
       Assert.True(scenario.GetTagChangeHistory().UnsavedChanges);
+
+      // Rotate, the second button of the tool's window, turns the gizmo into arrows; the Z arrow stands between X and Y
+      string tool = Window("Spawn Placement Tool");
+      ImGuiStylePtr style = ImGui.GetStyle();
+      Click(Find(tool, DrawnWindows()[tool].Left + style.WindowPadding.X + 32f + style.FramePadding.X * 2f + style.ItemSpacing.X + 16f, "Rotate"));
+      SharpDX.Vector3 jeep = scenario.vehicles[0].Position;
+      reach = 1.25f * (float)Math.Max(SharpDX.Vector3.Distance(renderer.Camera.Position, jeep) / 5.0, 1.0) * 2f / 3f;
+      Drag(Pixel(jeep + new SharpDX.Vector3(reach, reach, 0)), Pixel(jeep + new SharpDX.Vector3(-reach, reach, 0)));
+
+      // a quarter turn about the jeep, which stays where it was
+      Assert.InRange(Math.Abs(scenario.vehicles[0].Rotation.X), 1.45f, 1.7f);
+      Assert.Equal(jeep.Y, scenario.vehicles[0].Position.Y, 2);
+      Assert.Equal(2, scenario.GetTagChangeHistory().UndoChanges.Count(c => c.ChangeInfo == "Transformed spawns"));
+    }
+
+    [Fact]
+    public void ThePlacementToolsContextMenuDuplicatesCopiesPastesDeletesAndPlacesSpawns()
+    {
+      scenario_block scenario = OpenScenario();
+      SelectTheJeep();
+      PointF jeep = Pixel(new SharpDX.Vector3(5, 0, 0)), floor = Pixel(new SharpDX.Vector3(3, 2, 0));
+
+      RightClick(jeep);
+      ClickMenuItem("Duplicate");
+      Assert.Equal(2, scenario.vehicles.Count);
+      Assert.Equal(scenario.vehicles[0].Position, scenario.vehicles[1].Position);
+
+      RightClick(jeep);
+      ClickMenuItem("Copy");
+      RightClick(floor);
+      ClickMenuItem("Paste");
+      Assert.Equal(3, scenario.vehicles.Count);
+      Assert.Equal(scenario.vehicles[0].Position, scenario.vehicles[2].Position);
+
+      RightClick(jeep);
+      ClickMenuItem("Delete");
+      Assert.Equal(2, scenario.vehicles.Count);
+
+      // New > Vehicles > the jeep of the palette places one five units along the mouse ray, where the item is clicked
+      // (the floor point is left of the view's middle, so the menus open to the right)
+      RightClick(floor);
+      string popup = Window("##Popup");
+      Send(0x0200, 0, Find(popup, DrawnWindows()[popup].Left + 20f, "New"));
+      renderer.DrawFrame();
+      string menu = Window("##Menu_00");
+      Send(0x0200, 0, Find(menu, DrawnWindows()[menu].Left + 20f, "Vehicles"));
+      renderer.DrawFrame();
+      string vehicles = Window("##Menu_01");
+      PointF item = Find(vehicles, DrawnWindows()[vehicles].Left + 20f, @"objects\jeep.vehicle");
+      Click(item);
+      Assert.Equal(3, scenario.vehicles.Count);
+      SharpDX.Ray ray = renderer.CalculatePickingRay(new SharpDX.Vector2(item.X, item.Y), new SharpDX.Vector2(Width, Height));
+      Assert.True(SharpDX.Vector3.Distance(ray.Position + ray.Direction * 5f, scenario.vehicles[2].Position) < 0.01f);
+      Assert.Equal(new[] { "Duplicated scenario spawn", "Pasted spawn from clipboard", "Deleted scenario spawn", "Added spawn to scenario" },
+        scenario.GetTagChangeHistory().UndoChanges.Select(c => c.ChangeInfo).Reverse());
     }
   }
 }

@@ -103,6 +103,7 @@ namespace Mutation.Halo.TagGroups
                             }
 
                             break;
+                        case HEK.Common.field_type._field_struct:
                         case HEK.Common.field_type.field_block:
                             iterator.CurrentField.FieldInfo.SetValue(dest, CloneBlock(iterator.CurrentField.FieldInfo.GetValue(source),
                                                                                        sourceTagCache, sourceStringIdCache,

@@ -8,7 +8,7 @@ using Mutation.Halo.TagGroups.Attributes;
 namespace Mutation.Halo.TagGroups.FieldTypes
 {
   [GuerillaType(field_type._field_string)]
-  public struct String32
+  public struct String32 : ICloneable
   {
     public const int kSizeOf = 32;
 
@@ -38,10 +38,15 @@ namespace Mutation.Halo.TagGroups.FieldTypes
     {
       return this;
     }
+
+    public object Clone()
+    {
+      return new String32 { value = (char[])value?.Clone() };
+    }
   }
 
   [GuerillaType(field_type._field_long_string)]
-  public struct String256
+  public struct String256 : ICloneable
   {
     public const int kSizeOf = 256;
 
@@ -65,6 +70,11 @@ namespace Mutation.Halo.TagGroups.FieldTypes
     public override string ToString()
     {
       return this;
+    }
+
+    public object Clone()
+    {
+      return new String256 { value = (char[])value?.Clone() };
     }
   }
 

@@ -11,7 +11,7 @@ using SharpDX;
 namespace Mutation.Halo.TagGroups.FieldTypes
 {
   [GuerillaType(field_type._field_real_point_2d)]
-  public struct RealPoint2d
+  public struct RealPoint2d : ICloneable
   {
     public const int kSizeOf = 8;
     public float x, y;
@@ -26,10 +26,15 @@ namespace Mutation.Halo.TagGroups.FieldTypes
     {
       return new Vector2(x, y);
     }
+
+    public object Clone()
+    {
+      return this;
+    }
   }
 
   [GuerillaType(field_type._field_real_point_3d)]
-  public struct RealPoint3d
+  public struct RealPoint3d : ICloneable
   {
     public const int kSizeOf = 12;
     public float x, y, z;
@@ -50,10 +55,15 @@ namespace Mutation.Halo.TagGroups.FieldTypes
     {
       return new RealPoint3d(vector.X, vector.Y, vector.Z);
     }
+
+    public object Clone()
+    {
+      return this;
+    }
   }
 
   [GuerillaType(field_type._field_real_vector_2d)]
-  public struct RealVector2d
+  public struct RealVector2d : ICloneable
   {
     public const int kSizeOf = 8;
     public float i, j;
@@ -63,10 +73,15 @@ namespace Mutation.Halo.TagGroups.FieldTypes
       this.i = i;
       this.j = j;
     }
+
+    public object Clone()
+    {
+      return this;
+    }
   }
 
   [GuerillaType(field_type._field_real_vector_3d)]
-  public struct RealVector3d
+  public struct RealVector3d : ICloneable
   {
     public const int kSizeOf = 12;
     public float i, j, k;
@@ -87,10 +102,15 @@ namespace Mutation.Halo.TagGroups.FieldTypes
     {
       return new RealVector3d(vector.X, vector.Y, vector.Z);
     }
+
+    public object Clone()
+    {
+      return this;
+    }
   }
 
   [GuerillaType(field_type._field_real_quaternion)]
-  public struct RealQuaternion
+  public struct RealQuaternion : ICloneable
   {
     public const int kSizeOf = 16;
     public float x, y, z, w;
@@ -107,10 +127,15 @@ namespace Mutation.Halo.TagGroups.FieldTypes
     {
       return new Quaternion(x, y, z, w);
     }
+
+    public object Clone()
+    {
+      return this;
+    }
   }
 
   [GuerillaType(field_type._field_real_euler_angles_2d)]
-  public struct RealEulerAngle2d
+  public struct RealEulerAngle2d : ICloneable
   {
     public const int kSizeOf = 8;
     public float yaw, pitch;
@@ -120,10 +145,15 @@ namespace Mutation.Halo.TagGroups.FieldTypes
       this.yaw = yaw;
       this.pitch = pitch;
     }
+
+    public object Clone()
+    {
+      return this;
+    }
   }
 
   [GuerillaType(field_type._field_real_euler_angles_3d)]
-  public struct RealEulerAngle3d
+  public struct RealEulerAngle3d : ICloneable
   {
     public const int kSizeOf = 12;
     public float yaw, pitch, roll;
@@ -144,10 +174,15 @@ namespace Mutation.Halo.TagGroups.FieldTypes
     {
       return new RealEulerAngle3d(vector.X, vector.Y, vector.Z);
     }
+
+    public object Clone()
+    {
+      return this;
+    }
   }
 
   [GuerillaType(field_type._field_real_plane_2d)]
-  public struct RealPlane2d
+  public struct RealPlane2d : ICloneable
   {
     public const int kSizeOf = 12;
     public float i, j, d;
@@ -158,10 +193,15 @@ namespace Mutation.Halo.TagGroups.FieldTypes
       this.j = j;
       this.d = d;
     }
+
+    public object Clone()
+    {
+      return this;
+    }
   }
 
   [GuerillaType(field_type._field_real_plane_3d)]
-  public struct RealPlane3d
+  public struct RealPlane3d : ICloneable
   {
     public const int kSizeOf = 16;
     public float i, j, k, d;
@@ -183,10 +223,15 @@ namespace Mutation.Halo.TagGroups.FieldTypes
     {
       return new Plane(i, j, k, d);
     }
+
+    public object Clone()
+    {
+      return this;
+    }
   }
 
   [GuerillaType(field_type._field_real_rgb_color)]
-  public struct RealColorRgb
+  public struct RealColorRgb : ICloneable
   {
     public const int kSizeOf = 12;
     public float r, g, b;
@@ -202,10 +247,15 @@ namespace Mutation.Halo.TagGroups.FieldTypes
     {
       return new Vector3(r, g, b);
     }
+
+    public object Clone()
+    {
+      return this;
+    }
   }
 
   [GuerillaType(field_type._field_real_argb_color)]
-  public struct RealColorArgb
+  public struct RealColorArgb : ICloneable
   {
     public const int kSizeOf = 16;
     public float a, r, g, b;
@@ -217,10 +267,15 @@ namespace Mutation.Halo.TagGroups.FieldTypes
       this.g = g;
       this.b = b;
     }
+
+    public object Clone()
+    {
+      return this;
+    }
   }
 
   [GuerillaType(field_type._field_real_hsv_color)]
-  public struct RealColorHsv
+  public struct RealColorHsv : ICloneable
   {
     public const int kSizeOf = 12;
     public float hue, saturation, value;
@@ -231,10 +286,15 @@ namespace Mutation.Halo.TagGroups.FieldTypes
       this.saturation = saturation;
       this.value = value;
     }
+
+    public object Clone()
+    {
+      return this;
+    }
   }
 
   [GuerillaType(field_type._field_real_ahsv_color)]
-  public struct RealColorAhsv
+  public struct RealColorAhsv : ICloneable
   {
     public const int kSizeOf = 16;
     public float alpha, hue, saturation, value;
@@ -246,13 +306,18 @@ namespace Mutation.Halo.TagGroups.FieldTypes
       this.saturation = saturation;
       this.value = value;
     }
+
+    public object Clone()
+    {
+      return this;
+    }
   }
 
   /// <summary>
   /// An 8-bit colour in 4 bytes: blue, green, red and an unused byte, as one little-endian int.
   /// </summary>
   [GuerillaType(field_type._field_rgb_color)]
-  public struct ColorRgb
+  public struct ColorRgb : ICloneable
   {
     public const int kSizeOf = 4;
     public byte b, g, r, unused;
@@ -272,13 +337,18 @@ namespace Mutation.Halo.TagGroups.FieldTypes
     {
       return new Vector3(r / 255.0f, g / 255.0f, b / 255.0f);
     }
+
+    public object Clone()
+    {
+      return this;
+    }
   }
 
   /// <summary>
   /// An 8-bit colour with alpha in 4 bytes: blue, green, red, alpha, as one little-endian int.
   /// </summary>
   [GuerillaType(field_type._field_argb_color)]
-  public struct ColorArgb : IComparable
+  public struct ColorArgb : IComparable, ICloneable
   {
     public const int kSizeOf = 4;
     public byte b, g, r, a;
@@ -331,10 +401,15 @@ namespace Mutation.Halo.TagGroups.FieldTypes
     {
       return (int)(uint)this;
     }
+
+    public object Clone()
+    {
+      return this;
+    }
   }
 
   [GuerillaType(field_type._field_short_integer_bounds)]
-  public struct Point2d
+  public struct Point2d : ICloneable
   {
     public const int kSizeOf = 4;
     public short x, y;
@@ -344,17 +419,27 @@ namespace Mutation.Halo.TagGroups.FieldTypes
       this.x = x;
       this.y = y;
     }
+
+    public object Clone()
+    {
+      return this;
+    }
   }
 
   [GuerillaType(field_type._field_rectangle)]
-  public struct Rectangle2d
+  public struct Rectangle2d : ICloneable
   {
     public const int kSizeOf = 8;
     public short top, left, bottom, right;
+
+    public object Clone()
+    {
+      return this;
+    }
   }
 
   [GuerillaType(field_type._field_short_bounds)]
-  public struct ShortBounds
+  public struct ShortBounds : ICloneable
   {
     public const int kSizeOf = 4;
     public short lower, upper;
@@ -384,10 +469,15 @@ namespace Mutation.Halo.TagGroups.FieldTypes
     {
       return lower << 16 | (ushort)upper;
     }
+
+    public object Clone()
+    {
+      return this;
+    }
   }
 
   [GuerillaType(field_type._field_angle_bounds)]
-  public struct AngleBounds
+  public struct AngleBounds : ICloneable
   {
     public const int kSizeOf = 8;
     public float lower, upper;
@@ -397,10 +487,15 @@ namespace Mutation.Halo.TagGroups.FieldTypes
       this.lower = lower;
       this.upper = upper;
     }
+
+    public object Clone()
+    {
+      return this;
+    }
   }
 
   [GuerillaType(field_type._field_real_bounds)]
-  public struct RealBounds
+  public struct RealBounds : ICloneable
   {
     public const int kSizeOf = 8;
     public float lower, upper;
@@ -430,10 +525,15 @@ namespace Mutation.Halo.TagGroups.FieldTypes
     {
       return lower.GetHashCode() * 31 + upper.GetHashCode();
     }
+
+    public object Clone()
+    {
+      return this;
+    }
   }
 
   [GuerillaType(field_type._field_real_fraction_bounds)]
-  public struct RealFractionBounds
+  public struct RealFractionBounds : ICloneable
   {
     public const int kSizeOf = 8;
     public float lower, upper;
@@ -462,6 +562,11 @@ namespace Mutation.Halo.TagGroups.FieldTypes
     public override int GetHashCode()
     {
       return lower.GetHashCode() * 31 + upper.GetHashCode();
+    }
+
+    public object Clone()
+    {
+      return this;
     }
   }
 }

@@ -78,6 +78,12 @@ namespace Mutation.Halo.TagGroups.FieldTypes
       Notify(TagBlockNotification.BlockAdded, element, Count - 1);
     }
 
+    /// <summary>Adds an element its caller holds as an object (a clone, added through a block reached as dynamic).</summary>
+    public void Add(object element)
+    {
+      Add((T)element);
+    }
+
     public new void AddRange(IEnumerable<T> elements)
     {
       foreach (T element in elements)
