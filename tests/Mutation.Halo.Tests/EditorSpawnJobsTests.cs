@@ -81,18 +81,25 @@ namespace Mutation.Halo.Tests
     private PointF Find(string window, float x, params string[] labels)
     {
       RectangleF area = DrawnWindows()[window];
-      uint id = Id(window, labels);
+      return Find(new PointF(x, area.Top + 6f), new PointF(x, area.Bottom - 4f), Id(window, labels));
+    }
+
+    /// <summary>Where the item is on the line between two points, found by moving the mouse along it until imgui hovers it.</summary>
+    private PointF Find(PointF from, PointF to, uint id)
+    {
       // imgui answers the item hovered in the frame before when none is hovered in this one
-      Send(0x0200, 0, new PointF(x, area.Top)); // WM_MOUSEMOVE
+      Send(0x0200, 0, new PointF(from.X, from.Y - 6f)); // WM_MOUSEMOVE
       renderer.DrawFrame();
-      for (float y = area.Top + 6f; y < area.Bottom - 4f; y += 3f)
+      int steps = (int)(Math.Max(Math.Abs(to.X - from.X), Math.Abs(to.Y - from.Y)) / 3f);
+      for (int i = 0; i <= steps; i++)
       {
-        Send(0x0200, 0, new PointF(x, y)); // WM_MOUSEMOVE
+        var at = new PointF(from.X + (to.X - from.X) * i / steps, from.Y + (to.Y - from.Y) * i / steps);
+        Send(0x0200, 0, at); // WM_MOUSEMOVE
         renderer.DrawFrame();
         if (igGetHoveredID() == id)
-          return new PointF(x, y);
+          return at;
       }
-      throw new Xunit.Sdk.XunitException("no item " + string.Join("/", labels) + " in " + window);
+      throw new Xunit.Sdk.XunitException("no item " + id.ToString("X8") + " from " + from + " to " + to);
     }
 
     private void RightClick(PointF pixel)
@@ -142,7 +149,7 @@ namespace Mutation.Halo.Tests
       RectangleF area = DrawnWindows()[window];
       var inside = new PointF(area.Left + area.Width / 2f, area.Bottom - 20f);
       Send(0x0200, 0, inside); // WM_MOUSEMOVE
-      for (int i = 0; i < 4; i++)
+      for (int i = 0; i < 20; i++)
       {
         Send(0x020A, -120 << 16, inside); // WM_MOUSEWHEEL, down
         renderer.DrawFrame();
@@ -321,6 +328,103 @@ namespace Mutation.Halo.Tests
       Assert.True(SharpDX.Vector3.Distance(ray.Position + ray.Direction * 5f, scenario.vehicles[2].Position) < 0.01f);
       Assert.Equal(new[] { "Duplicated scenario spawn", "Pasted spawn from clipboard", "Deleted scenario spawn", "Added spawn to scenario" },
         scenario.GetTagChangeHistory().UndoChanges.Select(c => c.ChangeInfo).Reverse());
+    }
+
+    [Fact]
+    public void DraggingAPaletteEntryIntoTheViewPlacesASpawnThereAndSelectsItInThePlacementTool()
+    {
+      scenario_block scenario = OpenScenario();
+      // Spawn Palettes is the tab after Spawns
+      RectangleF spawns = WindowSettings()["Spawns"].Rect;
+      float tabs = spawns.Top + ImGui.GetFrameHeight() / 2f;
+      Click(Find(new PointF(spawns.Left + 4f, tabs), new PointF(spawns.Right - 4f, tabs), Id("Spawn Palettes", "#TAB")));
+      string tree = Window("Spawn Palettes/##scenario_spawn_tree");
+      float left = DrawnWindows()[tree].Left + ImGui.GetStyle().WindowPadding.X;
+      Click(Find(tree, left + 30f, "Vehicles (1)###vehicles_spawn_palette"));
+      PointF jeep = Find(tree, left + 40f, "Vehicles (1)###vehicles_spawn_palette", @"jeep.vehicle##objects\jeep.vehicle");
+
+      var drop = new PointF(Width / 2f - 100f, Height / 2f + 50f);
+      Send(0x0201, 1, jeep); // WM_LBUTTONDOWN
+      renderer.DrawFrame();
+      Send(0x0200, 1, new PointF(jeep.X + 5f, jeep.Y)); // WM_MOUSEMOVE
+      renderer.DrawFrame();
+      Send(0x0200, 1, drop);
+      renderer.DrawFrame();
+      Send(0x0202, 0, drop); // WM_LBUTTONUP
+      renderer.DrawFrame();
+      renderer.DrawFrame();
+
+      Assert.Equal(2, scenario.vehicles.Count);
+      SharpDX.Ray ray = renderer.CalculatePickingRay(new SharpDX.Vector2(drop.X, drop.Y), new SharpDX.Vector2(Width, Height));
+      Assert.True(SharpDX.Vector3.Distance(ray.Position + ray.Direction * 5f, scenario.vehicles[1].Position) < 0.01f);
+      Assert.Equal(0, scenario.vehicles[1].type);
+      Assert.True(scenario.DrawScenarioPaletteSpawnFlags[1]);
+      Assert.Contains("Spawn Placement Tool", DrawnWindows().Keys);
+      Assert.Equal("Added spawn to scenario", scenario.GetTagChangeHistory().UndoChanges.Peek().ChangeInfo);
+      // the new spawn is the one selected: the gizmo on it moves it
+      float reach = 1.25f * (float)Math.Max(SharpDX.Vector3.Distance(renderer.Camera.Position, scenario.vehicles[1].Position) / 5.0, 1.0);
+      SharpDX.Vector3 placed = scenario.vehicles[1].Position;
+      Drag(Pixel(placed + new SharpDX.Vector3(0, 0, reach)), Pixel(placed + new SharpDX.Vector3(0, 0, reach + 0.5f)));
+      Assert.InRange(scenario.vehicles[1].Position.Z - placed.Z, 0.45f, 0.55f);
+    }
+
+    [Fact]
+    public void TheMoveKeysOfTheConfigMoveTheCameraAlongItsView()
+    {
+      OpenScenario();
+      Send(0x0200, 0, new PointF(Width / 2f, Height / 2f)); // WM_MOUSEMOVE, over the view
+      renderer.DrawFrame();
+      SharpDX.Vector3 start = renderer.Camera.Position, forward = renderer.Camera.CamForward;
+
+      Send(0x0100, 'W', PointF.Empty); // WM_KEYDOWN
+      for (int i = 0; i < 5; i++)
+      {
+        renderer.DrawFrame();
+        System.Threading.Thread.Sleep(5);
+      }
+      Send(0x0101, 'W', PointF.Empty); // WM_KEYUP
+      renderer.DrawFrame();
+      SharpDX.Vector3 moved = renderer.Camera.Position - start;
+      Assert.True(moved.Length() > 0f);
+      Assert.Equal(1f, SharpDX.Vector3.Dot(SharpDX.Vector3.Normalize(moved), forward), 3);
+
+      start = renderer.Camera.Position;
+      Send(0x0100, 'R', PointF.Empty); // WM_KEYDOWN
+      for (int i = 0; i < 5; i++)
+      {
+        renderer.DrawFrame();
+        System.Threading.Thread.Sleep(5);
+      }
+      Send(0x0101, 'R', PointF.Empty); // WM_KEYUP
+      renderer.DrawFrame();
+      moved = renderer.Camera.Position - start;
+      Assert.True(moved.Z > 0f);
+      Assert.Equal(0f, moved.X, 4);
+    }
+
+    [Fact]
+    public void UndoInUnsavedChangesPutsAMovedSpawnBack()
+    {
+      scenario_block scenario = OpenScenario();
+      SelectTheJeep();
+      float reach = 1.25f * (float)Math.Max(SharpDX.Vector3.Distance(renderer.Camera.Position, new SharpDX.Vector3(5, 0, 0)) / 5.0, 1.0);
+      Drag(Pixel(new SharpDX.Vector3(5, reach, 0)), Pixel(new SharpDX.Vector3(5, reach + 1f, 0)));
+      Assert.NotEqual(0f, scenario.vehicles[0].Position.Y);
+
+      // Unsaved Changes is the third tab over the Spawns window; the undo button is 25 pixels after the save button in the
+      // scenario's row
+      RectangleF spawns = WindowSettings()["Spawns"].Rect;
+      float tabs = spawns.Top + ImGui.GetFrameHeight() / 2f;
+      Click(Find(new PointF(spawns.Left + 4f, tabs), new PointF(spawns.Right - 4f, tabs), Id("###unsaved_changes_window", "#TAB")));
+      string tree = Window("Unsaved Changes");
+      var caches = TagCacheCollection.GetTagCacheList();
+      int cache = Array.FindIndex(caches, c => c.Key == renderer.ActiveTagCacheId);
+      string node = $"{caches[cache].Value.Name} (1)##tag_cache_{cache}";
+      ScrollDown(tree); // the folders other tests opened come first
+      Click(Find(tree, DrawnWindows()[tree].Left + ImGui.GetStyle().WindowPadding.X + ImGui.GetStyle().IndentSpacing + 25f + 12f, node, $"undo_btn_{cache}_0"));
+
+      Assert.Equal(new SharpDX.Vector3(5, 0, 0), scenario.vehicles[0].Position);
+      Assert.False(scenario.GetTagChangeHistory().UnsavedChanges);
     }
   }
 }
