@@ -403,13 +403,16 @@ namespace Mutation.Halo.Tests
     }
 
     [Fact]
-    public void UndoInUnsavedChangesPutsAMovedSpawnBack()
+    public void UndoInUnsavedChangesPutsBackAMovedAndDeletedSpawnWhichCanThenBeSelectedAgain()
     {
       scenario_block scenario = OpenScenario();
       SelectTheJeep();
-      float reach = 1.25f * (float)Math.Max(SharpDX.Vector3.Distance(renderer.Camera.Position, new SharpDX.Vector3(5, 0, 0)) / 5.0, 1.0);
-      Drag(Pixel(new SharpDX.Vector3(5, reach, 0)), Pixel(new SharpDX.Vector3(5, reach + 1f, 0)));
-      Assert.NotEqual(0f, scenario.vehicles[0].Position.Y);
+      var jeep = new SharpDX.Vector3(5, 0, 0);
+      float reach = 1.25f * (float)Math.Max(SharpDX.Vector3.Distance(renderer.Camera.Position, jeep) / 5.0, 1.0);
+      Drag(Pixel(jeep + new SharpDX.Vector3(0, reach, 0)), Pixel(jeep + new SharpDX.Vector3(0, reach + 1f, 0)));
+      RightClick(Pixel(scenario.vehicles[0].Position));
+      ClickMenuItem("Delete");
+      Assert.Empty(scenario.vehicles);
 
       // Unsaved Changes is the third tab over the Spawns window; the undo button is 25 pixels after the save button in the
       // scenario's row
@@ -423,8 +426,13 @@ namespace Mutation.Halo.Tests
       ScrollDown(tree); // the folders other tests opened come first
       Click(Find(tree, DrawnWindows()[tree].Left + ImGui.GetStyle().WindowPadding.X + ImGui.GetStyle().IndentSpacing + 25f + 12f, node, $"undo_btn_{cache}_0"));
 
-      Assert.Equal(new SharpDX.Vector3(5, 0, 0), scenario.vehicles[0].Position);
+      Assert.Equal(jeep, Assert.Single(scenario.vehicles).Position);
       Assert.False(scenario.GetTagChangeHistory().UnsavedChanges);
+
+      // the jeep back in the scenario is selected by a click again, so its gizmo moves it
+      Click(Pixel(jeep));
+      Drag(Pixel(jeep + new SharpDX.Vector3(0, reach, 0)), Pixel(jeep + new SharpDX.Vector3(0, reach + 1f, 0)));
+      Assert.InRange(scenario.vehicles[0].Position.Y, 0.95f, 1.05f);
     }
   }
 }

@@ -282,6 +282,7 @@ namespace Prometheus.Rendering.UI.Tools
             {
                 ProcessTagBlockNotification(tagBlockNotifications[i].sender, tagBlockNotifications[i].notification, tagBlockNotifications[i].args);
             }
+            tagBlockNotifications.Clear();
             #endregion
 
             #region Z-height raycasting
