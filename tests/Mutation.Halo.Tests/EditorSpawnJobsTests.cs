@@ -331,6 +331,40 @@ namespace Mutation.Halo.Tests
     }
 
     [Fact]
+    public void CtrlClickAddsASpawnToTheSelectionWhichTheSelectionMenuDuplicatesAndDeletes()
+    {
+      scenario_block scenario = OpenScenario(s =>
+      {
+        var second = s.vehicles.AddNewBlock();
+        second.type = 0;
+        second.object_data.position = new SharpDX.Vector3(5, -3, 0);
+      });
+      SelectTheJeep();
+      Send(0x0100, 0x11, PointF.Empty); // WM_KEYDOWN control
+      Click(Pixel(new SharpDX.Vector3(5, -3, 0)));
+      Send(0x0101, 0x11, PointF.Empty); // WM_KEYUP control
+
+      RightClick(Pixel(new SharpDX.Vector3(3, 2, 0)));
+      string popup = Window("##Popup");
+      Send(0x0200, 0, Find(popup, DrawnWindows()[popup].Left + 20f, "Selection"));
+      renderer.DrawFrame();
+      string menu = Window("##Menu_00");
+      Click(Find(menu, DrawnWindows()[menu].Left + 20f, "Duplicate"));
+      Assert.Equal(new[] { 0f, -3f, 0f, -3f }, scenario.vehicles.Select(v => v.Position.Y));
+
+      // the copies are the selection now
+      RightClick(Pixel(new SharpDX.Vector3(3, 2, 0)));
+      popup = Window("##Popup");
+      Send(0x0200, 0, Find(popup, DrawnWindows()[popup].Left + 20f, "Selection"));
+      renderer.DrawFrame();
+      menu = Window("##Menu_00");
+      Click(Find(menu, DrawnWindows()[menu].Left + 20f, "Delete"));
+      Assert.Equal(2, scenario.vehicles.Count);
+      Assert.Equal(new[] { "Duplicated scenario spawn", "Duplicated scenario spawn", "Deleted scenario spawn", "Deleted scenario spawn" },
+        scenario.GetTagChangeHistory().UndoChanges.Select(c => c.ChangeInfo).Reverse());
+    }
+
+    [Fact]
     public void DraggingAPaletteEntryIntoTheViewPlacesASpawnThereAndSelectsItInThePlacementTool()
     {
       scenario_block scenario = OpenScenario();

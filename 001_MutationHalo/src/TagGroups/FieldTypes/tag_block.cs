@@ -78,10 +78,16 @@ namespace Mutation.Halo.TagGroups.FieldTypes
       Notify(TagBlockNotification.BlockAdded, element, Count - 1);
     }
 
-    /// <summary>Adds an element its caller holds as an object (a clone, added through a block reached as dynamic).</summary>
+    /// <summary>Adds an element its caller holds as an object or a base type (through a block reached as dynamic).</summary>
     public void Add(object element)
     {
       Add((T)element);
+    }
+
+    /// <summary>Where an element its caller holds as an object or a base type is, or -1.</summary>
+    public int IndexOf(object element)
+    {
+      return element is T item ? base.IndexOf(item) : -1;
     }
 
     public new void AddRange(IEnumerable<T> elements)
