@@ -289,7 +289,7 @@ namespace Mutation.Halo.Tests
     }
 
     [Fact]
-    public void ThePlacementToolsContextMenuDuplicatesCopiesPastesDeletesAndPlacesSpawns()
+    public void ThePlacementToolsContextMenuEditsDuplicatesCopiesPastesDeletesAndPlacesSpawnsAndAMiddleClickPlacesAgain()
     {
       scenario_block scenario = OpenScenario();
       SelectTheJeep();
@@ -326,8 +326,25 @@ namespace Mutation.Halo.Tests
       Assert.Equal(3, scenario.vehicles.Count);
       SharpDX.Ray ray = renderer.CalculatePickingRay(new SharpDX.Vector2(item.X, item.Y), new SharpDX.Vector2(Width, Height));
       Assert.True(SharpDX.Vector3.Distance(ray.Position + ray.Direction * 5f, scenario.vehicles[2].Position) < 0.01f);
-      Assert.Equal(new[] { "Duplicated scenario spawn", "Pasted spawn from clipboard", "Deleted scenario spawn", "Added spawn to scenario" },
+
+      // a middle click in the view places the last one placed again, along the mouse ray
+      Send(0x0200, 0, floor); // WM_MOUSEMOVE
+      renderer.DrawFrame();
+      Send(0x0207, 0x10, floor); // WM_MBUTTONDOWN
+      renderer.DrawFrame();
+      Send(0x0208, 0, floor); // WM_MBUTTONUP
+      renderer.DrawFrame();
+      Assert.Equal(4, scenario.vehicles.Count);
+      ray = renderer.CalculatePickingRay(new SharpDX.Vector2(floor.X, floor.Y), new SharpDX.Vector2(Width, Height));
+      Assert.True(SharpDX.Vector3.Distance(ray.Position + ray.Direction * 5f, scenario.vehicles[3].Position) < 0.01f);
+      Assert.Equal(new[] { "Duplicated scenario spawn", "Pasted spawn from clipboard", "Deleted scenario spawn", "Added spawn to scenario", "Added spawn to scenario" },
         scenario.GetTagChangeHistory().UndoChanges.Select(c => c.ChangeInfo).Reverse());
+
+      // Edit opens the jeep's block in a tag editor (last: its window stands over the view)
+      RightClick(jeep);
+      ClickMenuItem("Edit");
+      renderer.DrawFrame();
+      Assert.Contains(DrawnWindows().Keys, w => w.StartsWith("Vehicles - 0"));
     }
 
     [Fact]
