@@ -36,13 +36,14 @@ namespace Mutation.Halo.Tests
     /// Writes the scenario folder (with <paramref name="change"/> made to the scenario), opens it and sets the scenario
     /// active as the editor does, then lets the layout settle.
     /// </summary>
-    private scenario_block OpenScenario(Action<scenario_block> change = null)
+    private scenario_block OpenScenario(Action<scenario_block> change = null, Action<scenario_structure_bsp_block> changeBsp = null)
     {
       ScenarioViewTests.WriteScenario(folder);
-      if (change != null)
+      foreach (var (path, changeTag) in new[] { (ScenarioViewTests.ScenarioPath, (Action<TagInstance>)(t => change?.Invoke((scenario_block)t))),
+        (@"scenarios\test\a.scenario_structure_bsp", t => changeBsp?.Invoke((scenario_structure_bsp_block)t)) })
       {
-        TagFile file = TagFile.ReadFromFile(folder, ScenarioViewTests.ScenarioPath);
-        change((scenario_block)file.TagInstance);
+        TagFile file = TagFile.ReadFromFile(folder, path);
+        changeTag(file.TagInstance);
         Assert.True(file.Save());
       }
       renderer.OpenTagCollection(folder);
@@ -134,13 +135,13 @@ namespace Mutation.Halo.Tests
     }
 
     /// <summary>Shows the vehicles, picks the spawn placement tool on the toolbar and selects the jeep by clicking it in the view.</summary>
-    private void SelectTheJeep()
+    private void SelectTheJeep(SharpDX.Vector3? at = null)
     {
       string tree = Window("Spawns/##scenario_spawn_tree");
       Click(Find(tree, DrawnWindows()[tree].Left + ImGui.GetStyle().WindowPadding.X + ImGui.GetFrameHeight() / 2f, "##vehicles.chk"));
       RectangleF toolbar = DrawnWindows()["Toolbar"];
       Click(new PointF(toolbar.Left + toolbar.Width / 2f, toolbar.Top + toolbar.Height / 2f));
-      Click(Pixel(new SharpDX.Vector3(5, 0, 0)));
+      Click(Pixel(at ?? new SharpDX.Vector3(5, 0, 0)));
     }
 
     /// <summary>Scrolls the window to its end with the mouse wheel.</summary>
@@ -286,6 +287,29 @@ namespace Mutation.Halo.Tests
       Assert.InRange(Math.Abs(scenario.vehicles[0].Rotation.X), 1.45f, 1.7f);
       Assert.Equal(jeep.Y, scenario.vehicles[0].Position.Y, 2);
       Assert.Equal(2, scenario.GetTagChangeHistory().UndoChanges.Count(c => c.ChangeInfo == "Transformed spawns"));
+    }
+
+    [Fact]
+    public void WithSnapToBspOnAMovedSpawnDropsOntoTheFloor()
+    {
+      scenario_block scenario = OpenScenario(s => s.vehicles[0].object_data.position = new SharpDX.Vector3(5, 0, 2), bsp =>
+      {
+        // the whole floor is surface 0
+        var collision = bsp.collision_bsp[0];
+        collision.leaves[0].bsp2d_reference_count = 1;
+        collision.bsp2d_references.Add(new bsp2d_references_block { plane = 0, bsp2d_node = unchecked((short)0x8000) });
+        collision.surfaces.Add(new surfaces_block { plane = 0, material = 0 });
+      });
+      var jeep = new SharpDX.Vector3(5, 0, 2);
+      SelectTheJeep(jeep);
+      string tool = Window("Spawn Placement Tool");
+      Click(Find(tool, DrawnWindows()[tool].Left + ImGui.GetStyle().WindowPadding.X + 16f, "Snap to bsp"));
+
+      float reach = 1.25f * (float)Math.Max(SharpDX.Vector3.Distance(renderer.Camera.Position, jeep) / 5.0, 1.0);
+      Drag(Pixel(jeep + new SharpDX.Vector3(0, reach, 0)), Pixel(jeep + new SharpDX.Vector3(0, reach + 1f, 0)));
+
+      Assert.InRange(scenario.vehicles[0].Position.Y, 0.95f, 1.05f);
+      Assert.Equal(0f, scenario.vehicles[0].Position.Z);
     }
 
     [Fact]
