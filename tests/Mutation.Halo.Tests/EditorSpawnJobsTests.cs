@@ -372,7 +372,7 @@ namespace Mutation.Halo.Tests
     }
 
     [Fact]
-    public void CtrlClickAddsASpawnToTheSelectionWhichTheSelectionMenuDuplicatesAndDeletes()
+    public void CtrlClickAddsASpawnToTheSelectionWhichTheGizmoMovesAndTheSelectionMenuDuplicatesAndDeletes()
     {
       scenario_block scenario = OpenScenario(s =>
       {
@@ -385,6 +385,12 @@ namespace Mutation.Halo.Tests
       Click(Pixel(new SharpDX.Vector3(5, -3, 0)));
       Send(0x0101, 0x11, PointF.Empty); // WM_KEYUP control
 
+      // the gizmo stands on the last one selected and moves both
+      var last = new SharpDX.Vector3(5, -3, 0);
+      float reach = 1.25f * (float)Math.Max(SharpDX.Vector3.Distance(renderer.Camera.Position, last) / 5.0, 1.0);
+      Drag(Pixel(last + new SharpDX.Vector3(0, 0, reach)), Pixel(last + new SharpDX.Vector3(0, 0, reach + 1f)));
+      Assert.All(scenario.vehicles, v => Assert.InRange(v.Position.Z, 0.95f, 1.05f));
+
       RightClick(Pixel(new SharpDX.Vector3(3, 2, 0)));
       string popup = Window("##Popup");
       Send(0x0200, 0, Find(popup, DrawnWindows()[popup].Left + 20f, "Selection"));
@@ -392,6 +398,7 @@ namespace Mutation.Halo.Tests
       string menu = Window("##Menu_00");
       Click(Find(menu, DrawnWindows()[menu].Left + 20f, "Duplicate"));
       Assert.Equal(new[] { 0f, -3f, 0f, -3f }, scenario.vehicles.Select(v => v.Position.Y));
+      Assert.Equal(scenario.vehicles[0].Position, scenario.vehicles[2].Position);
 
       // the copies are the selection now
       RightClick(Pixel(new SharpDX.Vector3(3, 2, 0)));
@@ -401,7 +408,7 @@ namespace Mutation.Halo.Tests
       menu = Window("##Menu_00");
       Click(Find(menu, DrawnWindows()[menu].Left + 20f, "Delete"));
       Assert.Equal(2, scenario.vehicles.Count);
-      Assert.Equal(new[] { "Duplicated scenario spawn", "Duplicated scenario spawn", "Deleted scenario spawn", "Deleted scenario spawn" },
+      Assert.Equal(new[] { "Transformed spawns", "Duplicated scenario spawn", "Duplicated scenario spawn", "Deleted scenario spawn", "Deleted scenario spawn" },
         scenario.GetTagChangeHistory().UndoChanges.Select(c => c.ChangeInfo).Reverse());
     }
 
