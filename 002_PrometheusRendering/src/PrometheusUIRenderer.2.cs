@@ -39,6 +39,9 @@ namespace Prometheus.Rendering
                     if (ImGuiNET.ImGui.MenuItem("Open Map", "CTRL+O"))
                         OpenMapFile();
 
+                    if (ImGuiNET.ImGui.MenuItem("Import PC Map", "", false, ActiveTagCacheId != -1 && !Cache.TagCacheCollection.GetTagCacheFromId(ActiveTagCacheId).ReadOnly))
+                        Import();
+
                     if (ImGuiNET.ImGui.BeginMenu("Open Folder"))
                     {
                         if (ImGuiNET.ImGui.MenuItem("...", "CTRL+SHIFT+O"))
@@ -249,13 +252,13 @@ namespace Prometheus.Rendering
                     }
                 }
 
-                DrawSettingsWindow();
-                DrawToolbarWindow();
-                DrawMessagesWindow();
-                DrawTagCollectionWindow();
-                DrawSpawnsWindow();
-                spawnPaletteWindow.DrawWindowUI();
-                DrawUnsavedChangesWindow();
+                if (drawSettingsWindow) DrawSettingsWindow();
+                if (drawToolsWindow && drawToolbarWindow) DrawToolbarWindow();
+                if (drawMessagesWindow) DrawMessagesWindow();
+                if (drawTagCollectionWindow) DrawTagCollectionWindow();
+                if (drawSpawnsWindow) DrawSpawnsWindow();
+                if (spawnPaletteWindow.Visible) spawnPaletteWindow.DrawWindowUI();
+                if (drawUnsavedChangesWindow) DrawUnsavedChangesWindow();
 
                 int count = childWindows.Count;
                 for (int i = count - 1; i >= 0; i--)

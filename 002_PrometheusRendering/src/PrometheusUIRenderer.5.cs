@@ -171,9 +171,7 @@ namespace Prometheus.Rendering
                 {
                     AllowResize = true,
                     AutoResize = false,
-                    OnDialogClose = (sender) =>
-                    {
-                    }
+                    OnDialogClose = new TagTreeNodeActions() { clickedTagCache = clickedTagCache, clickedNode = clickedNode, owner = this }.NewTagDialog_OnDialogClose
                 };
 
                 ShowDialog(dialog);
@@ -214,17 +212,18 @@ namespace Prometheus.Rendering
                     case "scnr":
                         if (ImGui.MenuItemEx("Compile scenario", $"{Convert.ToChar(PrometheusUIIcons.Compile)}", null, false, !clickedTagCache.ReadOnly))
                         {
+                            var actions = new TagTreeNodeActions() { clickedTagCache = clickedTagCache, clickedNode = clickedNode, owner = this };
                             if (clickedTagCache.TagModificationCache.UnsavedTagCount > 0)
                             {
-                                var dialog = new ImGuiMessageBox("Unsaved changes", "Some tags have unsaved changes, do you want to save them before compiling?", ImGuiMessageBoxOptions.OkCancel)
+                                var dialog = new ImGuiMessageBox("Unsaved changes", "Some tags have unsaved changes, do you want to save them before compiling?", ImGuiMessageBoxOptions.YesNoCancel)
                                 {
-                                    OnDialogClose = (sender) =>
-                                    {
-                                    }
+                                    OnDialogClose = actions.CompileSaveChangesDialog_OnDialogClose
                                 };
 
                                 ShowDialog(dialog);
                             }
+                            else
+                                actions.CompileScenario();
 
                             return true;
                         }

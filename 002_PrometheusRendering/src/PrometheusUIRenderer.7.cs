@@ -38,7 +38,8 @@ namespace Prometheus.Rendering
 
 		public enum ToolInstances
 		{
-			SpawnTransformationTool
+			SpawnTransformationTool,
+			AIPathfindingTool
 		}
 
 	}

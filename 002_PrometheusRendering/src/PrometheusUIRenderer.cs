@@ -148,6 +148,7 @@ namespace Prometheus.Rendering
 			toolWindows.AddRange(new ToolBase[]
 			{
 				SpawnTransformationTool,
+				new AIPathfindingTool(),
             });
 
             spawnPaletteWindow = new SpawnPaletteWindow(this);

@@ -37,7 +37,7 @@ namespace Prometheus.Rendering.UI.Dialogs
             ImGui.SetCursorPosX(buttonX);
             if (ImGui.Button("Cancel", new Vector2(buttonWidth, 0)))
             {
-                Result = ImGuiDialogBoxResult.Abort;
+                Result = ImGuiDialogBoxResult.Cancel;
             }
         }
     }

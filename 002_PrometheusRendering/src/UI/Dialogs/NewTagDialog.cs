@@ -102,8 +102,8 @@ namespace Prometheus.Rendering.UI.Dialogs
                         {
                             GroupTag = tagGroupTypes[selectedTagTypeIndex].Item2;
                             Result = ImGuiDialogBoxResult.Ok;
-                            errorDialog = null;
                         }
+                        errorDialog = null;
                     };
                 }
                 else

@@ -80,7 +80,71 @@ namespace Prometheus.Rendering.UI.Tools
 
         public override bool InitializeGraphics(PrometheusUIRenderer renderer, scenario_block scenario)
         {
-            throw new Exception();
+            if (wireframeShader == null)
+            {
+                wireframeShader = new Mutation.Halo.Geometry.Shaders.Simple_WireframeMeshShader();
+                if (!wireframeShader.InitializeGraphics(renderer) || !shaderConstantsManager.InitializeGraphics(renderer))
+                    return false;
+
+                rasterHighlightState = new RasterizerState(renderer.Device, new RasterizerStateDescription()
+                {
+                    FillMode = FillMode.Solid,
+                    CullMode = CullMode.None,
+                    IsDepthClipEnabled = true,
+                });
+                transparencyBlendState = renderer.TransparencyBlendState;
+
+                highlightVertexStream = new VertexStream<Mutation.Halo.Geometry.Shaders.Simple_WireframeMeshShader.Vertex, short>(3, 3);
+                highlightVertexBuffer = Buffer.Create(renderer.Device, BindFlags.VertexBuffer, highlightVertexStream.Vertices);
+                highlightIndexBuffer = Buffer.Create(renderer.Device, BindFlags.IndexBuffer, highlightVertexStream.Indices);
+            }
+
+            // One pathfinding structure per cluster of the active bsp, its triangles in one stream
+            var vertices = new List<Mutation.Halo.Geometry.Shaders.Simple_WireframeMeshShader.Vertex>();
+            var indices = new List<short>();
+            pathfindingStructures.Clear();
+            hoveredStructureIndex = hoveredTriangleIndex = -1;
+            foreach (var cluster in renderer.ActiveBsp.clusters)
+            {
+                if (cluster.render_data == null || cluster.render_data.unpacked_indices == null)
+                    continue;
+
+                if (cluster.render_data.mesh_vertices == null)
+                {
+                    var parsed = new List<Vector3>();
+                    bool compressed = cluster.section_info.geometry_compression_flags.HasFlag(global_geometry_section_info_struct_block.b_geometry_compression_flags.compressed);
+                    Mutation.Halo.Geometry.GeometryParser.ParseBspGeometryBlockForVertices(cluster.render_data, compressed ? cluster.section_info.compression_info[0] : null, parsed);
+                    cluster.render_data.mesh_vertices = parsed.ToArray();
+                }
+
+                var structure = new PathfindingStructure()
+                {
+                    Type = PathfindingStructureType.BspCluster,
+                    MinExtents = new Vector4(float.MaxValue),
+                    MaxExtents = new Vector4(float.MinValue),
+                    VertexStart = vertices.Count,
+                    VertexCount = cluster.render_data.mesh_vertices.Length,
+                    IndexStart = indices.Count,
+                    IndexCount = cluster.render_data.unpacked_indices.Length / 3 * 3,
+                };
+                foreach (var position in cluster.render_data.mesh_vertices)
+                {
+                    vertices.Add(new Mutation.Halo.Geometry.Shaders.Simple_WireframeMeshShader.Vertex() { Position = new Vector4(position, 1), Color = new Vector4(1, 1, 1, 0.35f) });
+                    structure.MinExtents = Vector4.Min(structure.MinExtents, new Vector4(position, 1));
+                    structure.MaxExtents = Vector4.Max(structure.MaxExtents, new Vector4(position, 1));
+                }
+                indices.AddRange(cluster.render_data.unpacked_indices.Take(structure.IndexCount).Select(i => (short)i));
+                pathfindingStructures.Add(structure);
+            }
+
+            clustersVertexBuffer?.Dispose();
+            clustersIndexBuffer?.Dispose();
+            clustersVertexStream = new VertexStream<Mutation.Halo.Geometry.Shaders.Simple_WireframeMeshShader.Vertex, short>(Math.Max(vertices.Count, 1), Math.Max(indices.Count, 1));
+            vertices.CopyTo(clustersVertexStream.Vertices);
+            indices.CopyTo(clustersVertexStream.Indices);
+            clustersVertexBuffer = Buffer.Create(renderer.Device, BindFlags.VertexBuffer, clustersVertexStream.Vertices);
+            clustersIndexBuffer = Buffer.Create(renderer.Device, BindFlags.IndexBuffer, clustersVertexStream.Indices);
+            return true;
         }
 
         public override bool DrawFrameLate(PrometheusUIRenderer renderer, scenario_block scenario)
@@ -328,8 +392,8 @@ namespace Prometheus.Rendering.UI.Tools
                     ImGui.SameLine();
                     ImGui.Text("Mesh color");
                 }
-                ImGui.End();
             }
+            ImGui.End();
         }
 
         void SaveSectorsToBsp(scenario_block scenario)
