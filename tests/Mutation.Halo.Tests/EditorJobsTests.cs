@@ -1,0 +1,227 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Threading;
+using GameToolsDotNet.Rendering.DirectX;
+using GameToolsDotNet.Utilities;
+using ImGuiNET;
+using Mutation.Halo.Cache;
+using Mutation.Halo.TagGroups;
+using Mutation.Halo.TagGroups.FieldTypes;
+using Mutation.Halo.TagGroups.Tags;
+using Prometheus;
+using Prometheus.Rendering;
+using SharpDX;
+using Xunit;
+using RectangleF = System.Drawing.RectangleF;
+
+namespace Mutation.Halo.Tests
+{
+  /// <summary>
+  /// The editor's jobs driven from its window: the renderer on a hidden window and the stand-in device, mouse and keys
+  /// sent as window messages, and items found by the text ImGui drew for them.
+  /// </summary>
+  [Collection("ImGui context")]
+  public class EditorJobsTests : IDisposable
+  {
+    private const string VehiclesPath = @"vehicles\set.vehicle_collection";
+    private const string ScenarioPath = @"scenarios\test\test.scenario";
+
+    private readonly string folder = Path.Combine(Path.GetTempPath(), "jobs_" + Guid.NewGuid().ToString("N"));
+    private readonly System.Windows.Forms.Control window = new System.Windows.Forms.Control();
+    private readonly PrometheusUIRenderer renderer;
+    private readonly string updateAddress = Config.Instance().UpdateAddress;
+    private readonly string[] tagDirectories = Config.Instance().TagDirectories.ToArray();
+
+    public unsafe EditorJobsTests()
+    {
+      Directory.CreateDirectory(folder);
+      NewTag(VehiclesPath).Save();
+      Config.Instance().UpdateAddress = "http://127.0.0.1:1/version.json";
+      renderer = new PrometheusUIRenderer(window.Handle, new Size(1280, 720),
+        new RenderConfig { DebugLayerEnabled = false, UpAxis = UpAxis.Z, RightHandPerspective = true, DrawDistanceMinimum = 0.01f });
+      Assert.True(renderer.InitializeGraphics());
+      ImGui.GetIO().NativePtr->IniFilename = null;
+      Frames(3);
+    }
+
+    public void Dispose()
+    {
+      renderer.Cleanup();
+      window.Dispose();
+      Config.Instance().UpdateAddress = updateAddress;
+      Config.Instance().TagDirectories.Clear();
+      Config.Instance().TagDirectories.AddRange(tagDirectories);
+      Directory.Delete(folder, true);
+    }
+
+    private TagFile NewTag(string tagFilePath)
+    {
+      TagInstance tag = TagGroups.TagGroups.CreateTagInstance(TagGroups.TagGroups.TagGroupFromFromName(Path.GetExtension(tagFilePath).Substring(1)).GroupTag);
+      tag.TagFilePath = tagFilePath.Substring(0, tagFilePath.LastIndexOf('.'));
+      return TagFile.CreateNew(folder, tagFilePath, tag);
+    }
+
+    /// <summary>A scenario with one bsp (an open floor, one empty cluster) and one vehicle spawn, beside the globals.</summary>
+    private void WriteScenario()
+    {
+      TagFile globals = NewTag(@"globals\globals.globals");
+      ((globals_block)globals.TagInstance).rasterizer_data.AddNewBlock();
+      TagFile scenarioFile = NewTag(ScenarioPath), bspFile = NewTag(@"scenarios\test\test.scenario_structure_bsp");
+      var scenario = (scenario_block)scenarioFile.TagInstance;
+      var reference = scenario.structure_bsps.AddNewBlock().structure_bsp;
+      reference.GroupTag = "sbsp";
+      scenarioFile.AssignTagReference(reference.Datum, @"scenarios\test\test.scenario_structure_bsp");
+      var bsp = (scenario_structure_bsp_block)bspFile.TagInstance;
+      var collision = bsp.collision_bsp.AddNewBlock();
+      collision.planes.Add(new planes_block { plane = new RealPlane3d(0, 0, 1, 0) });
+      collision.bsp3d_nodes.Add(new bsp3d_nodes_block { plane = 0, front_child = 0, front_child_flags = 0x80, back_child = -1, back_child_flags = 0xFF });
+      bsp.leaves.AddNewBlock();
+      bsp.clusters.AddNewBlock();
+      var palette = scenario.vehicle_palette.AddNewBlock().name;
+      palette.GroupTag = "vehi";
+      scenarioFile.AssignTagReference(palette.Datum, @"objects\jeep.vehicle");
+      scenario.vehicles.AddNewBlock().type = 0;
+      foreach (TagFile file in new[] { globals, scenarioFile, bspFile, NewTag(@"objects\jeep.vehicle") })
+        Assert.True(file.Save());
+    }
+
+    private TagFileCollection<TagFile> OpenFolder()
+    {
+      renderer.OpenTagCollection(folder);
+      Until(() => renderer.ActiveTagCacheId != -1);
+      Frames(2);
+      return (TagFileCollection<TagFile>)TagCacheCollection.GetTagCacheFromId(renderer.ActiveTagCacheId);
+    }
+
+    private void Frames(int count)
+    {
+      for (int i = 0; i < count; i++)
+        renderer.DrawFrame();
+    }
+
+    /// <summary>Draws frames until the condition holds (background tasks finish between frames).</summary>
+    private void Until(Func<bool> condition)
+    {
+      for (int i = 0; i < 500 && !condition(); i++)
+      {
+        Thread.Sleep(10);
+        renderer.DrawFrame();
+      }
+      Assert.True(condition());
+    }
+
+    private void Send(int message, int wParam, PointF pixel)
+    {
+      int lParam = ((int)Math.Round(pixel.Y) << 16) | ((int)Math.Round(pixel.X) & 0xFFFF);
+      renderer.WndProcMessageUpdate(window.Handle, (WindowMessage)message, new IntPtr(wParam), new IntPtr(lParam));
+    }
+
+    /// <summary>Moves to the pixel and clicks it (left or right), then draws two frames so that what opened shows.</summary>
+    private void Click(PointF pixel, bool right = false)
+    {
+      Send(0x0200, 0, pixel); // WM_MOUSEMOVE
+      renderer.DrawFrame();
+      Send(right ? 0x0204 : 0x0201, right ? 2 : 1, pixel); // WM_RBUTTONDOWN / WM_LBUTTONDOWN
+      renderer.DrawFrame();
+      Send(right ? 0x0205 : 0x0202, 0, pixel); // WM_RBUTTONUP / WM_LBUTTONUP
+      Frames(3);
+    }
+
+    private void Click(string text, bool right = false)
+    {
+      RectangleF found = Find(text);
+      Assert.False(found.IsEmpty, text);
+      Click(new PointF(found.X + found.Width / 2, found.Y + found.Height / 2), right);
+    }
+
+    /// <summary>Clicks the arrow left of a tree node's label, which opens or closes the node.</summary>
+    private void Expand(string label)
+    {
+      RectangleF found = Find(label);
+      Click(new PointF(found.Left - ImGui.GetFontSize() / 2 - ImGui.GetStyle().FramePadding.X, found.Y + found.Height / 2));
+    }
+
+    /// <summary>
+    /// Where the last frame drew the text: the glyph quads of its characters in a row, matched by their place in the font
+    /// atlas. Empty when it was not drawn.
+    /// </summary>
+    private static unsafe RectangleF Find(string text)
+    {
+      ImFontPtr font = ImGui.GetIO().Fonts.Fonts[0];
+      // the glyph's native layout: one word of bits, the advance, X0 Y0 X1 Y1, then U0 V0 U1 V1
+      IntPtr[] glyphs = text.Where(c => c != ' ').Select(c => (IntPtr)((float*)font.FindGlyph(c).NativePtr + 6)).ToArray();
+      ImDrawDataPtr drawData = ImGui.GetDrawData();
+      for (int l = drawData.CmdListsCount - 1; l >= 0; l--)
+      {
+        var vertices = drawData.CmdListsRange[l].VtxBuffer;
+        for (int v = 0; v + 4 * glyphs.Length <= vertices.Size; v++)
+        {
+          int g = 0;
+          while (g < glyphs.Length && vertices[v + 4 * g].uv == *(System.Numerics.Vector2*)glyphs[g] &&
+            vertices[v + 4 * g + 2].uv == *((System.Numerics.Vector2*)glyphs[g] + 1))
+            g++;
+          if (g == glyphs.Length)
+          {
+            System.Numerics.Vector2 a = vertices[v].pos, b = vertices[v + 4 * g - 2].pos;
+            return RectangleF.FromLTRB(a.X, a.Y, b.X, b.Y);
+          }
+        }
+      }
+      return RectangleF.Empty;
+    }
+
+    [Fact]
+    public void FileOpenFolderListsTheTagsAndRefusesTheSameFolderTwice()
+    {
+      Config.Instance().TagDirectories.Add(folder);
+      Click("File");
+      Click("Open Folder");
+      Click(folder);
+      Until(() => !Find("vehicles").IsEmpty);
+      Assert.Equal(folder, TagCacheCollection.GetTagCacheFromId(renderer.ActiveTagCacheId).Name);
+      Assert.False(Find("vehicles").IsEmpty);
+
+      Click("File");
+      Click("Open Folder");
+      Click(folder);
+      Assert.False(Find("Tag collection error").IsEmpty);
+    }
+
+    [Fact]
+    public void TreeNewTagWritesTheTagAndAnExistingPathAsksBeforeOverwriting()
+    {
+      TagFileCollection<TagFile> tags = OpenFolder();
+      Click("vehicles", true);
+      Click("New tag");
+      Click("Ok");
+      string[] written = Directory.GetFiles(Path.Combine(folder, "vehicles"), "new_tag.*");
+      Assert.Single(written);
+      Assert.Equal(2, tags.ToArray().Length);
+
+      Click("vehicles", true);
+      Click("New tag");
+      Click("Ok");
+      Assert.False(Find("do you want to overwrite it?").IsEmpty);
+      Click("No");
+      Assert.True(Find("do you want to overwrite it?").IsEmpty);
+      Click("Cancel");
+      Assert.Equal(2, tags.ToArray().Length);
+    }
+
+    [Fact]
+    public void TreeDeleteRemovesTheTagFileAndItsNode()
+    {
+      TagFileCollection<TagFile> tags = OpenFolder();
+      Expand("vehicles");
+      Click("set.vehicle", true); // the tree is narrower than the whole name
+      Click("Delete");
+      Until(() => Find("set.vehicle").IsEmpty);
+      Assert.Equal(-1, tags.IndexOf(VehiclesPath));
+      Assert.False(File.Exists(Path.Combine(folder, "vehicles", "set.vehicle_collection")));
+    }
+  }
+}
