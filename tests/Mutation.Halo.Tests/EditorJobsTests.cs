@@ -35,9 +35,12 @@ namespace Mutation.Halo.Tests
     private readonly PrometheusUIRenderer renderer;
     private readonly string updateAddress = Config.Instance().UpdateAddress;
     private readonly string[] tagDirectories = Config.Instance().TagDirectories.ToArray();
+    private readonly SynchronizationContext context = SynchronizationContext.Current;
 
     public unsafe EditorJobsTests()
     {
+      // background workers report to the window's message loop, which Until pumps as the main window's loop does
+      SynchronizationContext.SetSynchronizationContext(new System.Windows.Forms.WindowsFormsSynchronizationContext());
       Directory.CreateDirectory(folder);
       NewTag(VehiclesPath).Save();
       Config.Instance().UpdateAddress = "http://127.0.0.1:1/version.json";
@@ -56,6 +59,7 @@ namespace Mutation.Halo.Tests
       Config.Instance().TagDirectories.Clear();
       Config.Instance().TagDirectories.AddRange(tagDirectories);
       Directory.Delete(folder, true);
+      SynchronizationContext.SetSynchronizationContext(context);
     }
 
     private TagFile NewTag(string tagFilePath)
@@ -70,11 +74,11 @@ namespace Mutation.Halo.Tests
     {
       TagFile globals = NewTag(@"globals\globals.globals");
       ((globals_block)globals.TagInstance).rasterizer_data.AddNewBlock();
-      TagFile scenarioFile = NewTag(ScenarioPath), bspFile = NewTag(@"scenarios\test\test.scenario_structure_bsp");
+      TagFile scenarioFile = NewTag(ScenarioPath), bspFile = NewTag(@"scenarios\test\bsp.scenario_structure_bsp");
       var scenario = (scenario_block)scenarioFile.TagInstance;
       var reference = scenario.structure_bsps.AddNewBlock().structure_bsp;
       reference.GroupTag = "sbsp";
-      scenarioFile.AssignTagReference(reference.Datum, @"scenarios\test\test.scenario_structure_bsp");
+      scenarioFile.AssignTagReference(reference.Datum, @"scenarios\test\bsp.scenario_structure_bsp");
       var bsp = (scenario_structure_bsp_block)bspFile.TagInstance;
       var collision = bsp.collision_bsp.AddNewBlock();
       collision.planes.Add(new planes_block { plane = new RealPlane3d(0, 0, 1, 0) });
@@ -97,6 +101,37 @@ namespace Mutation.Halo.Tests
       return (TagFileCollection<TagFile>)TagCacheCollection.GetTagCacheFromId(renderer.ActiveTagCacheId);
     }
 
+    private scenario_block OpenScenario()
+    {
+      WriteScenario();
+      TagFileCollection<TagFile> tags = OpenFolder();
+      renderer.LoadAndSetActiveScenario(renderer.ActiveTagCacheId, tags[tags.IndexOf(ScenarioPath)].Datum);
+      Until(() => renderer.ActiveBsp != null);
+      Frames(3);
+      return renderer.ActiveScenario;
+    }
+
+    /// <summary>Where the window whose draw list has this name drew, in the last frame.</summary>
+    private static unsafe RectangleF WindowRect(string name)
+    {
+      ImDrawDataPtr drawData = ImGui.GetDrawData();
+      for (int l = 0; l < drawData.CmdListsCount; l++)
+      {
+        ImDrawListPtr list = drawData.CmdListsRange[l];
+        if (Marshal.PtrToStringAnsi((IntPtr)list.NativePtr->_OwnerName) != name)
+          continue;
+        var min = new System.Numerics.Vector2(float.MaxValue);
+        var max = new System.Numerics.Vector2(float.MinValue);
+        for (int v = 0; v < list.VtxBuffer.Size; v++)
+        {
+          min = System.Numerics.Vector2.Min(min, list.VtxBuffer[v].pos);
+          max = System.Numerics.Vector2.Max(max, list.VtxBuffer[v].pos);
+        }
+        return RectangleF.FromLTRB(min.X, min.Y, max.X, max.Y);
+      }
+      return RectangleF.Empty;
+    }
+
     private void Frames(int count)
     {
       for (int i = 0; i < count; i++)
@@ -109,6 +144,7 @@ namespace Mutation.Halo.Tests
       for (int i = 0; i < 500 && !condition(); i++)
       {
         Thread.Sleep(10);
+        System.Windows.Forms.Application.DoEvents();
         renderer.DrawFrame();
       }
       Assert.True(condition());
@@ -222,6 +258,112 @@ namespace Mutation.Halo.Tests
       Until(() => Find("set.vehicle").IsEmpty);
       Assert.Equal(-1, tags.IndexOf(VehiclesPath));
       Assert.False(File.Exists(Path.Combine(folder, "vehicles", "set.vehicle_collection")));
+    }
+    [Fact]
+    public void TreeSetActiveScenarioLoadsTheScenarioItsBspAndItsSpawns()
+    {
+      WriteScenario();
+      OpenFolder();
+      Expand("scenarios");
+      Expand("test");
+      Click("test.scenario", true);
+      Click("Set active scenario");
+      Until(() => renderer.ActiveBsp != null);
+      Frames(3);
+      Assert.Equal(@"scenarios\test\test", renderer.ActiveScenario.TagFilePath);
+      Assert.Equal(@"scenarios\test\bsp", renderer.ActiveBsp.TagFilePath);
+      Assert.False(Find("Vehicles").IsEmpty);
+    }
+
+    [Fact]
+    public void TreeFindReferencesListsTheTagsThatReferToIt()
+    {
+      WriteScenario();
+      OpenFolder();
+      Expand("objects");
+      Click("jeep.vehicle", true);
+      Click("Find references");
+      Until(() => !Find("Done.").IsEmpty);
+      Assert.False(Find(@"Find references to objects\jeep.vehicle").IsEmpty);
+      RectangleF row = Find(@"scenarios\test\test.scenario");
+      Assert.False(row.IsEmpty);
+      Assert.True(Find(@"bsp.scenario_structure_bsp").IsEmpty);
+    }
+
+    [Fact]
+    public void UnsavedChangesSaveWritesTheTagAndUndoRevertsIt()
+    {
+      TagFileCollection<TagFile> tags = OpenFolder();
+      var set = (vehicle_collection_block)tags.GetTagFile(VehiclesPath).TagInstance;
+      Action<short> edit = value =>
+      {
+        set.GetTagChangeHistory().AddChange(new GenericTagChangeRecord(TagChangeSource.User, TagChangeType.GeneralFieldChange,
+          () => set.spawn_time__in_seconds__0___default, v => set.spawn_time__in_seconds__0___default = (short)v) { NewValue = value });
+        set.spawn_time__in_seconds__0___default = value;
+        Frames(2);
+      };
+      edit(45);
+      Click("Unsaved"); // the tab is too narrow for the whole title
+      ImGuiStylePtr style = ImGui.GetStyle();
+      Func<float, PointF> besideRow = offset =>
+      {
+        RectangleF row = Find(@"vehicles\set");
+        return new PointF(row.Left - style.ItemSpacing.X - style.FramePadding.X - 8 - offset, row.Y + row.Height / 2);
+      };
+      Click(besideRow(25)); // save
+      Assert.Equal(0, tags.TagModificationCache.UnsavedTagCount);
+      Assert.Equal(45, ((vehicle_collection_block)TagFile.ReadFromFile(folder, VehiclesPath).TagInstance).spawn_time__in_seconds__0___default);
+
+      edit(60);
+      Click(besideRow(0)); // undo
+      Assert.Equal(0, tags.TagModificationCache.UnsavedTagCount);
+      Assert.Equal(45, set.spawn_time__in_seconds__0___default);
+    }
+
+    [Fact]
+    public void SpawnsDeleteRemovesTheSpawnAndLeavesTheScenarioUnsaved()
+    {
+      scenario_block scenario = OpenScenario();
+      Click("Vehicles");
+      Click("jeep", true);
+      Click("Delete");
+      Assert.Empty(scenario.vehicles);
+      Assert.Equal(1, scenario.TagCacheOwner.TagModificationCache.UnsavedTagCount);
+      Assert.True(Find("jeep").IsEmpty);
+    }
+
+    [Fact]
+    public void ToolbarPicksTheAiPathfindingToolAndThenTheSpawnTool()
+    {
+      OpenScenario();
+      RectangleF toolbar = WindowRect("Toolbar");
+      ImGuiStylePtr style = ImGui.GetStyle();
+      float button = 32 + 2 * style.FramePadding.X, y = toolbar.Top + style.WindowPadding.Y + button / 2;
+      var pathfinding = new PointF(toolbar.Left + style.WindowPadding.X + button + style.ItemSpacing.X + button / 2, y);
+      Send(0x0200, 0, pathfinding);
+      Frames(2);
+      Assert.False(Find("AI pathfinding tools").IsEmpty);
+      Click(pathfinding);
+      Assert.False(Find("AI Pathfinding Tools").IsEmpty);
+      Click("+");
+      Assert.False(Find("Sector 0").IsEmpty);
+
+      Click(new PointF(toolbar.Left + style.WindowPadding.X + button / 2, y));
+      Assert.True(Find("AI Pathfinding Tools").IsEmpty);
+      Assert.False(Find("Transform options").IsEmpty);
+    }
+
+    [Fact]
+    public void IssuesRetryRemovesTheIssueAndRerunsItsInitialization()
+    {
+      Mutation.Halo.Rendering.RenderIssuesLog.ClearIssueLog();
+      Prometheus.Rendering.UI.Windows.RenderIssuesWindowTest.CreateIssue(renderer);
+      Frames(2);
+      Click("Issues (1)");
+      RectangleF action = Find("Action"), row = Find("Render model");
+      Click(new PointF(action.Left + ImGui.GetStyle().FramePadding.X + 8, row.Y + row.Height / 2));
+      Assert.Empty(Mutation.Halo.Rendering.RenderIssuesLog.GetRenderingIssues());
+      Assert.False(Find("Issues (0)").IsEmpty);
     }
   }
 }

@@ -252,7 +252,7 @@ namespace Prometheus.Rendering.UI.Windows
 
 					if (blockList.Count > 0)
 					{
-						var blockIter = CreateTagFieldIterator(tagCache.Version, blockList[0].Definition.GetType(), tagCache.Flags);
+						var blockIter = CreateTagFieldIterator(tagCache.Version, blockList.Definition, tagCache.Flags);
 
 						for (int i = 0; i < blockList.Count; ++i)
 						{
