@@ -35,12 +35,9 @@ namespace Mutation.Halo.Tests
     private readonly PrometheusUIRenderer renderer;
     private readonly string updateAddress = Config.Instance().UpdateAddress;
     private readonly string[] tagDirectories = Config.Instance().TagDirectories.ToArray();
-    private readonly SynchronizationContext context = SynchronizationContext.Current;
 
     public unsafe EditorJobsTests()
     {
-      // background workers report to the window's message loop, which Until pumps as the main window's loop does
-      SynchronizationContext.SetSynchronizationContext(new System.Windows.Forms.WindowsFormsSynchronizationContext());
       Directory.CreateDirectory(folder);
       NewTag(VehiclesPath).Save();
       Config.Instance().UpdateAddress = "http://127.0.0.1:1/version.json";
@@ -53,13 +50,16 @@ namespace Mutation.Halo.Tests
 
     public void Dispose()
     {
+      // edits left in this folder's collection would be asked about at every later exit
+      foreach (var cache in TagCacheCollection.GetTagCachesWithUnsavedChanges().Where(c => c.Value.Name == folder))
+        foreach (var tag in cache.Value.TagModificationCache.GetUnsavedTags())
+          tag.Value.TagInstance.GetTagChangeHistory().DiscardUnsavedChanges();
       renderer.Cleanup();
       window.Dispose();
       Config.Instance().UpdateAddress = updateAddress;
       Config.Instance().TagDirectories.Clear();
       Config.Instance().TagDirectories.AddRange(tagDirectories);
       Directory.Delete(folder, true);
-      SynchronizationContext.SetSynchronizationContext(context);
     }
 
     private TagFile NewTag(string tagFilePath)
@@ -278,6 +278,9 @@ namespace Mutation.Halo.Tests
     [Fact]
     public void TreeFindReferencesListsTheTagsThatReferToIt()
     {
+      // the window's worker reports to the message loop of the thread that starts it, which Until pumps as the main window's loop does
+      SynchronizationContext previous = SynchronizationContext.Current;
+      SynchronizationContext.SetSynchronizationContext(new System.Windows.Forms.WindowsFormsSynchronizationContext());
       WriteScenario();
       OpenFolder();
       Expand("objects");
@@ -288,6 +291,7 @@ namespace Mutation.Halo.Tests
       RectangleF row = Find(@"scenarios\test\test.scenario");
       Assert.False(row.IsEmpty);
       Assert.True(Find(@"bsp.scenario_structure_bsp").IsEmpty);
+      SynchronizationContext.SetSynchronizationContext(previous);
     }
 
     [Fact]
