@@ -369,5 +369,43 @@ namespace Mutation.Halo.Tests
       Assert.Empty(Mutation.Halo.Rendering.RenderIssuesLog.GetRenderingIssues());
       Assert.False(Find("Issues (0)").IsEmpty);
     }
+    [Fact]
+    public void SettingsLayersSwitchTheBspDecoratorsAndTheLightmap()
+    {
+      OpenScenario();
+      RectangleF settings = WindowRect("Settings");
+      Send(0x0200, 0, new PointF(settings.X + settings.Width / 2, settings.Y + settings.Height / 2));
+      Send(0x020A, -10 * 120 << 16, PointF.Empty); // WM_MOUSEWHEEL: scroll to the layers at the bottom
+      Frames(2);
+      Assert.True(renderer.ActiveBsp.drawDecorators);
+      Click("Bsp decorators");
+      Assert.False(renderer.ActiveBsp.drawDecorators);
+      Assert.True(renderer.RenderOptions.DrawLightmap);
+      RectangleF lightmap = Find("Lightmap");
+      ImGuiStylePtr style = ImGui.GetStyle();
+      // its checkbox and colour come first on the row: a square frame each, spaced by the item spacing
+      float frame = ImGui.GetFrameHeight();
+      Click(new PointF(lightmap.Left - 2 * style.ItemSpacing.X - frame - frame / 2, lightmap.Y + lightmap.Height / 2));
+      Assert.False(renderer.RenderOptions.DrawLightmap);
+    }
+    [Fact]
+    public void ViewWindowsHideAndShowTheToolbarAndTheMessages()
+    {
+      Assert.False(WindowRect("Toolbar").IsEmpty);
+      Assert.False(Find("Messages").IsEmpty);
+      foreach (string window in new[] { "Tools", "Messages" })
+      {
+        Click("View");
+        Click("Windows");
+        Click(window);
+      }
+      Assert.True(WindowRect("Toolbar").IsEmpty);
+      Assert.True(Find("Messages").IsEmpty);
+
+      Click("View");
+      Click("Windows");
+      Click("Messages");
+      Assert.False(Find("Messages").IsEmpty);
+    }
   }
 }
