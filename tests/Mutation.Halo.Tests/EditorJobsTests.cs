@@ -69,11 +69,20 @@ namespace Mutation.Halo.Tests
       return TagFile.CreateNew(folder, tagFilePath, tag);
     }
 
-    /// <summary>A scenario with one bsp (an open floor, one empty cluster) and one vehicle spawn, beside the globals.</summary>
-    private void WriteScenario()
+    /// <summary>
+    /// A scenario with one bsp (an open floor, in one empty cluster for the view; a map is built from a bsp without
+    /// clusters) and one vehicle spawn, beside the globals.
+    /// </summary>
+    private void WriteScenario(bool cluster = true)
     {
-      TagFile globals = NewTag(@"globals\globals.globals");
-      ((globals_block)globals.TagInstance).rasterizer_data.AddNewBlock();
+      TagFile globals = NewTag(@"globals\globals.globals"), soundClasses = NewTag(@"sound\classes.sound_classes");
+      var globalsBlock = (globals_block)globals.TagInstance;
+      globalsBlock.rasterizer_data.AddNewBlock();
+      globalsBlock.interface_tags.AddNewBlock();
+      globalsBlock.ai_globals.AddNewBlock();
+      var classes = globalsBlock.sound_globals.AddNewBlock().sound_classes;
+      classes.GroupTag = "sncl";
+      globals.AssignTagReference(classes.Datum, @"sound\classes.sound_classes");
       TagFile scenarioFile = NewTag(ScenarioPath), bspFile = NewTag(@"scenarios\test\bsp.scenario_structure_bsp");
       var scenario = (scenario_block)scenarioFile.TagInstance;
       var reference = scenario.structure_bsps.AddNewBlock().structure_bsp;
@@ -84,12 +93,13 @@ namespace Mutation.Halo.Tests
       collision.planes.Add(new planes_block { plane = new RealPlane3d(0, 0, 1, 0) });
       collision.bsp3d_nodes.Add(new bsp3d_nodes_block { plane = 0, front_child = 0, front_child_flags = 0x80, back_child = -1, back_child_flags = 0xFF });
       bsp.leaves.AddNewBlock();
-      bsp.clusters.AddNewBlock();
+      if (cluster)
+        bsp.clusters.AddNewBlock();
       var palette = scenario.vehicle_palette.AddNewBlock().name;
       palette.GroupTag = "vehi";
       scenarioFile.AssignTagReference(palette.Datum, @"objects\jeep.vehicle");
       scenario.vehicles.AddNewBlock().type = 0;
-      foreach (TagFile file in new[] { globals, scenarioFile, bspFile, NewTag(@"objects\jeep.vehicle") })
+      foreach (TagFile file in new[] { globals, soundClasses, scenarioFile, bspFile, NewTag(@"objects\jeep.vehicle") })
         Assert.True(file.Save());
     }
 
@@ -130,6 +140,17 @@ namespace Mutation.Halo.Tests
         return RectangleF.FromLTRB(min.X, min.Y, max.X, max.Y);
       }
       return RectangleF.Empty;
+    }
+
+    /// <summary>Sets the spawn time of the vehicle collection as the tag editor does, leaving it unsaved.</summary>
+    private vehicle_collection_block Edit(TagFileCollection<TagFile> tags, short value)
+    {
+      var set = (vehicle_collection_block)tags.GetTagFile(VehiclesPath).TagInstance;
+      set.GetTagChangeHistory().AddChange(new GenericTagChangeRecord(TagChangeSource.User, TagChangeType.GeneralFieldChange,
+        () => set.spawn_time__in_seconds__0___default, v => set.spawn_time__in_seconds__0___default = (short)v) { NewValue = value });
+      set.spawn_time__in_seconds__0___default = value;
+      Frames(2);
+      return set;
     }
 
     private void Frames(int count)
@@ -298,15 +319,7 @@ namespace Mutation.Halo.Tests
     public void UnsavedChangesSaveWritesTheTagAndUndoRevertsIt()
     {
       TagFileCollection<TagFile> tags = OpenFolder();
-      var set = (vehicle_collection_block)tags.GetTagFile(VehiclesPath).TagInstance;
-      Action<short> edit = value =>
-      {
-        set.GetTagChangeHistory().AddChange(new GenericTagChangeRecord(TagChangeSource.User, TagChangeType.GeneralFieldChange,
-          () => set.spawn_time__in_seconds__0___default, v => set.spawn_time__in_seconds__0___default = (short)v) { NewValue = value });
-        set.spawn_time__in_seconds__0___default = value;
-        Frames(2);
-      };
-      edit(45);
+      vehicle_collection_block set = Edit(tags, 45);
       Click("Unsaved"); // the tab is too narrow for the whole title
       ImGuiStylePtr style = ImGui.GetStyle();
       Func<float, PointF> besideRow = offset =>
@@ -318,7 +331,7 @@ namespace Mutation.Halo.Tests
       Assert.Equal(0, tags.TagModificationCache.UnsavedTagCount);
       Assert.Equal(45, ((vehicle_collection_block)TagFile.ReadFromFile(folder, VehiclesPath).TagInstance).spawn_time__in_seconds__0___default);
 
-      edit(60);
+      Edit(tags, 60);
       Click(besideRow(0)); // undo
       Assert.Equal(0, tags.TagModificationCache.UnsavedTagCount);
       Assert.Equal(45, set.spawn_time__in_seconds__0___default);
@@ -406,6 +419,21 @@ namespace Mutation.Halo.Tests
       Click("Windows");
       Click("Messages");
       Assert.False(Find("Messages").IsEmpty);
+    }
+    [Fact]
+    public void TreeCompileScenarioSavesWhenAskedAndWritesTheMap()
+    {
+      WriteScenario(false);
+      Edit(OpenFolder(), 45);
+      Expand("scenarios");
+      Expand("test");
+      Click("test.scenario", true);
+      Click("Compile scenario");
+      Click("Yes");
+      Assert.Equal(45, ((vehicle_collection_block)TagFile.ReadFromFile(folder, VehiclesPath).TagInstance).spawn_time__in_seconds__0___default);
+      Until(() => !Find("Map compiled successfully!").IsEmpty);
+      Assert.True(new FileInfo(Path.Combine(folder, "test.map")).Length > 0);
+      Click("Ok");
     }
   }
 }
