@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -14,9 +13,7 @@ using Mutation.Halo.TagGroups.FieldTypes;
 using Mutation.Halo.TagGroups.Tags;
 using Prometheus;
 using Prometheus.Rendering;
-using SharpDX;
 using Xunit;
-using RectangleF = System.Drawing.RectangleF;
 
 namespace Mutation.Halo.Tests
 {
@@ -177,7 +174,7 @@ namespace Mutation.Halo.Tests
       renderer.WndProcMessageUpdate(window.Handle, (WindowMessage)message, new IntPtr(wParam), new IntPtr(lParam));
     }
 
-    /// <summary>Moves to the pixel and clicks it (left or right), then draws two frames so that what opened shows.</summary>
+    /// <summary>Moves to the pixel and clicks it (left or right), then draws frames until what opened shows.</summary>
     private void Click(PointF pixel, bool right = false)
     {
       Send(0x0200, 0, pixel); // WM_MOUSEMOVE
@@ -240,7 +237,6 @@ namespace Mutation.Halo.Tests
       Click(folder);
       Until(() => !Find("vehicles").IsEmpty);
       Assert.Equal(folder, TagCacheCollection.GetTagCacheFromId(renderer.ActiveTagCacheId).Name);
-      Assert.False(Find("vehicles").IsEmpty);
 
       Click("File");
       Click("Open Folder");
@@ -280,6 +276,7 @@ namespace Mutation.Halo.Tests
       Assert.Equal(-1, tags.IndexOf(VehiclesPath));
       Assert.False(File.Exists(Path.Combine(folder, "vehicles", "set.vehicle_collection")));
     }
+
     [Fact]
     public void TreeSetActiveScenarioLoadsTheScenarioItsBspAndItsSpawns()
     {
@@ -309,8 +306,7 @@ namespace Mutation.Halo.Tests
       Click("Find references");
       Until(() => !Find("Done.").IsEmpty);
       Assert.False(Find(@"Find references to objects\jeep.vehicle").IsEmpty);
-      RectangleF row = Find(@"scenarios\test\test.scenario");
-      Assert.False(row.IsEmpty);
+      Assert.False(Find(@"scenarios\test\test.scenario").IsEmpty);
       Assert.True(Find(@"bsp.scenario_structure_bsp").IsEmpty);
       SynchronizationContext.SetSynchronizationContext(previous);
     }
@@ -382,6 +378,7 @@ namespace Mutation.Halo.Tests
       Assert.Empty(Mutation.Halo.Rendering.RenderIssuesLog.GetRenderingIssues());
       Assert.False(Find("Issues (0)").IsEmpty);
     }
+
     [Fact]
     public void SettingsLayersSwitchTheBspDecoratorsAndTheLightmap()
     {
@@ -401,6 +398,7 @@ namespace Mutation.Halo.Tests
       Click(new PointF(lightmap.Left - 2 * style.ItemSpacing.X - frame - frame / 2, lightmap.Y + lightmap.Height / 2));
       Assert.False(renderer.RenderOptions.DrawLightmap);
     }
+
     [Fact]
     public void ViewWindowsHideAndShowTheToolbarAndTheMessages()
     {
@@ -420,6 +418,7 @@ namespace Mutation.Halo.Tests
       Click("Messages");
       Assert.False(Find("Messages").IsEmpty);
     }
+
     [Fact]
     public void TreeCompileScenarioSavesWhenAskedAndWritesTheMap()
     {
