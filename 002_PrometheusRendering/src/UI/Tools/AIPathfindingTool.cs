@@ -120,19 +120,12 @@ namespace Prometheus.Rendering.UI.Tools
                 var structure = new PathfindingStructure()
                 {
                     Type = PathfindingStructureType.BspCluster,
-                    MinExtents = new Vector4(float.MaxValue),
-                    MaxExtents = new Vector4(float.MinValue),
                     VertexStart = vertices.Count,
                     VertexCount = cluster.render_data.mesh_vertices.Length,
                     IndexStart = indices.Count,
                     IndexCount = cluster.render_data.unpacked_indices.Length / 3 * 3,
                 };
-                foreach (var position in cluster.render_data.mesh_vertices)
-                {
-                    vertices.Add(new Mutation.Halo.Geometry.Shaders.Simple_WireframeMeshShader.Vertex() { Position = new Vector4(position, 1), Color = new Vector4(1, 1, 1, 0.35f) });
-                    structure.MinExtents = Vector4.Min(structure.MinExtents, new Vector4(position, 1));
-                    structure.MaxExtents = Vector4.Max(structure.MaxExtents, new Vector4(position, 1));
-                }
+                vertices.AddRange(cluster.render_data.mesh_vertices.Select(position => new Mutation.Halo.Geometry.Shaders.Simple_WireframeMeshShader.Vertex() { Position = new Vector4(position, 1) }));
                 indices.AddRange(cluster.render_data.unpacked_indices.Take(structure.IndexCount).Select(i => (short)i));
                 pathfindingStructures.Add(structure);
             }
