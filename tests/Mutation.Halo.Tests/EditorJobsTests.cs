@@ -434,5 +434,16 @@ namespace Mutation.Halo.Tests
       Assert.True(new FileInfo(Path.Combine(folder, "test.map")).Length > 0);
       Click("Ok");
     }
+    [Fact]
+    public void TheCloseBoxOfADockedWindowHidesIt()
+    {
+      OpenFolder();
+      RectangleF tab = Find("Tag Collection");
+      var close = new PointF(tab.Right + ImGui.GetStyle().ItemInnerSpacing.X + ImGui.GetFontSize() / 2, tab.Y + tab.Height / 2);
+      Send(0x0200, 0, close);
+      Frames(2);
+      Click(close);
+      Assert.True(Find("vehicles").IsEmpty);
+    }
   }
 }
