@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -32,6 +33,18 @@ namespace Mutation.Halo.Tests
     private readonly PrometheusUIRenderer renderer;
     private readonly string updateAddress = Config.Instance().UpdateAddress;
     private readonly string[] tagDirectories = Config.Instance().TagDirectories.ToArray();
+    private readonly MessageLoop loop = new MessageLoop();
+
+    /// <summary>What the main window's message loop is to a background worker: its reports wait for the loop.</summary>
+    private class MessageLoop : SynchronizationContext
+    {
+      public readonly ConcurrentQueue<(SendOrPostCallback Callback, object State)> Posted = new ConcurrentQueue<(SendOrPostCallback, object)>();
+
+      public override void Post(SendOrPostCallback callback, object state)
+      {
+        Posted.Enqueue((callback, state));
+      }
+    }
 
     public unsafe EditorJobsTests()
     {
@@ -162,7 +175,8 @@ namespace Mutation.Halo.Tests
       for (int i = 0; i < 500 && !condition(); i++)
       {
         Thread.Sleep(10);
-        System.Windows.Forms.Application.DoEvents();
+        while (loop.Posted.TryDequeue(out var call))
+          call.Callback(call.State);
         renderer.DrawFrame();
       }
       Assert.True(condition());
@@ -296,9 +310,9 @@ namespace Mutation.Halo.Tests
     [Fact]
     public void TreeFindReferencesListsTheTagsThatReferToIt()
     {
-      // the window's worker reports to the message loop of the thread that starts it, which Until pumps as the main window's loop does
+      // the window's worker reports to the loop of the thread that starts it, which Until runs between frames as the main window's loop does
       SynchronizationContext previous = SynchronizationContext.Current;
-      SynchronizationContext.SetSynchronizationContext(new System.Windows.Forms.WindowsFormsSynchronizationContext());
+      SynchronizationContext.SetSynchronizationContext(loop);
       WriteScenario();
       OpenFolder();
       Expand("objects");
