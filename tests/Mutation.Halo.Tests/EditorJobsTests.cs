@@ -448,6 +448,7 @@ namespace Mutation.Halo.Tests
       Assert.True(new FileInfo(Path.Combine(folder, "test.map")).Length > 0);
       Click("Ok");
     }
+
     [Fact]
     public void TheCloseBoxOfADockedWindowHidesIt()
     {
