@@ -424,11 +424,11 @@ namespace Prometheus.Rendering
                 if (sender.Result == ImGuiDialogBoxResult.Ok)
                 {
                     NewTagDialog dialog = (NewTagDialog)sender;
-                    if (!clickedTagCache.Contains(dialog.GroupTag, dialog.TagPath))
-                    {
-                        TagFileCollection<TagFile> tagCollection = (TagFileCollection<TagFile>)clickedTagCache;
-                        tagCollection.AddNewTag(dialog.GroupTag, dialog.TagPath);
-                    }
+                    TagFileCollection<TagFile> tagCollection = (TagFileCollection<TagFile>)clickedTagCache;
+                    // Ok on an existing path means Yes to the overwrite question: a new default tag replaces it.
+                    if (clickedTagCache.Contains(dialog.GroupTag, dialog.TagPath))
+                        tagCollection.Remove(clickedTagCache[clickedTagCache.IndexOf(dialog.GroupTag, dialog.TagPath)].Datum);
+                    tagCollection.AddNewTag(dialog.GroupTag, dialog.TagPath);
                 }
             }
 

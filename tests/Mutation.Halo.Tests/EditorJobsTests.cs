@@ -277,6 +277,19 @@ namespace Mutation.Halo.Tests
       Assert.True(Find("do you want to overwrite it?").IsEmpty);
       Click("Cancel");
       Assert.Equal(2, tags.ToArray().Length);
+
+      // Yes puts a new default tag in place of the edited one
+      byte[] fresh = File.ReadAllBytes(written[0]);
+      TagFile edited = tags.GetTagFile(tags[tags.IndexOf(@"vehicles\" + Path.GetFileName(written[0]))].Datum);
+      TagFileTests.AddBlockElements(edited.TagInstance, 0);
+      edited.Save();
+      Assert.NotEqual(fresh.Length, new FileInfo(written[0]).Length);
+      Click("vehicles", true);
+      Click("New tag");
+      Click("Ok");
+      Click("Yes");
+      Assert.Equal(fresh, File.ReadAllBytes(written[0]));
+      Assert.Equal(2, tags.ToArray().Length);
     }
 
     [Fact]
