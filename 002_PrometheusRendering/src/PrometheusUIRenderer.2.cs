@@ -550,44 +550,47 @@ namespace Prometheus.Rendering
             };
 
             if (ofd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-            {
-                if (Cache.Map.H2XCacheMap.CheckForEngineCompatibility(ofd.FileName))
-                {
-                    var file = new OpenMapFileTask<Cache.Map.H2XCacheMap>("open_xbox_map")
-                    {
-                        OnMapLoadCompleted = (x) =>
-                        {
-                            if (x != null)
-                            {
-                                if (x.FileTree != null)
-                                {
-                                    tagFileTree.Nodes.Add(x.FileTree);
-                                    tagFileTree.Nodes[tagFileTree.Nodes.Count - 1].Expanded = true;
-                                }
+                OpenMapFile(ofd.FileName);
+        }
 
-                                ActiveTagCacheId = x.CacheId;
-                                LoadAndSetActiveScenario(x.CacheId, x.CacheMap.Scenario.TagDatum);
-                            }
-                            else
-                            {
-                                ShowDialog(new GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiMessageBox(
-                                    "Invalid map file",
-                                    "Error reading map file'" + ofd.FileName + "', it may be corrupt or invalid.",
-                                    GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiMessageBoxOptions.Ok));
-                            }
-                        }
-                    };
-                    taskPool.AddTask(file);
-                    file.StartWork(new OpenMapFileTaskArguments() { FileName = ofd.FileName, LoadIntoTreeView = true });
-                }
-                else
+        private void OpenMapFile(string fileName)
+        {
+            if (Cache.Map.H2XCacheMap.CheckForEngineCompatibility(fileName))
+            {
+                var file = new OpenMapFileTask<Cache.Map.H2XCacheMap>("open_xbox_map")
                 {
-                    ShowDialog(new GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiMessageBox(
-                        "Invalid map file",
-                        "Error accessing map file'" + ofd.FileName + "', it may be corrupt or invalid." +
-                        "\nPlease select a valid halo 2 xbox map file.",
-                        GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiMessageBoxOptions.Ok));
-                }
+                    OnMapLoadCompleted = (x) =>
+                    {
+                        if (x != null)
+                        {
+                            if (x.FileTree != null)
+                            {
+                                tagFileTree.Nodes.Add(x.FileTree);
+                                tagFileTree.Nodes[tagFileTree.Nodes.Count - 1].Expanded = true;
+                            }
+
+                            ActiveTagCacheId = x.CacheId;
+                            LoadAndSetActiveScenario(x.CacheId, x.CacheMap.Scenario.TagDatum);
+                        }
+                        else
+                        {
+                            ShowDialog(new GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiMessageBox(
+                                "Invalid map file",
+                                "Error reading map file'" + fileName + "', it may be corrupt or invalid.",
+                                GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiMessageBoxOptions.Ok));
+                        }
+                    }
+                };
+                taskPool.AddTask(file);
+                file.StartWork(new OpenMapFileTaskArguments() { FileName = fileName, LoadIntoTreeView = true });
+            }
+            else
+            {
+                ShowDialog(new GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiMessageBox(
+                    "Invalid map file",
+                    "Error accessing map file'" + fileName + "', it may be corrupt or invalid." +
+                    "\nPlease select a valid halo 2 xbox map file.",
+                    GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiMessageBoxOptions.Ok));
             }
         }
 

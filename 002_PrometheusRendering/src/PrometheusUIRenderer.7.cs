@@ -90,6 +90,7 @@ namespace Prometheus.Rendering
 				System.Diagnostics.Debug.WriteLine("Failed to read cache map \"{0}\"!", args.FileName);
 				return;
 			}
+			cacheMap.TagCache.SetReadOnly();
 
 			int cacheId = TagCacheCollection.AddTagCache(cacheMap.TagCache);
 

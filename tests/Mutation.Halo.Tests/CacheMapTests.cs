@@ -18,7 +18,7 @@ namespace Mutation.Halo.Tests
 {
   public class CacheMapTests : IDisposable
   {
-    private const string ScenarioPath = @"scenarios\test\test.scenario";
+    internal const string ScenarioPath = @"scenarios\test\test.scenario";
     private const string BspPath = @"scenarios\test\test.scenario_structure_bsp";
     private const string GlobalsPath = @"globals\globals.globals";
     private const string SoundClassesPath = @"sound\sound_classes.sound_classes";
@@ -53,25 +53,26 @@ namespace Mutation.Halo.Tests
     }
 
     // The smallest collection the builder takes: a solo scenario with one bsp, the globals with
-    // their interface and sound globals, and the sound classes those name.
-    private void WriteScenarioCollection()
+    // their interface, rasterizer and sound globals, and the sound classes those name.
+    internal static void WriteScenarioCollection(string tagFolder)
     {
       var bsp = (scenario_structure_bsp_block)NewTag(BspPath);
       bsp.vehicle_floor = -12.5f;
-      TagFile bspFile = TagFile.CreateNew(TagFolder, BspPath, bsp);
+      TagFile bspFile = TagFile.CreateNew(tagFolder, BspPath, bsp);
 
       var scenario = (scenario_block)NewTag(ScenarioPath);
       scenario.type = scenario_block.e_type.solo;
-      TagFile scenarioFile = TagFile.CreateNew(TagFolder, ScenarioPath, scenario);
+      TagFile scenarioFile = TagFile.CreateNew(tagFolder, ScenarioPath, scenario);
       Reference(scenarioFile, scenario.structure_bsps.AddNewBlock().structure_bsp, BspPath);
 
       var globals = (globals_block)NewTag(GlobalsPath);
-      TagFile globalsFile = TagFile.CreateNew(TagFolder, GlobalsPath, globals);
+      TagFile globalsFile = TagFile.CreateNew(tagFolder, GlobalsPath, globals);
       globals.interface_tags.AddNewBlock();
+      globals.rasterizer_data.AddNewBlock();
       globals.ai_globals.AddNewBlock().default_mission_dialogue_sound_effect = globalsFile.StringIdCache.Add("test_dialogue_effect");
       Reference(globalsFile, globals.sound_globals.AddNewBlock().sound_classes, SoundClassesPath);
 
-      TagFile soundClassesFile = TagFile.CreateNew(TagFolder, SoundClassesPath, NewTag(SoundClassesPath));
+      TagFile soundClassesFile = TagFile.CreateNew(tagFolder, SoundClassesPath, NewTag(SoundClassesPath));
 
       Assert.True(bspFile.Save() && scenarioFile.Save() && globalsFile.Save() && soundClassesFile.Save());
     }
@@ -97,7 +98,7 @@ namespace Mutation.Halo.Tests
     [Fact]
     public void CompilingAScenarioWritesItsMapAndReportsEveryStage()
     {
-      WriteScenarioCollection();
+      WriteScenarioCollection(TagFolder);
 
       var reports = BuildMap();
 
@@ -113,7 +114,7 @@ namespace Mutation.Halo.Tests
     [Fact]
     public void TheCompiledMapOpensWithTheCompiledTagsAndItsScenario()
     {
-      WriteScenarioCollection();
+      WriteScenarioCollection(TagFolder);
       BuildMap();
 
       Assert.True(H2XCacheMap.CheckForEngineCompatibility(MapPath));
@@ -136,7 +137,7 @@ namespace Mutation.Halo.Tests
     [Fact]
     public void FilesThatAreNotMapsOfThisEngineAreRejected()
     {
-      WriteScenarioCollection();
+      WriteScenarioCollection(TagFolder);
       BuildMap();
 
       Assert.False(H2XCacheMap.CheckForEngineCompatibility(TagFolder + "\\" + ScenarioPath));
@@ -154,7 +155,7 @@ namespace Mutation.Halo.Tests
     [Fact]
     public void AMapWhoseIndexNamesNoScenarioDoesNotOpen()
     {
-      WriteScenarioCollection();
+      WriteScenarioCollection(TagFolder);
       BuildMap();
 
       var map = new H2XCacheMap(MapPath);
@@ -174,7 +175,7 @@ namespace Mutation.Halo.Tests
     [Fact]
     public void CancellingTheCompileWorkerStopsTheBuildAndLeavesNoMap()
     {
-      WriteScenarioCollection();
+      WriteScenarioCollection(TagFolder);
       var worker = new BackgroundWorker { WorkerSupportsCancellation = true };
 
       Assert.Throws<OperationCanceledException>(() => BuildMap(worker, type =>
@@ -188,7 +189,7 @@ namespace Mutation.Halo.Tests
     [Fact]
     public void DecompilingTheMapGivesBackTheCompiledTags()
     {
-      WriteScenarioCollection();
+      WriteScenarioCollection(TagFolder);
       BuildMap();
       string output = folder + "\\decompiled";
 
