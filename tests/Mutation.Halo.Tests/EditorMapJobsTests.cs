@@ -58,6 +58,21 @@ namespace Mutation.Halo.Tests
         .Invoke(renderer, new object[] { path });
     }
 
+    // The middle of a row of the open menu, counted from its top, or from its bottom for a negative row, past the separators given.
+    private static PointF MenuRow(int row, int separators)
+    {
+      RectangleF menu = DrawnWindows().First(w => w.Key.StartsWith("##Menu_00")).Value;
+      ImGuiStylePtr style = ImGui.GetStyle();
+      float y = style.WindowPadding.Y + Math.Abs(row + (row < 0 ? 1 : 0)) * (ImGui.GetFontSize() + style.ItemSpacing.Y) + separators * style.ItemSpacing.Y + ImGui.GetFontSize() / 2f;
+      return new PointF(menu.Left + menu.Width / 2f, row < 0 ? menu.Bottom - y : menu.Top + y);
+    }
+
+    // The middle of a button on the bottom row of a dialog, whose row of equal buttons starts at left.
+    private static PointF BottomButton(RectangleF box, float left, float width)
+    {
+      return new PointF(left + width / 2f, box.Bottom - ImGui.GetStyle().WindowPadding.Y - ImGui.GetFrameHeight() / 2f);
+    }
+
     [Fact]
     public void OpenMapShowsTheMapReadOnlyInTheTagTreeAndMakesItsScenarioActive()
     {
@@ -88,6 +103,32 @@ namespace Mutation.Halo.Tests
       Assert.Contains("Invalid map file", DrawnWindows().Keys);
       Assert.Equal(roots, TagTreeRoots().Length);
       Assert.Null(renderer.ActiveScenario);
+    }
+
+    [Fact]
+    public void BuildMapCompilesTheActiveScenarioIntoAMapAndSaysSo()
+    {
+      CacheMapTests.WriteScenarioCollection(Tags);
+      renderer.DrawFrame();
+      renderer.OpenTagCollection(Tags);
+      Until(() => TagTreeRoots().Any(r => r.Name == Tags));
+      TagCache tags = TagCacheCollection.GetTagCacheFromId(renderer.ActiveTagCacheId);
+      renderer.LoadAndSetActiveScenario(renderer.ActiveTagCacheId, tags[tags.IndexOf(CacheMapTests.ScenarioPath)].Datum);
+      Until(() => renderer.ActiveScenario != null);
+      renderer.DrawFrame();
+
+      Click(MenuBarItem("File"));
+      renderer.DrawFrame();
+      // Build map is the row above Exit, across a separator
+      Click(MenuRow(-2, 1));
+      bool progressShown = false;
+      Until(() => (progressShown |= DrawnWindows().Keys.Any(w => w.StartsWith("Compiling "))) && DrawnWindows().ContainsKey("Operation completed"));
+
+      Assert.True(H2XCacheMap.CheckForEngineCompatibility(Tags + "\\test.map"));
+      RectangleF box = DrawnWindows()["Operation completed"];
+      Click(BottomButton(box, box.Left + (box.Width - 80f) / 2f, 80f));
+      renderer.DrawFrame();
+      Assert.False(DrawnWindows().Keys.Any(w => w == "Operation completed" || w.StartsWith("Compiling ")));
     }
   }
 }
