@@ -5,12 +5,12 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using GameToolsDotNet.Rendering.ImGuiUI.Controls;
+using GameToolsDotNet.Rendering.ImGuiUI.Dialogs;
 using GameToolsDotNet.Utilities;
 using ImGuiNET;
 using Mutation.Halo.Cache;
 using Mutation.Halo.Cache.Map;
 using Mutation.Halo.UI.Utilities;
-using Prometheus;
 using Prometheus.Rendering;
 using Xunit;
 
@@ -73,6 +73,51 @@ namespace Mutation.Halo.Tests
       return new PointF(left + width / 2f, box.Bottom - ImGui.GetStyle().WindowPadding.Y - ImGui.GetFrameHeight() / 2f);
     }
 
+    // File > New Tag Collection, with the tag folder typed in and the sources given; then Ok.
+    private void NewTagCollection(string tagFolder, string source)
+    {
+      renderer.DrawFrame();
+      Click(MenuBarItem("File"));
+      renderer.DrawFrame();
+      Click(MenuRow(0, 0));
+      renderer.DrawFrame();
+      RectangleF box = DrawnWindows()["New Tag Collection"];
+      ImGuiStylePtr style = ImGui.GetStyle();
+      // the folder field is below the title bar, the "Tag Folder" line and an 8 px space
+      Click(new PointF(box.Left + style.WindowPadding.X + 30f,
+        box.Top + ImGui.GetFrameHeight() + style.WindowPadding.Y + ImGui.GetFontSize() + 2 * style.ItemSpacing.Y + 8f + ImGui.GetFrameHeight() / 2f));
+      foreach (char c in tagFolder)
+        Send(0x0102, c, PointF.Empty); // WM_CHAR
+      renderer.DrawFrame();
+      // "Add map" and "Add folder" take the paths from native file dialogs: this adds the path as they do with the one chosen there
+      var dialog = ((System.Collections.IList)Field("dialogBoxStack")).OfType<Prometheus.Rendering.UI.Dialogs.NewTagCollectionDialog>().Single();
+      ((System.Collections.Generic.List<string>)typeof(Prometheus.Rendering.UI.Dialogs.NewTagCollectionDialog)
+        .GetField("tagSourcePaths", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Add(source);
+      renderer.DrawFrame();
+      // Ok is the first of two 80 px buttons centred on the bottom row
+      Click(BottomButton(box, box.Left + box.Width / 2f - (2 * 80f + style.ItemInnerSpacing.X) / 2f, 80f));
+      Assert.Equal(tagFolder, dialog.TagFolderPath);
+    }
+
+    [Fact]
+    public void NewTagCollectionFromAMapDecompilesItsTagsAndOpensTheCollection()
+    {
+      string map = WriteMap();
+      string collection = folder + "\\collection";
+
+      NewTagCollection(collection, map);
+      bool progressShown = false;
+      Until(() => (progressShown |= DrawnWindows().ContainsKey("Creating tag collection...")) && DrawnWindows().ContainsKey("Open collection"));
+      RectangleF box = DrawnWindows()["Open collection"];
+      // Yes is the first of two 80 px buttons centred on the bottom row
+      Click(BottomButton(box, box.Left + (box.Width - (2 * 80f + ImGui.GetStyle().ItemSpacing.X)) / 2f, 80f));
+      Until(() => TagTreeRoots().Any(r => r.Name == collection));
+
+      TagCache tags = TagCacheCollection.GetTagCacheFromId(TagTreeRoots().Single(r => r.Name == collection).FileDatum.CacheId);
+      Assert.Equal(new[] { @"globals\globals.globals", CacheMapTests.ScenarioPath, @"scenarios\test\test.scenario_structure_bsp", @"sound\sound_classes.sound_classes" },
+        tags.ToArray().Select(t => t.GetFullTagPath()).OrderBy(p => p, StringComparer.Ordinal));
+    }
+
     [Fact]
     public void OpenMapShowsTheMapReadOnlyInTheTagTreeAndMakesItsScenarioActive()
     {
@@ -87,22 +132,6 @@ namespace Mutation.Halo.Tests
       Assert.Equal(renderer.ActiveTagCacheId, root.FileDatum.CacheId);
       Assert.True(TagCacheCollection.GetTagCacheFromId(renderer.ActiveTagCacheId).ReadOnly);
       Assert.Equal(CacheMapTests.ScenarioPath, renderer.ActiveScenario.GetFullTagPath());
-    }
-
-    [Fact]
-    public void OpenMapRefusesAFileThatIsNoMap()
-    {
-      CacheMapTests.WriteScenarioCollection(Tags);
-      renderer.DrawFrame();
-      int roots = TagTreeRoots().Length;
-
-      OpenMap(Tags + "\\" + CacheMapTests.ScenarioPath);
-      renderer.DrawFrame();
-      renderer.DrawFrame();
-
-      Assert.Contains("Invalid map file", DrawnWindows().Keys);
-      Assert.Equal(roots, TagTreeRoots().Length);
-      Assert.Null(renderer.ActiveScenario);
     }
 
     [Fact]
@@ -129,6 +158,35 @@ namespace Mutation.Halo.Tests
       Click(BottomButton(box, box.Left + (box.Width - 80f) / 2f, 80f));
       renderer.DrawFrame();
       Assert.False(DrawnWindows().Keys.Any(w => w == "Operation completed" || w.StartsWith("Compiling ")));
+    }
+
+    [Fact]
+    public void NewTagCollectionRefusesAFolderSourceWithItsMessage()
+    {
+      Directory.CreateDirectory(Tags);
+
+      NewTagCollection(folder + "\\collection", Tags);
+      Until(() => DrawnWindows().ContainsKey("Tag collection error"));
+
+      var box = ((System.Collections.IList)Field("dialogBoxStack")).OfType<ImGuiMessageBox>().Single();
+      Assert.Equal("Tag folder import not supported", typeof(ImGuiMessageBox).GetField("message", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+      Assert.False(DrawnWindows().ContainsKey("Creating tag collection..."));
+    }
+
+    [Fact]
+    public void OpenMapRefusesAFileThatIsNoMap()
+    {
+      CacheMapTests.WriteScenarioCollection(Tags);
+      renderer.DrawFrame();
+      int roots = TagTreeRoots().Length;
+
+      OpenMap(Tags + "\\" + CacheMapTests.ScenarioPath);
+      renderer.DrawFrame();
+      renderer.DrawFrame();
+
+      Assert.Contains("Invalid map file", DrawnWindows().Keys);
+      Assert.Equal(roots, TagTreeRoots().Length);
+      Assert.Null(renderer.ActiveScenario);
     }
   }
 }

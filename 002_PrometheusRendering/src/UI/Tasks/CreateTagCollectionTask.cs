@@ -285,7 +285,7 @@ namespace Prometheus.Rendering.UI.Tasks
 
         protected override void BackgroundWorkCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if ((bool)e.Result)
+            if (e.Error == null && (bool)e.Result)
             {
                 this.progressDialog = null;
 
@@ -302,6 +302,8 @@ namespace Prometheus.Rendering.UI.Tasks
             }
             else
             {
+                if (e.Error != null)
+                    owner.ShowDialog(new ImGuiMessageBox("Tag collection error", e.Error.Message, ImGuiMessageBoxOptions.Ok));
                 base.BackgroundWorkCompleted(sender, e);
             }
         }
