@@ -24,7 +24,7 @@ namespace Prometheus.Rendering
                             OnDialogClose = (x) =>
                             {
                                 var dialog = (Rendering.UI.Dialogs.NewTagCollectionDialog)x;
-                                if (x.Result == GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiDialogBoxResult.OK)
+                                if (x.Result == GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiDialogBoxResult.Ok)
                                 {
                                     var createTagArchiveTask = new Rendering.UI.Tasks.CreateTagCollectionTask(this,
                                          "create_tag_collection",
@@ -312,7 +312,7 @@ namespace Prometheus.Rendering
                 // Draw currently visible dialog boxes
                 for (int i = dialogBoxStack.Count - 1; i >= 0; i--)
                 {
-                    if (dialogBoxStack[i].Result == GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiDialogBoxResult.Undefined && !dialogBoxStack[i].IsDisplayed)
+                    if (dialogBoxStack[i].Result == GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiDialogBoxResult.None && !dialogBoxStack[i].IsDisplayed)
                     {
                         if (dialogBoxStack[i].Size.X == -1 && dialogBoxStack[i].Size.Y == -1)
                             dialogBoxStack[i].Size = new(ViewSize.Width / 3, -1);

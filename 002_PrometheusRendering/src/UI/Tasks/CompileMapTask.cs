@@ -76,7 +76,7 @@ namespace Prometheus.Rendering.UI.Tasks
         {
             if (!e.Cancelled && e.Error is null)
             {
-                messageBox = new ImGuiMessageBox("Operation completed", "Map compiled successfully!", ImGuiMessageBoxOptions.OK);
+                messageBox = new ImGuiMessageBox("Operation completed", "Map compiled successfully!", ImGuiMessageBoxOptions.Ok);
                 messageBox.OnDialogClose = new ImGuiDialogBox.OnDialogCloseHandler((dialog) => base.BackgroundWorkCompleted(sender, e));
 
                 soundPlayer = new SoundPlayer(Prometheus.Properties.Resources.Success);
