@@ -51,6 +51,13 @@ namespace Mutation.Halo.Tests
       return ((ImGuiResourceSelectTree<FileTreeDatum>)Field("tagFileTree")).Nodes.ToArray();
     }
 
+    // The text of the one message box the editor shows.
+    private string ShownMessage()
+    {
+      var box = ((System.Collections.IList)Field("dialogBoxStack")).OfType<ImGuiMessageBox>().Single();
+      return (string)typeof(ImGuiMessageBox).GetField("message", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+    }
+
     // The native file dialog of Open Map stands between the menu and the job: this is the call the menu item makes with the path chosen there.
     private void OpenMap(string path)
     {
@@ -168,8 +175,7 @@ namespace Mutation.Halo.Tests
       NewTagCollection(folder + "\\collection", Tags);
       Until(() => DrawnWindows().ContainsKey("Tag collection error"));
 
-      var box = ((System.Collections.IList)Field("dialogBoxStack")).OfType<ImGuiMessageBox>().Single();
-      Assert.Equal("Tag folder import not supported", typeof(ImGuiMessageBox).GetField("message", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+      Assert.Equal("Tag folder import not supported", ShownMessage());
       Assert.False(DrawnWindows().ContainsKey("Creating tag collection..."));
     }
 
@@ -185,6 +191,7 @@ namespace Mutation.Halo.Tests
       renderer.DrawFrame();
 
       Assert.Contains("Invalid map file", DrawnWindows().Keys);
+      Assert.StartsWith("Error accessing map file", ShownMessage());
       Assert.Equal(roots, TagTreeRoots().Length);
       Assert.Null(renderer.ActiveScenario);
     }
