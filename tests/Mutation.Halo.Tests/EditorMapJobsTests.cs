@@ -146,6 +146,7 @@ namespace Mutation.Halo.Tests
     {
       CacheMapTests.WriteScenarioCollection(Tags);
       renderer.DrawFrame();
+      // the calls of File > Open Folder > (a configured folder) and of the tag tree's "Set active scenario"
       renderer.OpenTagCollection(Tags);
       Until(() => TagTreeRoots().Any(r => r.Name == Tags));
       TagCache tags = TagCacheCollection.GetTagCacheFromId(renderer.ActiveTagCacheId);
