@@ -622,40 +622,43 @@ namespace Prometheus.Rendering
             };
 
             if (ofd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                Import(ofd.FileName);
+        }
+
+        private void Import(string fileName)
+        {
+            if (Cache.Map.Vista.H2VCacheMap.CheckForEngineCompatibility(fileName))
             {
-                if (Cache.Map.Vista.H2VCacheMap.CheckForEngineCompatibility(ofd.FileName))
+                var file = new OpenMapFileTask<Cache.Map.Vista.H2VCacheMap>("open_pc_map")
                 {
-                    var file = new OpenMapFileTask<Cache.Map.Vista.H2VCacheMap>("open_pc_map")
+                    OnMapLoadCompleted = (x) =>
                     {
-                        OnMapLoadCompleted = (x) =>
+                        ShowDialog(new Rendering.UI.Dialogs.ImportPcMapDialog(this, x.CacheMap, ActiveTagCacheId)
                         {
-                            ShowDialog(new Rendering.UI.Dialogs.ImportPcMapDialog(this, x.CacheMap, ActiveTagCacheId)
+                            AllowResize = true,
+                            AutoResize = false,
+                            OnDialogClose = (sender) =>
                             {
-                                AllowResize = true,
-                                AutoResize = false,
-                                OnDialogClose = (sender) =>
+                                if (sender.Result == GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiDialogBoxResult.Ok)
                                 {
-                                    if (sender.Result == GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiDialogBoxResult.OK)
-                                    {
-                                        var importPcMapTask = new Rendering.UI.Tasks.ImportPcMapTask(this,
-                                         "import_pc_map",
-                                         ((Rendering.UI.Dialogs.ImportPcMapDialog)sender).GetImportTaskParameters());
-                                        taskPool.AddTask(importPcMapTask);
-                                    }
+                                    var importPcMapTask = new Rendering.UI.Tasks.ImportPcMapTask(this,
+                                     "import_pc_map",
+                                     ((Rendering.UI.Dialogs.ImportPcMapDialog)sender).GetImportTaskParameters());
+                                    taskPool.AddTask(importPcMapTask);
                                 }
-                            });
-                        }
-                    };
-                    taskPool.AddTask(file);
-                    file.StartWork(new OpenMapFileTaskArguments() { FileName = ofd.FileName, LoadIntoTreeView = false });
-                }
-                else
-                {
-                    ShowDialog(new GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiMessageBox(
-                        "Incompatible map file",
-                        "Map file is incompatible, please select a halo 2 pc map file!",
-                        GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiMessageBoxOptions.Ok));
-                }
+                            }
+                        });
+                    }
+                };
+                taskPool.AddTask(file);
+                file.StartWork(new OpenMapFileTaskArguments() { FileName = fileName, LoadIntoTreeView = false });
+            }
+            else
+            {
+                ShowDialog(new GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiMessageBox(
+                    "Incompatible map file",
+                    "Map file is incompatible, please select a halo 2 pc map file!",
+                    GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiMessageBoxOptions.Ok));
             }
         }
 

@@ -142,7 +142,7 @@ namespace Mutation.Halo.Tests
 
       Assert.False(H2XCacheMap.CheckForEngineCompatibility(TagFolder + "\\" + ScenarioPath));
       Assert.False(H2VCacheMap.CheckForEngineCompatibility(MapPath));
-      Assert.False(H2XCacheMap.CheckForEngineCompatibility(WriteVistaMap()));
+      Assert.False(H2XCacheMap.CheckForEngineCompatibility(WriteVistaMap(folder)));
 
       // A map cut short no longer has the size its header names.
       byte[] map = File.ReadAllBytes(MapPath);
@@ -238,7 +238,7 @@ namespace Mutation.Halo.Tests
     // globals element). A multiplayer map takes the globals from the shared map: their instance
     // has no address and their name offset is -1; it also has the 9 (empty) unicode table
     // descriptors of its own.
-    private string WriteVistaMap(string name = "pc.map", scenario_block.e_type type = scenario_block.e_type.solo, int tagDataBaseAddress = 0x10000)
+    internal static string WriteVistaMap(string folder, string name = "pc.map", scenario_block.e_type type = scenario_block.e_type.solo, int tagDataBaseAddress = 0x10000)
     {
       var tags = new List<TagInstance>();
       var bsp = (scenario_structure_bsp_block)NewTag(BspPath);
@@ -338,7 +338,7 @@ namespace Mutation.Halo.Tests
     [Fact]
     public void ImportingAPcMapConvertsTheScenarioAndWhatItReferences()
     {
-      string mapPath = WriteVistaMap();
+      string mapPath = WriteVistaMap(folder);
       Assert.True(H2VCacheMap.CheckForEngineCompatibility(mapPath));
       var map = new H2VCacheMap(mapPath);
       Assert.True(map.Read());
@@ -377,8 +377,8 @@ namespace Mutation.Halo.Tests
     [Fact]
     public void AMultiplayerPcMapTakesItsSharedTagsFromTheSharedMap()
     {
-      string sharedPath = WriteVistaMap("shared.map", scenario_block.e_type.multiplayer_shared, 0x10000);
-      string mapPath = WriteVistaMap("mp.map", scenario_block.e_type.multiplayer, 0x20000);
+      string sharedPath = WriteVistaMap(folder, "shared.map", scenario_block.e_type.multiplayer_shared, 0x10000);
+      string mapPath = WriteVistaMap(folder, "mp.map", scenario_block.e_type.multiplayer, 0x20000);
       ResourceMapCache.SetResourceMapPath(EngineVersion.Halo2Vista, cache_file_offset_location._cache_file_location_multiplayer_shared, sharedPath);
 
       var map = new H2VCacheMap(mapPath);

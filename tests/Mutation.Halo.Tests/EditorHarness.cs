@@ -140,5 +140,34 @@ namespace Mutation.Halo.Tests
       }
       return windows;
     }
+
+    /// <summary>
+    /// Where the last frame drew the text: the glyph quads of its characters in a row, matched by their place in the font
+    /// atlas. Empty when it was not drawn.
+    /// </summary>
+    protected static unsafe RectangleF Find(string text)
+    {
+      ImFontPtr font = ImGui.GetIO().Fonts.Fonts[0];
+      // the glyph's native layout: one word of bits, the advance, X0 Y0 X1 Y1, then U0 V0 U1 V1
+      IntPtr[] glyphs = text.Where(c => c != ' ').Select(c => (IntPtr)((float*)font.FindGlyph(c).NativePtr + 6)).ToArray();
+      ImDrawDataPtr drawData = ImGui.GetDrawData();
+      for (int l = drawData.CmdListsCount - 1; l >= 0; l--)
+      {
+        var vertices = drawData.CmdListsRange[l].VtxBuffer;
+        for (int v = 0; v + 4 * glyphs.Length <= vertices.Size; v++)
+        {
+          int g = 0;
+          while (g < glyphs.Length && vertices[v + 4 * g].uv == *(System.Numerics.Vector2*)glyphs[g] &&
+            vertices[v + 4 * g + 2].uv == *((System.Numerics.Vector2*)glyphs[g] + 1))
+            g++;
+          if (g == glyphs.Length)
+          {
+            System.Numerics.Vector2 a = vertices[v].pos, b = vertices[v + 4 * g - 2].pos;
+            return RectangleF.FromLTRB(a.X, a.Y, b.X, b.Y);
+          }
+        }
+      }
+      return RectangleF.Empty;
+    }
   }
 }

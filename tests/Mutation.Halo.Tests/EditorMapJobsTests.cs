@@ -196,5 +196,42 @@ namespace Mutation.Halo.Tests
       Assert.Equal(roots, TagTreeRoots().Length);
       Assert.Null(renderer.ActiveScenario);
     }
+
+    [Fact]
+    public void ImportPcMapConvertsItsScenarioIntoTheActiveCollection()
+    {
+      Directory.CreateDirectory(Tags);
+      string pcMap = CacheMapTests.WriteVistaMap(folder);
+      renderer.DrawFrame();
+      renderer.OpenTagCollection(Tags); // File > Open Folder > (a configured folder)
+      Until(() => TagTreeRoots().Any(r => r.Name == Tags));
+
+      // the native file dialog of File > Import PC Map stands between: this is the call the item makes with the path chosen there
+      typeof(PrometheusUIRenderer).GetMethod("Import", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null)
+        .Invoke(renderer, new object[] { pcMap });
+      Until(() => !Find("Use source map scenario").IsEmpty);
+      RectangleF ok = Find("Ok");
+      Click(new PointF(ok.Left + ok.Width / 2f, ok.Top + ok.Height / 2f));
+      Until(() => DrawnWindows().ContainsKey("Operation completed"));
+
+      Assert.False(Find("Successfully imported").IsEmpty);
+      var scenario = (Mutation.Halo.TagGroups.Tags.scenario_block)Mutation.Halo.TagGroups.TagFile.ReadFromFile(Tags, CacheMapTests.ScenarioPath).TagInstance;
+      Assert.Single(scenario.structure_bsps);
+      Assert.True(File.Exists(Tags + @"\scenarios\test\test.scenario_structure_bsp"));
+    }
+
+    [Fact]
+    public void ImportPcMapRefusesAConsoleMap()
+    {
+      string map = WriteMap();
+      renderer.DrawFrame();
+
+      typeof(PrometheusUIRenderer).GetMethod("Import", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null)
+        .Invoke(renderer, new object[] { map });
+      renderer.DrawFrame();
+      renderer.DrawFrame();
+
+      Assert.Contains("Incompatible map file", DrawnWindows().Keys);
+    }
   }
 }
