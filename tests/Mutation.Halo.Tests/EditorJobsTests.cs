@@ -293,6 +293,21 @@ namespace Mutation.Halo.Tests
     }
 
     [Fact]
+    public void TreeEditOpensTheTagInTheTagEditor()
+    {
+      OpenFolder();
+      Expand("vehicles");
+      Assert.True(WindowRect(VehiclesPath + "###0").IsEmpty);
+      Click("set.vehicle", true); // the tree is narrower than the whole name
+      Click("Edit");
+      Frames(2); // a new window shows from its second frame
+
+      // the editor window is titled with the tag's path and shows its fields
+      Assert.False(WindowRect(VehiclesPath + "###0").IsEmpty);
+      Assert.False(Find("spawn time").IsEmpty);
+    }
+
+    [Fact]
     public void TreeDeleteRemovesTheTagFileAndItsNode()
     {
       TagFileCollection<TagFile> tags = OpenFolder();
