@@ -58,6 +58,11 @@ namespace Mutation.Halo.Tests
     {
       var bsp = (scenario_structure_bsp_block)NewTag(BspPath);
       bsp.vehicle_floor = -12.5f;
+      // every point is in leaf 0, which is in no cluster (the view asks which cluster the camera is in)
+      var collision = bsp.collision_bsp.AddNewBlock();
+      collision.planes.Add(new planes_block { plane = new RealPlane3d(0, 0, 1, 0) });
+      collision.bsp3d_nodes.Add(new bsp3d_nodes_block { plane = 0, front_child = 0, front_child_flags = 0x80, back_child = 0, back_child_flags = 0x80 });
+      bsp.leaves.AddNewBlock().cluster = -1;
       TagFile bspFile = TagFile.CreateNew(tagFolder, BspPath, bsp);
 
       var scenario = (scenario_block)NewTag(ScenarioPath);
