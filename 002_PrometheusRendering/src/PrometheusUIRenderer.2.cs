@@ -24,7 +24,7 @@ namespace Prometheus.Rendering
                             OnDialogClose = (x) =>
                             {
                                 var dialog = (Rendering.UI.Dialogs.NewTagCollectionDialog)x;
-                                if (x.Result == GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiDialogBoxResult.OK)
+                                if (x.Result == GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiDialogBoxResult.Ok)
                                 {
                                     var createTagArchiveTask = new Rendering.UI.Tasks.CreateTagCollectionTask(this,
                                          "create_tag_collection",
@@ -38,6 +38,9 @@ namespace Prometheus.Rendering
                     ImGuiNET.ImGui.Separator();
                     if (ImGuiNET.ImGui.MenuItem("Open Map", "CTRL+O"))
                         OpenMapFile();
+
+                    if (ImGuiNET.ImGui.MenuItem("Import PC Map", "", false, ActiveTagCacheId != -1 && !Cache.TagCacheCollection.GetTagCacheFromId(ActiveTagCacheId).ReadOnly))
+                        Import();
 
                     if (ImGuiNET.ImGui.BeginMenu("Open Folder"))
                     {
@@ -249,13 +252,13 @@ namespace Prometheus.Rendering
                     }
                 }
 
-                DrawSettingsWindow();
-                DrawToolbarWindow();
-                DrawMessagesWindow();
-                DrawTagCollectionWindow();
-                DrawSpawnsWindow();
-                spawnPaletteWindow.DrawWindowUI();
-                DrawUnsavedChangesWindow();
+                if (drawSettingsWindow) DrawSettingsWindow();
+                if (drawToolsWindow && drawToolbarWindow) DrawToolbarWindow();
+                if (drawMessagesWindow) DrawMessagesWindow();
+                if (drawTagCollectionWindow) DrawTagCollectionWindow();
+                if (drawSpawnsWindow) DrawSpawnsWindow();
+                if (spawnPaletteWindow.Visible) spawnPaletteWindow.DrawWindowUI();
+                if (drawUnsavedChangesWindow) DrawUnsavedChangesWindow();
 
                 int count = childWindows.Count;
                 for (int i = count - 1; i >= 0; i--)
@@ -312,7 +315,7 @@ namespace Prometheus.Rendering
                 // Draw currently visible dialog boxes
                 for (int i = dialogBoxStack.Count - 1; i >= 0; i--)
                 {
-                    if (dialogBoxStack[i].Result == GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiDialogBoxResult.Undefined && !dialogBoxStack[i].IsDisplayed)
+                    if (dialogBoxStack[i].Result == GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiDialogBoxResult.None && !dialogBoxStack[i].IsDisplayed)
                     {
                         if (dialogBoxStack[i].Size.X == -1 && dialogBoxStack[i].Size.Y == -1)
                             dialogBoxStack[i].Size = new(ViewSize.Width / 3, -1);
@@ -550,44 +553,47 @@ namespace Prometheus.Rendering
             };
 
             if (ofd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-            {
-                if (Cache.Map.H2XCacheMap.CheckForEngineCompatibility(ofd.FileName))
-                {
-                    var file = new OpenMapFileTask<Cache.Map.H2XCacheMap>("open_xbox_map")
-                    {
-                        OnMapLoadCompleted = (x) =>
-                        {
-                            if (x != null)
-                            {
-                                if (x.FileTree != null)
-                                {
-                                    tagFileTree.Nodes.Add(x.FileTree);
-                                    tagFileTree.Nodes[tagFileTree.Nodes.Count - 1].Expanded = true;
-                                }
+                OpenMapFile(ofd.FileName);
+        }
 
-                                ActiveTagCacheId = x.CacheId;
-                                LoadAndSetActiveScenario(x.CacheId, x.CacheMap.Scenario.TagDatum);
-                            }
-                            else
-                            {
-                                ShowDialog(new GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiMessageBox(
-                                    "Invalid map file",
-                                    "Error reading map file'" + ofd.FileName + "', it may be corrupt or invalid.",
-                                    GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiMessageBoxOptions.Ok));
-                            }
-                        }
-                    };
-                    taskPool.AddTask(file);
-                    file.StartWork(new OpenMapFileTaskArguments() { FileName = ofd.FileName, LoadIntoTreeView = true });
-                }
-                else
+        private void OpenMapFile(string fileName)
+        {
+            if (Cache.Map.H2XCacheMap.CheckForEngineCompatibility(fileName))
+            {
+                var file = new OpenMapFileTask<Cache.Map.H2XCacheMap>("open_xbox_map")
                 {
-                    ShowDialog(new GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiMessageBox(
-                        "Invalid map file",
-                        "Error accessing map file'" + ofd.FileName + "', it may be corrupt or invalid." +
-                        "\nPlease select a valid halo 2 xbox map file.",
-                        GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiMessageBoxOptions.Ok));
-                }
+                    OnMapLoadCompleted = (x) =>
+                    {
+                        if (x != null)
+                        {
+                            if (x.FileTree != null)
+                            {
+                                tagFileTree.Nodes.Add(x.FileTree);
+                                tagFileTree.Nodes[tagFileTree.Nodes.Count - 1].Expanded = true;
+                            }
+
+                            ActiveTagCacheId = x.CacheId;
+                            LoadAndSetActiveScenario(x.CacheId, x.CacheMap.Scenario.TagDatum);
+                        }
+                        else
+                        {
+                            ShowDialog(new GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiMessageBox(
+                                "Invalid map file",
+                                "Error reading map file'" + fileName + "', it may be corrupt or invalid.",
+                                GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiMessageBoxOptions.Ok));
+                        }
+                    }
+                };
+                taskPool.AddTask(file);
+                file.StartWork(new OpenMapFileTaskArguments() { FileName = fileName, LoadIntoTreeView = true });
+            }
+            else
+            {
+                ShowDialog(new GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiMessageBox(
+                    "Invalid map file",
+                    "Error accessing map file'" + fileName + "', it may be corrupt or invalid." +
+                    "\nPlease select a valid halo 2 xbox map file.",
+                    GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiMessageBoxOptions.Ok));
             }
         }
 
@@ -616,40 +622,43 @@ namespace Prometheus.Rendering
             };
 
             if (ofd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                Import(ofd.FileName);
+        }
+
+        private void Import(string fileName)
+        {
+            if (Cache.Map.Vista.H2VCacheMap.CheckForEngineCompatibility(fileName))
             {
-                if (Cache.Map.Vista.H2VCacheMap.CheckForEngineCompatibility(ofd.FileName))
+                var file = new OpenMapFileTask<Cache.Map.Vista.H2VCacheMap>("open_pc_map")
                 {
-                    var file = new OpenMapFileTask<Cache.Map.Vista.H2VCacheMap>("open_pc_map")
+                    OnMapLoadCompleted = (x) =>
                     {
-                        OnMapLoadCompleted = (x) =>
+                        ShowDialog(new Rendering.UI.Dialogs.ImportPcMapDialog(this, x.CacheMap, ActiveTagCacheId)
                         {
-                            ShowDialog(new Rendering.UI.Dialogs.ImportPcMapDialog(this, x.CacheMap, ActiveTagCacheId)
+                            AllowResize = true,
+                            AutoResize = false,
+                            OnDialogClose = (sender) =>
                             {
-                                AllowResize = true,
-                                AutoResize = false,
-                                OnDialogClose = (sender) =>
+                                if (sender.Result == GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiDialogBoxResult.Ok)
                                 {
-                                    if (sender.Result == GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiDialogBoxResult.OK)
-                                    {
-                                        var importPcMapTask = new Rendering.UI.Tasks.ImportPcMapTask(this,
-                                         "import_pc_map",
-                                         ((Rendering.UI.Dialogs.ImportPcMapDialog)sender).GetImportTaskParameters());
-                                        taskPool.AddTask(importPcMapTask);
-                                    }
+                                    var importPcMapTask = new Rendering.UI.Tasks.ImportPcMapTask(this,
+                                     "import_pc_map",
+                                     ((Rendering.UI.Dialogs.ImportPcMapDialog)sender).GetImportTaskParameters());
+                                    taskPool.AddTask(importPcMapTask);
                                 }
-                            });
-                        }
-                    };
-                    taskPool.AddTask(file);
-                    file.StartWork(new OpenMapFileTaskArguments() { FileName = ofd.FileName, LoadIntoTreeView = false });
-                }
-                else
-                {
-                    ShowDialog(new GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiMessageBox(
-                        "Incompatible map file",
-                        "Map file is incompatible, please select a halo 2 pc map file!",
-                        GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiMessageBoxOptions.Ok));
-                }
+                            }
+                        });
+                    }
+                };
+                taskPool.AddTask(file);
+                file.StartWork(new OpenMapFileTaskArguments() { FileName = fileName, LoadIntoTreeView = false });
+            }
+            else
+            {
+                ShowDialog(new GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiMessageBox(
+                    "Incompatible map file",
+                    "Map file is incompatible, please select a halo 2 pc map file!",
+                    GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiMessageBoxOptions.Ok));
             }
         }
 

@@ -38,7 +38,8 @@ namespace Prometheus.Rendering
 
 		public enum ToolInstances
 		{
-			SpawnTransformationTool
+			SpawnTransformationTool,
+			AIPathfindingTool
 		}
 
 	}
@@ -90,6 +91,7 @@ namespace Prometheus.Rendering
 				System.Diagnostics.Debug.WriteLine("Failed to read cache map \"{0}\"!", args.FileName);
 				return;
 			}
+			cacheMap.TagCache.SetReadOnly();
 
 			int cacheId = TagCacheCollection.AddTagCache(cacheMap.TagCache);
 

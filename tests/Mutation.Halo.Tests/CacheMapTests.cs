@@ -18,7 +18,7 @@ namespace Mutation.Halo.Tests
 {
   public class CacheMapTests : IDisposable
   {
-    private const string ScenarioPath = @"scenarios\test\test.scenario";
+    internal const string ScenarioPath = @"scenarios\test\test.scenario";
     private const string BspPath = @"scenarios\test\test.scenario_structure_bsp";
     private const string GlobalsPath = @"globals\globals.globals";
     private const string SoundClassesPath = @"sound\sound_classes.sound_classes";
@@ -53,25 +53,31 @@ namespace Mutation.Halo.Tests
     }
 
     // The smallest collection the builder takes: a solo scenario with one bsp, the globals with
-    // their interface and sound globals, and the sound classes those name.
-    private void WriteScenarioCollection()
+    // their interface, rasterizer and sound globals, and the sound classes those name.
+    internal static void WriteScenarioCollection(string tagFolder)
     {
       var bsp = (scenario_structure_bsp_block)NewTag(BspPath);
       bsp.vehicle_floor = -12.5f;
-      TagFile bspFile = TagFile.CreateNew(TagFolder, BspPath, bsp);
+      // every point is in leaf 0, which is in no cluster (the view asks which cluster the camera is in)
+      var collision = bsp.collision_bsp.AddNewBlock();
+      collision.planes.Add(new planes_block { plane = new RealPlane3d(0, 0, 1, 0) });
+      collision.bsp3d_nodes.Add(new bsp3d_nodes_block { plane = 0, front_child = 0, front_child_flags = 0x80, back_child = 0, back_child_flags = 0x80 });
+      bsp.leaves.AddNewBlock().cluster = -1;
+      TagFile bspFile = TagFile.CreateNew(tagFolder, BspPath, bsp);
 
       var scenario = (scenario_block)NewTag(ScenarioPath);
       scenario.type = scenario_block.e_type.solo;
-      TagFile scenarioFile = TagFile.CreateNew(TagFolder, ScenarioPath, scenario);
+      TagFile scenarioFile = TagFile.CreateNew(tagFolder, ScenarioPath, scenario);
       Reference(scenarioFile, scenario.structure_bsps.AddNewBlock().structure_bsp, BspPath);
 
       var globals = (globals_block)NewTag(GlobalsPath);
-      TagFile globalsFile = TagFile.CreateNew(TagFolder, GlobalsPath, globals);
+      TagFile globalsFile = TagFile.CreateNew(tagFolder, GlobalsPath, globals);
       globals.interface_tags.AddNewBlock();
+      globals.rasterizer_data.AddNewBlock();
       globals.ai_globals.AddNewBlock().default_mission_dialogue_sound_effect = globalsFile.StringIdCache.Add("test_dialogue_effect");
       Reference(globalsFile, globals.sound_globals.AddNewBlock().sound_classes, SoundClassesPath);
 
-      TagFile soundClassesFile = TagFile.CreateNew(TagFolder, SoundClassesPath, NewTag(SoundClassesPath));
+      TagFile soundClassesFile = TagFile.CreateNew(tagFolder, SoundClassesPath, NewTag(SoundClassesPath));
 
       Assert.True(bspFile.Save() && scenarioFile.Save() && globalsFile.Save() && soundClassesFile.Save());
     }
@@ -97,7 +103,7 @@ namespace Mutation.Halo.Tests
     [Fact]
     public void CompilingAScenarioWritesItsMapAndReportsEveryStage()
     {
-      WriteScenarioCollection();
+      WriteScenarioCollection(TagFolder);
 
       var reports = BuildMap();
 
@@ -113,7 +119,7 @@ namespace Mutation.Halo.Tests
     [Fact]
     public void TheCompiledMapOpensWithTheCompiledTagsAndItsScenario()
     {
-      WriteScenarioCollection();
+      WriteScenarioCollection(TagFolder);
       BuildMap();
 
       Assert.True(H2XCacheMap.CheckForEngineCompatibility(MapPath));
@@ -136,12 +142,12 @@ namespace Mutation.Halo.Tests
     [Fact]
     public void FilesThatAreNotMapsOfThisEngineAreRejected()
     {
-      WriteScenarioCollection();
+      WriteScenarioCollection(TagFolder);
       BuildMap();
 
       Assert.False(H2XCacheMap.CheckForEngineCompatibility(TagFolder + "\\" + ScenarioPath));
       Assert.False(H2VCacheMap.CheckForEngineCompatibility(MapPath));
-      Assert.False(H2XCacheMap.CheckForEngineCompatibility(WriteVistaMap()));
+      Assert.False(H2XCacheMap.CheckForEngineCompatibility(WriteVistaMap(folder)));
 
       // A map cut short no longer has the size its header names.
       byte[] map = File.ReadAllBytes(MapPath);
@@ -154,7 +160,7 @@ namespace Mutation.Halo.Tests
     [Fact]
     public void AMapWhoseIndexNamesNoScenarioDoesNotOpen()
     {
-      WriteScenarioCollection();
+      WriteScenarioCollection(TagFolder);
       BuildMap();
 
       var map = new H2XCacheMap(MapPath);
@@ -174,7 +180,7 @@ namespace Mutation.Halo.Tests
     [Fact]
     public void CancellingTheCompileWorkerStopsTheBuildAndLeavesNoMap()
     {
-      WriteScenarioCollection();
+      WriteScenarioCollection(TagFolder);
       var worker = new BackgroundWorker { WorkerSupportsCancellation = true };
 
       Assert.Throws<OperationCanceledException>(() => BuildMap(worker, type =>
@@ -188,7 +194,7 @@ namespace Mutation.Halo.Tests
     [Fact]
     public void DecompilingTheMapGivesBackTheCompiledTags()
     {
-      WriteScenarioCollection();
+      WriteScenarioCollection(TagFolder);
       BuildMap();
       string output = folder + "\\decompiled";
 
@@ -237,7 +243,7 @@ namespace Mutation.Halo.Tests
     // globals element). A multiplayer map takes the globals from the shared map: their instance
     // has no address and their name offset is -1; it also has the 9 (empty) unicode table
     // descriptors of its own.
-    private string WriteVistaMap(string name = "pc.map", scenario_block.e_type type = scenario_block.e_type.solo, int tagDataBaseAddress = 0x10000)
+    internal static string WriteVistaMap(string folder, string name = "pc.map", scenario_block.e_type type = scenario_block.e_type.solo, int tagDataBaseAddress = 0x10000)
     {
       var tags = new List<TagInstance>();
       var bsp = (scenario_structure_bsp_block)NewTag(BspPath);
@@ -337,7 +343,7 @@ namespace Mutation.Halo.Tests
     [Fact]
     public void ImportingAPcMapConvertsTheScenarioAndWhatItReferences()
     {
-      string mapPath = WriteVistaMap();
+      string mapPath = WriteVistaMap(folder);
       Assert.True(H2VCacheMap.CheckForEngineCompatibility(mapPath));
       var map = new H2VCacheMap(mapPath);
       Assert.True(map.Read());
@@ -376,8 +382,8 @@ namespace Mutation.Halo.Tests
     [Fact]
     public void AMultiplayerPcMapTakesItsSharedTagsFromTheSharedMap()
     {
-      string sharedPath = WriteVistaMap("shared.map", scenario_block.e_type.multiplayer_shared, 0x10000);
-      string mapPath = WriteVistaMap("mp.map", scenario_block.e_type.multiplayer, 0x20000);
+      string sharedPath = WriteVistaMap(folder, "shared.map", scenario_block.e_type.multiplayer_shared, 0x10000);
+      string mapPath = WriteVistaMap(folder, "mp.map", scenario_block.e_type.multiplayer, 0x20000);
       ResourceMapCache.SetResourceMapPath(EngineVersion.Halo2Vista, cache_file_offset_location._cache_file_location_multiplayer_shared, sharedPath);
 
       var map = new H2VCacheMap(mapPath);
