@@ -139,8 +139,10 @@ namespace Mutation.Halo.Tests
     {
       string tree = Window("Spawns/##scenario_spawn_tree");
       Click(Find(tree, DrawnWindows()[tree].Left + ImGui.GetStyle().WindowPadding.X + ImGui.GetFrameHeight() / 2f, "##vehicles.chk"));
+      // the spawn placement tool is the first 32 px button of the toolbar
       RectangleF toolbar = DrawnWindows()["Toolbar"];
-      Click(new PointF(toolbar.Left + toolbar.Width / 2f, toolbar.Top + toolbar.Height / 2f));
+      float button = 32 + 2 * ImGui.GetStyle().FramePadding.X;
+      Click(new PointF(toolbar.Left + ImGui.GetStyle().WindowPadding.X + button / 2f, toolbar.Top + ImGui.GetStyle().WindowPadding.Y + button / 2f));
       Click(Pixel(at ?? new SharpDX.Vector3(5, 0, 0)));
     }
 
