@@ -27,7 +27,7 @@ namespace Mutation.Halo.Tests.Rendering
   [Collection("ImGui context")]
   public class ScenarioViewTests : IDisposable
   {
-    private const string ScenarioPath = @"scenarios\test\test.scenario";
+    internal const string ScenarioPath = @"scenarios\test\test.scenario";
 
     private readonly string folder = Path.Combine(Path.GetTempPath(), "scenarioview_" + Guid.NewGuid().ToString("N"));
     private readonly System.Windows.Forms.Control window = new System.Windows.Forms.Control();
@@ -58,7 +58,7 @@ namespace Mutation.Halo.Tests.Rendering
     [DllImport("cimgui", CallingConvention = CallingConvention.Cdecl)]
     private static extern uint igGetHoveredID();
 
-    private TagFile NewTag(string tagFilePath)
+    private static TagFile NewTag(string folder, string tagFilePath)
     {
       GroupTag group = TagGroups.TagGroups.TagGroupFromFromName(Path.GetExtension(tagFilePath).Substring(1)).GroupTag;
       TagInstance tag = TagGroups.TagGroups.CreateTagInstance(group);
@@ -74,6 +74,20 @@ namespace Mutation.Halo.Tests.Rendering
 
     public ScenarioViewTests()
     {
+      WriteScenario(folder);
+      var collection = new TagFileCollection<TagFile>(folder, false, false);
+      collection.Initialize();
+      cacheId = TagCacheCollection.AddTagCache(collection);
+      scenarioDatum = collection[collection.IndexOf(ScenarioPath)].Datum;
+
+      renderer = new ScenarioRenderer(window);
+      Assert.True(renderer.InitializeGraphics());
+    }
+
+    /// <summary>Writes the scenario, its bsps, sky and vehicle and a tank outside its palette as tag files in the folder.</summary>
+    internal static void WriteScenario(string folder)
+    {
+      TagFile NewTag(string tagFilePath) => ScenarioViewTests.NewTag(folder, tagFilePath);
       Directory.CreateDirectory(folder);
       TagFile globals = NewTag(@"globals\globals.globals");
       ((globals_block)globals.TagInstance).rasterizer_data.AddNewBlock();
@@ -89,6 +103,7 @@ namespace Mutation.Halo.Tests.Rendering
         var collision = bsp.collision_bsp.AddNewBlock();
         collision.planes.Add(new planes_block { plane = new RealPlane3d(0, 0, 1, 0) });
         collision.bsp3d_nodes.Add(new bsp3d_nodes_block { plane = 0, front_child = 0, front_child_flags = 0x80, back_child = -1, back_child_flags = 0xFF });
+        collision.leaves.AddNewBlock();
         bsp.leaves.AddNewBlock();
         bsp.clusters.AddNewBlock();
         var start = scenario.player_starting_locations.AddNewBlock();
@@ -122,14 +137,6 @@ namespace Mutation.Halo.Tests.Rendering
 
       foreach (TagFile file in new[] { globals, scenarioFile, sky, skyModel, vehicle, model, renderModel, tank }.Concat(bsps))
         Assert.True(file.Save());
-
-      var collection = new TagFileCollection<TagFile>(folder, false, false);
-      collection.Initialize();
-      cacheId = TagCacheCollection.AddTagCache(collection);
-      scenarioDatum = collection[collection.IndexOf(ScenarioPath)].Datum;
-
-      renderer = new ScenarioRenderer(window);
-      Assert.True(renderer.InitializeGraphics());
     }
 
     public void Dispose()
