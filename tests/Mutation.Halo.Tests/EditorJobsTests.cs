@@ -442,6 +442,28 @@ namespace Mutation.Halo.Tests
     }
 
     [Fact]
+    public void SettingsCameraSpeedAndFieldOfViewSetTheCameraAndTheView()
+    {
+      // a number field sits left of its (here clipped) label and selects its whole text when typing starts: a click
+      // starts it in an input field, a double click in a drag field
+      foreach (var (label, text, clicks) in new[] { ("Movement", "25", 2), ("Field", "55", 1) })
+      {
+        RectangleF found = Find(label);
+        Assert.False(found.IsEmpty, label);
+        for (int i = 0; i < clicks; i++)
+          Click(new PointF(found.Left - ImGui.GetStyle().ItemInnerSpacing.X - 20, found.Y + found.Height / 2));
+        foreach (char c in text)
+          Send(0x0102, c, PointF.Empty); // WM_CHAR
+        Send(0x0100, 0x0D, PointF.Empty); // WM_KEYDOWN Enter
+        Send(0x0101, 0x0D, PointF.Empty); // WM_KEYUP
+        Frames(2);
+      }
+
+      Assert.Equal(25f, renderer.Camera.Speed);
+      Assert.Equal(55f, renderer.FieldOfView);
+    }
+
+    [Fact]
     public void ViewWindowsHideAndShowTheToolbarAndTheMessages()
     {
       Assert.False(WindowRect("Toolbar").IsEmpty);
