@@ -315,6 +315,22 @@ namespace Mutation.Halo.Tests
     }
 
     [Fact]
+    public void ThePlacementToolsNewMenuOpensTheSpawnPaletteEditor()
+    {
+      OpenScenario();
+      SelectTheJeep();
+      RightClick(Pixel(new SharpDX.Vector3(3, 2, 0)));
+      string popup = Window("##Popup");
+      Send(0x0200, 0, Find(popup, DrawnWindows()[popup].Left + 20f, "New"));
+      renderer.DrawFrame();
+      string menu = Window("##Menu_00");
+      Click(Find(menu, DrawnWindows()[menu].Left + 20f, "Add to palette..."));
+      renderer.DrawFrame();
+
+      Assert.Contains("Spawn Palette Editor", DrawnWindows().Keys);
+    }
+
+    [Fact]
     public void ThePlacementToolsContextMenuEditsDuplicatesCopiesPastesDeletesAndPlacesSpawnsAndAMiddleClickPlacesAgain()
     {
       scenario_block scenario = OpenScenario();
