@@ -39,7 +39,43 @@ namespace Mutation.Halo.Cache.Map
         public globals_block MatchGlobals { get; protected set; }
 
         public abstract bool Read();
-        public abstract void Close();
+
+        /// <summary>
+        /// Releases the map file and the tag memory streams and their readers and writers.
+        /// </summary>
+        public virtual void Close()
+        {
+            if (tagReader != null)
+            {
+                tagReader.Dispose();
+                tagReader = null;
+            }
+            if (tagWriter != null)
+            {
+                tagWriter.Dispose();
+                tagWriter = null;
+            }
+            if (tagCacheStream != null)
+            {
+                tagCacheStream.Dispose();
+                tagCacheStream = null;
+            }
+            if (reader != null)
+            {
+                reader.Dispose();
+                reader = null;
+            }
+            if (writer != null)
+            {
+                writer.Dispose();
+                writer = null;
+            }
+            if (fileStream != null)
+            {
+                fileStream.Dispose();
+                fileStream = null;
+            }
+        }
 
         public abstract BinaryWriter BeginSerialiation(SerializationFlags flags, object context);
         public abstract void EndSerialization();

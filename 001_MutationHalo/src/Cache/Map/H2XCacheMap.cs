@@ -42,40 +42,6 @@ namespace Mutation.Halo.Cache.Map
       Close();
     }
 
-    public override void Close()
-    {
-      if (tagReader != null)
-      {
-        tagReader.Dispose();
-        tagReader = null;
-      }
-      if (tagWriter != null)
-      {
-        tagWriter.Dispose();
-        tagWriter = null;
-      }
-      if (tagCacheStream != null)
-      {
-        tagCacheStream.Dispose();
-        tagCacheStream = null;
-      }
-      if (reader != null)
-      {
-        reader.Dispose();
-        reader = null;
-      }
-      if (writer != null)
-      {
-        writer.Dispose();
-        writer = null;
-      }
-      if (fileStream != null)
-      {
-        fileStream.Dispose();
-        fileStream = null;
-      }
-    }
-
     public static bool CheckForEngineCompatibility(string fileName)
     {
       H2XCacheMap cacheMap = new H2XCacheMap(fileName);

@@ -35,40 +35,6 @@ namespace Mutation.Halo.Cache.Map.Vista
 			Close();
 		}
 
-		public override void Close()
-		{
-			if (tagReader != null)
-			{
-				tagReader.Dispose();
-				tagReader = null;
-			}
-			if (tagWriter != null)
-			{
-				tagWriter.Dispose();
-				tagWriter = null;
-			}
-			if (tagCacheStream != null)
-			{
-				((Stream)tagCacheStream).Dispose();
-				tagCacheStream = null;
-			}
-			if (reader != null)
-			{
-				reader.Dispose();
-				reader = null;
-			}
-			if (writer != null)
-			{
-				writer.Dispose();
-				writer = null;
-			}
-			if (fileStream != null)
-			{
-				fileStream.Dispose();
-				fileStream = null;
-			}
-		}
-
 		public override bool Read()
 		{
 			if (!Open())
