@@ -60,7 +60,6 @@ float4 PS(PS_INPUT input) : SV_Target
     private Buffer indexBuffer = null;
     private ImDrawVert[] vertices = new ImDrawVert[0];
     private ushort[] indices = new ushort[0];
-    private BlendState blendState = null;
     private RasterizerState rasterizerState = null;
     private DepthStencilState depthStencilState = null;
     private SamplerState samplerState = null;
@@ -93,17 +92,6 @@ float4 PS(PS_INPUT input) : SV_Target
 
       Device device = manager.Device;
       constantBuffer = Buffer.Create(device, BindFlags.ConstantBuffer, new Matrix[] { Matrix.Identity });
-
-      BlendStateDescription blend = new BlendStateDescription();
-      blend.RenderTarget[0].IsBlendEnabled = true;
-      blend.RenderTarget[0].SourceBlend = BlendOption.SourceAlpha;
-      blend.RenderTarget[0].DestinationBlend = BlendOption.InverseSourceAlpha;
-      blend.RenderTarget[0].BlendOperation = BlendOperation.Add;
-      blend.RenderTarget[0].SourceAlphaBlend = BlendOption.One;
-      blend.RenderTarget[0].DestinationAlphaBlend = BlendOption.InverseSourceAlpha;
-      blend.RenderTarget[0].AlphaBlendOperation = BlendOperation.Add;
-      blend.RenderTarget[0].RenderTargetWriteMask = ColorWriteMaskFlags.All;
-      blendState = new BlendState(device, blend);
 
       rasterizerState = new RasterizerState(device, new RasterizerStateDescription()
       {
@@ -241,7 +229,8 @@ float4 PS(PS_INPUT input) : SV_Target
       DrawFrame(manager);
       context.VertexShader.SetConstantBuffer(0, constantBuffer);
       context.PixelShader.SetSampler(0, samplerState);
-      context.OutputMerger.SetBlendState(blendState);
+      // the manager's alpha blending: source alpha over what is drawn
+      context.OutputMerger.SetBlendState(manager.TransparencyBlendState);
       context.OutputMerger.SetDepthStencilState(depthStencilState);
       context.Rasterizer.State = rasterizerState;
     }
@@ -271,7 +260,7 @@ float4 PS(PS_INPUT input) : SV_Target
     public override void CleanupGraphics()
     {
       base.CleanupGraphics();
-      IDisposable[] items = { constantBuffer, vertexBuffer, indexBuffer, blendState, rasterizerState, depthStencilState, samplerState, fontView, fontTexture };
+      IDisposable[] items = { constantBuffer, vertexBuffer, indexBuffer, rasterizerState, depthStencilState, samplerState, fontView, fontTexture };
       foreach (IDisposable item in items)
       {
         if (item != null)
