@@ -51,7 +51,7 @@ namespace Mutation.Halo.Tests
     }
 
     /// <summary>The rectangle of what each window drew in the last frame, by window name (for windows that are not docked).</summary>
-    protected static unsafe Dictionary<string, RectangleF> DrawnWindows()
+    internal static unsafe Dictionary<string, RectangleF> DrawnWindows()
     {
       var windows = new Dictionary<string, RectangleF>();
       ImDrawDataPtr drawData = ImGui.GetDrawData();
@@ -145,7 +145,7 @@ namespace Mutation.Halo.Tests
     /// Where the last frame drew the text: the glyph quads of its characters in a row, matched by their place in the font
     /// atlas. Empty when it was not drawn.
     /// </summary>
-    protected static unsafe RectangleF Find(string text)
+    internal static unsafe RectangleF Find(string text)
     {
       ImFontPtr font = ImGui.GetIO().Fonts.Fonts[0];
       // the glyph's native layout: one word of bits, the advance, X0 Y0 X1 Y1, then U0 V0 U1 V1

@@ -15,6 +15,7 @@ using Mutation.Halo.TagGroups.Tags;
 using Prometheus;
 using Prometheus.Rendering;
 using Xunit;
+using static Mutation.Halo.Tests.EditorHarness;
 
 namespace Mutation.Halo.Tests
 {
@@ -132,24 +133,9 @@ namespace Mutation.Halo.Tests
     }
 
     /// <summary>Where the window whose draw list has this name drew, in the last frame.</summary>
-    private static unsafe RectangleF WindowRect(string name)
+    private static RectangleF WindowRect(string name)
     {
-      ImDrawDataPtr drawData = ImGui.GetDrawData();
-      for (int l = 0; l < drawData.CmdListsCount; l++)
-      {
-        ImDrawListPtr list = drawData.CmdListsRange[l];
-        if (Marshal.PtrToStringAnsi((IntPtr)list.NativePtr->_OwnerName) != name)
-          continue;
-        var min = new System.Numerics.Vector2(float.MaxValue);
-        var max = new System.Numerics.Vector2(float.MinValue);
-        for (int v = 0; v < list.VtxBuffer.Size; v++)
-        {
-          min = System.Numerics.Vector2.Min(min, list.VtxBuffer[v].pos);
-          max = System.Numerics.Vector2.Max(max, list.VtxBuffer[v].pos);
-        }
-        return RectangleF.FromLTRB(min.X, min.Y, max.X, max.Y);
-      }
-      return RectangleF.Empty;
+      return DrawnWindows().TryGetValue(name, out RectangleF rect) ? rect : RectangleF.Empty;
     }
 
     /// <summary>Sets the spawn time of the vehicle collection as the tag editor does, leaving it unsaved.</summary>
@@ -211,35 +197,6 @@ namespace Mutation.Halo.Tests
     {
       RectangleF found = Find(label);
       Click(new PointF(found.Left - ImGui.GetFontSize() / 2 - ImGui.GetStyle().FramePadding.X, found.Y + found.Height / 2));
-    }
-
-    /// <summary>
-    /// Where the last frame drew the text: the glyph quads of its characters in a row, matched by their place in the font
-    /// atlas. Empty when it was not drawn.
-    /// </summary>
-    private static unsafe RectangleF Find(string text)
-    {
-      ImFontPtr font = ImGui.GetIO().Fonts.Fonts[0];
-      // the glyph's native layout: one word of bits, the advance, X0 Y0 X1 Y1, then U0 V0 U1 V1
-      IntPtr[] glyphs = text.Where(c => c != ' ').Select(c => (IntPtr)((float*)font.FindGlyph(c).NativePtr + 6)).ToArray();
-      ImDrawDataPtr drawData = ImGui.GetDrawData();
-      for (int l = drawData.CmdListsCount - 1; l >= 0; l--)
-      {
-        var vertices = drawData.CmdListsRange[l].VtxBuffer;
-        for (int v = 0; v + 4 * glyphs.Length <= vertices.Size; v++)
-        {
-          int g = 0;
-          while (g < glyphs.Length && vertices[v + 4 * g].uv == *(System.Numerics.Vector2*)glyphs[g] &&
-            vertices[v + 4 * g + 2].uv == *((System.Numerics.Vector2*)glyphs[g] + 1))
-            g++;
-          if (g == glyphs.Length)
-          {
-            System.Numerics.Vector2 a = vertices[v].pos, b = vertices[v + 4 * g - 2].pos;
-            return RectangleF.FromLTRB(a.X, a.Y, b.X, b.Y);
-          }
-        }
-      }
-      return RectangleF.Empty;
     }
 
     [Fact]
