@@ -90,6 +90,16 @@ namespace Mutation.Halo.Tests
       renderer.DrawFrame();
     }
 
+    /// <summary>A double click as the window sends it: the second press comes as WM_LBUTTONDBLCLK.</summary>
+    protected void DoubleClick(PointF pixel)
+    {
+      Click(pixel);
+      Send(0x0203, 1, pixel); // WM_LBUTTONDBLCLK
+      renderer.DrawFrame();
+      Send(0x0202, 0, pixel); // WM_LBUTTONUP
+      renderer.DrawFrame();
+    }
+
     /// <summary>The middle of a main menu bar item, laid out after the items before it.</summary>
     protected static PointF MenuBarItem(params string[] labels)
     {

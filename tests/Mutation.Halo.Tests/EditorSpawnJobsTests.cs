@@ -181,8 +181,7 @@ namespace Mutation.Halo.Tests
 
       Click(Find(tree, left + ImGui.GetFrameHeight() * 2f, "Vehicles"));
       PointF jeep = Find(tree, left + 60f, "Vehicles", "jeep##vehicles.0");
-      Click(jeep);
-      Click(jeep);
+      DoubleClick(jeep);
       Assert.Equal(new SharpDX.Vector3(5, 5, 1), renderer.Camera.Position);
       SharpDX.Vector3 forward = renderer.Camera.CamForward;
       Assert.Equal(0f, forward.X, 3);

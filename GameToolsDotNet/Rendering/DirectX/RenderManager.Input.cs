@@ -16,10 +16,13 @@ namespace GameToolsDotNet.Rendering.DirectX
     private const int WM_MOUSEMOVE = 0x0200;
     private const int WM_LBUTTONDOWN = 0x0201;
     private const int WM_LBUTTONUP = 0x0202;
+    private const int WM_LBUTTONDBLCLK = 0x0203;
     private const int WM_RBUTTONDOWN = 0x0204;
     private const int WM_RBUTTONUP = 0x0205;
+    private const int WM_RBUTTONDBLCLK = 0x0206;
     private const int WM_MBUTTONDOWN = 0x0207;
     private const int WM_MBUTTONUP = 0x0208;
+    private const int WM_MBUTTONDBLCLK = 0x0209;
     private const int WM_MOUSEWHEEL = 0x020A;
     private const int WM_MOUSEHWHEEL = 0x020E;
 
@@ -59,16 +62,19 @@ namespace GameToolsDotNet.Rendering.DirectX
           io.AddMousePosEvent((short)(l & 0xFFFF), (short)((l >> 16) & 0xFFFF));
           break;
         case WM_LBUTTONDOWN:
+        case WM_LBUTTONDBLCLK:
         case WM_LBUTTONUP:
-          io.AddMouseButtonEvent(0, message == WM_LBUTTONDOWN);
+          io.AddMouseButtonEvent(0, message != WM_LBUTTONUP);
           break;
         case WM_RBUTTONDOWN:
+        case WM_RBUTTONDBLCLK:
         case WM_RBUTTONUP:
-          io.AddMouseButtonEvent(1, message == WM_RBUTTONDOWN);
+          io.AddMouseButtonEvent(1, message != WM_RBUTTONUP);
           break;
         case WM_MBUTTONDOWN:
+        case WM_MBUTTONDBLCLK:
         case WM_MBUTTONUP:
-          io.AddMouseButtonEvent(2, message == WM_MBUTTONDOWN);
+          io.AddMouseButtonEvent(2, message != WM_MBUTTONUP);
           break;
         case WM_MOUSEWHEEL:
           io.AddMouseWheelEvent(0f, (short)((w >> 16) & 0xFFFF) / 120f);
