@@ -41,6 +41,12 @@ namespace Mutation.Halo.Tests
       }
     }
 
+    private bool TasksEnded()
+    {
+      var tasks = typeof(GameToolsDotNet.Rendering.ImGuiUI.Utilities.UITaskPool).GetField("tasks", BindingFlags.NonPublic | BindingFlags.Instance);
+      return ((System.Collections.ICollection)tasks.GetValue(Field("taskPool"))).Count == 0;
+    }
+
     private object Field(string name)
     {
       return typeof(PrometheusUIRenderer).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(renderer);
@@ -130,15 +136,27 @@ namespace Mutation.Halo.Tests
     {
       string map = WriteMap();
       renderer.DrawFrame();
+      renderer.OpenTagCollection(Tags);
+      Until(() => TagTreeRoots().Any(r => r.Name == Tags));
+      int folderId = renderer.ActiveTagCacheId;
+      TagCache tags = TagCacheCollection.GetTagCacheFromId(folderId);
 
-      OpenMap(map);
-      Until(() => renderer.ActiveScenario != null);
+      // frames run all the while a map's scenario replaces the folder's on a worker, often enough for a race to show
+      for (int i = 0; i < 100; i++)
+      {
+        renderer.LoadAndSetActiveScenario(folderId, tags[tags.IndexOf(CacheMapTests.ScenarioPath)].Datum);
+        Until(TasksEnded);
+        File.Copy(map, folder + "\\test" + i + ".map");
+        OpenMap(folder + "\\test" + i + ".map");
+        Until(TasksEnded);
+      }
 
       FileNameTreeNode<FileTreeDatum> root = TagTreeRoots().Last();
-      Assert.Equal("test.map (read-only)", root.Name);
+      Assert.Equal("test99.map (read-only)", root.Name);
       Assert.Equal(renderer.ActiveTagCacheId, root.FileDatum.CacheId);
       Assert.True(TagCacheCollection.GetTagCacheFromId(renderer.ActiveTagCacheId).ReadOnly);
       Assert.Equal(CacheMapTests.ScenarioPath, renderer.ActiveScenario.GetFullTagPath());
+      Assert.Empty(((System.Collections.IList)Field("dialogBoxStack")).OfType<ImGuiMessageBox>());
     }
 
     [Fact]

@@ -152,7 +152,7 @@ namespace Mutation.Halo.Tests
       RectangleF area = DrawnWindows()[window];
       var inside = new PointF(area.Left + area.Width / 2f, area.Bottom - 20f);
       Send(0x0200, 0, inside); // WM_MOUSEMOVE
-      for (int i = 0; i < 20; i++)
+      for (int i = 0; i < 200; i++)
       {
         Send(0x020A, -120 << 16, inside); // WM_MOUSEWHEEL, down
         renderer.DrawFrame();

@@ -23,7 +23,8 @@ namespace Mutation.Halo.TagGroups.Tags
 
         public bool DrawFrame(RenderManager manager, params object[] args)
         {
-            if (!RenderState.EnsureResourcesAreInitialized(manager)) return true;
+            // SetActiveScenario initializes the scenario, on a worker: draw once it has
+            if (RenderState.State != Rendering.RenderState.Initialized) return true;
 
             // Fetch the prometheus renderer and the active rendering layer
             PrometheusRenderer renderer = (PrometheusRenderer)manager;
