@@ -345,9 +345,12 @@ namespace Mutation.Halo.Tests
     }
 
     [Fact]
-    public void ToolbarPicksTheAiPathfindingToolAndThenTheSpawnTool()
+    public void PathfindingToolSavesASectorOfAClickedTriangleToTheBspAndClearsIt()
     {
       OpenScenario();
+      // the bsp's cluster, as parsed: a square floor of two triangles
+      var corners = new[] { new SharpDX.Vector3(-20, -20, 0), new SharpDX.Vector3(20, -20, 0), new SharpDX.Vector3(20, 20, 0), new SharpDX.Vector3(-20, 20, 0) };
+      renderer.ActiveBsp.clusters[0].render_data = new global_geometry_section_struct_block { mesh_vertices = corners, unpacked_indices = new ushort[] { 0, 1, 2, 0, 2, 3 } };
       RectangleF toolbar = WindowRect("Toolbar");
       ImGuiStylePtr style = ImGui.GetStyle();
       float button = 32 + 2 * style.FramePadding.X, y = toolbar.Top + style.WindowPadding.Y + button / 2;
@@ -356,9 +359,25 @@ namespace Mutation.Halo.Tests
       Frames(2);
       Assert.False(Find("AI pathfinding tools").IsEmpty);
       Click(pathfinding);
-      Assert.False(Find("AI Pathfinding Tools").IsEmpty);
       Click("+");
       Assert.False(Find("Sector 0").IsEmpty);
+      Click("+S");
+      // a point of the first triangle (y < x), where the view shows it
+      SharpDX.Vector3 screen = SharpDX.Vector3.Project(new SharpDX.Vector3(6, -3, 0), 0f, 0f, 1280, 720, 0f, 1f, renderer.Camera.ViewMatrix * renderer.ProjectionMatrix);
+      Click(new PointF(screen.X, screen.Y));
+      Assert.False(Find("Hovered triangle: 0").IsEmpty);
+      Click("Save to bsp");
+
+      pathfinding_data_block ReadBack() => ((scenario_structure_bsp_block)TagFile.ReadFromFile(folder, @"scenarios\test\bsp.scenario_structure_bsp").TagInstance).pathfinding_data.Single();
+      pathfinding_data_block saved = ReadBack();
+      Assert.Single(saved.sectors);
+      Assert.NotEmpty(saved.links);
+      Assert.NotEmpty(saved.vertices);
+      Assert.All(saved.vertices, v => Assert.Contains(new SharpDX.Vector3(v.point.x, v.point.y, v.point.z), corners.Take(3)));
+
+      Click("Clear pathfinding data");
+      Assert.Empty(ReadBack().sectors);
+      Assert.True(Find("Sector 0").IsEmpty);
 
       Click(new PointF(toolbar.Left + style.WindowPadding.X + button / 2, y));
       Assert.True(Find("AI Pathfinding Tools").IsEmpty);

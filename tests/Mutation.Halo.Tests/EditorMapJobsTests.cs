@@ -20,7 +20,7 @@ namespace Mutation.Halo.Tests
   [Collection("ImGui context")]
   public class EditorMapJobsTests : EditorHarness
   {
-    private string Tags => folder + "\\tags";
+    private string Tags => Path.Combine(folder, "tags"); // a file system watcher under Mono hears nothing in a folder named with a backslash
 
     // A map compiled by the library from the smallest scenario collection it takes.
     private string WriteMap()
@@ -236,6 +236,14 @@ namespace Mutation.Halo.Tests
       var scenario = (Mutation.Halo.TagGroups.Tags.scenario_block)Mutation.Halo.TagGroups.TagFile.ReadFromFile(Tags, CacheMapTests.ScenarioPath).TagInstance;
       Assert.Single(scenario.structure_bsps);
       Assert.True(File.Exists(Tags + @"\scenarios\test\test.scenario_structure_bsp"));
+
+      // the tag tree lists both tags written into the new folder, and the scenario's node makes it active ("Set active scenario")
+      FileNameTreeNode<FileTreeDatum> Node(string name) =>
+        TagTreeRoots().Single(r => r.Name == Tags).Nodes.SingleOrDefault(n => n.Name == "scenarios")?.Nodes.SingleOrDefault(n => n.Name == "test")?.Nodes.SingleOrDefault(n => n.Name == name);
+      Until(() => Node("test.scenario") != null && Node("test.scenario_structure_bsp") != null);
+      renderer.LoadAndSetActiveScenario(Node("test.scenario").FileDatum.CacheId, Node("test.scenario").FileDatum.TagDatum);
+      Until(() => renderer.ActiveScenario != null);
+      Assert.Equal(CacheMapTests.ScenarioPath, renderer.ActiveScenario.GetFullTagPath());
     }
 
     [Fact]

@@ -314,22 +314,6 @@ namespace Mutation.Halo.Tests
     }
 
     [Fact]
-    public void ThePlacementToolsNewMenuOpensTheSpawnPaletteEditor()
-    {
-      OpenScenario();
-      SelectTheJeep();
-      RightClick(Pixel(new SharpDX.Vector3(3, 2, 0)));
-      string popup = Window("##Popup");
-      Send(0x0200, 0, Find(popup, DrawnWindows()[popup].Left + 20f, "New"));
-      renderer.DrawFrame();
-      string menu = Window("##Menu_00");
-      Click(Find(menu, DrawnWindows()[menu].Left + 20f, "Add to palette..."));
-      renderer.DrawFrame();
-
-      Assert.Contains("Spawn Palette Editor", DrawnWindows().Keys);
-    }
-
-    [Fact]
     public void ThePlacementToolsContextMenuEditsDuplicatesCopiesPastesDeletesAndPlacesSpawnsAndAMiddleClickPlacesAgain()
     {
       scenario_block scenario = OpenScenario();
@@ -430,22 +414,37 @@ namespace Mutation.Halo.Tests
     }
 
     [Fact]
-    public void DraggingAPaletteEntryIntoTheViewPlacesASpawnThereAndSelectsItInThePlacementTool()
+    public void ATagTickedInThePaletteEditorShowsInTheSpawnPalettesAndDraggingItIntoTheViewPlacesASpawnOfIt()
     {
       scenario_block scenario = OpenScenario();
+      SelectTheJeep();
+      RightClick(Pixel(new SharpDX.Vector3(3, 2, 0)));
+      string popup = Window("##Popup");
+      Send(0x0200, 0, Find(popup, DrawnWindows()[popup].Left + 20f, "New"));
+      renderer.DrawFrame();
+      string menu = Window("##Menu_00");
+      Click(Find(menu, DrawnWindows()[menu].Left + 20f, "Add to palette..."));
+      renderer.DrawFrame();
+      // the palette editor lists the folder's vehicles: tick the tank, then Ok
+      string files = DrawnWindows().Keys.First(w => w.StartsWith("Spawn Palette Editor/") && w.Contains("/tag_file_tree"));
+      Click(Find(files, DrawnWindows()[files].Left + ImGui.GetStyle().WindowPadding.X + ImGui.GetFrameHeight() / 2f, "##chk_tank.vehicle"));
+      RectangleF editor = DrawnWindows()["Spawn Palette Editor"];
+      Click(Find("Spawn Palette Editor", editor.Left + editor.Width / 2f, "Ok"));
+      Assert.Equal(2, scenario.vehicle_palette.Count);
+
       // Spawn Palettes is the tab after Spawns
       RectangleF spawns = WindowSettings()["Spawns"].Rect;
       float tabs = spawns.Top + ImGui.GetFrameHeight() / 2f;
       Click(Find(new PointF(spawns.Left + 4f, tabs), new PointF(spawns.Right - 4f, tabs), Id("Spawn Palettes", "#TAB")));
       string tree = Window("Spawn Palettes/##scenario_spawn_tree");
       float left = DrawnWindows()[tree].Left + ImGui.GetStyle().WindowPadding.X;
-      Click(Find(tree, left + 30f, "Vehicles (1)###vehicles_spawn_palette"));
-      PointF jeep = Find(tree, left + 40f, "Vehicles (1)###vehicles_spawn_palette", @"jeep.vehicle##objects\jeep.vehicle");
+      Click(Find(tree, left + 30f, "Vehicles (2)###vehicles_spawn_palette"));
+      PointF tank = Find(tree, left + 40f, "Vehicles (2)###vehicles_spawn_palette", "tank.vehicle##tank.vehicle");
 
       var drop = new PointF(Width / 2f - 100f, Height / 2f + 50f);
-      Send(0x0201, 1, jeep); // WM_LBUTTONDOWN
+      Send(0x0201, 1, tank); // WM_LBUTTONDOWN
       renderer.DrawFrame();
-      Send(0x0200, 1, new PointF(jeep.X + 5f, jeep.Y)); // WM_MOUSEMOVE
+      Send(0x0200, 1, new PointF(tank.X + 5f, tank.Y)); // WM_MOUSEMOVE
       renderer.DrawFrame();
       Send(0x0200, 1, drop);
       renderer.DrawFrame();
@@ -456,7 +455,7 @@ namespace Mutation.Halo.Tests
       Assert.Equal(2, scenario.vehicles.Count);
       SharpDX.Ray ray = renderer.CalculatePickingRay(new SharpDX.Vector2(drop.X, drop.Y), new SharpDX.Vector2(Width, Height));
       Assert.True(SharpDX.Vector3.Distance(ray.Position + ray.Direction * 5f, scenario.vehicles[1].Position) < 0.01f);
-      Assert.Equal(0, scenario.vehicles[1].type);
+      Assert.Equal(1, scenario.vehicles[1].type);
       Assert.True(scenario.DrawScenarioPaletteSpawnFlags[1]);
       Assert.Contains("Spawn Placement Tool", DrawnWindows().Keys);
       Assert.Equal("Added spawn to scenario", scenario.GetTagChangeHistory().UndoChanges.Peek().ChangeInfo);

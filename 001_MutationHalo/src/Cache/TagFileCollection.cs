@@ -190,6 +190,11 @@ namespace Mutation.Halo.Cache
 
     private void TagFileCreated(string tagFilePath)
     {
+      // A file written into a folder as it is made is not reported: a new folder's files are added with it.
+      if (Directory.Exists(TagDirectory + "\\" + tagFilePath))
+        foreach (string file in Directory.EnumerateFiles(TagDirectory + "\\" + tagFilePath, "*", SearchOption.AllDirectories))
+          TagFileCreated(GetTagFilePath(file));
+
       if (!File.Exists(TagDirectory + "\\" + tagFilePath))
         return;
 

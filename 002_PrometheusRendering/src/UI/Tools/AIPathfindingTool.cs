@@ -294,6 +294,9 @@ namespace Prometheus.Rendering.UI.Tools
 
                 if (ImGui.Button("Clear pathfinding data"))
                 {
+                    while (sectors.Count > 0) RemoveSector(sectors.Count - 1);
+                    activeSector = -1;
+                    SaveSectorsToBsp(scenario);
                 }
                 if (ImGui.Button("Save to bsp"))
                 {

@@ -50,6 +50,7 @@ namespace Prometheus.Rendering.UI.Windows
         private List<Action<object, TagBlockNotification, object[]>> scenarioSpawnPaletteDelegates = new List<Action<object, TagBlockNotification, object[]>>();
         private SortedDictionary<string, int>[] spawnPaletteLookupDictionary = new SortedDictionary<string, int>[15];
         private List<PaletteSpawnInfo>[] spawnPaletteInfo = new List<PaletteSpawnInfo>[15];
+        private bool[] spawnPaletteChanged = new bool[15];
 
         public SpawnPaletteWindow(PrometheusUIRenderer owner)
         {
@@ -76,25 +77,37 @@ namespace Prometheus.Rendering.UI.Windows
 
                 var paletteBlock = ScenarioSpawnInfo.GetScenarioPaletteBlock(scenario, ScenarioSpawnInfo.SpawnCategories[i].SpawnTypeDatum);
                 paletteBlock.RegisterSubscriber(scenarioSpawnPaletteDelegates[i]);
-                for (int j = 0; paletteBlock.Count > j; j++)
+                ReadSpawnPalette(scenario, i);
+            }
+        }
+
+        /// <summary>
+        /// Fills the lists of palette category <paramref name="i"/> from the scenario's palette block as it is now.
+        /// </summary>
+        private void ReadSpawnPalette(scenario_block scenario, int i)
+        {
+            var paletteBlock = ScenarioSpawnInfo.GetScenarioPaletteBlock(scenario, ScenarioSpawnInfo.SpawnCategories[i].SpawnTypeDatum);
+            spawnPaletteChanged[i] = false;
+            spawnPaletteLookupDictionary[i].Clear();
+            spawnPaletteInfo[i].Clear();
+            for (int j = 0; paletteBlock.Count > j; j++)
+            {
+                if (paletteBlock[j].name.Datum != uint.MaxValue)
                 {
-                    if (paletteBlock[j].name.Datum != uint.MaxValue)
+                    string palpath = scenario.TagCacheOwner[paletteBlock[j].name.Datum].GetFullTagPath();
+
+                    if (spawnPaletteLookupDictionary[i].ContainsKey(palpath))
+                        continue;
+
+                    spawnPaletteLookupDictionary[i].Add(palpath, spawnPaletteInfo[i].Count);
+                    string filename = Path.GetFileName(palpath); 
+                    spawnPaletteInfo[i].Add(new PaletteSpawnInfo()
                     {
-                        string palpath = scenario.TagCacheOwner[paletteBlock[j].name.Datum].GetFullTagPath();
-
-                        if (spawnPaletteLookupDictionary[i].ContainsKey(palpath))
-                            continue;
-
-                        spawnPaletteLookupDictionary[i].Add(palpath, spawnPaletteInfo[i].Count);
-                        string filename = Path.GetFileName(palpath); 
-                        spawnPaletteInfo[i].Add(new PaletteSpawnInfo()
-                        {
-                            SpawnPalette = ScenarioSpawnInfo.SpawnCategories[i].PaletteType,
-                            PaletteIndex = j,
-                            TagPath = palpath,
-                            DisplayName = filename
-                        });
-                    }
+                        SpawnPalette = ScenarioSpawnInfo.SpawnCategories[i].PaletteType,
+                        PaletteIndex = j,
+                        TagPath = palpath,
+                        DisplayName = filename
+                    });
                 }
             }
         }
@@ -125,6 +138,9 @@ namespace Prometheus.Rendering.UI.Windows
                 {
                     if (ScenarioSpawnInfo.SpawnCategories[i].SpawnType != ScenarioSpawnType.palette)
                         continue;
+
+                    if (spawnPaletteChanged[i])
+                        ReadSpawnPalette(Owner.ActiveScenario, i);
 
                     if (ImGuiNET.ImGui.TreeNode($"{ScenarioSpawnInfo.SpawnCategories[i].Name} ({spawnPaletteInfo[i].Count})###{ScenarioSpawnInfo.SpawnCategories[i].Id}_spawn_palette"))
                     {
@@ -169,7 +185,8 @@ namespace Prometheus.Rendering.UI.Windows
 
         private void SpawnPaletteNotificationHandler(ScenarioSpawnPalette spawnType, object tagBlock, TagBlockNotification notificationType, params object[] args)
         {
-
+            // read again when next drawn: a new palette element gets its tag after the block tells of it
+            spawnPaletteChanged[Array.FindIndex(ScenarioSpawnInfo.SpawnCategories, c => c.SpawnType == ScenarioSpawnType.palette && c.PaletteType == spawnType)] = true;
         }
 
         public void HandleDragDrop(Object context)
