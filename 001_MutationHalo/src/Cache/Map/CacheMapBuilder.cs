@@ -989,6 +989,7 @@ namespace Mutation.Halo.Cache.Map
 
 
 					scenario.structure_bsps[i].structure_bsp_base_address = (uint)stream.BaseAddress;
+					scenario.structure_bsps[i].structure_bsp_offset = (int)writer.BaseStream.Position;
 					tagCompiler.CompileTag(SerializationFlags.Option_SkipRawDataCaching | SerializationFlags.Operation_Serialize | SerializationFlags.Operation_SkipSerialization, tagCache[bsp].Instance);
 
 					bspWriter.Seek(0, SeekOrigin.End);
@@ -1243,6 +1244,8 @@ namespace Mutation.Halo.Cache.Map
 			writer.Close();
 			reader.Close();
 			fileStream.Close();
+
+			cleanMap.Close();
 		}
 
 		internal static void MoveBack(List<datum_index> list, int count)
