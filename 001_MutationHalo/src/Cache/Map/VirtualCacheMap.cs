@@ -51,22 +51,31 @@ namespace Mutation.Halo.Cache.Map
                 Xbox.DebugMonitor.DmStop();
             }
 
-            CacheMapHeader = ReadCacheFileHeaderFromMemory();
-            uint tagCacheStartAddress = Xbox.Memory.ReadUInt32(0x5476FCL);
-            byte[] tagData = Xbox.Memory.ReadBytes(tagCacheStartAddress, CacheMapHeader.total_tags_size);
+            uint tagCacheStartAddress;
+            byte[] tagData;
+            string[] tagNames;
 
-            byte[] tagTableData = Xbox.DebugMonitor.DmReadFilePartial((string)CacheMapHeader.filePath, (int)CacheMapHeader.fileTableOffset, (int)CacheMapHeader.fileTableSize, 0);
-            string[] tagNames = Encoding.ASCII.GetString(tagTableData).Split('\0');
-
-            byte[] stringIdTableData = Xbox.DebugMonitor.DmReadFilePartial((string)CacheMapHeader.filePath, (int)CacheMapHeader.stringIdTableOffset, (int)CacheMapHeader.stringIdTableSize, 0);
-            string[] stringNames = Encoding.ASCII.GetString(stringIdTableData).Split('\0');
-
-            for (int i = 0; i < stringNames.Length; i++)
-				StringIdCache.Add(stringNames[i]);
-
-            if (pauseExecution)
+            try
             {
-                Xbox.DebugMonitor.DmGo();
+                CacheMapHeader = ReadCacheFileHeaderFromMemory();
+                tagCacheStartAddress = Xbox.Memory.ReadUInt32(0x5476FCL);
+                tagData = Xbox.Memory.ReadBytes(tagCacheStartAddress, CacheMapHeader.total_tags_size);
+
+                byte[] tagTableData = Xbox.DebugMonitor.DmReadFilePartial((string)CacheMapHeader.filePath, (int)CacheMapHeader.fileTableOffset, (int)CacheMapHeader.fileTableSize, 0);
+                tagNames = Encoding.ASCII.GetString(tagTableData).Split('\0');
+
+                byte[] stringIdTableData = Xbox.DebugMonitor.DmReadFilePartial((string)CacheMapHeader.filePath, (int)CacheMapHeader.stringIdTableOffset, (int)CacheMapHeader.stringIdTableSize, 0);
+                string[] stringNames = Encoding.ASCII.GetString(stringIdTableData).Split('\0');
+
+                for (int i = 0; i < stringNames.Length; i++)
+                    StringIdCache.Add(stringNames[i]);
+            }
+            finally
+            {
+                if (pauseExecution)
+                {
+                    Xbox.DebugMonitor.DmGo();
+                }
             }
 
             tagCacheStream = new VirtualMemoryStream(tagCacheStartAddress, CacheMapHeader.total_tags_size);
