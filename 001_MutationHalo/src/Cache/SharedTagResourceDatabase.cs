@@ -265,7 +265,8 @@ namespace Mutation.Halo.Cache
                 if (resources.Data[checksum].Locations[location].FileOffset != offset)
                 {
                     var match = sha1Hash.SequenceEqual(resources.Data[checksum].Locations[location].SHA1);
-                    throw new Exception();
+                    if (!match)
+                        throw new Exception();
                 }
             }
         }
