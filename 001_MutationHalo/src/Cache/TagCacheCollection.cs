@@ -176,11 +176,14 @@ namespace Mutation.Halo.Cache
         /// </summary>
         /// <param name="pathA">The path to check.</param>
         /// <param name="pathB">The path to compare against.</param>
-        /// <returns>True if pathA starts with pathB and their parent directories differ; otherwise, false.</returns>
+        /// <returns>True if pathA starts with pathB at a directory boundary and their parent directories differ; otherwise, false.</returns>
         private static bool PathIsSubdirectory(string pathA, string pathB)
         {
-            // Check if pathA starts with pathB
-            if (pathA.StartsWith(pathB, StringComparison.CurrentCultureIgnoreCase))
+            // Check if pathA starts with pathB at a directory boundary
+            if (pathA.StartsWith(pathB, StringComparison.CurrentCultureIgnoreCase) &&
+                (pathA.Length == pathB.Length || pathB.EndsWith(Path.DirectorySeparatorChar.ToString()) ||
+                 pathB.EndsWith(Path.AltDirectorySeparatorChar.ToString()) ||
+                 pathA[pathB.Length] == Path.DirectorySeparatorChar || pathA[pathB.Length] == Path.AltDirectorySeparatorChar))
             {
                 // Get the parent directories for both path A and path B
                 string pathAParent = Directory.GetParent(pathA).FullName;
