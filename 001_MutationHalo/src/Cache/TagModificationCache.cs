@@ -32,9 +32,14 @@ namespace Mutation.Halo.Cache
             get
             {
                 cacheLock.EnterReadLock();
-                var result = modifiedTags[tagPath];
-                cacheLock.ExitReadLock();
-                return result;
+                try
+                {
+                    return modifiedTags[tagPath];
+                }
+                finally
+                {
+                    cacheLock.ExitReadLock();
+                }
             }
             set
             {
@@ -65,19 +70,24 @@ namespace Mutation.Halo.Cache
         {
             TagChangeHistory chain = null;
             cacheLock.EnterUpgradeableReadLock();
-
-            if (!modifiedTags.ContainsKey(fullTagPath))
+            try
             {
-                chain = new TagChangeHistory();
-                chain.TagInstance = Owner.GetTagInstance(fullTagPath, SerializationFlags.None);
+                if (!modifiedTags.ContainsKey(fullTagPath))
+                {
+                    chain = new TagChangeHistory();
+                    chain.TagInstance = Owner.GetTagInstance(fullTagPath, SerializationFlags.None);
 
-                cacheLock.EnterWriteLock();
-                modifiedTags.Add(fullTagPath, chain);
-                cacheLock.ExitWriteLock();
+                    cacheLock.EnterWriteLock();
+                    modifiedTags.Add(fullTagPath, chain);
+                    cacheLock.ExitWriteLock();
+                }
+
+                chain = modifiedTags[fullTagPath];
             }
-
-            chain = modifiedTags[fullTagPath];
-            cacheLock.ExitUpgradeableReadLock();
+            finally
+            {
+                cacheLock.ExitUpgradeableReadLock();
+            }
 
             return chain;
         }
@@ -112,16 +122,20 @@ namespace Mutation.Halo.Cache
         {
             bool Result = false;
             cacheLock.EnterWriteLock();
-
-            if (modifiedTags.ContainsKey(oldTagPath))
+            try
             {
-                var history = modifiedTags[oldTagPath];
-                modifiedTags.Remove(oldTagPath);
-                modifiedTags.Add(newTagPath, history);
-                Result = true;
+                if (modifiedTags.ContainsKey(oldTagPath))
+                {
+                    var history = modifiedTags[oldTagPath];
+                    modifiedTags.Remove(oldTagPath);
+                    modifiedTags.Add(newTagPath, history);
+                    Result = true;
+                }
             }
-
-            cacheLock.ExitWriteLock();
+            finally
+            {
+                cacheLock.ExitWriteLock();
+            }
 
             return Result;
         }
