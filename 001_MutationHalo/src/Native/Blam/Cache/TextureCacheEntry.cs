@@ -54,7 +54,7 @@ namespace Mutation.Halo.Native.Blam.Cache
 
         public bool InitializeGraphics(RenderManager manager)
         {
-            if (!D3DPixelContainer.D3D8FormatToD3D11FormatDictionary.ContainsKey(Datum.d3d_texture.TextureFormat) ||
+            if (this.PixelData == null || !D3DPixelContainer.D3D8FormatToD3D11FormatDictionary.ContainsKey(Datum.d3d_texture.TextureFormat) ||
                 !((manager.Device.CheckFormatSupport(D3DPixelContainer.D3D8FormatToD3D11FormatDictionary[Datum.d3d_texture.TextureFormat])).HasFlag(SharpDX.Direct3D11.FormatSupport.Texture2D)))
             {
                 this.shaderResourceView = manager.CheckerboardTextureResource;
@@ -142,6 +142,9 @@ namespace Mutation.Halo.Native.Blam.Cache
                 for (int j = 0; j < Datum.d3d_texture.MipMapCount; j++)
                     manager.Device.ImmediateContext.UpdateSubresource(subResources[i * Datum.d3d_texture.MipMapCount + j], this.texture, (i * Datum.d3d_texture.MipMapCount + j));
             }
+
+            pixelStream.Dispose();
+            pixelStream = null;
 
             return true;
         }
