@@ -40,7 +40,7 @@ namespace Mutation.Halo.Native.DirectX
 				for (int m = 0; m < MipMapCount; m++)
 				{
 					int mipSize = GetMipMapDataSize(m, out int bytesPerRow, out int blocksPerColumn);
-					subResources[i*MipMapCount+m] = new DataBox(pixelStream.DataPointer, bytesPerRow, bytesPerRow * blocksPerColumn);
+					subResources[i*MipMapCount+m] = new DataBox(pixelStream.PositionPointer, bytesPerRow, bytesPerRow * blocksPerColumn);
 
 					Debug.Assert(currentDataOffset + mipSize <= PixelData.Length);
 					if (needsSwizzle)
@@ -60,7 +60,7 @@ namespace Mutation.Halo.Native.DirectX
 				if (IsCubeMap)
 				{
 					// Align to block size
-					currentDataOffset = (currentDataOffset + 128) & ~127;
+					currentDataOffset = (currentDataOffset + 127) & ~127;
 				}
 			}
 
@@ -245,7 +245,7 @@ namespace Mutation.Halo.Native.DirectX
 				if (IsCubeMap)
 				{
 					// Align to block size
-					currentDataOffset = (currentDataOffset + 128) & ~127;
+					currentDataOffset = (currentDataOffset + 127) & ~127;
 				}
 			}
 
