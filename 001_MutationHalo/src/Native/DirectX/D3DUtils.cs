@@ -30,7 +30,7 @@ namespace Mutation.Halo.Native.DirectX
 				if (texture.IsCubeMap)
 				{
 					// Cube faces are kept aligned to 128 bytes
-					dataSize = (dataSize + 128) & ~127;
+					dataSize = (dataSize + 127) & ~127;
 				}
 			}
 
@@ -88,7 +88,7 @@ namespace Mutation.Halo.Native.DirectX
 				if (surface.IsCubeMap)
 				{
 					// Cube faces are kept aligned to 128 bytes
-					dataSize = (dataSize + 128) & ~127;
+					dataSize = (dataSize + 127) & ~127;
 				}
 			}
 
