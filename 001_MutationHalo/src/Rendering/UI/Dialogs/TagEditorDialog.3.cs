@@ -597,6 +597,9 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
                     OldValue = oldName,
                     NewValue = TagBlockOwner.ResolveTagReference(datum, out var _)
                 });
+
+                field.SetValue(owner, datum);
+                return true;
             }
             return false;
         }
