@@ -61,7 +61,8 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
                         switch(Type.GetTypeCode(cachedFieldInfo.FieldInfo.FieldType))
                         {
                             case TypeCode.Byte:
-                                blockIndex = (byte)cachedFieldInfo.FieldInfo.GetValue(tagBlock);
+                                var byteBlockIndex = (byte)cachedFieldInfo.FieldInfo.GetValue(tagBlock);
+                                blockIndex = byteBlockIndex == byte.MaxValue ? -1 : byteBlockIndex;
                                 break;
                             case TypeCode.Int16:
                                 blockIndex = (short)cachedFieldInfo.FieldInfo.GetValue(tagBlock);
