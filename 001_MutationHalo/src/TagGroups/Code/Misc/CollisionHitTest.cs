@@ -156,6 +156,8 @@ namespace Mutation.Halo.TagGroups.Code.Misc
                     }
 
                     // Get the collision model instance
+                    if (structureBsp.instanced_geometry_instances[i].instance_definition == -1)
+                        continue;
                     structure_bsp_instanced_geometry_definition_block instanceGeometryDefinition =
                         structureBsp.instanced_geometries_definitions[structureBsp.instanced_geometry_instances[i].instance_definition];
 
@@ -190,7 +192,7 @@ namespace Mutation.Halo.TagGroups.Code.Misc
                     // Ok, lets do the test now.
                     bsp_collision_test_result result1 = new bsp_collision_test_result();
                     if (instanceGeometryDefinition.collision_info.DoHitTest(
-                        flags2, localVec0, localVec1, result.HitDistance, result1))
+                        flags2, localVec0, localVec1, result.HitType == CollisionHitType.None ? float.MaxValue : result.HitDistance, result1))
                     {
                         // This means that we hit an instanced geometry piece of the bsp.
                         result.HitType = CollisionHitType.BspInstancedGeometry;
