@@ -36,9 +36,9 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.model_animation_graph
                 {
                     reader.BaseStream.Position = p.data_sizes.static_data_size + p.data_sizes.animated_data_size + p.data_sizes.static_flag_data_size;
 
-                    p.animatedAnimationData.rotationFlags = FlagsFromData(reader.ReadBytes((node_count + 31) / 8), node_count);
-                    p.animatedAnimationData.translationFlags = FlagsFromData(reader.ReadBytes((node_count + 31) / 8), node_count);
-                    p.animatedAnimationData.scaleFlags = FlagsFromData(reader.ReadBytes((node_count + 31) / 8), node_count);
+                    p.animatedAnimationData.rotationFlags = FlagsFromData(reader.ReadBytes(((node_count + 31) / 32) * 4), node_count);
+                    p.animatedAnimationData.translationFlags = FlagsFromData(reader.ReadBytes(((node_count + 31) / 32) * 4), node_count);
+                    p.animatedAnimationData.scaleFlags = FlagsFromData(reader.ReadBytes(((node_count + 31) / 32) * 4), node_count);
 
                     p.animatedAnimationData.rotations = new PerFrameData[node_count][];
                     p.animatedAnimationData.translations = new PerFrameData[node_count][];
