@@ -317,7 +317,7 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.shaders.JIT
         {
             string outputMapping = PixelShaderJIT.OutputMappingDictionary[Flags & (Tags.PS_COMBINEROUTPUT)56];//56 is mask for mux flags
 
-            return register + " = " + string.Format(outputMapping, statement) + ";";
+            return register + " = " + string.Format(outputMapping, statement ?? "0") + ";";
         }
 
         private string GetRegisterString(Tags.PS_REGISTER register, bool isAlpha)
