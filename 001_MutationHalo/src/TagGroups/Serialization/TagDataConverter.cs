@@ -699,8 +699,8 @@ namespace Mutation.Halo.TagGroups.Serialization
                                                     texcoord.Y = ((texcoord.Y - -1) * secondaryTexcoordWidthtY / xyzScaleFactor) + compressionInfo.secondary_texcoord_bounds_y.lower;
                                                 }
 
-                                                writer.Write(MeshUtilities.CompressVertexComponent(texcoord.X, compressionInfo != null ? compressionInfo.texcoord_bounds_x.lower : -1, compressionInfo != null ? compressionInfo.texcoord_bounds_x.upper : 1));
-                                                writer.Write(MeshUtilities.CompressVertexComponent(texcoord.Y, compressionInfo != null ? compressionInfo.texcoord_bounds_y.lower : -1, compressionInfo != null ? compressionInfo.texcoord_bounds_y.upper : 1));
+                                                writer.Write(MeshUtilities.CompressVertexComponent(texcoord.X, compressionInfo != null ? compressionInfo.secondary_texcoord_bounds_x.lower : -1, compressionInfo != null ? compressionInfo.secondary_texcoord_bounds_x.upper : 1));
+                                                writer.Write(MeshUtilities.CompressVertexComponent(texcoord.Y, compressionInfo != null ? compressionInfo.secondary_texcoord_bounds_y.lower : -1, compressionInfo != null ? compressionInfo.secondary_texcoord_bounds_y.upper : 1));
                                             }
 
                                             buffers[geometryBlock.resources[i].secondary_locator].Type = 31;
