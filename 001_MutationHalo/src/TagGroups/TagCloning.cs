@@ -74,6 +74,8 @@ namespace Mutation.Halo.TagGroups
                                     iterator.CurrentField.SetValue(dest, destTagIndex);
                                 }
                             }
+                            else
+                                iterator.CurrentField.SetValue(dest, new datum_index(iterator.CurrentField.GetValue<datum_index>(source)));
 
                             break;
                         case HEK.Common.field_type.field_tag_reference:
@@ -90,6 +92,16 @@ namespace Mutation.Halo.TagGroups
 
                                     iterator.CurrentField.SetValue(dest, destTagRef);
                                 }
+                                else
+                                    iterator.CurrentField.GetValue<TagReference>(dest).AllowedGroupTag = (GroupTag)sourceTagRef.AllowedGroupTag.Clone();
+                            }
+                            else
+                            {
+                                TagReference sourceTagRef = iterator.CurrentField.GetValue<TagReference>(source);
+                                TagReference destTagRef = new TagReference((GroupTag)sourceTagRef.GroupTag.Clone(), new datum_index(sourceTagRef.Datum));
+                                destTagRef.AllowedGroupTag = (GroupTag)sourceTagRef.AllowedGroupTag.Clone();
+
+                                iterator.CurrentField.SetValue(dest, destTagRef);
                             }
 
                             break;
@@ -101,6 +113,8 @@ namespace Mutation.Halo.TagGroups
 
                                 iterator.CurrentField.SetValue<string_id>(dest, destStringId);
                             }
+                            else
+                                iterator.CurrentField.FieldInfo.SetValue(dest, iterator.CurrentField.FieldInfo.GetValue(source));
 
                             break;
                         case HEK.Common.field_type._field_struct:
@@ -175,7 +189,9 @@ namespace Mutation.Halo.TagGroups
                         {
                             datum_index destTagIndex = destTagCache.Add(sourceTagCache[sourceTagRef.Datum].GroupTag,
                                                                         sourceTagCache[sourceTagRef.Datum].FilePath, false);
-                            iterator.CurrentField.SetValue<TagReference>(block, new TagReference((GroupTag)sourceTagRef.GroupTag.Clone(), destTagIndex));
+                            TagReference destTagRef = new TagReference((GroupTag)sourceTagRef.GroupTag.Clone(), destTagIndex);
+                            destTagRef.AllowedGroupTag = (GroupTag)sourceTagRef.AllowedGroupTag.Clone();
+                            iterator.CurrentField.SetValue<TagReference>(block, destTagRef);
                         }
 
                         break;
