@@ -39,6 +39,9 @@ namespace Mutation.Halo.TagGroups.Tags
 
         override public BoundingBox GetBoundingBox(scenario_block scenario)
         {
+            if (type == -1) // no spawn def to reference
+                return default(BoundingBox);
+
             device_control_block controlDefinition = scenario.TagCacheOwner.GetTagInstance<device_control_block>(scenario.control_palette[type].name.Datum);
             if (controlDefinition != null)
             {
@@ -201,6 +204,9 @@ namespace Mutation.Halo.TagGroups.Tags
 
         override public BoundingBox GetBoundingBox(scenario_block scenario)
         {
+            if (type == -1) // no spawn def to reference
+                return default(BoundingBox);
+
             crate_block spawnDefinition = scenario.TagCacheOwner.GetTagInstance<crate_block>(scenario.crate_palette[type].name.Datum);
             if (spawnDefinition != null)
             {
@@ -365,6 +371,9 @@ namespace Mutation.Halo.TagGroups.Tags
 
         override public BoundingBox GetBoundingBox(scenario_block scenario)
         {
+            if (type == -1) // no spawn def to reference
+                return default(BoundingBox);
+
             equipment_block spawnDefinition = scenario.TagCacheOwner.GetTagInstance<equipment_block>(scenario.equipment_palette[type].name.Datum);
             if (spawnDefinition != null)
             {
