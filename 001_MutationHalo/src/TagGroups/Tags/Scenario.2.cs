@@ -75,6 +75,9 @@ namespace Mutation.Halo.TagGroups.Tags
 
         public override SharpDX.BoundingBox GetBoundingBox(scenario_block scenario)
         {
+            if (type == -1)
+                return new SharpDX.BoundingBox();
+
             vehicle_block vehicleTag = scenario.TagCacheOwner.GetTagInstance<vehicle_block>(scenario.vehicle_palette[type].name.Datum);
             if(vehicleTag != null)
             {
@@ -262,6 +265,9 @@ namespace Mutation.Halo.TagGroups.Tags
 
         public override SharpDX.BoundingBox GetBoundingBox(scenario_block scenario)
         {
+            if (type == -1)
+                return new SharpDX.BoundingBox();
+
             weapon_block vehicleTag = scenario.TagCacheOwner.GetTagInstance<weapon_block>(scenario.weapon_palette[type].name.Datum);
             if (vehicleTag != null)
             {
