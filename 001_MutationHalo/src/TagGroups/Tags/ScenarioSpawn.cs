@@ -266,6 +266,9 @@ namespace Mutation.Halo.TagGroups.Tags
 
         public override BoundingBox GetBoundingBox(scenario_block scenario)
         {
+            if (type == -1)
+                return default;
+
             biped_block biped = scenario.TagCacheOwner.GetTagInstance<biped_block>(scenario.biped_palette[type].name.Datum);
             if (biped != null)
             {
