@@ -316,9 +316,22 @@ namespace Mutation.Halo.TagGroups.Tags
 
                     byte[] deswizzledData = null;
 
+                    if (data == null || offset < 0 || offset > data.Length || (long)bytesPerRow * numberOfBlocks > data.Length - offset)
+                    {
+                        RenderIssuesLog.ReportIssue(new ResourceInitializationFailedIssue()
+                        {
+                            IssueType = RenderIssueType.ResourceInitializationFailed,
+                            Description = "Bitmap data is smaller than its dimensions require",
+                            Source = tagPath,
+                            RenderState = renderState,
+                            Manager = manager
+                        });
+                        return false;
+                    }
+
                     if (swizzled)
                     {
-                        deswizzledData = GameToolsDotNet.Bitmaps.Swizzling.XboxSwizzle.Swizzle(data, offset, width >> j, height >> j, depth, bitsX, true);
+                        deswizzledData = GameToolsDotNet.Bitmaps.Swizzling.XboxSwizzle.Swizzle(data, offset, Math.Max(width >> j, 1), Math.Max(height >> j, 1), depth, bitsX, true);
                     } else
                     {
                         deswizzledData = new byte[bytesPerRow * numberOfBlocks];
@@ -420,7 +433,7 @@ namespace Mutation.Halo.TagGroups.Tags
                 // align cubemap faces to 128-byte boundaries
                 if (type == e_type.cube_map)
                 {
-                    offset = (offset + 0x80) & ~0x7F;
+                    offset = (offset + 0x7F) & ~0x7F;
                 }
             }
 
@@ -589,7 +602,7 @@ namespace Mutation.Halo.TagGroups.Tags
                 // align cubemap faces to 128-byte boundaries
                 if (type == e_type.cube_map)
                 {
-                    offset = (offset + 0x80) & ~0x7F;
+                    offset = (offset + 0x7F) & ~0x7F;
                 }
             }
 
@@ -659,7 +672,8 @@ namespace Mutation.Halo.TagGroups.Tags
 
             pixelStream?.Dispose();
             texture?.Dispose();
-            shaderResourceView?.Dispose();
+            if (shaderResourceView != manager?.CheckerboardTextureResource)
+                shaderResourceView?.Dispose();
             renderState?.ResetState();
         }
 
