@@ -994,7 +994,7 @@ namespace Mutation.Halo.TagGroups.Tags
 			/* Animations should always point to the right model */
 			System.Diagnostics.Debug.Assert(resources.animations[index].node_count == renderModel.nodes.Count);
 
-			if (playbackData.boneTransformations == null || playbackData.boneTransformations.Length < renderModel.nodes.Count)
+			if (playbackData.boneTransformations == null || playbackData.boneTransformations.Length != renderModel.nodes.Count)
 				playbackData.boneTransformations = new BoneTransformationData[renderModel.nodes.Count];
 
 			for (int i = 0; i < playbackData.boneTransformations.Length; i++)
