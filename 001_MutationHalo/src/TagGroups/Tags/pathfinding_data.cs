@@ -89,7 +89,7 @@ namespace Mutation.Halo.TagGroups.Tags
 
 		public int GetCount()
 		{
-			return block_index_data >> 0x9;
+			return (block_index_data >> 0x9) & 0x7F;
 		}
 	}
 }
