@@ -367,7 +367,7 @@ namespace Mutation.Halo.TagGroups.Tags
                         sections[i].section_info.opaque_max_nodes_vertex = 0;
                         sections[i].section_info.transparent_max_nodes_vertex = 0;
                         sections[i].section_info.shadow_casting_rigid_triangle_count = 0;
-                        sections[i].section_info.hardware_node_count = 0;
+                        sections[i].section_info.hardware_node_count = (byte)totalNodeCount;
 
                         for (int j = 0; j < parts.Length; j++)
                         {
@@ -630,7 +630,7 @@ namespace Mutation.Halo.TagGroups.Tags
 				// Set index buffer
 				renderer.Device.ImmediateContext.InputAssembler.SetIndexBuffer(sections[sectionIndex].render_data.section.d3d_index_buffer, SharpDX.DXGI.Format.R16_UInt, 0);
 
-				if (shaderLayer == ShaderPassLayer.sh_prt && this.prt_info.Count > 0)
+				if (shaderLayer == ShaderPassLayer.sh_prt && this.prt_info.Count > 0 && this.prt_info[0].lod_info.Count > 0)
 				{
 					int lodLevel = (5 - (int)this.renderLevelOfDetail < this.prt_info[0].lod_info.Count) ? 5 - (int)this.renderLevelOfDetail : this.prt_info[0].lod_info.Count - 1;
 
