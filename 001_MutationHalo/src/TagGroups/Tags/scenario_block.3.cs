@@ -201,7 +201,7 @@ namespace Mutation.Halo.TagGroups.Tags
 
 				if (associatedClusterInfoIdx != -1)
 				{
-					if (srBsp.clusters[0].section_info.total_vertex_count == 0)
+					if (srBsp.clusters[i].section_info.total_vertex_count == 0)
 						continue;
 
 					if (scenario_cluster_data[associatedClusterInfoIdx].background_sounds.Count > 0)
@@ -327,8 +327,11 @@ namespace Mutation.Halo.TagGroups.Tags
 					DebugLog.WriteLine(DebugLogLevel.Warning, "no level data block was found in the scenario, a blank one has been added but needs to be populated by hand");
 				}
 
-				level_data[0].multiplayer_level_data.AddNewBlock();
-				DebugLog.WriteLine(DebugLogLevel.Warning, "no multiplayer level data block was found in the scenario, a blank one has been added but needs to be populated by hand");
+				if (level_data[0].multiplayer_level_data.Count == 0)
+				{
+					level_data[0].multiplayer_level_data.AddNewBlock();
+					DebugLog.WriteLine(DebugLogLevel.Warning, "no multiplayer level data block was found in the scenario, a blank one has been added but needs to be populated by hand");
+				}
 			}
 
 			return true;
