@@ -295,7 +295,7 @@ namespace Mutation.Halo.TagGroups.Tags
                 }
                 else
                 {
-                    if (flags.HasFlag(b_flags.always_draw_sky) || skies.Count > 0)
+                    if (flags.HasFlag(b_flags.always_draw_sky) && skies.Count > 0)
                         return 0;
                 }
             }
