@@ -1,6 +1,7 @@
 using GameToolsDotNet.Rendering.DirectX;
 using GameToolsDotNet.Rendering.DirectX.Misc;
 using GameToolsDotNet.Rendering.Interfaces;
+using Mutation.Halo.Debugging;
 using SharpDX;
 using SharpDX.Mathematics.Interop;
 using Mutation.Halo.TagGroups.Attributes;
@@ -25,6 +26,7 @@ namespace Mutation.Halo.TagGroups.Tags
                             dynamic vertex_buffer = args[0];
                             if (vertex_buffer.InitializeGraphics(manager) == false)
                             {
+                                DebugLog.WriteLine(DebugLogLevel.Error, $"Failed to initialize graphics for added {tagBlockType} element");
                             }
                             break;
 					}
