@@ -205,8 +205,7 @@ namespace Mutation.Halo.TagGroups.Tags
                         Debug.Assert(structure_bsps.Count == 1);
                     }
 
-                    if (zones[j].flags.HasFlag(zone_block.b_flags.manual_bsp_index) &&
-                        zones[j].manual_bsp != i)
+                    if (zones[j].manual_bsp != i)
                         continue;
 
                     // Setup runtime ai data
