@@ -161,7 +161,7 @@ namespace Mutation.Halo.TagGroups.Tags
 
             var model = manager.GetResourceFromKey<render_model_block>(PlayerModels[(short)campaign_player_type]);
             if (model == null)
-                return true;
+                return false;
 
             return DoHitTestInternal(manager, pickingRay, model, position.ToVector3(), facing, 0.0f, 0.0f, out distance, out pickedObjectContext);
         }
@@ -268,6 +268,9 @@ namespace Mutation.Halo.TagGroups.Tags
 
         public override BoundingBox GetBoundingBox(scenario_block scenario)
         {
+            if (type == -1)
+                return new BoundingBox();
+
             var scenery = scenario.TagCacheOwner.GetTagInstance<scenery_block>(scenario.scenery_palette[type].name.Datum);
             if (scenery != null)
             {
