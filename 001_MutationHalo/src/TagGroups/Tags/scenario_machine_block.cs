@@ -48,6 +48,8 @@ namespace Mutation.Halo.TagGroups.Tags
 
         public override BoundingBox GetBoundingBox(scenario_block scenario)
         {
+            if (this.type == -1)
+                return new BoundingBox();
             var deviceDef = scenario.TagCacheOwner.GetTagInstance<device_machine_block>(scenario.machine_palette[this.type].name.Datum);
             if (deviceDef != null)
             {
