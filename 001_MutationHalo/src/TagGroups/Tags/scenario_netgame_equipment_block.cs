@@ -251,7 +251,7 @@ namespace Mutation.Halo.TagGroups.Tags
 						return item.TagCacheOwner.GetTagInstance<model_block>(item.model.Datum);
 					}
 				}
-				else
+				else if (InstanceRef.TagGroupTag == "vehc")
 				{
 					vehicle_collection_block coll = (vehicle_collection_block)InstanceRef;
 					if (coll == null)
@@ -265,6 +265,11 @@ namespace Mutation.Halo.TagGroups.Tags
 
 						return vehi.TagCacheOwner.GetTagInstance<model_block>(vehi.model.Datum);
 					}
+				}
+				else if (InstanceRef is object_block)
+				{
+					object_block obje = (object_block)InstanceRef;
+					return obje.TagCacheOwner.GetTagInstance<model_block>(obje.model.Datum);
 				}
 			}
 
