@@ -368,8 +368,8 @@ public partial class scenario_structure_bsp_block : TagInstance, IRawDataOwner, 
         }
 
         // Because farz is clamped to at least 256, this branch always runs and appends one more
-        // 29-vertex row at x = farz. numStrips is not incremented for it, and the index loop below
-        // uses numStrips alone.
+        // 29-vertex row at x = farz. It is counted in numStrips, so the index loop below joins it
+        // to the last row.
         if (farz > 0.0f)
         {
             float unkZ = farz;
@@ -381,11 +381,13 @@ public partial class scenario_structure_bsp_block : TagInstance, IRawDataOwner, 
                 vertex.position = new RealPoint3d(unkZ, g, 0.0f);
                 geometryBlock.raw_vertices.Add(vertex);
             }
+
+            ++numStrips;
         }
 
         // Each pair of adjacent rows yields 28 quads of 6 indices, 168 in all, so this is the
-        // exact number of indices the loop below adds. With the 51 rows of the fov 1.0 example it
-        // is 8400, under the 10000 limit.
+        // exact number of indices the loop below adds. With the 52 rows of the fov 1.0 example,
+        // far row included, it is 8568, under the 10000 limit.
         int maxStripLength = numStrips * 168 - 168;
 
         if (maxStripLength >= 10000)
@@ -652,8 +654,8 @@ public partial class scenario_structure_bsp_block : TagInstance, IRawDataOwner, 
 
             // The axis of the largest normal component is dropped and the point is projected onto
             // the other two, ordered by that component's sign: a normal of (0, 0, 1) keeps (x, y),
-            // while (0, 0, -1) keeps (y, x). Only a strictly largest component picks a pair; on a
-            // tie, indices stays null and the indexing below throws NullReferenceException.
+            // while (0, 0, -1) keeps (y, x). On a tie z is dropped before y and y before x, as in
+            // global_collision_bsp_block.FindNodeFromPointAndDirectionInternal.
             if (xAbs > yAbs && xAbs > zAbs)
             {
                 if (plane.X > 0.0f)
@@ -661,14 +663,14 @@ public partial class scenario_structure_bsp_block : TagInstance, IRawDataOwner, 
                 else
                     indices = new[] { 2, 1 };
             }
-            else if (yAbs > xAbs && yAbs > zAbs)
+            else if (yAbs >= xAbs && yAbs > zAbs)
             {
                 if (plane.Y > 0.0f)
                     indices = new[] { 2, 0 };
                 else
                     indices = new[] { 0, 2 };
             }
-            else if (zAbs > yAbs && zAbs > xAbs)
+            else if (zAbs >= yAbs && zAbs >= xAbs)
             {
                 if (plane.Z > 0.0f)
                     indices = new[] { 0, 1 };
