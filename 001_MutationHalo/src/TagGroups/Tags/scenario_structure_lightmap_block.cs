@@ -152,7 +152,7 @@ namespace Mutation.Halo.TagGroups.Tags
 									//
 									// Make sure to offset the index by the number of removals it was from the current starting point
 									//
-									if (matchingIndices[j] < i)
+									if (matchingIndices[j] <= i)
 										i--;
 								}
 							}
