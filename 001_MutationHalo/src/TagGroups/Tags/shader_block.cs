@@ -1297,7 +1297,7 @@ namespace Mutation.Halo.TagGroups.Tags
                     int c0 = animatedParameterRef.ps_fragments_index & 0xF;
                     var c = vsConstants.ShaderConstants[(isPixelShaderConstant ? 18 : 192) + c0];
 
-                    if ((animatedParameterRef.ps_fragments_index & 0x3E0) > (5 << 5))
+                    if ((animatedParameterRef.ps_fragments_index & 0x3E0) >= (5 << 5))
                     {
                         int bitmapIndex = (animatedParameterRef.ps_fragments_index >> 10) & 0x7;
                         GetAnimatedBitmapTransform(shaderData, bitmapIndex, m, ref c);
@@ -1792,7 +1792,7 @@ namespace Mutation.Halo.TagGroups.Tags
             }
 
             x = MathUtilities.Clamp(x, 0, 1);
-            uint n = (uint)((1.0f - x) * 255.0f);
+            uint n = (uint)(x * 255.0f);
             return (uint)(n << 8 * (flags & 0x7));
         }
 
@@ -1826,7 +1826,7 @@ namespace Mutation.Halo.TagGroups.Tags
             }
 
             float x = (1.0f - v2 + v1) * shaderData.BitmapTransforms[bitmapIndex][1] * 0.5f + shaderData.BitmapTransforms[bitmapIndex][4];
-            float y = (1.0f - v2 + v1) * shaderData.BitmapTransforms[bitmapIndex][2] * 0.5f + shaderData.BitmapTransforms[bitmapIndex][5];
+            float y = (1.0f - v2 - v1) * shaderData.BitmapTransforms[bitmapIndex][2] * 0.5f + shaderData.BitmapTransforms[bitmapIndex][5];
             float cos7 = shaderData.BitmapTransforms[bitmapIndex][1] * v2;
             float cos7_transfer = shaderData.BitmapTransforms[bitmapIndex][2] * v2;
             float sin7 = 0.0f - shaderData.BitmapTransforms[bitmapIndex][1] * v1;
