@@ -106,8 +106,8 @@ public class shader_pass_block : TagInstance, IRenderable
                 samplerDesc.MaximumAnisotropy = maxAnisotropy;
                 samplerDesc.ComparisonFunction = Comparison.Never;
                 samplerDesc.BorderColor = new RawColor4(texture_state.border_color.r / 255.0f, texture_state.border_color.g / 255.0f, texture_state.border_color.b / 255.0f, texture_state.border_color.a / 255.0f);
-                samplerDesc.MinimumLod = 0.0f;
-                samplerDesc.MaximumLod = maxMipLevel == 0 ? float.MaxValue : maxMipLevel;
+                samplerDesc.MinimumLod = maxMipLevel;
+                samplerDesc.MaximumLod = float.MaxValue;
 
                 postprocess_definition[0].implementations[i].TextureSamplerStates[j] = new SamplerState(manager.Device, samplerDesc);
             }
@@ -534,7 +534,8 @@ public class shader_pass_block : TagInstance, IRenderable
 
                 case D3DRENDERSTATETYPE.D3DRS_ALPHABLENDENABLE:
                     postprocess_definition[0].implementations[implIndex].shaderRenderState.AlphaBlendEnabled = block.state_value != 0;
-                    postprocess_definition[0].implementations[implIndex].shaderRenderState.CreateBlendState = block.state_value != 0;
+                    if (block.state_value != 0)
+                        postprocess_definition[0].implementations[implIndex].shaderRenderState.CreateBlendState = true;
                     break;
 
                 case D3DRENDERSTATETYPE.D3DRS_COLORWRITEENABLE:
@@ -587,7 +588,8 @@ public class shader_pass_block : TagInstance, IRenderable
                     break;
 
                 case D3DRENDERSTATETYPE.D3DRS_BLENDCOLOR:
-                    postprocess_definition[0].implementations[implIndex].shaderRenderState.BlendColor = new RawColor4(1.0f, 1.0f, 1.0f, 1.0f);
+                    postprocess_definition[0].implementations[implIndex].shaderRenderState.BlendColor = new RawColor4(((block.state_value >> 16) & 0xFF) / 255.0f,
+                        ((block.state_value >> 8) & 0xFF) / 255.0f, (block.state_value & 0xFF) / 255.0f, ((block.state_value >> 24) & 0xFF) / 255.0f);
                     break;
 
                 default:
