@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Globalization;
 
 using Mutation.Halo.TagGroups.Attributes;
 using Mutation.Halo.TagGroups.FieldTypes;
@@ -33,7 +34,7 @@ namespace Mutation.Halo.TagGroups.Tags
 			if (this.AlphaTestEnabled && this.AlphaTestComparison > 0)
 			{
 				s.AppendLine("	// Alpha clipping:");
-				s.AppendLine("	" + this.AlphaTestFunctionNames[this.AlphaTestComparison] + "(" + this.AlphaTestReferenceValue.ToString("0.0") + "f, R0.a);\n");
+				s.AppendLine("	" + this.AlphaTestFunctionNames[this.AlphaTestComparison] + "(" + this.AlphaTestReferenceValue.ToString("0.0#########", CultureInfo.InvariantCulture) + "f, R0.a);\n");
 			}
 
 			return s.ToString();
