@@ -467,7 +467,16 @@ namespace Mutation.Halo.TagGroups.Tags
                     bool endOfFile = false;
                     while (!endOfFile)
                     {
-                        int length = input.ReadInt16();
+                        int length;
+                        try
+                        {
+                            length = input.ReadInt16();
+                        }
+                        catch (EndOfStreamException)
+                        {
+                            opus_decoder_destroy(decoder);
+                            throw;
+                        }
                         if (length < 0)
                         {
                             endOfFile = true;
@@ -627,7 +636,7 @@ namespace Mutation.Halo.TagGroups.Tags
                     runtimePermutationFlagIndex += (pitchRange.permutation_count + 7) & ~7;
                     pitchRange.encoded_permutation_data = -1;
                 }
-                else if ((soundClassesBlock.sound_classes[(byte)@class].flags & sound_class_block.b_flags.deterministic) == sound_class_block.b_flags.deterministic && pitch_ranges[i].permutations.Count == 1)
+                else if ((soundClassesBlock.sound_classes[(byte)@class].flags & sound_class_block.b_flags.deterministic) == sound_class_block.b_flags.deterministic && pitch_ranges[i].permutations.Count > 1)
                 {
                     int deterministicPermutationBitCount = CalculatePermutationFlagCountForDeterministicSound(pitch_ranges[i].permutations.Count);
                     if (soundGestalt.deterministic_game_sound_globals_count + pitch_ranges[i].permutations.Count + deterministicPermutationBitCount + 5 > 50176)
