@@ -105,11 +105,24 @@ namespace Mutation.Halo.Tools.Rendering
 			manager.Camera = realCamera;
 			manager.Device.ImmediateContext.OutputMerger.SetRenderTargets(depthView, currentTargets);
 			manager.Device.ImmediateContext.Rasterizer.SetViewports(currentViewPorts);
+			foreach (var target in currentTargets)
+				target?.Dispose();
+			depthView?.Dispose();
 			return true;
 		}
 
 		public void CleanupGraphics(RenderManager manager, Object context = null)
 		{
+			depthStencilView?.Dispose();
+			depthStencilView = null;
+			depthStencilTexture?.Dispose();
+			depthStencilTexture = null;
+			AssetPreviewShaderResourceView?.Dispose();
+			AssetPreviewShaderResourceView = null;
+			renderTargetView?.Dispose();
+			renderTargetView = null;
+			AssetPreviewTexture?.Dispose();
+			AssetPreviewTexture = null;
 		}
 
 		public Boolean DoClippingTest(RenderManager manager, FastBoundingBox viewBox, Object context = null)
