@@ -280,6 +280,7 @@ namespace Mutation.Halo.Tools.Rendering
             {
                 float distance;
                 object pickedObjectContext;
+                transformationType = TransformationKey.None;
 
                 if (DoPickingTest(manager, manager.MouseToWorldRay, null, out distance, out pickedObjectContext))
                 {
@@ -439,7 +440,7 @@ namespace Mutation.Halo.Tools.Rendering
                     return true;
                 }
             }
-            else if (manager.InputManager.ButtonHeld(MouseButton.Left))
+            else if (transformationType != TransformationKey.None && manager.InputManager.ButtonHeld(MouseButton.Left))
             {
                 Vector3 currentPoint;
 
