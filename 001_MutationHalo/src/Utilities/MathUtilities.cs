@@ -44,8 +44,7 @@ namespace Mutation.Halo.Utilities
       // Normalizing keeps Z inside the [-1, 1] domain of Asin.
       rotation.Normalize();
       float y = (float)Math.Asin(rotation.Z);
-      float cosPitch = (float)Math.Cos(y);
-      float x = (float)Math.Acos(rotation.Y / cosPitch);
+      float x = (float)Math.Atan2(rotation.Y, rotation.X);
 
       return new RealEulerAngle2d(x, y);
     }
