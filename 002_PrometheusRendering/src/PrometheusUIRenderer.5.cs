@@ -158,9 +158,11 @@ namespace Prometheus.Rendering
 
             if (ImGui.MenuItemEx("New tag", $"{Convert.ToChar(PrometheusUIIcons.New)}", null, false, isEditable))
             {
-                var defaultDirectory = clickedNode.GetFullPath().Replace(rootNode.Name, "");
-                if (clickedNode.FileDatum != null)
-                    defaultDirectory = defaultDirectory.Replace(clickedNode.Name, "");
+                var defaultDirectory = clickedNode.GetFullPath();
+                if (defaultDirectory.StartsWith(rootNode.Name, StringComparison.Ordinal))
+                    defaultDirectory = defaultDirectory.Substring(rootNode.Name.Length);
+                if (clickedNode.FileDatum != null && defaultDirectory.EndsWith(clickedNode.Name, StringComparison.Ordinal))
+                    defaultDirectory = defaultDirectory.Remove(defaultDirectory.Length - clickedNode.Name.Length);
 
                 if (defaultDirectory.Length > 0 && defaultDirectory[0] == '\\')
                     defaultDirectory = defaultDirectory.Substring(1);
