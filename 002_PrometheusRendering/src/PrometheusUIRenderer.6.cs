@@ -74,7 +74,7 @@ namespace Prometheus.Rendering
 
             protected override void BackgroundWorkCompleted(object sender, RunWorkerCompletedEventArgs e)
             {
-                OpenTagFileTaskResult result = (OpenTagFileTaskResult)e.Result;
+                OpenTagFileTaskResult result = (e.Error == null && !e.Cancelled) ? (OpenTagFileTaskResult)e.Result : null;
                 if (result != null)
                 {
                     owner.ActiveTagCacheId = result.CacheId;
@@ -103,6 +103,10 @@ namespace Prometheus.Rendering
                     owner.tagFileTree.Nodes.Add(result.FileTree);
 
                     DebugLog.WriteLine(DebugLogLevel.Info, string.Format("Loaded {0} tags", result.TagCollection.Count));
+                }
+                else if (e.Error != null)
+                {
+                    owner.ShowDialog(new ImGuiMessageBox("Tag folder error", "An error occurred while trying to load the tag folder.", ImGuiMessageBoxOptions.Ok));
                 }
 
                 base.BackgroundWorkCompleted(sender, e);
