@@ -189,7 +189,7 @@ namespace Prometheus.Rendering.UI.Dialogs
                     ImGui.EndTabItem();
                 }
 
-                if (ImGui.BeginTabItem("Lightmap"))
+                if (this.lightmapBitmap != null && ImGui.BeginTabItem("Lightmap"))
                 {
                     var requiresConversion = this.lightmapBitmap.bitmaps[0].format != bitmap_data_block.e_format.P8;
 
