@@ -112,6 +112,7 @@ namespace Prometheus.Rendering.UI.Dialogs
                                 errorDialog.OnDialogClose = delegate (ImGuiDialogBox sender) {
                                     errorDialog = null;
                                 };
+                                invalidMapWarningDisplayed = true;
                             }
                         }
                         else tagSourcePaths.Add(mapPath);
