@@ -546,7 +546,7 @@ namespace Prometheus.Rendering
 
         private void OpenMapFile()
         {
-            var ofd = new System.Windows.Forms.OpenFileDialog()
+            using var ofd = new System.Windows.Forms.OpenFileDialog()
             {
                 Title = "Select a map file",
                 Filter = "(*.map)|*.map"
@@ -599,7 +599,7 @@ namespace Prometheus.Rendering
 
         private void OpenFolder()
         {
-            var dialog = new System.Windows.Forms.FolderBrowserDialog();
+            using var dialog = new System.Windows.Forms.FolderBrowserDialog();
             dialog.Description = "Select a tag folder";
 
             if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
@@ -615,7 +615,7 @@ namespace Prometheus.Rendering
 
         private void Import()
         {
-            var ofd = new System.Windows.Forms.OpenFileDialog()
+            using var ofd = new System.Windows.Forms.OpenFileDialog()
             {
                 Title = "Select a pc map file",
                 Filter = "(*.map)|*.map"

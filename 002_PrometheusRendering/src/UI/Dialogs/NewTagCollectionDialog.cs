@@ -48,7 +48,7 @@ namespace Prometheus.Rendering.UI.Dialogs
 
             if (ImGui.Button("...##folder_select_btn"))
             {
-                FolderBrowserDialog folderSelectDialog = new FolderBrowserDialog();
+                using FolderBrowserDialog folderSelectDialog = new FolderBrowserDialog();
 
                 if(folderSelectDialog.ShowDialog() == DialogResult.OK)
                 {
@@ -79,7 +79,7 @@ namespace Prometheus.Rendering.UI.Dialogs
             // Add game tag folder
             if (ImGui.Button("Add folder"))
             {
-                FolderBrowserDialog fbd = new FolderBrowserDialog();
+                using FolderBrowserDialog fbd = new FolderBrowserDialog();
                 fbd.Description = "Select a tag folder to import from";
                 if(fbd.ShowDialog() == DialogResult.OK)
                 {
@@ -91,7 +91,7 @@ namespace Prometheus.Rendering.UI.Dialogs
             // Add game map path
             if (ImGui.Button("Add map"))
             {
-                OpenFileDialog ofd = new OpenFileDialog()
+                using OpenFileDialog ofd = new OpenFileDialog()
                 {
                     Title = "Select xbox map(s) to import from",
                     Filter = "(*.map)|*.map",

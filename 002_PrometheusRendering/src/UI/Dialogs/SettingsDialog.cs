@@ -184,17 +184,19 @@ namespace Prometheus.Rendering.UI.Dialogs
                         ImGui.SameLine();
                         if (ImGui.Button($"...##tag_directory_{i}.btn"))
                         {
-                            FolderBrowserDialog browseFolder = new FolderBrowserDialog();
-                            browseFolder.Description = "Select a tag folder";
-                            if (browseFolder.ShowDialog() == DialogResult.OK)
+                            using (FolderBrowserDialog browseFolder = new FolderBrowserDialog())
                             {
-                                if (i < tagDirectories.Count)
+                                browseFolder.Description = "Select a tag folder";
+                                if (browseFolder.ShowDialog() == DialogResult.OK)
                                 {
-                                    tagDirectories[i] = browseFolder.SelectedPath;
-                                }
-                                else
-                                {
-                                    tagDirectories.Add(browseFolder.SelectedPath);
+                                    if (i < tagDirectories.Count)
+                                    {
+                                        tagDirectories[i] = browseFolder.SelectedPath;
+                                    }
+                                    else
+                                    {
+                                        tagDirectories.Add(browseFolder.SelectedPath);
+                                    }
                                 }
                             }
                         }
@@ -276,13 +278,15 @@ namespace Prometheus.Rendering.UI.Dialogs
 
             if (ImGui.Button("..." + id + "_btn"))
             {
-                OpenFileDialog browseFile = new OpenFileDialog();
-                browseFile.Filter = "(*.map)|*.map";
-
-                if (browseFile.ShowDialog() == DialogResult.OK)
+                using (OpenFileDialog browseFile = new OpenFileDialog())
                 {
-                    mapPath = browseFile.FileName;
-                    fileExists = true;
+                    browseFile.Filter = "(*.map)|*.map";
+
+                    if (browseFile.ShowDialog() == DialogResult.OK)
+                    {
+                        mapPath = browseFile.FileName;
+                        fileExists = true;
+                    }
                 }
             }
         }
