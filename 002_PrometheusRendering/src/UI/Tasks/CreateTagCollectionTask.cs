@@ -105,6 +105,7 @@ namespace Prometheus.Rendering.UI.Tasks
                     if (!map.Read())
                     {
                         worker.ReportProgress((int)ProgressUpdateType.ErrorOccurred, "Failed to read map " + taskInfo.TagSources[i]);
+                        worker.ReportProgress((int)ProgressUpdateType.CollectionCompleted);
                         continue;
                     }
 
@@ -289,7 +290,10 @@ namespace Prometheus.Rendering.UI.Tasks
             {
                 this.progressDialog = null;
 
-                this.openCollectionDialog = new ImGuiMessageBox("Open collection", string.Format("The tag collection has been created, would you like to open it now?"), ImGuiMessageBoxOptions.YesNo);
+                string message = processingErrors.Count > 0
+                    ? "The tag collection has been created with errors:\n" + string.Join("\n", processingErrors) + "\nWould you like to open it now?"
+                    : "The tag collection has been created, would you like to open it now?";
+                this.openCollectionDialog = new ImGuiMessageBox("Open collection", message, ImGuiMessageBoxOptions.YesNo);
                 this.openCollectionDialog.OnDialogClose =
                     delegate (ImGuiDialogBox dialog)
                     {
