@@ -115,6 +115,13 @@ namespace Prometheus.Rendering.UI.Tasks
                     var decompiler = new TagDecompiler(map, taskInfo.TagCollectionDirectory);
                     for (int j = 0; j < map.TagCache.Count; j++)
                     {
+                        if (worker.CancellationPending)
+                        {
+                            map.Close();
+                            e.Result = false;
+                            return;
+                        }
+
                         if (map.TagCache[j].GroupTag == "sbsp" || map.TagCache[j].GroupTag == "ltmp" || map.TagCache[j].GroupTag == "ugh!")
                         {
                             continue;

@@ -102,6 +102,13 @@ namespace Prometheus.Rendering.UI.Tasks
 
             while (referencedTags.Count > 0)
             {
+                if (worker.CancellationPending)
+                {
+                    taskInfo.MapFile.Close();
+                    e.Result = false;
+                    return;
+                }
+
                 int tagDependencyIndex = taskInfo.MapFile.TagCache.IndexOf(referencedTags.First());
                 if (tagDependencyIndex == -1)
                 {
