@@ -434,6 +434,12 @@ namespace Prometheus.Rendering.UI.Tools
                     }
                 }
 
+                if (vertices.Count == 0)
+                {
+                    pathfindingData.sectors.Add(sector);
+                    continue;
+                }
+
                 // Remove the most frequently used vertex
                 int maxIndex = 0;
                 for (int i = 1; i < counts.Length; i++)
@@ -601,7 +607,7 @@ namespace Prometheus.Rendering.UI.Tools
         public override bool HandleInput(RenderManager manager, object context)
         {
             // Left mouse
-            if (manager.InputManager.MouseButtonState[0] && hoveredTriangleIndex != -1)
+            if (manager.InputManager.MouseButtonState[0] && hoveredTriangleIndex != -1 && activeSector != -1)
             {
                 if (activeTool == PathfindingTool.AddToSector)
                 {
