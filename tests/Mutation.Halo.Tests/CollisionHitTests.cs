@@ -1,3 +1,4 @@
+using Mutation.Halo.TagGroups.Code.Misc;
 using Mutation.Halo.TagGroups.FieldTypes;
 using Mutation.Halo.TagGroups.Tags;
 using SharpDX;
@@ -46,6 +47,40 @@ namespace Mutation.Halo.Tests
       Assert.False(bsp.DoHitTest(flags, new Vector3(1, 1, 10), new Vector3(0, 0, 1), float.MaxValue, new bsp_collision_test_result()));
       // Stopping short of it
       Assert.False(bsp.DoHitTest(flags, new Vector3(1, 1, 10), new Vector3(0, 0, -1), 5f, new bsp_collision_test_result()));
+    }
+
+    [Fact]
+    public void ARayThroughABspHitsTheInstanceWithCollisionWhenTheStructureMissesAndAnInstanceHasNone()
+    {
+      scenario_structure_bsp_block bsp = new scenario_structure_bsp_block();
+      bsp.instanced_geometries_definitions.Add(new structure_bsp_instanced_geometry_definition_block { collision_info = Triangle() });
+      foreach (short definition in new short[] { -1, 0 })
+        bsp.instanced_geometry_instances.Add(new structure_bsp_instanced_geometry_instances_block
+        {
+          instance_definition = definition, scale = 1,
+          forward = new RealVector3d(1, 0, 0), left = new RealVector3d(0, 1, 0), up = new RealVector3d(0, 0, 1),
+          position = new RealPoint3d(0, 0, 0), bounding_sphere_origin = new RealPoint3d(1, 1, 0), bounding_sphere_radius = 10,
+        });
+
+      CollisionHitTestResult result = CollisionHitTest.DoHitTest(CollisionTestFlags.TestInstancedGeometryInstances, bsp,
+        new Vector3(1, 1, 10), new Vector3(0, 0, -1));
+      Assert.Equal(CollisionHitType.BspInstancedGeometry, result.HitType);
+      Assert.Equal(1, result.BspInstanceGeometryInstanceIndex);
+      Assert.Equal(10f, result.HitDistance);
+    }
+
+    [Fact]
+    public void ASurfaceAt45DegreesFindsItsPathfindingSector()
+    {
+      scenario_structure_bsp_block bsp = new scenario_structure_bsp_block();
+      global_collision_bsp_block collision = new global_collision_bsp_block();
+      collision.planes.Add(new planes_block { plane = new RealPlane3d(0.70710677f, 0, 0.70710677f, 0) });
+      collision.surfaces.Add(new surfaces_block { plane = 0, material = 0 });
+      bsp.collision_bsp.Add(collision);
+      pathfinding_data_block pathfinding = new pathfinding_data_block();
+      pathfinding.refs.Add(new ref_block { node_ref_or_sector_ref = 7 });
+      bsp.pathfinding_data.Add(pathfinding);
+      Assert.Equal(7, bsp.CollisionSurfaceGetSector(0, -1, uint.MaxValue, -1, new Vector3(1, 1, 1)));
     }
   }
 }

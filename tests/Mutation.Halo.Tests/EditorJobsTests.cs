@@ -216,6 +216,22 @@ namespace Mutation.Halo.Tests
     }
 
     [Fact]
+    public void OpenFolderOpensAFolderWhoseNameExtendsAnOpenOnesAndReportsAFolderThatIsGone()
+    {
+      string tags = Path.Combine(folder, "tags"), moreTags = Path.Combine(folder, "tags2", "tags");
+      Directory.CreateDirectory(tags);
+      Directory.CreateDirectory(moreTags);
+      renderer.OpenTagCollection(tags);
+      Until(() => renderer.ActiveTagCacheId != -1);
+      renderer.OpenTagCollection(moreTags);
+      Until(() => TagCacheCollection.GetTagCacheFromId(renderer.ActiveTagCacheId).Name == moreTags);
+      Assert.True(Find("Tag collection error").IsEmpty);
+
+      renderer.OpenTagCollection(Path.Combine(folder, "gone"));
+      Until(() => !Find("Tag folder error").IsEmpty);
+    }
+
+    [Fact]
     public void TreeNewTagWritesTheTagAndAnExistingPathAsksBeforeOverwriting()
     {
       TagFileCollection<TagFile> tags = OpenFolder();
@@ -378,6 +394,14 @@ namespace Mutation.Halo.Tests
       Click("Clear pathfinding data");
       Assert.Empty(ReadBack().sectors);
       Assert.True(Find("Sector 0").IsEmpty);
+
+      // "+S" stays picked with no sector left: a click on the triangle adds to none; an empty sector is saved alone
+      Click(new PointF(screen.X, screen.Y));
+      Assert.True(Find("Sector 0").IsEmpty);
+      Click("+");
+      Click("Save to bsp");
+      Assert.Single(ReadBack().sectors);
+      Assert.Empty(ReadBack().links);
 
       Click(new PointF(toolbar.Left + style.WindowPadding.X + button / 2, y));
       Assert.True(Find("AI Pathfinding Tools").IsEmpty);

@@ -199,6 +199,14 @@ namespace Mutation.Halo.Tests
     }
 
     [Fact]
+    public void NewTagCollectionNamesAMapItCouldNotRead()
+    {
+      NewTagCollection(folder + "\\collection", folder + "\\missing.map");
+      Until(() => DrawnWindows().ContainsKey("Open collection"));
+      Assert.False(Find("Failed to read map").IsEmpty);
+    }
+
+    [Fact]
     public void OpenMapRefusesAFileThatIsNoMap()
     {
       CacheMapTests.WriteScenarioCollection(Tags);
@@ -228,6 +236,7 @@ namespace Mutation.Halo.Tests
       typeof(PrometheusUIRenderer).GetMethod("Import", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null)
         .Invoke(renderer, new object[] { pcMap });
       Until(() => !Find("Use source map scenario").IsEmpty);
+      Assert.True(Find("Lightmap").IsEmpty); // the map's bsp has no lightmap to show
       RectangleF ok = Find("Ok");
       Click(new PointF(ok.Left + ok.Width / 2f, ok.Top + ok.Height / 2f));
       Until(() => DrawnWindows().ContainsKey("Operation completed"));

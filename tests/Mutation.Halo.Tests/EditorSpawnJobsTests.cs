@@ -317,6 +317,7 @@ namespace Mutation.Halo.Tests
     public void ThePlacementToolsContextMenuEditsDuplicatesCopiesPastesDeletesAndPlacesSpawnsAndAMiddleClickPlacesAgain()
     {
       scenario_block scenario = OpenScenario();
+      scenario.vehicles[0].permutation_data.variant_name = scenario.StringIdCache.Add("default");
       SelectTheJeep();
       PointF jeep = Pixel(new SharpDX.Vector3(5, 0, 0)), floor = Pixel(new SharpDX.Vector3(3, 2, 0));
 
@@ -324,6 +325,7 @@ namespace Mutation.Halo.Tests
       ClickMenuItem("Duplicate");
       Assert.Equal(2, scenario.vehicles.Count);
       Assert.Equal(scenario.vehicles[0].Position, scenario.vehicles[1].Position);
+      Assert.Equal(scenario.vehicles[0].permutation_data.variant_name, scenario.vehicles[1].permutation_data.variant_name);
 
       RightClick(jeep);
       ClickMenuItem("Copy");
@@ -370,6 +372,22 @@ namespace Mutation.Halo.Tests
       ClickMenuItem("Edit");
       renderer.DrawFrame();
       Assert.Contains(DrawnWindows().Keys, w => w.StartsWith("Vehicles - 0"));
+    }
+
+    [Fact]
+    public void TheSelectionMenuDuplicatesASelectedSpawnWhosePaletteTypeWasSetToNone()
+    {
+      scenario_block scenario = OpenScenario();
+      SelectTheJeep();
+      scenario.vehicles[0].type = -1;
+
+      RightClick(Pixel(new SharpDX.Vector3(3, 2, 0)));
+      string popup = Window("##Popup");
+      Send(0x0200, 0, Find(popup, DrawnWindows()[popup].Left + 20f, "Selection"));
+      renderer.DrawFrame();
+      string menu = Window("##Menu_00");
+      Click(Find(menu, DrawnWindows()[menu].Left + 20f, "Duplicate"));
+      Assert.Equal(2, scenario.vehicles.Count);
     }
 
     [Fact]

@@ -1,7 +1,9 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using Mutation.Halo.TagGroups.Code.Rendering.shaders.JIT;
 using Mutation.Halo.TagGroups.Tags;
 using Xunit;
@@ -39,6 +41,40 @@ namespace Mutation.Halo.Tests
       int alpha = Array.IndexOf(lines, "\tR0.a = T0.a;");
       Assert.True(sample > 0 && combiner > sample && final > combiner && alpha > final);
       Assert.Equal("\treturn R0;", lines[lines.Length - 3]);
+    }
+
+    [Fact]
+    public void APixelShaderCombinerOutputWithoutInputsIsZero()
+    {
+      D3DPIXELSHADERDEF def = new D3DPIXELSHADERDEF();
+      def.PSCombinerCount = 1;
+      def.PSTextureModes = (int)PS_TEXTUREMODES.PS_TEXTUREMODES_PROJECT2D;
+      // Stage 0: R0.rgb = T0.rgb * V0.rgb, and R1.rgb from C * D, which are both zero.
+      def.PSRGBInputs[0] = 0xC8 << 24 | 0xC4 << 16;
+      def.PSRGBOutputs[0] = (int)PS_REGISTER.PS_REGISTER_R0 << 4 | (int)PS_REGISTER.PS_REGISTER_R1;
+      def.PSFinalCombinerInputsABCD = 0xCC;
+      def.PSFinalCombinerInputsEFG = 0xD8 << 8;
+
+      string[] lines = Lines(PixelShaderJIT.JITShaderCode("shaders\\test", def));
+
+      Assert.Contains("\tR1.rgb = 0;", lines);
+      Assert.DoesNotContain(lines, l => l.EndsWith("= ;"));
+    }
+
+    [Fact]
+    public void AlphaClippingWritesItsReferenceValueAsAnHlslLiteralInAnyCulture()
+    {
+      CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+      try
+      {
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+        PixelShaderRenderState state = new PixelShaderRenderState { AlphaTestEnabled = true, AlphaTestComparison = 4, AlphaTestReferenceValue = 0.25f };
+        Assert.Contains("AlphaClipping_Greater(0.25f, R0.a);", state.GetAdditionalShaderStatements());
+      }
+      finally
+      {
+        Thread.CurrentThread.CurrentCulture = culture;
+      }
     }
 
     [Fact]

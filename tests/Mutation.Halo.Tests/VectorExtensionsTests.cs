@@ -1,4 +1,6 @@
 using GameToolsDotNet.Extensions;
+using Mutation.Halo.TagGroups.FieldTypes;
+using Mutation.Halo.Utilities;
 using SharpDX;
 using Xunit;
 
@@ -20,6 +22,17 @@ namespace Mutation.Halo.Tests
       Assert.Equal(1f, turned.Y, 3);
       Assert.Equal(0f, turned.Z, 3);
       Assert.Equal(new Vector3(rotation.X, rotation.Y, rotation.Z), rotation.ToVector3());
+    }
+
+    [Fact]
+    public void AFacingTurnedIntoADirectionAndBackKeepsItsYawAndPitch()
+    {
+      foreach (var (yaw, pitch) in new[] { (0.5f, 0.2f), (-1f, -0.3f), (2.5f, 0f) })
+      {
+        RealEulerAngle2d facing = MathUtilities.Vector3ToEulerAngle2d(MathUtilities.EulerAngle2dToVector3(new RealEulerAngle2d(yaw, pitch)));
+        Assert.Equal(yaw, facing.yaw, 3);
+        Assert.Equal(pitch, facing.pitch, 3);
+      }
     }
   }
 }

@@ -181,6 +181,34 @@ namespace Mutation.Halo.Tests.Rendering
       Assert.Null(picked);
     }
 
+    [Fact]
+    public void APlayerStartWithoutItsModelIsNotPickedAndNetgameEquipmentNamingAVehicleIs()
+    {
+      var scenario = TagCacheCollection.GetTagCacheFromId(cacheId).GetTagInstance<scenario_block>(scenarioDatum, SerializationFlags.None);
+      Assert.False(scenario.player_starting_locations[0].DoPickingTest(renderer, new Ray(new Vector3(0, 0, 10), -Vector3.UnitZ), scenario, out _, out object picked));
+      Assert.Null(picked);
+
+      var equipment = scenario.netgame_equipment.AddNewBlock();
+      equipment.item_vehicle_collection.Datum = scenario.vehicle_palette[0].name.Datum;
+      equipment.position = new Vector3(5, 0, 0);
+      Assert.True(equipment.DoPickingTest(renderer, new Ray(new Vector3(5, 0, 10), -Vector3.UnitZ), scenario, out float distance, out picked));
+      Assert.Equal(9f, distance, 3);
+      Assert.Equal(new Vector3(-1), equipment.GetBoundingBox(scenario).Minimum);
+    }
+
+    [Fact]
+    public void AlwaysDrawSkyWithNoSkyDrawsNone()
+    {
+      renderer.SetActiveScenario(cacheId, scenarioDatum);
+      scenario_block scenario = renderer.ActiveScenario;
+      scenario.flags |= scenario_block.b_flags.always_draw_sky;
+      scenario.skies.Clear();
+      renderer.ActiveBsp.clusters[0].scenario_visible_sky_index = 255;
+
+      Assert.Equal(-1, scenario.GetVisibleSkyIndex(new Vector3(0, 0, 0.5f)));
+      renderer.DrawFrame();
+    }
+
     private static void Frame(ImGuiDialogBox dialog)
     {
       ImGui.NewFrame();
