@@ -943,10 +943,6 @@ namespace Mutation.Halo.TagGroups.Tags
             p8,
             [EditorMarkUp(EditorMarkUpFlags.None, "argbfp32")]
             argbfp32,
-            [EditorMarkUp(EditorMarkUpFlags.None, "a8r8g8b8")]
-            A8R8G8B8 = a8r8g8b8,
-            [EditorMarkUp(EditorMarkUpFlags.None, "p8")]
-            P8 = p8,
             [EditorMarkUp(EditorMarkUpFlags.None, "rgbfp32")]
             rgbfp32,
             [EditorMarkUp(EditorMarkUpFlags.None, "rgbfp16")]
@@ -955,6 +951,10 @@ namespace Mutation.Halo.TagGroups.Tags
             v8u8,
             [EditorMarkUp(EditorMarkUpFlags.None, "g8b8")]
             g8b8,
+            [EditorMarkUp(EditorMarkUpFlags.None, "a8r8g8b8")]
+            A8R8G8B8 = a8r8g8b8,
+            [EditorMarkUp(EditorMarkUpFlags.None, "p8")]
+            P8 = p8,
         }
 
         public enum e_type : short
