@@ -59,54 +59,53 @@ namespace Mutation.Halo.Cache.Map.Vista
 			{
 				sharedReader.BaseStream.Position = sharedHeader.fileTableIndexOffset;
 			}
-			int[] array = new int[mapHeader.tagCount];
-			int[] array2 = new int[mapHeader.tagCount];
+			int[] tagNameOffsets = new int[mapHeader.tagCount];
+			int[] sharedTagNameOffsets = new int[mapHeader.tagCount];
 			for (int i = 0; i < mapHeader.tagCount; i++)
 			{
-				array[i] = reader.ReadInt32();
+				tagNameOffsets[i] = reader.ReadInt32();
 				if (mapHeader.mapType == scenario_block.e_type.multiplayer)
 				{
-					array2[i] = sharedReader.ReadInt32();
+					sharedTagNameOffsets[i] = sharedReader.ReadInt32();
 				}
 			}
 			reader.BaseStream.Position = mapHeader.fileTableOffset;
-			string[] array3 = new string[mapHeader.tagCount];
+			string[] tagNames = new string[mapHeader.tagCount];
 			for (int j = 0; j < mapHeader.tagCount; j++)
 			{
-				if (array[j] != -1)
+				if (tagNameOffsets[j] != -1)
 				{
-					reader.BaseStream.Position = mapHeader.fileTableOffset + array[j];
-					array3[j] = reader.ReadNullTerminatedString();
+					reader.BaseStream.Position = mapHeader.fileTableOffset + tagNameOffsets[j];
+					tagNames[j] = reader.ReadNullTerminatedString();
 				}
-				else if (array2[j] != -1)
+				else if (sharedTagNameOffsets[j] != -1)
 				{
-					sharedReader.BaseStream.Position = sharedHeader.fileTableOffset + array2[j];
-					array3[j] = sharedReader.ReadNullTerminatedString();
+					sharedReader.BaseStream.Position = sharedHeader.fileTableOffset + sharedTagNameOffsets[j];
+					tagNames[j] = sharedReader.ReadNullTerminatedString();
 				}
 			}
 			reader.BaseStream.Position = mapHeader.stringIdIndexOffset;
-			int[] array4 = new int[mapHeader.stringIdCount];
+			int[] stringIdOffsets = new int[mapHeader.stringIdCount];
 			for (int k = 0; k < mapHeader.stringIdCount; k++)
 			{
-				array4[k] = reader.ReadInt32();
+				stringIdOffsets[k] = reader.ReadInt32();
 			}
 			for (int l = 0; l < mapHeader.stringIdCount; l++)
 			{
-				reader.BaseStream.Position = mapHeader.stringIdTableOffset + array4[l];
-				string stringValue = reader.ReadNullTerminatedString();
-				StringIdCache.Add(stringValue);
+				reader.BaseStream.Position = mapHeader.stringIdTableOffset + stringIdOffsets[l];
+				StringIdCache.Add(reader.ReadNullTerminatedString());
 			}
 			tagCacheStream = new VirtualMemoryStream(0L, mapHeader.tagDataBaseAddress + mapHeader.total_tags_size);
 			tagReader = new BinaryReader(tagCacheStream);
 			tagWriter = new BinaryWriter(tagCacheStream);
 			reader.BaseStream.Position = mapHeader.indexOffset;
 			tagIndexHeader = deserializer.DeserializeBlock<s_tag_cache_header>(this, SerializationFlags.Endianness_LittleEndian | SerializationFlags.FileType_CacheMap);
-			if (tagIndexHeader.signature != 1952540531)
+			if (tagIndexHeader.signature != s_tag_cache_header._k_tag_cache_header_signature)
 			{
 				Console.WriteLine("H2VCacheMap::Read(): tag index header has invalid signature!");
 				return false;
 			}
-			if (tagIndexHeader.tag_count < 0 || tagIndexHeader.tag_count > array3.Length)
+			if (tagIndexHeader.tag_count < 0 || tagIndexHeader.tag_count > tagNames.Length)
 			{
 				Console.WriteLine("H2VCacheMap::Read(): tag index header has invalid tag count!");
 				return false;
@@ -137,11 +136,11 @@ namespace Mutation.Halo.Cache.Map.Vista
 				tagInstances[m] = deserializer.DeserializeBlock<tag_instance>(this, SerializationFlags.Endianness_LittleEndian | SerializationFlags.FileType_TagStream);
 				if (tagInstances[m].datum != uint.MaxValue && tagInstances[m].address == 0)
 				{
-					sharedReader.BaseStream.Position = sharedHeader.indexOffset + sharedTagIndexHeader.tag_instance_table_address + m * 16;
+					sharedReader.BaseStream.Position = sharedHeader.indexOffset + sharedTagIndexHeader.tag_instance_table_address + m * tag_instance.kSizeOf;
 					tagInstances[m] = (tag_instance)deserializer.DeserializeBlock(this, sharedReader, SerializationFlags.Endianness_LittleEndian | SerializationFlags.FileType_TagStream, typeof(tag_instance));
 					isShared = true;
 				}
-				TagCache.Add(tagInstances[m].datum, tagInstances[m].group_tag, (tagInstances[m].datum != uint.MaxValue) ? array3[m] : "", isShared);
+				TagCache.Add(tagInstances[m].datum, tagInstances[m].group_tag, (tagInstances[m].datum != uint.MaxValue) ? tagNames[m] : "", isShared);
 			}
 			if (mapHeader.mapType == scenario_block.e_type.multiplayer)
 			{
@@ -170,28 +169,28 @@ namespace Mutation.Halo.Cache.Map.Vista
 
 		private bool ReadAndVerifyHeader()
 		{
-			if (fileStream.Length < 2048)
+			if (fileStream.Length < s_cache_file_header.kSizeOf)
 			{
 				Console.WriteLine("H2VCacheMap::ReadAndVerifyHeader(): map file \"{0}\" is not large enough to be a valid cache map!", FileName);
 				return false;
 			}
 			mapHeader = deserializer.DeserializeBlock<s_cache_file_header>(this, SerializationFlags.Endianness_LittleEndian | SerializationFlags.FileType_CacheMap);
-			if (mapHeader.header_signature != 1751474532)
+			if (mapHeader.header_signature != s_cache_file_header.k_cache_file_header_signature)
 			{
 				Console.WriteLine("H2VCacheMap::ReadAndVerifyHeader(): map header signature is invalid!");
 				return false;
 			}
-			if (mapHeader.footer_signature != 1718579060)
+			if (mapHeader.footer_signature != s_cache_file_header.k_cache_file_footer_signature)
 			{
 				Console.WriteLine("H2VCacheMap::ReadAndVerifyHeader(): map header footer signature is invalid!");
 				return false;
 			}
-			if (mapHeader.version != 8)
+			if (mapHeader.version != s_cache_file_header._k_engine_version)
 			{
 				Console.WriteLine("H2VCacheMap::ReadAndVerifyHeader(): map engine version is incorrect!");
 				return false;
 			}
-			if (mapHeader.fileSize != (int)fileStream.Length || mapHeader.fileSize > 419430400)
+			if (mapHeader.fileSize != (int)fileStream.Length || mapHeader.fileSize > s_cache_file_header._k_max_cache_file_size)
 			{
 				Console.WriteLine("H2VCacheMap::ReadAndVerifyHeader(): map file size is incorrect!");
 				return false;
@@ -239,7 +238,7 @@ namespace Mutation.Halo.Cache.Map.Vista
 
 		private bool ReadUnicodeTables()
 		{
-			List<Tuple<language, int, int, int, int>> list = new List<Tuple<language, int, int, int, int>>
+			List<Tuple<language, int, int, int, int>> tables = new List<Tuple<language, int, int, int, int>>
 			{
 				new Tuple<language, int, int, int, int>(language._language_english, MatchGlobals.english_string_count, MatchGlobals.english_string_table_size, MatchGlobals.english_string_table_offset, MatchGlobals.english_string_index_offset),
 				new Tuple<language, int, int, int, int>(language._language_japanese, MatchGlobals.japanese_string_count, MatchGlobals.japanese_string_table_size, MatchGlobals.japanese_string_table_offset, MatchGlobals.japanese_string_index_offset),
@@ -254,21 +253,21 @@ namespace Mutation.Halo.Cache.Map.Vista
 			if (mapHeader.mapType == scenario_block.e_type.multiplayer)
 			{
 				reader.BaseStream.Position = mapHeader.UnicodeCacheTableOffset;
-				for (int i = 0; i < 9; i++)
+				for (int i = 0; i < (int)language.k_language_count; i++)
 				{
-					s_unicode_table_descriptor s_unicode_table_descriptor = (s_unicode_table_descriptor)deserializer.DeserializeBlock(this, reader, SerializationFlags.FileType_CacheMap, typeof(s_unicode_table_descriptor));
-					list.Add(new Tuple<language, int, int, int, int>((language)i, s_unicode_table_descriptor.stringCount, s_unicode_table_descriptor.stringTableSize, s_unicode_table_descriptor.stringTableOffset, s_unicode_table_descriptor.stringIndexOffset));
+					s_unicode_table_descriptor descriptor = (s_unicode_table_descriptor)deserializer.DeserializeBlock(this, reader, SerializationFlags.FileType_CacheMap, typeof(s_unicode_table_descriptor));
+					tables.Add(new Tuple<language, int, int, int, int>((language)i, descriptor.stringCount, descriptor.stringTableSize, descriptor.stringTableOffset, descriptor.stringIndexOffset));
 				}
 			}
 			int j = 0;
-			while (j < list.Count)
+			while (j < tables.Count)
 			{
-				if (ReadUnicodeTable(list[j].Item1, list[j].Item2, list[j].Item3, list[j].Item4, list[j].Item5))
+				if (ReadUnicodeTable(tables[j].Item1, tables[j].Item2, tables[j].Item3, tables[j].Item4, tables[j].Item5))
 				{
 					j++;
 					continue;
 				}
-				Console.WriteLine("H2VCacheMap::ReadUnicodeTables(): failed to read the {0} unicode string table!", list[j].Item1.ToString());
+				Console.WriteLine("H2VCacheMap::ReadUnicodeTables(): failed to read the {0} unicode string table!", tables[j].Item1.ToString());
 				return false;
 			}
 			return true;
@@ -276,51 +275,51 @@ namespace Mutation.Halo.Cache.Map.Vista
 
 		private bool ReadUnicodeTable(language lang, int stringCount, int tableSize, int tableOffset, int indexOffset)
 		{
-			BinaryReader binaryReader = reader;
-			if (ResourceMapCache.GetCacheFileLocationForOffset(tableOffset) != 0)
+			BinaryReader sourceReader = reader;
+			if (ResourceMapCache.GetCacheFileLocationForOffset(tableOffset) != cache_file_offset_location._cache_file_location_internal)
 			{
-				binaryReader = new BinaryReader(new FileStream(ResourceMapCache.GetResourceMapPath(EngineVersion.Halo2Vista, ResourceMapCache.GetCacheFileLocationForOffset(tableOffset)), FileMode.Open, FileAccess.Read, FileShare.Read));
+				sourceReader = new BinaryReader(new FileStream(ResourceMapCache.GetResourceMapPath(EngineVersion.Halo2Vista, ResourceMapCache.GetCacheFileLocationForOffset(tableOffset)), FileMode.Open, FileAccess.Read, FileShare.Read));
 				tableOffset &= 1073741823;
 				indexOffset &= 1073741823;
 			}
-			if (tableOffset > binaryReader.BaseStream.Length || tableOffset + tableSize > binaryReader.BaseStream.Length)
+			if (tableOffset > sourceReader.BaseStream.Length || tableOffset + tableSize > sourceReader.BaseStream.Length)
 			{
 				Console.WriteLine("H2VCacheMap::ReadUnicodeTable(): unicode table for language {0} has invalid offset and/or size!", lang.ToString());
 				return false;
 			}
-			binaryReader.BaseStream.Position = tableOffset;
-			MemoryStream input = new MemoryStream(binaryReader.ReadBytes(tableSize));
-			BinaryReader binaryReader2 = new BinaryReader(input);
-			binaryReader.BaseStream.Position = indexOffset;
+			sourceReader.BaseStream.Position = tableOffset;
+			MemoryStream tableStream = new MemoryStream(sourceReader.ReadBytes(tableSize));
+			BinaryReader tableReader = new BinaryReader(tableStream);
+			sourceReader.BaseStream.Position = indexOffset;
 			for (int i = 0; i < stringCount; i++)
 			{
-				string_id stringId = binaryReader.ReadStringID();
-				int num = binaryReader.ReadInt32();
-				if (num > binaryReader2.BaseStream.Length)
+				string_id stringId = sourceReader.ReadStringID();
+				int stringOffset = sourceReader.ReadInt32();
+				if (stringOffset > tableReader.BaseStream.Length)
 				{
 					Console.WriteLine("H2VCacheMap::ReadUnicodeTable(): string data offset for string {0} is invalid!", i.ToString());
-					binaryReader2.Dispose();
-					input.Dispose();
+					tableReader.Dispose();
+					tableStream.Dispose();
 					return false;
 				}
-				binaryReader2.BaseStream.Position = num;
-				List<byte> list = new List<byte>();
-				while (binaryReader2.BaseStream.Position < binaryReader2.BaseStream.Length)
+				tableReader.BaseStream.Position = stringOffset;
+				List<byte> stringBytes = new List<byte>();
+				while (tableReader.BaseStream.Position < tableReader.BaseStream.Length)
 				{
-					byte item = binaryReader2.ReadByte();
+					byte item = tableReader.ReadByte();
 					if (item == 0)
 					{
 						break;
 					}
-					list.Add(item);
+					stringBytes.Add(item);
 				}
-				UnicodeCache.AddString(lang, stringId, list.ToArray());
+				UnicodeCache.AddString(lang, stringId, stringBytes.ToArray());
 			}
-			binaryReader2.Dispose();
-			input.Dispose();
-			if (binaryReader != reader)
+			tableReader.Dispose();
+			tableStream.Dispose();
+			if (sourceReader != reader)
 			{
-				binaryReader.Dispose();
+				sourceReader.Dispose();
 			}
 			return true;
 		}
@@ -368,9 +367,9 @@ namespace Mutation.Halo.Cache.Map.Vista
 		{
 			if (type == ReferenceType.UnicodeString)
 			{
-				object[] array = (object[])value;
-				language lang = (language)array[0];
-				int rawStringID = (int)array[1];
+				object[] request = (object[])value;
+				language lang = (language)request[0];
+				int rawStringID = (int)request[1];
 				return new object[2]
 				{
 					UnicodeCache.GetStringIdForString(lang, rawStringID),
@@ -389,8 +388,8 @@ namespace Mutation.Halo.Cache.Map.Vista
 				{
 					try
 					{
-						string_id key3 = (string_id)value;
-						string text = StringIdCache[key3];
+						string_id stringId = (string_id)value;
+						string text = StringIdCache[stringId];
 						return true;
 					}
 					catch (KeyNotFoundException)
@@ -402,8 +401,8 @@ namespace Mutation.Halo.Cache.Map.Vista
 				{
 					try
 					{
-						string key = (string)value;
-						string_id key2 = StringIdCache[key];
+						string text = (string)value;
+						string_id stringId = StringIdCache[text];
 						return true;
 					}
 					catch (KeyNotFoundException)
