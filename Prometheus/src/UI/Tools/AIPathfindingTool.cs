@@ -147,12 +147,12 @@ namespace Prometheus.Rendering.UI.Tools
             scenario_structure_bsp_block header = scenario.TagCacheOwner.GetTagInstance<scenario_structure_bsp_block>(scenario.structure_bsps[scenario.ActiveBspIndex].structure_bsp.Datum);
 
             // Find triangle that we are pointing at
-            int descendingHoveredIndex = -1;
-            float descendingDistance = float.MaxValue;
+            int closestStructureIndex = -1;
+            float closestDistance = float.MaxValue;
 
             // Reset distance
-            descendingDistance = float.MaxValue;
-            int surfaceIndex = -1;
+            closestDistance = float.MaxValue;
+            int closestTriangleIndex = -1;
 
             for (int j = 0; j < pathfindingStructures.Count; j++)
             {
@@ -165,26 +165,26 @@ namespace Prometheus.Rendering.UI.Tools
 
                     if (renderer.MouseToWorldRay.Intersects(ref c1, ref c2, ref c3, out float distance))
                     {
-                        if (distance < descendingDistance)
+                        if (distance < closestDistance)
                         {
                             // Assume that this surface is now the closest surface to the camera
-                            descendingHoveredIndex = j;
-                            surfaceIndex = i;
-                            descendingDistance = distance;
+                            closestStructureIndex = j;
+                            closestTriangleIndex = i;
+                            closestDistance = distance;
 
                             // Remember the distance to the surface we are currently pointing at
-                            triangleDistance = descendingDistance;
+                            triangleDistance = closestDistance;
                         }
                     }
                 }
             }
 
-            if (surfaceIndex != -1)
+            if (closestTriangleIndex != -1)
             {
-                if (hoveredStructureIndex != descendingHoveredIndex || hoveredTriangleIndex != surfaceIndex)
+                if (hoveredStructureIndex != closestStructureIndex || hoveredTriangleIndex != closestTriangleIndex)
                 {
-                    hoveredStructureIndex = descendingHoveredIndex;
-                    hoveredTriangleIndex = surfaceIndex;
+                    hoveredStructureIndex = closestStructureIndex;
+                    hoveredTriangleIndex = closestTriangleIndex;
 
                     var v = highlightVertexStream.SpliceVertexBuffer(0, 3);
                     var idx = highlightVertexStream.SpliceIndexBuffer(0, 3);
@@ -607,7 +607,7 @@ namespace Prometheus.Rendering.UI.Tools
         public override bool HandleInput(RenderManager manager, object context)
         {
             // Left mouse
-            if (manager.InputManager.MouseButtonState[0] && hoveredTriangleIndex != -1 && activeSector != -1)
+            if (manager.InputManager.MouseButtonState[(int)GameToolsDotNet.Input.MouseButton.LeftButton] && hoveredTriangleIndex != -1 && activeSector != -1)
             {
                 if (activeTool == PathfindingTool.AddToSector)
                 {

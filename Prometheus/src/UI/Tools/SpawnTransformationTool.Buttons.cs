@@ -36,7 +36,7 @@ namespace Prometheus.Rendering.UI.Tools
 			public Vector3 MouseDownRotation { get; set; }
 		}
 
-		private bool IntializeButtonInfoGraphics(SpawnToolButtonInfo[] buttonInfos, RenderManager manager)
+		private bool InitializeButtonInfoGraphics(SpawnToolButtonInfo[] buttonInfos, RenderManager manager)
 		{
 			bool success = true;
 			for (int i = 0; i < buttonInfos.Length; i++)
@@ -261,8 +261,8 @@ namespace Prometheus.Rendering.UI.Tools
 
 					if (nudgeZCoord)
 					{
-						var triangleToProjectionPlne = (float)Math.Sqrt(Vector3.Dot(Vector3.UnitZ, Vector3.UnitZ) * Vector3.Dot(triangleNormal, triangleNormal));
-						double zProjectionAngleDegrees = Math.Acos(Vector3.Dot(Vector3.UnitZ, triangleNormal) / triangleToProjectionPlne) * 180.0 / Math.PI;
+						var triangleToProjectionPlane = (float)Math.Sqrt(Vector3.Dot(Vector3.UnitZ, Vector3.UnitZ) * Vector3.Dot(triangleNormal, triangleNormal));
+						double zProjectionAngleDegrees = Math.Acos(Vector3.Dot(Vector3.UnitZ, triangleNormal) / triangleToProjectionPlane) * 180.0 / Math.PI;
 
 						if (zProjectionAngleDegrees < 45) // If this triangle is within 45 degrees (of the 90 degree max) use a higher Z coordinate so that spawns aren't on the ground
 							trianglePos.Z = Math.Max(v1.Z, Math.Max(v2.Z, v3.Z)) + 0.005f;

@@ -291,13 +291,11 @@ namespace Prometheus.Rendering.UI.Tools
 
                     spawnBlock.Add(newSpawn);
 
-                    TagChangeHistory spawnBlockChangeHistory = scenarioChangeHistory;
-
                     TagBlockChangeRecord changeRecord = new(TagChangeSource.ToolChange, TagChangeType.BlockElementChange, spawnBlock, newSpawn);
                     changeRecord.ChangeInfo = "Duplicated scenario spawn";
                     changeRecord.BlockIndex = spawnBlock.Count - 1;
 
-                    spawnBlockChangeHistory.AddChange(changeRecord);
+                    scenarioChangeHistory.AddChange(changeRecord);
 
                     DeselectAllSpawns();
                     SelectObject(renderer, newSpawn);
@@ -333,13 +331,11 @@ namespace Prometheus.Rendering.UI.Tools
 
                         spawnBlock.Add(newSpawn);
 
-                        TagChangeHistory spawnBlockChangeHistory = scenarioChangeHistory;
-
                         TagBlockChangeRecord changeRecord = new(TagChangeSource.ToolChange, TagChangeType.BlockElementChange, spawnBlock, newSpawn);
                         changeRecord.ChangeInfo = "Pasted spawn from clipboard";
                         changeRecord.BlockIndex = spawnBlock.Count - 1;
 
-                        spawnBlockChangeHistory.AddChange(changeRecord);
+                        scenarioChangeHistory.AddChange(changeRecord);
 
                         SelectObject(renderer, newSpawn);
                     }
@@ -352,13 +348,11 @@ namespace Prometheus.Rendering.UI.Tools
                     var spawnBlock = ScenarioSpawnInfo.GetScenarioSpawnBlock(scenario, rcs.SpawnCategory.SpawnTypeDatum);
                     var spawnIndex = rcs.SpawnBlockFieldTrail.Last().Index;
 
-                    TagChangeHistory spawnBlockChangeHistory = scenarioChangeHistory;
-
                     TagBlockChangeRecord changeRecord = new(TagChangeSource.ToolChange, TagChangeType.BlockElementDelete, spawnBlock, spawnBlock[spawnIndex]);
                     changeRecord.ChangeInfo = "Deleted scenario spawn";
                     changeRecord.BlockIndex = spawnIndex;
 
-                    spawnBlockChangeHistory.AddChange(changeRecord);
+                    scenarioChangeHistory.AddChange(changeRecord);
 
                     // Remove from list 
                     spawnBlock.RemoveAt(spawnIndex);
@@ -399,13 +393,11 @@ namespace Prometheus.Rendering.UI.Tools
 
                             spawnBlock.Add(newSpawns[i]);
 
-                            TagChangeHistory spawnBlockChangeHistory = scenarioChangeHistory;
-
                             TagBlockChangeRecord changeRecord = new(TagChangeSource.ToolChange, TagChangeType.BlockElementChange, spawnBlock, newSpawns[i]);
                             changeRecord.ChangeInfo = "Duplicated scenario spawn";
                             changeRecord.BlockIndex = spawnBlock.Count - 1;
 
-                            spawnBlockChangeHistory.AddChange(changeRecord);
+                            scenarioChangeHistory.AddChange(changeRecord);
                         }
 
                         DeselectAllSpawns();
@@ -424,13 +416,11 @@ namespace Prometheus.Rendering.UI.Tools
                             var instance = selectedSpawns[i].SpawnInstance;
                             var spawnIndex = spawnBlock.IndexOf(instance);
 
-                            TagChangeHistory spawnBlockChangeHistory = scenarioChangeHistory;
-
                             TagBlockChangeRecord changeRecord = new(TagChangeSource.ToolChange, TagChangeType.BlockElementDelete, spawnBlock, spawnBlock[spawnIndex]);
                             changeRecord.ChangeInfo = "Deleted scenario spawn";
                             changeRecord.BlockIndex = spawnIndex;
 
-                            spawnBlockChangeHistory.AddChange(changeRecord);
+                            scenarioChangeHistory.AddChange(changeRecord);
 
                             spawnBlock.RemoveAt(spawnIndex);
                         }

@@ -20,38 +20,38 @@ namespace Prometheus.Rendering.UI.Tools
             var projectedSpawnPosition = mouseRayOrigin + (mouseRayDirection * 5.0f);
 
             /* Create the new block in the scenario palette and set it's type */
-            dynamic paletteBlock = ScenarioSpawnInfo.GetScenarioSpawnBlock(scenario, spawnCategoryInfo.SpawnTypeDatum);
-            paletteBlock.AddNewBlock();
-            paletteBlock[paletteBlock.Count - 1].type = (short)lastSpawnedPaletteIndex;
-            paletteBlock[paletteBlock.Count - 1].name = (short)-1;
+            dynamic spawnBlock = ScenarioSpawnInfo.GetScenarioSpawnBlock(scenario, spawnCategoryInfo.SpawnTypeDatum);
+            spawnBlock.AddNewBlock();
+            spawnBlock[spawnBlock.Count - 1].type = (short)lastSpawnedPaletteIndex;
+            spawnBlock[spawnBlock.Count - 1].name = (short)-1;
 
             /* Set the new spawn block's safe defaults */
-            paletteBlock[paletteBlock.Count - 1].object_data.object_id.origin_bsp_index = (short)scenario.ActiveBspIndex;
-            paletteBlock[paletteBlock.Count - 1].object_data.position = projectedSpawnPosition;
+            spawnBlock[spawnBlock.Count - 1].object_data.object_id.origin_bsp_index = (short)scenario.ActiveBspIndex;
+            spawnBlock[spawnBlock.Count - 1].object_data.position = projectedSpawnPosition;
 
             /* Add the new scenario tag block entry to the change history*/
             var spawnTagBlockChangeRecord = new TagBlockChangeRecord(
                 typeof(TagBlockChangeRecord),
                 TagChangeSource.Tool,
                 TagChangeType.Add,
-                paletteBlock,
-                paletteBlock[paletteBlock.Count - 1])
+                spawnBlock,
+                spawnBlock[spawnBlock.Count - 1])
             {
                 ChangeInfo = "Added spawn to scenario",
-                BlockIndex = paletteBlock.Count - 1
+                BlockIndex = spawnBlock.Count - 1
             };
             
             scenarioChangeHistory.AddChange(spawnTagBlockChangeRecord);
 
             /* Attempt to load rendering resources for the new palette element */
-            if (paletteBlock[paletteBlock.Count - 1].InitializeGraphics(Owner, scenario) == false)
+            if (spawnBlock[spawnBlock.Count - 1].InitializeGraphics(Owner, scenario) == false)
             {
                 DebugLog.WriteLine(DebugLogLevel.Error, $"Failed to initialize rendering resources for '{lastSpawnedTagPath}'");
             }
 
             /* Deselect everything then select the new spawn */
             DeselectAllSpawns();
-            AddSpawnToSelection(spawnCategoryInfo, paletteBlock[paletteBlock.Count - 1]);
+            AddSpawnToSelection(spawnCategoryInfo, spawnBlock[spawnBlock.Count - 1]);
             scenario.DrawScenarioPaletteSpawnFlags[(int)spawnCategoryInfo.PaletteType] = true;
         }
     }

@@ -227,14 +227,14 @@ namespace Prometheus.Rendering.UI.Tools
             float raycastZ = raycastZHeight;
 
             if (useCameraHeightForZ)
-                raycastZ = ((RenderManager)Owner).Camera.Position.Z;
+                raycastZ = Owner.Camera.Position.Z;
 
             var spawnPosition = spawnInfo.SpawnInstance.Position;
 
-            var minimum        = new Vector3(spawnPosition.X, spawnPosition.Y, raycastZ);
+            var rayOrigin      = new Vector3(spawnPosition.X, spawnPosition.Y, raycastZ);
             var direction      = new Vector3(0f, 0f, -1f);
 
-            var result = CollisionHitTest.DoHitTest(CollisionTestFlags.IncludeAll | CollisionTestFlags.FillBspHitResult, Owner.ActiveBsp, minimum, direction);
+            var result = CollisionHitTest.DoHitTest(CollisionTestFlags.IncludeAll | CollisionTestFlags.FillBspHitResult, Owner.ActiveBsp, rayOrigin, direction);
             if (result.HitType == CollisionHitType.None)
                 return;
 

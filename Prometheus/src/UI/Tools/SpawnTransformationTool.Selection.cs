@@ -12,7 +12,6 @@ using GameToolsDotNet.Rendering.DirectX.Gizmos;
 using GameToolsDotNet.Rendering.ImGuiUI;
 using Mutation.Halo.Rendering.UI.Utilities;
 using Microsoft.CSharp.RuntimeBinder;
-using Bind = Microsoft.CSharp.RuntimeBinder.Binder;
 using Mutation.Halo.Rendering.UI.Dialogs;
 using GameToolsDotNet.Rendering.ImGuiUI.Dialogs;
 using Mutation.Halo.TagGroups.Code.Rendering.scenario;
@@ -23,7 +22,7 @@ namespace Prometheus.Rendering.UI.Tools
     {
         public void AddSpawnToSelection(ScenarioSpawnCategoryInfo spawnCategory, ScenarioSpawn spawnInstance)
         {
-            var distanceToSpawn = Vector3.Distance(((RenderManager)Owner).Camera.Position, spawnInstance.Position);
+            var distanceToSpawn = Vector3.Distance(Owner.Camera.Position, spawnInstance.Position);
             var scaleFactor = MathUtil.Clamp(distanceToSpawn / 5.0f, 1.0f, 5.0f);
 
             var boundingBox = spawnInstance.GetBoundingBox(Owner.ActiveScenario);
@@ -41,7 +40,7 @@ namespace Prometheus.Rendering.UI.Tools
 
             selectedSpawnInfo.BoundingBoxMesh = new GameToolsDotNet.Rendering.DirectX.Gizmos.Polygons.PolygonMesh(spawnInstance.Position, spawnRotation,
                 new Polygon[] { selectedSpawnInfo.BoundingBoxPolygon });
-            selectedSpawnInfo.BoundingBoxMesh.InitializeGraphics((RenderManager)Owner);
+            selectedSpawnInfo.BoundingBoxMesh.InitializeGraphics(Owner);
 
             selectedSpawns.Add(selectedSpawnInfo);
 
@@ -57,7 +56,7 @@ namespace Prometheus.Rendering.UI.Tools
         {
             for (var i = 0; i < selectedSpawns.Count; i++)
             {
-                selectedSpawns[i].BoundingBoxMesh.CleanupGraphics((RenderManager)Owner);
+                selectedSpawns[i].BoundingBoxMesh.CleanupGraphics(Owner);
             }
 
             selectedSpawns.Clear();
@@ -168,7 +167,7 @@ namespace Prometheus.Rendering.UI.Tools
 
                 if (ImGui.MenuItem("Add to palette..."))
                 {
-                    var paletteEditorDialog = new SpawnPaletteEditorDialog((PrometheusRenderer)Owner, spawnCategoryInfo.PaletteType);
+                    var paletteEditorDialog = new SpawnPaletteEditorDialog(Owner, spawnCategoryInfo.PaletteType);
                     paletteEditorDialog.AutoResize = false;
                     paletteEditorDialog.AllowResize = true;
                     paletteEditorDialog.OnDialogClose = delegate (ImGuiDialogBox sender)
@@ -192,12 +191,12 @@ namespace Prometheus.Rendering.UI.Tools
             {
                 // There is no way to know what AI you were right clicking in the AI instance tree, so if multiple are selected disable them all
 
-                var equalityFlag = false;
+                var disabled = false;
 
                 if (Owner.ActiveScenario.SelectedAiSquadIndices.Count != 1)
                 {
                     ImGui.BeginDisabled();
-                    equalityFlag = true;
+                    disabled = true;
                 }
 
                 if (ImGui.MenuItem("Starting location"))
@@ -207,23 +206,23 @@ namespace Prometheus.Rendering.UI.Tools
                     AddNewAiStartingLocation(scenario, ScenarioSpawnInfo.AiStartingLocationsSpawnInfo);
                 }
 
-                if (equalityFlag)
+                if (disabled)
                 {
                     ImGui.EndDisabled();
-                    equalityFlag = false;
+                    disabled = false;
                 }
 
                 if (Owner.ActiveScenario.SelectedAiZoneIndices.Count != 1)
                 {
                     ImGui.BeginDisabled();
-                    equalityFlag = true;
+                    disabled = true;
                 }
 
                 if (ImGui.MenuItem("Firing position"))
                 {
                 }
 
-                if (equalityFlag)
+                if (disabled)
                     ImGui.EndDisabled();
 
                 ImGui.EndMenu();

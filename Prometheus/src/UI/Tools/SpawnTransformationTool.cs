@@ -203,11 +203,11 @@ namespace Prometheus.Rendering.UI.Tools
             if (!isInitialized)
             {
                 #region Initialize button icons
-                this.IntializeButtonInfoGraphics(transformButtonInfo, renderer);
-                this.IntializeButtonInfoGraphics(transformSpaceButtonInfo, renderer);
-                this.IntializeButtonInfoGraphics(pivotPointButtonInfo, renderer);
-                this.IntializeButtonInfoGraphics(snappingButtonInfo, renderer);
-                this.IntializeButtonInfoGraphics(debugButtonInfo, renderer);
+                this.InitializeButtonInfoGraphics(transformButtonInfo, renderer);
+                this.InitializeButtonInfoGraphics(transformSpaceButtonInfo, renderer);
+                this.InitializeButtonInfoGraphics(pivotPointButtonInfo, renderer);
+                this.InitializeButtonInfoGraphics(snappingButtonInfo, renderer);
+                this.InitializeButtonInfoGraphics(debugButtonInfo, renderer);
                 #endregion
 
                 #region Initialize spawn placement gizmo
@@ -257,12 +257,12 @@ namespace Prometheus.Rendering.UI.Tools
                 if (renderer.ActiveBsp.clusters[i].render_data != null)
                     if (renderer.ActiveBsp.clusters[i].render_data.mesh_vertices == null)
                     {
-                        bool hasFlag = renderer.ActiveBsp.clusters[i].section_info.geometry_compression_flags.HasFlag(global_geometry_section_info_struct_block.b_geometry_compression_flags.compressed);
+                        bool compressed = renderer.ActiveBsp.clusters[i].section_info.geometry_compression_flags.HasFlag(global_geometry_section_info_struct_block.b_geometry_compression_flags.compressed);
                         List<Vector3> vertices = new List<Vector3>( (int)renderer.ActiveBsp.clusters[i].section_info.total_vertex_count);
 
                         Mutation.Halo.Geometry.GeometryParser.ParseBspGeometryBlockForVertices(
                             renderer.ActiveBsp.clusters[i].render_data,
-                            hasFlag ? renderer.ActiveBsp.clusters[i].section_info.compression_info[0] : null,
+                            compressed ? renderer.ActiveBsp.clusters[i].section_info.compression_info[0] : null,
                             vertices);
 
                         renderer.ActiveBsp.clusters[i].render_data.mesh_vertices = vertices.ToArray();
