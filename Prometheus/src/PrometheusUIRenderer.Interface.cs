@@ -26,11 +26,11 @@ namespace Prometheus.Rendering
                                 var dialog = (Rendering.UI.Dialogs.NewTagCollectionDialog)x;
                                 if (x.Result == GameToolsDotNet.Rendering.ImGuiUI.Dialogs.ImGuiDialogBoxResult.Ok)
                                 {
-                                    var createTagArchiveTask = new Rendering.UI.Tasks.CreateTagCollectionTask(this,
+                                    var createTagCollectionTask = new Rendering.UI.Tasks.CreateTagCollectionTask(this,
                                          "create_tag_collection",
                                          dialog.TagFolderPath,
                                          dialog.TagSourcePaths);
-                                    taskPool.AddTask(createTagArchiveTask);
+                                    taskPool.AddTask(createTagCollectionTask);
                                 }
                             }
                         });
@@ -175,7 +175,7 @@ namespace Prometheus.Rendering
             ImGuiNET.ImGuiWindowFlags.NoNavFocus |
             ImGuiNET.ImGuiWindowFlags.NoBackground;
 
-            var menuBarHeight = ImGuiNET.ImGui.GetStyle().WindowPadding.Y;
+            var windowPaddingY = ImGuiNET.ImGui.GetStyle().WindowPadding.Y;
 
             // Setup dockspace
             ImGuiNET.ImGui.SetNextWindowPos(viewPort.WorkPos);
@@ -196,7 +196,7 @@ namespace Prometheus.Rendering
                 dockspace_id = ImGuiNET.ImGui.GetID("Prometheus Dockspace");
 
                 // Setup layout
-                float bottomDockHeight = 33.0f + (menuBarHeight + ImGuiNET.ImGui.GetStyle().FramePadding.Y) * 2;
+                float bottomDockHeight = 33.0f + (windowPaddingY + ImGuiNET.ImGui.GetStyle().FramePadding.Y) * 2;
 
                 ImGuiNET.ImGui.DockBuilderRemoveNode(dockspace_id);
                 dockspace_id = ImGuiNET.ImGui.DockBuilderAddNode(dockspace_id, ImGuiNET.ImGuiDockNodeFlags.PassthruCentralNode | ImGuiNET.ImGuiDockNodeFlags.CentralNode);
@@ -439,13 +439,13 @@ namespace Prometheus.Rendering
             {
                 switch ((int)key)
                 {
-                    case 0x524F5343:
+                    case Halo.Geometry.Shaders.RenderOptionsConstants.kIdentifier:
                         return RenderOptionsShaderConstants;
-                    case 0x47565343:
+                    case Halo.Geometry.Shaders.GenericVertexShaderConstants.kIdentifier:
                         return GenericVertexShaderConstants;
-                    case 0x47505343:
+                    case Halo.Geometry.Shaders.GenericPixelShaderConstants.kIdentifier:
                         return GenericPixelShaderConstants;
-                    case 0x73636E72:
+                    case Halo.TagGroups.Tags.scenario_block.kGroupTag:
                         return ActiveScenario;
                     default:
                         throw new ArgumentException("Key value not supported");
@@ -560,7 +560,7 @@ namespace Prometheus.Rendering
         {
             if (Cache.Map.H2XCacheMap.CheckForEngineCompatibility(fileName))
             {
-                var file = new OpenMapFileTask<Cache.Map.H2XCacheMap>("open_xbox_map")
+                var openMapTask = new OpenMapFileTask<Cache.Map.H2XCacheMap>("open_xbox_map")
                 {
                     OnMapLoadCompleted = (x) =>
                     {
@@ -584,8 +584,8 @@ namespace Prometheus.Rendering
                         }
                     }
                 };
-                taskPool.AddTask(file);
-                file.StartWork(new OpenMapFileTaskArguments() { FileName = fileName, LoadIntoTreeView = true });
+                taskPool.AddTask(openMapTask);
+                openMapTask.StartWork(new OpenMapFileTaskArguments() { FileName = fileName, LoadIntoTreeView = true });
             }
             else
             {
@@ -629,7 +629,7 @@ namespace Prometheus.Rendering
         {
             if (Cache.Map.Vista.H2VCacheMap.CheckForEngineCompatibility(fileName))
             {
-                var file = new OpenMapFileTask<Cache.Map.Vista.H2VCacheMap>("open_pc_map")
+                var openMapTask = new OpenMapFileTask<Cache.Map.Vista.H2VCacheMap>("open_pc_map")
                 {
                     OnMapLoadCompleted = (x) =>
                     {
@@ -650,8 +650,8 @@ namespace Prometheus.Rendering
                         });
                     }
                 };
-                taskPool.AddTask(file);
-                file.StartWork(new OpenMapFileTaskArguments() { FileName = fileName, LoadIntoTreeView = false });
+                taskPool.AddTask(openMapTask);
+                openMapTask.StartWork(new OpenMapFileTaskArguments() { FileName = fileName, LoadIntoTreeView = false });
             }
             else
             {

@@ -217,7 +217,7 @@ namespace Prometheus.Rendering
                         {
                             var path = "";
                             var fileName = "Null";
-                            if (netgameEquipment[indices[i][j]].item_vehicle_collection.Datum != (datum_index)uint.MaxValue)
+                            if (netgameEquipment[indices[i][j]].item_vehicle_collection.Datum != datum_index.None)
                             {
                                 path = cache[netgameEquipment[indices[i][j]].item_vehicle_collection.Datum].GetFullTagPath();
                                 fileName = cache[netgameEquipment[indices[i][j]].item_vehicle_collection.Datum].FilePath;

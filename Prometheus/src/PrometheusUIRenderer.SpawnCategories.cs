@@ -11,7 +11,7 @@ namespace Prometheus.Rendering
 {
     public partial class PrometheusUIRenderer : PrometheusRenderer
     {
-        private void DrawSpawnCategory(ScenarioSpawnCategoryInfo spawnCategory, dynamic spawnBlock, dynamic palletBlock, ref bool enabled)
+        private void DrawSpawnCategory(ScenarioSpawnCategoryInfo spawnCategory, dynamic spawnBlock, dynamic paletteBlock, ref bool enabled)
         {
             ImGui.Checkbox($"##{spawnCategory.Id}.chk", ref enabled);
             ImGui.SameLine();
@@ -37,11 +37,11 @@ namespace Prometheus.Rendering
             }
             if (nodeOpen)
             {
-                TagCache tagCache = ((TagInstance)ActiveScenario).TagCacheOwner;
+                TagCache tagCache = ActiveScenario.TagCacheOwner;
                 for (int i = 0; i < spawnBlock.Count; i++)
                 {
                     if (spawnBlock[i].type == -1 ||
-                        palletBlock[spawnBlock[i].type].name.Datum == uint.MaxValue)
+                        paletteBlock[spawnBlock[i].type].name.Datum == uint.MaxValue)
                         continue;
 
                     if (spawnBlock[i].object_data.object_id.origin_bsp_index != -1 &&
@@ -51,10 +51,10 @@ namespace Prometheus.Rendering
                     string source = "";
                     string name = "Null";
 
-                    if (palletBlock[spawnBlock[i].type].name.Datum != uint.MaxValue)
+                    if (paletteBlock[spawnBlock[i].type].name.Datum != uint.MaxValue)
                     {
-                        source = tagCache[palletBlock[spawnBlock[i].type].name.Datum].GetFullTagPath();
-                        name = tagCache[palletBlock[spawnBlock[i].type].name.Datum].FilePath;
+                        source = tagCache[paletteBlock[spawnBlock[i].type].name.Datum].GetFullTagPath();
+                        name = tagCache[paletteBlock[spawnBlock[i].type].name.Datum].FilePath;
                         name = name.Substring(name.LastIndexOf("\\") + 1);
                     }
 

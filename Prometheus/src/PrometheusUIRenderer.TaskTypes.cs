@@ -107,7 +107,7 @@ namespace Prometheus.Rendering
 				treeMap = FileNameTree<FileTreeDatum>.BuildFileNameTree(tagPaths);
 
 				treeMap.Name = Path.GetFileName(args.FileName) + " (read-only)";
-				treeMap.FileDatum = new FileTreeDatum(cacheId, (datum_index)uint.MaxValue);
+				treeMap.FileDatum = new FileTreeDatum(cacheId, datum_index.None);
 			}
 
 			e.Result = new OpenMapFileTaskResult<T>

@@ -23,7 +23,6 @@ using System.Linq;
 using System.Windows.Forms;
 
 using Mutation.Halo.Rendering;
-using DirectX = SharpDX;
 
 namespace Prometheus.Rendering
 {
@@ -33,7 +32,7 @@ namespace Prometheus.Rendering
 
         public class OpenTagFolderTask : UITask
         {
-            private class OpenTagFileTaskResult
+            private class OpenTagFolderTaskResult
             {
                 public TagFileCollection<TagFile> TagCollection;
                 public int CacheId;
@@ -64,7 +63,7 @@ namespace Prometheus.Rendering
                 fileTree.Name = (string)e.Argument;
                 fileTree.FileDatum = new FileTreeDatum(cacheId, datum_index.Null);
 
-                e.Result = new OpenTagFileTaskResult()
+                e.Result = new OpenTagFolderTaskResult()
                 {
                     TagCollection = tagCollection,
                     CacheId = cacheId,
@@ -74,7 +73,7 @@ namespace Prometheus.Rendering
 
             protected override void BackgroundWorkCompleted(object sender, RunWorkerCompletedEventArgs e)
             {
-                OpenTagFileTaskResult result = (e.Error == null && !e.Cancelled) ? (OpenTagFileTaskResult)e.Result : null;
+                OpenTagFolderTaskResult result = (e.Error == null && !e.Cancelled) ? (OpenTagFolderTaskResult)e.Result : null;
                 if (result != null)
                 {
                     owner.ActiveTagCacheId = result.CacheId;

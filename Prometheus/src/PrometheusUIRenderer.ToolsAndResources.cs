@@ -183,17 +183,17 @@ namespace Prometheus.Rendering
 			ImGui.BeginChild("##scenario_spawn_tree", new Vector2(0, 0), true);
 			if (ActiveScenario is not null)
 			{
-				DrawSpawnCategory(ScenarioSpawnInfo.ScenerySpawnInfo, ActiveScenario.scenery, ActiveScenario.scenery_palette, ref ActiveScenario.DrawScenarioPaletteSpawnFlags[4]);
-				DrawSpawnCategory(ScenarioSpawnInfo.BipedsSpawnInfo, ActiveScenario.bipeds, ActiveScenario.biped_palette, ref ActiveScenario.DrawScenarioPaletteSpawnFlags[0]);
-				DrawSpawnCategory(ScenarioSpawnInfo.VehiclesSpawnInfo, ActiveScenario.vehicles, ActiveScenario.vehicle_palette, ref ActiveScenario.DrawScenarioPaletteSpawnFlags[1]);
-				DrawSpawnCategory(ScenarioSpawnInfo.EquipmentSpawnInfo, ActiveScenario.equipment, ActiveScenario.equipment_palette, ref ActiveScenario.DrawScenarioPaletteSpawnFlags[3]);
-				DrawSpawnCategory(ScenarioSpawnInfo.WeaponsSpawnInfo, ActiveScenario.weapons, ActiveScenario.weapon_palette, ref ActiveScenario.DrawScenarioPaletteSpawnFlags[2]);
-				DrawSpawnCategory(ScenarioSpawnInfo.MachinesSpawnInfo, ActiveScenario.machines, ActiveScenario.machine_palette, ref ActiveScenario.DrawScenarioPaletteSpawnFlags[5]);
-				DrawSpawnCategory(ScenarioSpawnInfo.ControlsSpawnInfo, ActiveScenario.controls, ActiveScenario.control_palette, ref ActiveScenario.DrawScenarioPaletteSpawnFlags[6]);
+				DrawSpawnCategory(ScenarioSpawnInfo.ScenerySpawnInfo, ActiveScenario.scenery, ActiveScenario.scenery_palette, ref ActiveScenario.DrawScenarioPaletteSpawnFlags[(int)ScenarioSpawnPalette.scenery]);
+				DrawSpawnCategory(ScenarioSpawnInfo.BipedsSpawnInfo, ActiveScenario.bipeds, ActiveScenario.biped_palette, ref ActiveScenario.DrawScenarioPaletteSpawnFlags[(int)ScenarioSpawnPalette.biped]);
+				DrawSpawnCategory(ScenarioSpawnInfo.VehiclesSpawnInfo, ActiveScenario.vehicles, ActiveScenario.vehicle_palette, ref ActiveScenario.DrawScenarioPaletteSpawnFlags[(int)ScenarioSpawnPalette.vehicle]);
+				DrawSpawnCategory(ScenarioSpawnInfo.EquipmentSpawnInfo, ActiveScenario.equipment, ActiveScenario.equipment_palette, ref ActiveScenario.DrawScenarioPaletteSpawnFlags[(int)ScenarioSpawnPalette.equipment]);
+				DrawSpawnCategory(ScenarioSpawnInfo.WeaponsSpawnInfo, ActiveScenario.weapons, ActiveScenario.weapon_palette, ref ActiveScenario.DrawScenarioPaletteSpawnFlags[(int)ScenarioSpawnPalette.weapon]);
+				DrawSpawnCategory(ScenarioSpawnInfo.MachinesSpawnInfo, ActiveScenario.machines, ActiveScenario.machine_palette, ref ActiveScenario.DrawScenarioPaletteSpawnFlags[(int)ScenarioSpawnPalette.machine]);
+				DrawSpawnCategory(ScenarioSpawnInfo.ControlsSpawnInfo, ActiveScenario.controls, ActiveScenario.control_palette, ref ActiveScenario.DrawScenarioPaletteSpawnFlags[(int)ScenarioSpawnPalette.control]);
 				DrawPlayerStartingLocations(ActiveScenario.player_starting_locations, ref ActiveScenario.DrawPlayerStartingLocations);
 				DrawNetgameFlags(ActiveScenario.netgame_flags, ref ActiveScenario.DrawNetgameFlags);
 				DrawNetgameEquipment(ActiveScenario.netgame_equipment, ref ActiveScenario.DrawNetgameEquipment);
-				DrawSpawnCategory(ScenarioSpawnInfo.CratesSpawnInfo, ActiveScenario.crates, ActiveScenario.crate_palette, ref ActiveScenario.DrawScenarioPaletteSpawnFlags[9]);
+				DrawSpawnCategory(ScenarioSpawnInfo.CratesSpawnInfo, ActiveScenario.crates, ActiveScenario.crate_palette, ref ActiveScenario.DrawScenarioPaletteSpawnFlags[(int)ScenarioSpawnPalette.crate]);
 				DrawAICategories();
 			}
 			

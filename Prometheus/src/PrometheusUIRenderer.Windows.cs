@@ -79,12 +79,12 @@ namespace Prometheus.Rendering
         void GotoLookAtSpawn(ISpawnInfo spawn)
         {
             var lookDir = new Vector3(0, -5, -1);
-            var lookDirectHoriDist = (float)Math.Sqrt((lookDir.X * lookDir.X) + (lookDir.Y * lookDir.Y));
-            var lookDirectY = (float)Math.Atan2(lookDir.Z, lookDir.X);
-            var lookDirectP = (float)Math.Atan2(lookDir.Z, lookDirectHoriDist);
+            var lookHorizontalDistance = (float)Math.Sqrt((lookDir.X * lookDir.X) + (lookDir.Y * lookDir.Y));
+            var lookYaw = (float)Math.Atan2(lookDir.Z, lookDir.X);
+            var lookPitch = (float)Math.Atan2(lookDir.Z, lookHorizontalDistance);
 
             Camera.Position = spawn.Position + new Vector3(0, 5, 1);
-            Camera.Rotation = new Vector2(lookDirectY, lookDirectP);
+            Camera.Rotation = new Vector2(lookYaw, lookPitch);
         }
 
         void DrawTagCollectionWindow()
@@ -154,7 +154,7 @@ namespace Prometheus.Rendering
                 clickedTagCache = TagCacheCollection.GetTagCacheFromId(rootNode.FileDatum.CacheId);
 
             var isEditable = clickedTagCache != null && !clickedTagCache.ReadOnly;
-            var isLeaf = clickedNode.FileDatum != null && clickedNode.FileDatum.TagDatum != (datum_index)uint.MaxValue;
+            var isLeaf = clickedNode.FileDatum != null && clickedNode.FileDatum.TagDatum != datum_index.None;
 
             if (ImGui.MenuItemEx("New tag", $"{Convert.ToChar(PrometheusUIIcons.New)}", null, false, isEditable))
             {
