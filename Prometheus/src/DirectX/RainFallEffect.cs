@@ -278,7 +278,7 @@ namespace Prometheus.Rendering.DirectX
             this.spriteSheetView = new ShaderResourceView(manager.Device, this.spriteSheetTexture);
 
             // sampler state for texel sampling
-            var sSamplerState = new SamplerStateDescription
+            var samplerDescription = new SamplerStateDescription
             {
                 Filter = Filter.MinMagMipLinear,
                 AddressU = TextureAddressMode.Wrap,
@@ -290,7 +290,7 @@ namespace Prometheus.Rendering.DirectX
                 MaximumLod = 0
             };
 
-            this.samplerState = new SamplerState(manager.Device, sSamplerState);
+            this.samplerState = new SamplerState(manager.Device, samplerDescription);
 
             // rasterizer state
             var rasterDesc = new RasterizerStateDescription()

@@ -82,12 +82,12 @@ namespace Prometheus.Rendering.UI.Dialogs
 
         private void InitializeLightmapData()
         {
-            if (this.PcMapFile.Scenario.structure_bsps[0].structure_lightmap.Datum != (datum_index)uint.MaxValue)
+            if (this.PcMapFile.Scenario.structure_bsps[0].structure_lightmap.Datum != datum_index.None)
             {
                 this.lightmapTag = PcMapFile.Scenario.TagCacheOwner.GetTagInstance<scenario_structure_lightmap_block>(
                     PcMapFile.Scenario.structure_bsps[0].structure_lightmap.Datum, SerializationFlags.None);
 
-                if(this.lightmapTag.lightmap_groups[0].bitmap_group.Datum == (datum_index)uint.MaxValue)
+                if(this.lightmapTag.lightmap_groups[0].bitmap_group.Datum == datum_index.None)
                 {
                     throw new System.IO.InvalidDataException();
                 }

@@ -171,9 +171,9 @@ namespace Prometheus.Rendering.UI.Dialogs
             float buttonStartOffsetX = 0f;
             float buttonWidth = 80.0f;
             float widthOfButtons = buttonWidth * 2 + ImGui.GetStyle().ItemInnerSpacing.X;
-            Vector2 windowContentRegionWidth = ImGui.GetWindowSize().ToSharpDX();
+            Vector2 windowSize = ImGui.GetWindowSize().ToSharpDX();
 
-            if (windowContentRegionWidth.X > widthOfButtons) buttonStartOffsetX = (windowContentRegionWidth.X / 2) - (widthOfButtons / 2);
+            if (windowSize.X > widthOfButtons) buttonStartOffsetX = (windowSize.X / 2) - (widthOfButtons / 2);
 
             ImGui.Separator();
             ImGui.SetCursorPosX(buttonStartOffsetX);

@@ -30,7 +30,7 @@ namespace Prometheus.Rendering.UI.Dialogs
 
         private string xboxMainMenu = "";
         private string xboxShared = "";
-        private string xboxSinglePlayerShaderd = "";
+        private string xboxSinglePlayerShared = "";
         private bool[] mapFileExists = new bool[3];
 
         private bool autoLoadTags;
@@ -60,9 +60,9 @@ namespace Prometheus.Rendering.UI.Dialogs
 
             xboxMainMenu = Config.Instance().XboxMapPaths.MainMenuPath ?? "";
             xboxShared = Config.Instance().XboxMapPaths.MultiplayerSharedPath ?? "";
-            xboxSinglePlayerShaderd = Config.Instance().XboxMapPaths.SingleplayerSharedPath ?? "";
+            xboxSinglePlayerShared = Config.Instance().XboxMapPaths.SingleplayerSharedPath ?? "";
 
-            string[] paths = new string[] { xboxMainMenu, xboxShared, xboxSinglePlayerShaderd };
+            string[] paths = new string[] { xboxMainMenu, xboxShared, xboxSinglePlayerShared };
             for (int i = 0; i < paths.Length; i++)
             {
                 try
@@ -87,18 +87,18 @@ namespace Prometheus.Rendering.UI.Dialogs
                 ImGui.EndTabBar();
             }
 
-            float buttonsMaxX = 0;
+            float buttonsStartX = 0;
             float buttonWidth = 80;
-            float contentSectionWidth = (buttonWidth * 2) + ImGui.GetStyle().ItemInnerSpacing.X;
+            float buttonsWidth = (buttonWidth * 2) + ImGui.GetStyle().ItemInnerSpacing.X;
 
             var windowSize = ImGui.GetWindowSize();
-            if (windowSize.X > contentSectionWidth)
-                buttonsMaxX = windowSize.X / 2 - contentSectionWidth / 2;
+            if (windowSize.X > buttonsWidth)
+                buttonsStartX = windowSize.X / 2 - buttonsWidth / 2;
 
             ImGui.SetCursorPosY(windowSize.Y - 40);
             ImGui.Separator();
 
-            ImGui.SetCursorPosX(buttonsMaxX);
+            ImGui.SetCursorPosX(buttonsStartX);
             if (ImGui.Button("Save", new Vector2(buttonWidth, 0)))
             {
                 var cfg = Config.Instance();
@@ -107,7 +107,7 @@ namespace Prometheus.Rendering.UI.Dialogs
                 {
                     MainMenuPath = xboxMainMenu,
                     MultiplayerSharedPath = xboxShared,
-                    SingleplayerSharedPath = xboxSinglePlayerShaderd
+                    SingleplayerSharedPath = xboxSinglePlayerShared
                 };
 
                 // update system state
@@ -118,7 +118,7 @@ namespace Prometheus.Rendering.UI.Dialogs
                 {
                     ResourceMapCache.SetResourceMapPath(EngineVersion.Halo2Xbox, cache_file_offset_location._cache_file_location_main_menu, xboxMainMenu);
                     ResourceMapCache.SetResourceMapPath(EngineVersion.Halo2Xbox, cache_file_offset_location._cache_file_location_multiplayer_shared, xboxShared);
-                    ResourceMapCache.SetResourceMapPath(EngineVersion.Halo2Xbox, cache_file_offset_location._cache_file_location_singleplayer_shared, xboxSinglePlayerShaderd);
+                    ResourceMapCache.SetResourceMapPath(EngineVersion.Halo2Xbox, cache_file_offset_location._cache_file_location_singleplayer_shared, xboxSinglePlayerShared);
                     messageBox = new ImGuiMessageBox("Success", "Settings saved successfully!", ImGuiMessageBoxOptions.OK) { AllowMove = false, AllowResize = false };
                 }
                 else
@@ -150,7 +150,7 @@ namespace Prometheus.Rendering.UI.Dialogs
 
                     DisplayMapField("Mainmenu.map", "##xbox_mainmenu", ref xboxMainMenu, ref mapFileExists[0]);
                     DisplayMapField("Shared.map", "##xbox_shared", ref xboxShared, ref mapFileExists[1]);
-                    DisplayMapField("SingleplayerShared.map", "##xbox_singleplayer_shared", ref xboxSinglePlayerShaderd, ref mapFileExists[2]);
+                    DisplayMapField("SingleplayerShared.map", "##xbox_singleplayer_shared", ref xboxSinglePlayerShared, ref mapFileExists[2]);
 
                     ImGui.Dummy(new Vector2(0, 8));
                 }
@@ -297,7 +297,7 @@ namespace Prometheus.Rendering.UI.Dialogs
             mouseText = "";
             gamepadText = "";
 
-            if (binding.KeyCode != 0)
+            if (binding.KeyCode != VkKeyCode.None)
             {
                 if (KeyCodeNames.ContainsKey(binding.KeyCode))
                     keyboardText = KeyCodeNames[binding.KeyCode];
@@ -305,7 +305,7 @@ namespace Prometheus.Rendering.UI.Dialogs
                     keyboardText = "???";
             }
 
-            if (binding.MouseButton != (MouseButton)(-1))
+            if (binding.MouseButton != MouseButton.None)
             {
                 if (MouseButtonNames.ContainsKey(binding.MouseButton))
                     mouseText = MouseButtonNames[binding.MouseButton];
@@ -313,7 +313,7 @@ namespace Prometheus.Rendering.UI.Dialogs
                     mouseText = "???";
             }
 
-            if (binding.GamepadKeyCode != 0)
+            if (binding.GamepadKeyCode != GamepadButtonFlags.None)
             {
                 if (GamepadButtonNames.ContainsKey(binding.GamepadKeyCode))
                     gamepadText = GamepadButtonNames[binding.GamepadKeyCode];

@@ -30,18 +30,18 @@ namespace Prometheus.Rendering.UI.Dialogs
             ImGui.PopStyleVar();
             ImGui.EndChild();
 
-            float buttonsMaxX = 0;
+            float buttonsStartX = 0;
             float buttonWidth = 80;
-            float contentSectionWidth = (buttonWidth * 2) + ImGui.GetStyle().ItemInnerSpacing.X;
+            float buttonsWidth = (buttonWidth * 2) + ImGui.GetStyle().ItemInnerSpacing.X;
 
             var windowSize = ImGui.GetWindowSize();
-            if (windowSize.X > contentSectionWidth)
-                buttonsMaxX = windowSize.X / 2 - contentSectionWidth / 2;
+            if (windowSize.X > buttonsWidth)
+                buttonsStartX = windowSize.X / 2 - buttonsWidth / 2;
 
             ImGui.SetCursorPosY(windowSize.Y - 40);
             ImGui.Separator();
 
-            ImGui.SetCursorPosX(buttonsMaxX);
+            ImGui.SetCursorPosX(buttonsStartX);
             if (ImGui.Button("Download", new Vector2(buttonWidth, 0)))
             {
                 Result = ImGuiDialogBoxResult.Yes;

@@ -9,7 +9,7 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Media;
-using ValueTuple = System.ValueTuple<string, int, System.TimeSpan>;
+using ProgressReport = System.ValueTuple<string, int, System.TimeSpan>;
 
 namespace Prometheus.Rendering.UI.Tasks
 {
@@ -95,13 +95,13 @@ namespace Prometheus.Rendering.UI.Tasks
         private void Compiler_ProgressUpdated(CacheMapBuilderProgress type, string description, int progress, TimeSpan time, object context)
         {
             var worker = (FastFailBackgroundWorker)context;
-            worker.ReportProgress((int)type, new ValueTuple(description, progress, time));
+            worker.ReportProgress((int)type, new ProgressReport(description, progress, time));
         }
 
         protected override void ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             var progressType = (CacheMapBuilderProgress)e.ProgressPercentage;
-            var data = (ValueTuple)e.UserState;
+            var data = (ProgressReport)e.UserState;
 
             switch (progressType)
             {

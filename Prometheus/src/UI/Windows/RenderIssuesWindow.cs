@@ -65,14 +65,14 @@ namespace Prometheus.Rendering.UI.Windows {
     }
 
     public class RenderIssuesWindowTest : IRenderable {
-        private static RenderIssuesWindowTest instancce = new RenderIssuesWindowTest();
+        private static RenderIssuesWindowTest instance = new RenderIssuesWindowTest();
 
         public static void CreateIssue(PrometheusUIRenderer renderer) {
             ResourceInitializationFailedIssue issue = new ResourceInitializationFailedIssue();
             issue.IssueType = RenderIssueType.ResourceInitializationFailed;
             issue.Description = "Render model data is invalid or corrupt";
             issue.Source = "Test class object instance";
-            issue.RenderState = instancce.renderState;
+            issue.RenderState = instance.renderState;
             issue.Manager = renderer;
             issue.Arguments = null;
             RenderIssuesLog.ReportIssue(issue);

@@ -60,8 +60,8 @@ namespace Prometheus.Rendering.UI.Windows
                 if (ScenarioSpawnInfo.SpawnCategories[i].SpawnType != ScenarioSpawnType.palette)
                     continue;
 
-                var paletteIndex = i;
-                scenarioSpawnPaletteDelegates.Add((tagBlock, notificationType, args) => SpawnPaletteNotificationHandler(ScenarioSpawnInfo.SpawnCategories[paletteIndex].PaletteType, tagBlock, notificationType, args));
+                var categoryIndex = i;
+                scenarioSpawnPaletteDelegates.Add((tagBlock, notificationType, args) => SpawnPaletteNotificationHandler(ScenarioSpawnInfo.SpawnCategories[categoryIndex].PaletteType, tagBlock, notificationType, args));
                 spawnPaletteLookupDictionary[i] = new SortedDictionary<string, int>();
                 spawnPaletteInfo[i] = new List<PaletteSpawnInfo>();
             }
@@ -183,10 +183,10 @@ namespace Prometheus.Rendering.UI.Windows
             ImGuiNET.ImGui.End();
         }
 
-        private void SpawnPaletteNotificationHandler(ScenarioSpawnPalette spawnType, object tagBlock, TagBlockNotification notificationType, params object[] args)
+        private void SpawnPaletteNotificationHandler(ScenarioSpawnPalette paletteType, object tagBlock, TagBlockNotification notificationType, params object[] args)
         {
             // read again when next drawn: a new palette element gets its tag after the block tells of it
-            spawnPaletteChanged[Array.FindIndex(ScenarioSpawnInfo.SpawnCategories, c => c.SpawnType == ScenarioSpawnType.palette && c.PaletteType == spawnType)] = true;
+            spawnPaletteChanged[Array.FindIndex(ScenarioSpawnInfo.SpawnCategories, c => c.SpawnType == ScenarioSpawnType.palette && c.PaletteType == paletteType)] = true;
         }
 
         public void HandleDragDrop(Object context)
@@ -199,8 +199,8 @@ namespace Prometheus.Rendering.UI.Windows
             Ray pickingRay = Owner.CalculatePickingRay(Owner.InputManager.MousePosition, new Vector2(Owner.ViewSize.Width, Owner.ViewSize.Height));
             Vector3 spawnPos = pickingRay.Position + (pickingRay.Direction * 5.0f);
 
-            ushort spawnData = ScenarioSpawnInfo.GetSpawnCategoryDatum(ScenarioSpawnType.palette, spawnPaletteContext.PaletteType);
-            var spawnBlock = ScenarioSpawnInfo.GetScenarioSpawnBlock(Owner.ActiveScenario, spawnData);
+            ushort spawnTypeDatum = ScenarioSpawnInfo.GetSpawnCategoryDatum(ScenarioSpawnType.palette, spawnPaletteContext.PaletteType);
+            var spawnBlock = ScenarioSpawnInfo.GetScenarioSpawnBlock(Owner.ActiveScenario, spawnTypeDatum);
 
             dynamic newSpawn = spawnBlock.AddNewBlock();
             newSpawn.type = (short)spawnPaletteContext.PaletteIndex;
@@ -215,7 +215,7 @@ namespace Prometheus.Rendering.UI.Windows
             Owner.ActiveScenario.DrawScenarioPaletteSpawnFlags[(int)spawnPaletteContext.PaletteType] = true;
             Owner.SetActiveTool(PrometheusUIRenderer.ToolInstances.SpawnTransformationTool);
             Owner.SpawnTransformationTool.DeselectAllSpawns();
-            Owner.SpawnTransformationTool.AddSpawnToSelection(ScenarioSpawnInfo.GetScenarioSpawnCategory(spawnData), newSpawn);
+            Owner.SpawnTransformationTool.AddSpawnToSelection(ScenarioSpawnInfo.GetScenarioSpawnCategory(spawnTypeDatum), newSpawn);
 
             var history = Owner.ActiveScenario.GetTagChangeHistory();
             var spawnChange = new TagBlockChangeRecord(TagChangeSource.Api, TagChangeType.Add, spawnBlock, newSpawn)
