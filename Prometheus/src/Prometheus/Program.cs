@@ -1,5 +1,5 @@
 /*
- * The editor's start: loads the settings and runs the main window, whose Load handler holds the
+ * The editor's start: loads the settings and runs the main window, whose Shown handler holds the
  * draw loop. STA because the file and folder dialogs are opened from inside that loop.
  */
 using System;

@@ -1,5 +1,5 @@
 /*
- * Hosts the renderer in a Windows Forms window and runs the whole draw loop inside the Load
+ * Hosts the renderer in a Windows Forms window and runs the whole draw loop inside the Shown
  * handler (called once the form is shown). The loop applies pending resizes, draws a frame, updates the title with a per-second
  * frame count and pumps messages with DoEvents. It stops when the renderer reports it is ready to
  * exit or the form is disposed. SizeChanged only sets a flag for the loop to consume, and WndProc
@@ -51,7 +51,7 @@ namespace Prometheus.Forms
             renderer = new PrometheusUIRenderer(Handle, this.ClientSize, renderConfig);
         }
 
-        private void MainForm_Load(Object sender, EventArgs e)
+        private void MainForm_Shown(Object sender, EventArgs e)
         {
             String titleText = String.Format("Prometheus Pre-Alpha v{0}", Assembly.GetExecutingAssembly().GetName().Version);
 
@@ -78,7 +78,7 @@ namespace Prometheus.Forms
 
                 // DateTime ticks are 100 ns, so 10,000,000 ticks is one second and the title shows
                 // the frames drawn in that second.
-                if (renderer.RenderTime.CurrentTickCount >= startTime + 10000000)
+                if (renderer.RenderTime.CurrentTickCount >= startTime + TimeSpan.TicksPerSecond)
                 {
                     Text = String.Format("{0}: {1} fps", titleText, framesPerSecond);
 
