@@ -1,4 +1,5 @@
 using System;
+using GameToolsDotNet.Input;
 using GameToolsDotNet.Utilities;
 using ImGuiNET;
 
@@ -64,17 +65,17 @@ namespace GameToolsDotNet.Rendering.DirectX
         case WM_LBUTTONDOWN:
         case WM_LBUTTONDBLCLK:
         case WM_LBUTTONUP:
-          io.AddMouseButtonEvent(0, message != WM_LBUTTONUP);
+          io.AddMouseButtonEvent((int)ImGuiMouseButton.Left, message != WM_LBUTTONUP);
           break;
         case WM_RBUTTONDOWN:
         case WM_RBUTTONDBLCLK:
         case WM_RBUTTONUP:
-          io.AddMouseButtonEvent(1, message != WM_RBUTTONUP);
+          io.AddMouseButtonEvent((int)ImGuiMouseButton.Right, message != WM_RBUTTONUP);
           break;
         case WM_MBUTTONDOWN:
         case WM_MBUTTONDBLCLK:
         case WM_MBUTTONUP:
-          io.AddMouseButtonEvent(2, message != WM_MBUTTONUP);
+          io.AddMouseButtonEvent((int)ImGuiMouseButton.Middle, message != WM_MBUTTONUP);
           break;
         case WM_MOUSEWHEEL:
           io.AddMouseWheelEvent(0f, (short)((w >> 16) & 0xFFFF) / 120f);
@@ -92,11 +93,11 @@ namespace GameToolsDotNet.Rendering.DirectX
             ImGuiKey key = VirtualKeyToImGuiKey(virtualKey);
             if (key != ImGuiKey.None)
               io.AddKeyEvent(key, down);
-            if (virtualKey == 0x10)
+            if (virtualKey == (int)VkKeyCode.Shift)
               io.AddKeyEvent(ImGuiKey.ImGuiMod_Shift, down);
-            else if (virtualKey == 0x11)
+            else if (virtualKey == (int)VkKeyCode.Control)
               io.AddKeyEvent(ImGuiKey.ImGuiMod_Ctrl, down);
-            else if (virtualKey == 0x12)
+            else if (virtualKey == (int)VkKeyCode.Alt)
               io.AddKeyEvent(ImGuiKey.ImGuiMod_Alt, down);
           }
           break;

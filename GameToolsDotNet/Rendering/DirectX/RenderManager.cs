@@ -385,7 +385,7 @@ namespace GameToolsDotNet.Rendering.DirectX
         Height = surface.Height,
         MipLevels = mipLevels,
         ArraySize = 1,
-        Format = (Format)(int)surface.Format,
+        Format = surface.Format,
         Usage = ResourceUsage.Default,
         BindFlags = BindFlags.ShaderResource,
         SampleDescription = new SampleDescription(1, 0)
