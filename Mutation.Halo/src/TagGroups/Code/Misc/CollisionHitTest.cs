@@ -115,14 +115,14 @@ namespace Mutation.Halo.TagGroups.Code.Misc
                 flags |= CollisionTestFlags.FrontFacingSurfaces | CollisionTestFlags.BackFacingSurfaces;
 
             // Convert these ones to CollideResult flags
-            CollisionBspHitTestFlags flags2 = ConvertHitTestFlags(flags);
+            CollisionBspHitTestFlags bspFlags = ConvertHitTestFlags(flags);
 
             // first test the main structure collision, should we test this or not??
             if (flags.HasFlag(CollisionTestFlags.TestStructureBsp))
             {
-                bsp_collision_test_result result1 = new bsp_collision_test_result();
+                bsp_collision_test_result bspResult = new bsp_collision_test_result();
                 if (structureBsp.collision_bsp[0].DoHitTest(
-                    flags2, point, direction, float.MaxValue, result1))
+                    bspFlags, point, direction, float.MaxValue, bspResult))
                 {
                     // This means that we hit the structure bsp, not an instanced piece of this
                     // structure bsp.
@@ -133,7 +133,7 @@ namespace Mutation.Halo.TagGroups.Code.Misc
                     result.ObjectDatum = uint.MaxValue;
 
                     // update the result data.
-                    UpdateCollisionResult(result, result1, null);
+                    UpdateCollisionResult(result, bspResult, null);
                 }
             }
 
@@ -186,13 +186,13 @@ namespace Mutation.Halo.TagGroups.Code.Misc
 
                     // invert so we go from world->local instance space
                     localTransform.Invert();
-                    Vector3 localVec0 = Vector3.TransformCoordinate(point, localTransform);
-                    Vector3 localVec1 = Vector3.TransformNormal(direction, localTransform);
+                    Vector3 localPoint = Vector3.TransformCoordinate(point, localTransform);
+                    Vector3 localDirection = Vector3.TransformNormal(direction, localTransform);
 
                     // Ok, lets do the test now.
-                    bsp_collision_test_result result1 = new bsp_collision_test_result();
+                    bsp_collision_test_result bspResult = new bsp_collision_test_result();
                     if (instanceGeometryDefinition.collision_info.DoHitTest(
-                        flags2, localVec0, localVec1, result.HitType == CollisionHitType.None ? float.MaxValue : result.HitDistance, result1))
+                        bspFlags, localPoint, localDirection, result.HitType == CollisionHitType.None ? float.MaxValue : result.HitDistance, bspResult))
                     {
                         // This means that we hit an instanced geometry piece of the bsp.
                         result.HitType = CollisionHitType.BspInstancedGeometry;
@@ -202,7 +202,7 @@ namespace Mutation.Halo.TagGroups.Code.Misc
                         result.ObjectDatum = uint.MaxValue;
 
                         // update the result data
-                        UpdateCollisionResult(result, result1, structureBsp.instanced_geometry_instances[i]);
+                        UpdateCollisionResult(result, bspResult, structureBsp.instanced_geometry_instances[i]);
                     }
                 }
             }

@@ -13,18 +13,18 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.model_animation_graph
     {
         public static void ParseAnimation(model_animation_graph_block graph, int animationIndex)
         {
-            animation_pool_block p = graph.resources.animations[animationIndex];
-            int node_count = p.node_count;
+            animation_pool_block poolBlock = graph.resources.animations[animationIndex];
+            int node_count = poolBlock.node_count;
 
-            byte[] data = ResourceMapCache.GetRawData(EngineVersion.Halo2Xbox, graph.animation_blocks[p.parent_graph_block_index].file_offset,
-                graph.animation_blocks[p.parent_graph_block_index].file_size,
-                graph.animation_blocks[p.parent_graph_block_index].raw_data.Data);
+            byte[] data = ResourceMapCache.GetRawData(EngineVersion.Halo2Xbox, graph.animation_blocks[poolBlock.parent_graph_block_index].file_offset,
+                graph.animation_blocks[poolBlock.parent_graph_block_index].file_size,
+                graph.animation_blocks[poolBlock.parent_graph_block_index].raw_data.Data);
 
             byte[] animationData = null;
-            if (graph.animation_blocks[p.parent_graph_block_index].file_size != p.data_sizes.GetTotalSize())
+            if (graph.animation_blocks[poolBlock.parent_graph_block_index].file_size != poolBlock.data_sizes.GetTotalSize())
             {
-                animationData = new byte[p.data_sizes.GetTotalSize()];
-                Array.Copy(data, p.parent_graph_block_offset, animationData, 0, animationData.Length);
+                animationData = new byte[poolBlock.data_sizes.GetTotalSize()];
+                Array.Copy(data, poolBlock.parent_graph_block_offset, animationData, 0, animationData.Length);
             }
             else animationData = data;
             
@@ -32,19 +32,19 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.model_animation_graph
             using (TagDataReader reader = new TagDataReader(stream))
             {                
                 if (node_count == 0) return;
-                if (p.data_sizes.animated_data_size > 0)
+                if (poolBlock.data_sizes.animated_data_size > 0)
                 {
-                    reader.BaseStream.Position = p.data_sizes.static_data_size + p.data_sizes.animated_data_size + p.data_sizes.static_flag_data_size;
+                    reader.BaseStream.Position = poolBlock.data_sizes.static_data_size + poolBlock.data_sizes.animated_data_size + poolBlock.data_sizes.static_flag_data_size;
 
-                    p.animatedAnimationData.rotationFlags = FlagsFromData(reader.ReadBytes(((node_count + 31) / 32) * 4), node_count);
-                    p.animatedAnimationData.translationFlags = FlagsFromData(reader.ReadBytes(((node_count + 31) / 32) * 4), node_count);
-                    p.animatedAnimationData.scaleFlags = FlagsFromData(reader.ReadBytes(((node_count + 31) / 32) * 4), node_count);
+                    poolBlock.animatedAnimationData.rotationFlags = FlagsFromData(reader.ReadBytes(((node_count + 31) / 32) * 4), node_count);
+                    poolBlock.animatedAnimationData.translationFlags = FlagsFromData(reader.ReadBytes(((node_count + 31) / 32) * 4), node_count);
+                    poolBlock.animatedAnimationData.scaleFlags = FlagsFromData(reader.ReadBytes(((node_count + 31) / 32) * 4), node_count);
 
-                    p.animatedAnimationData.rotations = new PerFrameData[node_count][];
-                    p.animatedAnimationData.translations = new PerFrameData[node_count][];
-                    p.animatedAnimationData.scales = new PerFrameData[node_count][];
+                    poolBlock.animatedAnimationData.rotations = new PerFrameData[node_count][];
+                    poolBlock.animatedAnimationData.translations = new PerFrameData[node_count][];
+                    poolBlock.animatedAnimationData.scales = new PerFrameData[node_count][];
 
-                    ParseAnimationBlock(reader, p.data_sizes.static_data_size, (animation_codec)animationData[p.data_sizes.static_data_size], p, p.animatedAnimationData);
+                    ParseAnimationBlock(reader, poolBlock.data_sizes.static_data_size, (animation_codec)animationData[poolBlock.data_sizes.static_data_size], poolBlock, poolBlock.animatedAnimationData);
                 }
             }
         }
@@ -64,8 +64,8 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.model_animation_graph
 
             int keyframeIndex = 0;
 
-            int transformationDataOffset;
-            int frameCount;
+            int keyframeCount;
+            int keyframeOffset;
 
             //Rotation
             for (int i = 0; i < animationData.rotationFlags.Length; i++)
@@ -88,22 +88,22 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.model_animation_graph
                     case animation_codec.byte_keyframe_lightly_quantized:
                     case animation_codec.reverse_byte_keyframe_lightly_quantized:
 
-                        reader.BaseStream.Position = baseOffset + 48 + (keyframeIndex++ * 4);
-                        int v = reader.ReadInt32();
+                        reader.BaseStream.Position = baseOffset + animated_codec_header.kSizeOf + (keyframeIndex++ * 4);
+                        int frameInfo = reader.ReadInt32();
 
-                        frameCount = v >> 12;
-                        transformationDataOffset = v & 0xfff;
+                        keyframeOffset = frameInfo >> 12;
+                        keyframeCount = frameInfo & 0xfff;
 
-                        animationData.rotations[i] = new PerFrameData[transformationDataOffset];
-                        reader.BaseStream.Position = baseOffset + codecHeader.rotation_key_frame_data_offset + frameCount;
-                        for (int j = 0; j < transformationDataOffset; j++)
+                        animationData.rotations[i] = new PerFrameData[keyframeCount];
+                        reader.BaseStream.Position = baseOffset + codecHeader.rotation_key_frame_data_offset + keyframeOffset;
+                        for (int j = 0; j < keyframeCount; j++)
                         {
                             animationData.rotations[i][j] = new PerFrameData();
                             animationData.rotations[i][j].frameNumber = reader.ReadByte();
                         }
 
-                        reader.BaseStream.Position = baseOffset + codecHeader.rotation_data_offset + (frameCount * 8);
-                        for (int j = 0; j < transformationDataOffset; j++)
+                        reader.BaseStream.Position = baseOffset + codecHeader.rotation_data_offset + (keyframeOffset * 8);
+                        for (int j = 0; j < keyframeCount; j++)
                         {
                             animationData.rotations[i][j].transformation = new Vector4((float)reader.ReadInt16() / 0x7fff, (float)reader.ReadInt16() / 0x7fff, (float)reader.ReadInt16() / 0x7fff, (float)reader.ReadInt16() / 0x7fff);
                         }
@@ -137,22 +137,22 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.model_animation_graph
                     case animation_codec.byte_keyframe_lightly_quantized:
                     case animation_codec.reverse_byte_keyframe_lightly_quantized:
 
-                        reader.BaseStream.Position = baseOffset + 48 + (keyframeIndex * 4) + (frameCountIndexOffset++ * 4);
-                        int v = reader.ReadInt32();
+                        reader.BaseStream.Position = baseOffset + animated_codec_header.kSizeOf + (keyframeIndex * 4) + (frameCountIndexOffset++ * 4);
+                        int frameInfo = reader.ReadInt32();
 
-                        frameCount = v >> 12;
-                        transformationDataOffset = v & 0xfff;
+                        keyframeOffset = frameInfo >> 12;
+                        keyframeCount = frameInfo & 0xfff;
 
-                        animationData.translations[i] = new PerFrameData[transformationDataOffset];
-                        reader.BaseStream.Position = baseOffset + codecHeader.translation_key_frame_data_offset + frameCount;
-                        for (int j = 0; j < transformationDataOffset; j++)
+                        animationData.translations[i] = new PerFrameData[keyframeCount];
+                        reader.BaseStream.Position = baseOffset + codecHeader.translation_key_frame_data_offset + keyframeOffset;
+                        for (int j = 0; j < keyframeCount; j++)
                         {
                             animationData.translations[i][j] = new PerFrameData();
                             animationData.translations[i][j].frameNumber = reader.ReadByte();
                         }
 
-                        reader.BaseStream.Position = baseOffset + codecHeader.translation_data_offset + (frameCount * 12);
-                        for (int j = 0; j < transformationDataOffset; j++)
+                        reader.BaseStream.Position = baseOffset + codecHeader.translation_data_offset + (keyframeOffset * 12);
+                        for (int j = 0; j < keyframeCount; j++)
                         {
                             animationData.translations[i][j].transformation = new Vector4(reader.ReadSingle(), reader.ReadSingle(), reader.ReadSingle(), 0);
                         }

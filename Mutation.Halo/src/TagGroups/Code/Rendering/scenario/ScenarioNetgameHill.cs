@@ -50,7 +50,7 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.scenario
         /// <summary>
         /// Number of curve samples taken for each segment, with one entry per marker pair.
         /// </summary>
-        private int[] hillPointUnkArray = new int[16];
+        private int[] segmentSampleCounts = new int[16];
         /// <summary>
         /// Raw boundary marker positions, in the order their flags appear in the scenario.
         /// </summary>
@@ -92,7 +92,7 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.scenario
 
             for (int i = 0; i < scenario.netgame_flags.Count; i++)
             {
-                if ((short)scenario.netgame_flags[i].type != 11 + HillIndex)
+                if ((short)scenario.netgame_flags[i].type != (short)scenario_netpoints_block.e_type.king_hill_0 + HillIndex)
                     continue;
 
                 switch(scenario.netgame_flags[i].identifier)
@@ -123,11 +123,11 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.scenario
                 // The 32 samples are split across the segments. The sums telescope to exactly 32,
                 // so totalPointCount is always 33. Example with 3 segments: 32/3−0=10,
                 // 64/3−32/3=21−10=11, 96/3−64/3=32−21=11.
-                int v11 = (i * 32 + 32) / hillSegmentCount;
-                int v12 = i * 32 / hillSegmentCount;
-                hillPointUnkArray[i] = v11 - v12;
+                int segmentEnd = (i * 32 + 32) / hillSegmentCount;
+                int segmentStart = i * 32 / hillSegmentCount;
+                segmentSampleCounts[i] = segmentEnd - segmentStart;
 
-                totalPointCount += hillPointUnkArray[i];
+                totalPointCount += segmentSampleCounts[i];
             }
 
             // Two vertices per curve point: one at the marker height and one 0.8 units higher on
@@ -146,18 +146,18 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.scenario
 
             for (int i = 0; i < hillSegmentCount; i++)
             {
-                int v13 = (i * 32 + 32) / hillSegmentCount;
-                int v14 = i * 32 / hillSegmentCount;
+                int segmentEnd = (i * 32 + 32) / hillSegmentCount;
+                int segmentStart = i * 32 / hillSegmentCount;
                 // The counts are computed again here, giving the same values as the first loop.
-                hillPointUnkArray[i] = v13 - v14;
+                segmentSampleCounts[i] = segmentEnd - segmentStart;
 
                 HillPointData data = GetHillPointData(i);
 
-                for (int j = 0; j < hillPointUnkArray[i]; j++)
+                for (int j = 0; j < segmentSampleCounts[i]; j++)
                 {
                     // The parameter t runs from 0 up to just below 1, so the endpoint of a segment
                     // is not sampled twice. The next segment starts at that same point.
-                    float scale = j / (float)hillPointUnkArray[i];
+                    float scale = j / (float)segmentSampleCounts[i];
                     calculatedHillPoints[currentIndex++] = CalculateHillPoint(data, scale);
                 }
             }
@@ -166,7 +166,7 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.scenario
 
             for (int i = 0; i < hillSegmentCount; i++)
             {
-                for (int j = 0; j < hillPointUnkArray[i]; j++)
+                for (int j = 0; j < segmentSampleCounts[i]; j++)
                 {
                     Vector3 point = calculatedHillPoints[index / 2];
                     vertexPositions[index] = new Vector4(point, 1.0f);
@@ -221,39 +221,39 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.scenario
 
         private void UpdateTexcoords(RenderManager manager)
         {
-            float v29 = manager.RenderTime.ElapsedTimeInSeconds;
+            float texcoordU = manager.RenderTime.ElapsedTimeInSeconds;
 
             // The repeat count is rounded down to a whole number (at least 2) and then divided by
             // the length, so U drops by an integer over the loop and the texture meets itself at
             // the seam. Example: length 10 gives 10/0.96≈10.42, floored to 10, and 10/10 gives 1
             // texture unit per world unit.
-            float v23 = hillLength / 0.96000004f;
-            v23 = Math.Max(2.0f, (float)Math.Floor(v23));
-            v23 /= hillLength;
+            float repeatsPerUnit = hillLength / 0.96000004f;
+            repeatsPerUnit = Math.Max(2.0f, (float)Math.Floor(repeatsPerUnit));
+            repeatsPerUnit /= hillLength;
 
             int index = 0;
 
             for (int i = 0; i < hillPointCount / 2; i++)
             {
-                for (int j = 0; j < hillPointUnkArray[i]; j++)
+                for (int j = 0; j < segmentSampleCounts[i]; j++)
                 {
                     Vector3 point = calculatedHillPoints[index / 2];
                     // V is 1 at the bottom vertex and 0 at the top. U starts at the elapsed time,
                     // so the whole band slides along the wall as time passes.
-                    vertexTexcoords[index] = new Vector4(v29, 1.0f, 0, 1.0f);
-                    vertexTexcoords[index + 1] = new Vector4(v29, 0, 0, 1.0f);
+                    vertexTexcoords[index] = new Vector4(texcoordU, 1.0f, 0, 1.0f);
+                    vertexTexcoords[index + 1] = new Vector4(texcoordU, 0, 0, 1.0f);
                     // This uses the same wrap as UpdateHillData, because the array length equals
                     // totalPointCount.
                     Vector3 nextPoint = (((index / 2) + 1) == (calculatedHillPoints.Length - 1)) ? calculatedHillPoints[0] : calculatedHillPoints[(index / 2) + 1];
-                    v29 -= Vector2.Distance((Vector2)nextPoint, (Vector2)point) * v23;
+                    texcoordU -= Vector2.Distance((Vector2)nextPoint, (Vector2)point) * repeatsPerUnit;
                     index += 2;
                 }
             }
 
             // The closing pair lands an integer number of repeats below the first pair, which
             // hides the seam.
-            vertexTexcoords[index] = new Vector4(v29, 1, 0, 1.0f);
-            vertexTexcoords[index + 1] = new Vector4(v29, 0, 0, 1.0f);
+            vertexTexcoords[index] = new Vector4(texcoordU, 1, 0, 1.0f);
+            vertexTexcoords[index + 1] = new Vector4(texcoordU, 0, 0, 1.0f);
 
             manager.Device.ImmediateContext.UpdateSubresource(vertexTexcoords, vertexBuffers[1].Buffer);
         }
@@ -263,24 +263,24 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.scenario
             HillPointData data = new HillPointData();
 
             // For pair i, the previous marker is 2i−1 and the one after the pair is 2i+2, with
-            // both wrapping around the loop. Example with 6 markers, i=0: v9=−1 becomes 5, v10=0,
-            // v8=2; with i=2: v8=6 becomes 0.
-            int v9 = hillPairIndex * 2 - 1;
-            int v10 = hillPairIndex * 2;
-            int v8 = hillPairIndex * 2 + 2;
+            // both wrapping around the loop. Example with 6 markers, i=0: previousMarker=−1 becomes 5, pairStart=0,
+            // nextMarker=2; with i=2: nextMarker=6 becomes 0.
+            int previousMarker = hillPairIndex * 2 - 1;
+            int pairStart = hillPairIndex * 2;
+            int nextMarker = hillPairIndex * 2 + 2;
 
-            if (v9 < 0)
-                v9 += hillPointCount;
+            if (previousMarker < 0)
+                previousMarker += hillPointCount;
 
-            if (!(v8 < hillPointCount))
-                v8 -= hillPointCount;
+            if (!(nextMarker < hillPointCount))
+                nextMarker -= hillPointCount;
 
             // Segments that share a marker meet at that marker's midpoint, and both tangents lie
             // along the same line there, so the joined curve stays smooth.
-            data.v0 = (hillPoints[v10] + hillPoints[v9]) * 0.5f;
-            data.v1 = hillPoints[v10];
-            data.v2 = hillPoints[v10 + 1];
-            data.v3 = (hillPoints[v8] + hillPoints[v10 + 1]) * 0.5f;
+            data.v0 = (hillPoints[pairStart] + hillPoints[previousMarker]) * 0.5f;
+            data.v1 = hillPoints[pairStart];
+            data.v2 = hillPoints[pairStart + 1];
+            data.v3 = (hillPoints[nextMarker] + hillPoints[pairStart + 1]) * 0.5f;
 
             return data;
         }
@@ -376,8 +376,8 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.scenario
                     if (!materialShader.SupportsLayer(layer))
                         return true;
 
-                    int v20 = materialShader.GetShaderPassImplementationIndexForLayer(0, layer);
-                    if (materialShader.DrawFrame(renderer, layer, GeometryClassification.World, v20, vertexBuffers, null))
+                    int implementationIndex = materialShader.GetShaderPassImplementationIndexForLayer(0, layer);
+                    if (materialShader.DrawFrame(renderer, layer, GeometryClassification.World, implementationIndex, vertexBuffers, null))
                     {
                         // The constants are uploaded only after the material pass is set up, and
                         // just before the draw.

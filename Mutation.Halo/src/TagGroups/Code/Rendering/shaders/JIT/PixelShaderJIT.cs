@@ -500,8 +500,8 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.shaders.JIT
         {
             StreamWriter writer = new StreamWriter(outputFile);
 
-            bool sameC0 = shaderDef.GetCombinerSeparateC0().HasFlag(PS_COMBINERCOUNTFLAGS.PS_COMBINERCOUNT_UNIQUE_C0) ? true : false;
-            bool sameC1 = shaderDef.GetCombinerSeparateC1().HasFlag(PS_COMBINERCOUNTFLAGS.PS_COMBINERCOUNT_UNIQUE_C1) ? true : false;
+            bool uniqueC0 = shaderDef.GetCombinerSeparateC0().HasFlag(PS_COMBINERCOUNTFLAGS.PS_COMBINERCOUNT_UNIQUE_C0) ? true : false;
+            bool uniqueC1 = shaderDef.GetCombinerSeparateC1().HasFlag(PS_COMBINERCOUNTFLAGS.PS_COMBINERCOUNT_UNIQUE_C1) ? true : false;
 
             writer.WriteLine("// Decompiled with Prometheus");
             writer.WriteLine("D3DPIXELSHADERDEF psd;");
@@ -511,9 +511,9 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.shaders.JIT
 
             writer.WriteLine("\t" + (shaderDef.GetCombinerMux().HasFlag(PS_COMBINERCOUNTFLAGS.PS_COMBINERCOUNT_MUX_MSB) ? "PS_COMBINERCOUNT_MUX_MSB" : "PS_COMBINERCOUNT_MUX_LSB") +
                                       " | " +
-                                      (sameC0 ? "PS_COMBINERCOUNT_UNIQUE_C0" : "PS_COMBINERCOUNT_SAME_C0") +
+                                      (uniqueC0 ? "PS_COMBINERCOUNT_UNIQUE_C0" : "PS_COMBINERCOUNT_SAME_C0") +
                                       " | " +
-                                      (sameC1 ? "PS_COMBINERCOUNT_UNIQUE_C1" : "PS_COMBINERCOUNT_SAME_C1")
+                                      (uniqueC1 ? "PS_COMBINERCOUNT_UNIQUE_C1" : "PS_COMBINERCOUNT_SAME_C1")
             + ");");
 
             writer.WriteLine("psd.PSTextureModes=PS_TEXTUREMODES(");
@@ -569,21 +569,21 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.shaders.JIT
                 shaderDef.GetCombinerRGBOutputs(i, out PS_REGISTER destReg, out PS_REGISTER secondReg, out PS_REGISTER sumReg, out PS_COMBINEROUTPUT combinerOutputFlags);
 
                 writer.WriteLine($"psd.PSRGBOutputs[{i}]=PS_COMBINEROUTPUTS(");
-                writer.WriteLine("\t" + ((int)destReg == 0 ? "PS_REGISTER_DISCARD" : destReg.ToString()) + ",");
-                writer.WriteLine("\t" + ((int)secondReg == 0 ? "PS_REGISTER_DISCARD" : secondReg.ToString()) + ",");
-                writer.WriteLine("\t" + ((int)sumReg == 0 ? "PS_REGISTER_DISCARD" : sumReg.ToString()) + ",");
+                writer.WriteLine("\t" + (destReg == PS_REGISTER.PS_REGISTER_DISCARD ? "PS_REGISTER_DISCARD" : destReg.ToString()) + ",");
+                writer.WriteLine("\t" + (secondReg == PS_REGISTER.PS_REGISTER_DISCARD ? "PS_REGISTER_DISCARD" : secondReg.ToString()) + ",");
+                writer.WriteLine("\t" + (sumReg == PS_REGISTER.PS_REGISTER_DISCARD ? "PS_REGISTER_DISCARD" : sumReg.ToString()) + ",");
                 writer.WriteLine("\t" + FormatCombinerOutputFlags(combinerOutputFlags) + ");");
 
                 shaderDef.GetCombinerAlphaOutputs(i, out destReg, out secondReg, out sumReg, out combinerOutputFlags);
 
                 writer.WriteLine($"psd.PSAlphaOutputs[{i}]=PS_COMBINEROUTPUTS(");
-                writer.WriteLine("\t" + ((int)destReg == 0 ? "PS_REGISTER_DISCARD" : destReg.ToString()) + ",");
-                writer.WriteLine("\t" + ((int)secondReg == 0 ? "PS_REGISTER_DISCARD" : secondReg.ToString()) + ",");
-                writer.WriteLine("\t" + ((int)sumReg == 0 ? "PS_REGISTER_DISCARD" : sumReg.ToString()) + ",");
+                writer.WriteLine("\t" + (destReg == PS_REGISTER.PS_REGISTER_DISCARD ? "PS_REGISTER_DISCARD" : destReg.ToString()) + ",");
+                writer.WriteLine("\t" + (secondReg == PS_REGISTER.PS_REGISTER_DISCARD ? "PS_REGISTER_DISCARD" : secondReg.ToString()) + ",");
+                writer.WriteLine("\t" + (sumReg == PS_REGISTER.PS_REGISTER_DISCARD ? "PS_REGISTER_DISCARD" : sumReg.ToString()) + ",");
                 writer.WriteLine("\t" + FormatCombinerOutputFlags(combinerOutputFlags) + ");");
 
-                writer.WriteLine($"psd.PSConstant0[{i}] = 0x{(sameC0 ? shaderDef.PSConstant0[i].ToString("X8") : shaderDef.PSConstant0[0].ToString("X8"))};");
-                writer.WriteLine($"psd.PSConstant1[{i}] = 0x{(sameC1 ? shaderDef.PSConstant1[i].ToString("X8") : shaderDef.PSConstant1[0].ToString("X8"))};");
+                writer.WriteLine($"psd.PSConstant0[{i}] = 0x{(uniqueC0 ? shaderDef.PSConstant0[i].ToString("X8") : shaderDef.PSConstant0[0].ToString("X8"))};");
+                writer.WriteLine($"psd.PSConstant1[{i}] = 0x{(uniqueC1 ? shaderDef.PSConstant1[i].ToString("X8") : shaderDef.PSConstant1[0].ToString("X8"))};");
                 writer.WriteLine();
             }
 

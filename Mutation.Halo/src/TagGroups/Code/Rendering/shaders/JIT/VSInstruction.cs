@@ -123,7 +123,7 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.shaders.JIT
             }
 
             //MAC only
-            if (macOperation != 0 && (destinationMACMask != 0 || macOperation == 13))
+            if (macOperation != 0 && (destinationMACMask != 0 || macOperation == (uint)MACInstruction.arl))
             {
                 result.Add(this.Disassemble(false, false, false));
                 firstInstruction = false;
@@ -203,7 +203,7 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.shaders.JIT
         {
             VSRegisterType registerType = VSRegisterType.Address;
             int index = 0;
-            uint xyzwMask = 0x040302_01;
+            uint xyzwMask = (uint)VSComponentMask.xyzw;
 
             //MAC masking
             if (!ilu && !writeMask && destinationMACMask != 0)
@@ -214,7 +214,7 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.shaders.JIT
             }
 
             //ARL
-            if (!ilu && macOperation == 0x0D)
+            if (!ilu && macOperation == (uint)MACInstruction.arl)
             {
                 registerType = VSRegisterType.Address; //Write to a0.x
             }
@@ -249,16 +249,14 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.shaders.JIT
                 }
             }
 
-            VSRegisterToken result = new VSRegisterToken(registerType, index, xyzwMask, false);
-
-            return result;
+            return new VSRegisterToken(registerType, index, xyzwMask, false);
         }
 
         private VSRegisterToken DisassembleInputRegister(uint mux, uint register, uint swizzleX, uint swizzleY, uint swizzleZ, uint swizzleW, uint negate, bool splat = false)
         {
             VSRegisterType registerType = VSRegisterType.Address;
             int index = 0;
-            uint xyzwMask = 0x040302_01;
+            uint xyzwMask = (uint)VSComponentMask.xyzw;
 
             switch (mux)
             {
@@ -287,7 +285,7 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.shaders.JIT
 
             if(swizzleX == 0 && swizzleY == 1 && swizzleZ == 2 && swizzleW == 3)
             {
-                xyzwMask = 0x040302_01;
+                xyzwMask = (uint)VSComponentMask.xyzw;
             }
             else if(swizzleX == swizzleY && swizzleX == swizzleZ && swizzleX == swizzleW)
             {
@@ -311,7 +309,7 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.shaders.JIT
 
         private uint GetRegisterMask(uint mask)
         {
-            if (mask == 0xF) return 0x040302_01; //Ignore full mask
+            if (mask == 0xF) return (uint)VSComponentMask.xyzw; //Ignore full mask
             uint result = 0u;
             if ((mask & 8) != 0) result |= 0x1;
             if ((mask & 4) != 0) result |= 0x200;

@@ -69,7 +69,7 @@ namespace Mutation.Halo.TagGroups.Code.Rendering.shaders.JIT
             string disassembly = "";
 
             // Don't display mask if it is .xyzw
-            if (ComponentMask != 0x04030201)
+            if (ComponentMask != (uint)VSComponentMask.xyzw)
             {
                 disassembly += ".";
 
