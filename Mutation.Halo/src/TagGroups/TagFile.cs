@@ -151,7 +151,7 @@ namespace Mutation.Halo.TagGroups
             updatedTagDependencyCache   = new TagDependencyCache(TagDependencyCache.ParentTagCache, this, SerializationFlags.FileType_TagFile, false);
             updatedStringIdCache        = new StringIdCache(Attributes.EngineVersion.None);
 
-            writer.Write(new byte[20]); //Tag header
+            writer.Write(new byte[TagFileHeader.kSizeOf]); //Tag header
 
             return writer;
         }
@@ -163,8 +163,8 @@ namespace Mutation.Halo.TagGroups
             //Construct tag header
             tagHeader                       = new TagFileHeader();
             tagHeader.TagType               = TagInstance.TagGroupTag;
-            tagHeader.Version               = 1;
-            tagHeader.HeaderSize            = 20;
+            tagHeader.Version               = TagFileHeader.VersionLatest;
+            tagHeader.HeaderSize            = TagFileHeader.kSizeOf;
             tagHeader.TagReferenceCount     = updatedTagDependencyCache.Count;
             tagHeader.TagReferenceDataOffset = (int)writer.BaseStream.Position;
             
@@ -255,7 +255,7 @@ namespace Mutation.Halo.TagGroups
             }
 
             if (type == ReferenceType.StringId)
-                return (string)StringIdCache[(string_id)value];
+                return StringIdCache[(string_id)value];
             else if (type == ReferenceType.DatumIndex)
                 return TagDependencyCache[(datum_index)value].GetFullTagPath();
             else

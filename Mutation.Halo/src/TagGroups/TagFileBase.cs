@@ -109,7 +109,7 @@ namespace Mutation.Halo.TagGroups
             if (stringId.Index >= StringIdCache.Count)
                 return string.Empty;
             else
-                return (string)StringIdCache[stringId];
+                return StringIdCache[stringId];
         }
         
         public abstract BinaryWriter BeginSerialiation(SerializationFlags flags, object context);

@@ -18,7 +18,7 @@ namespace Mutation.Halo.TagGroups.Serialization
         /// <summary>
         /// Deserialize a tag from HEK tag data using a TagDataContext.
         /// </summary>
-        /// <typeparam name="T">The D# type of the tag.</typeparam>
+        /// <typeparam name="T">The C# type of the tag.</typeparam>
         /// <param name="context">TagDataContext instance that holds the tag data.</param>
         /// <returns></returns>
         public virtual T DeserializeTag<T>(ISerializationContext context, SerializationFlags flags)
@@ -45,9 +45,9 @@ namespace Mutation.Halo.TagGroups.Serialization
         }
 
         /// <summary>
-        /// Deserialize a D# type tag block from HEK tag data.
+        /// Deserialize a C# type tag block from HEK tag data.
         /// </summary>
-        /// <typeparam name="T">The D# type of the tag block.</typeparam>
+        /// <typeparam name="T">The C# type of the tag block.</typeparam>
         /// <param name="flags"></param>
         /// <returns></returns>
         public virtual T DeserializeBlock<T>(ISerializationContext context, SerializationFlags flags)
@@ -59,7 +59,7 @@ namespace Mutation.Halo.TagGroups.Serialization
         }
 
         /// <summary>
-        /// Deserializes a D# tag block (including tag_struct sub-blocks) from HEK tag data.
+        /// Deserializes a C# tag block (including tag_struct sub-blocks) from HEK tag data.
         /// </summary>
         /// <param name="reader">BinaryReader instance that points to the HEK serialized tag.</param>
         /// <param name="flags"></param>
@@ -139,7 +139,7 @@ namespace Mutation.Halo.TagGroups.Serialization
                 if (flags.HasFlag(SerializationFlags.Option_SkipValidation))
                     continue;
 
-                //If the tag data is to big to store on D#/placed in the map file, throw an exception.
+                //If the tag data is to big to store on C#/placed in the map file, throw an exception.
                 if (iterator.CurrentField.FieldInfo.FieldType == typeof(TagData))
                 {
                     dynamic tagData = iterator.CurrentField.FieldInfo.GetValue(block);
@@ -247,7 +247,7 @@ namespace Mutation.Halo.TagGroups.Serialization
             // Handle primitives
             if (field.FieldInfo.FieldType.IsPrimitive)
                 return this.DeserializePrimitiveValue(context, reader, flags, field.FieldInfo.FieldType);
-            // Handle D# enums
+            // Handle C# enums
             if (field.FieldInfo.FieldType.IsEnum)
                 return this.DeserializePrimitiveValue(context, reader, flags, Enum.GetUnderlyingType(field.FieldInfo.FieldType));
 

@@ -475,7 +475,7 @@ namespace Mutation.Halo.TagGroups.Serialization
 
                     int vertexBufferResource = -1;
                     for (int i = 0; i < geometryBlock.resources.Count; i++)
-                        if (geometryBlock.resources[i].type == 0 && geometryBlock.resources[i].primary_locator == 56)
+                        if (geometryBlock.resources[i].type == global_geometry_block_resource_block.e_type.tag_block && geometryBlock.resources[i].primary_locator == (short)PrimaryLocatorBlockType.VertexBuffers)
                         {
                             vertexBufferResource = i;
                             break;
@@ -500,7 +500,7 @@ namespace Mutation.Halo.TagGroups.Serialization
                         writer.Write(0x72737263);
                         geometryBlock.resources[i].resource_data_offset = (int)writer.BaseStream.Position - (geometryBlock.section_data_size + 8);
 
-                        if (geometryBlock.resources[i].type == 0 ||
+                        if (geometryBlock.resources[i].type == global_geometry_block_resource_block.e_type.tag_block ||
                             geometryBlock.resources[i].type == global_geometry_block_resource_block.e_type.tag_data)
                         {
                             writer.Write(reader.ReadBytes(geometryBlock.resources[i].resource_data_size));
@@ -815,7 +815,7 @@ namespace Mutation.Halo.TagGroups.Serialization
 
                     int vertexBufferResource = -1;
                     for (int i = 0; i < geometryBlock.resources.Count; i++)
-                        if (geometryBlock.resources[i].type == 0 && geometryBlock.resources[i].primary_locator == 0)
+                        if (geometryBlock.resources[i].type == global_geometry_block_resource_block.e_type.tag_block && geometryBlock.resources[i].primary_locator == (short)LightmapGeometryBlockPrimaryLocator.VertexBuffers)
                         {
                             vertexBufferResource = i;
                             break;
@@ -840,7 +840,7 @@ namespace Mutation.Halo.TagGroups.Serialization
                         writer.Write(0x72737263);
                         geometryBlock.resources[i].resource_data_offset = (int)writer.BaseStream.Position - (geometryBlock.section_data_size + 8);
 
-                        if (geometryBlock.resources[i].type == 0 ||
+                        if (geometryBlock.resources[i].type == global_geometry_block_resource_block.e_type.tag_block ||
                             geometryBlock.resources[i].type == global_geometry_block_resource_block.e_type.tag_data)
                         {
                             writer.Write(reader.ReadBytes(geometryBlock.resources[i].resource_data_size));
@@ -942,7 +942,7 @@ namespace Mutation.Halo.TagGroups.Serialization
                         writer.Write(0x72737263);
                         geometryBlock.resources[i].resource_data_offset = (int)writer.BaseStream.Position - (geometryBlock.section_data_size + 8);
 
-                        if (geometryBlock.resources[i].type == 0 ||
+                        if (geometryBlock.resources[i].type == global_geometry_block_resource_block.e_type.tag_block ||
                             geometryBlock.resources[i].type == global_geometry_block_resource_block.e_type.tag_data)
                         {
                             writer.Write(reader.ReadBytes(geometryBlock.resources[i].resource_data_size));
@@ -1197,7 +1197,7 @@ namespace Mutation.Halo.TagGroups.Serialization
             TagDataPreProcess();
 
             // Create tag header data
-            writer.Write(new byte[20]);
+            writer.Write(new byte[TagFileHeader.kSizeOf]);
 
             return writer;
         }
@@ -1216,8 +1216,8 @@ namespace Mutation.Halo.TagGroups.Serialization
 
             TagFileHeader tagHeader = new TagFileHeader();
             tagHeader.TagType = tagInstance.TagGroupTag;
-            tagHeader.Version = 1;
-            tagHeader.HeaderSize = 20;
+            tagHeader.Version = TagFileHeader.VersionLatest;
+            tagHeader.HeaderSize = TagFileHeader.kSizeOf;
             tagHeader.TagReferenceCount = tagReferences.Count;
             tagHeader.TagReferenceDataOffset = (int)writer.BaseStream.Position;
 

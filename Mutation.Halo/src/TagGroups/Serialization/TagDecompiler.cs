@@ -169,7 +169,7 @@ namespace Mutation.Halo.TagGroups.Serialization
 
         public BinaryWriter BeginSerialiation(SerializationFlags flags, object context)
         {
-            writer.Write(new byte[20]);
+            writer.Write(new byte[TagFileHeader.kSizeOf]);
             return writer;
         }
 
@@ -186,8 +186,8 @@ namespace Mutation.Halo.TagGroups.Serialization
             TagFileHeader header = new TagFileHeader();
             {
                 header.TagType = tagInstance.TagGroupTag;
-                header.Version = 1;
-                header.HeaderSize = 20;
+                header.Version = TagFileHeader.VersionLatest;
+                header.HeaderSize = TagFileHeader.kSizeOf;
                 
                 header.TagReferenceCount = tagReferences.Count;
                 header.TagReferenceDataOffset = (int)writer.BaseStream.Position;
@@ -376,7 +376,7 @@ namespace Mutation.Halo.TagGroups.Serialization
                         }
                     }else if (geometryBlockInfo.resources[i].type == Tags.global_geometry_block_resource_block.e_type.vertex_buffer)
                     {
-                        if (geometryBlockInfo.resources[i].primary_locator == 56)
+                        if (geometryBlockInfo.resources[i].primary_locator == (short)Geometry.PrimaryLocatorBlockType.VertexBuffers)
                         {
                             Debug.Assert(renderSectionData.section.vertex_buffers.Count > 0 &&
                                 geometryBlockInfo.resources[i].secondary_locator < renderSectionData.section.vertex_buffers.Count,

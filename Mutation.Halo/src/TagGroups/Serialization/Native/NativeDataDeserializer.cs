@@ -224,7 +224,7 @@ namespace Mutation.Halo.TagGroups.Serialization.Native
 
 		protected object DeserializePointer(ISerializationContext context, BinaryReader reader, SerializationFlags flags, Type type)
 		{
-			object pointer = null;
+			object target = null;
 			uint address = reader.ReadUInt32();
 
 			// read referenced object
@@ -237,7 +237,7 @@ namespace Mutation.Halo.TagGroups.Serialization.Native
 				reader.BaseStream.Position = address;
 
 				// deserialize object
-				pointer = DeserializeValue(context, reader, flags, type.GenericTypeArguments[0]);
+				target = DeserializeValue(context, reader, flags, type.GenericTypeArguments[0]);
 
 				// restore reader position
 				reader.BaseStream.Position = position;
@@ -246,7 +246,7 @@ namespace Mutation.Halo.TagGroups.Serialization.Native
 			// create instance of pointer class
 			dynamic result = Activator.CreateInstance(type);
 			result.Address = address;
-			result.Value = pointer;
+			result.Value = target;
 
 			return result;
 		}
