@@ -45,7 +45,7 @@ namespace Mutation.Halo.TagGroups
                                      object dest,
                                      TagCache destTagCache, StringIdCache destStringIdCache)
         {
-            bool isDependencyArgsNull = sourceTagCache != null && sourceStringIdCache != null && destTagCache != null && destStringIdCache != null;
+            bool hasDependencyCaches = sourceTagCache != null && sourceStringIdCache != null && destTagCache != null && destStringIdCache != null;
 
             var iterator = TagFieldCache.GetFieldIteratorForTagBlockType(source.GetType(), EngineVersion.None,
                 TagFieldFlags.None, TagFieldFlags.NonTagField, true);
@@ -63,7 +63,7 @@ namespace Mutation.Halo.TagGroups
                     switch (iterator.CurrentField.TagFieldType)
                     {
                         case HEK.Common.field_type.field_tag:
-                            if (isDependencyArgsNull)
+                            if (hasDependencyCaches)
                             {
                                 datum_index sourceTagIndex = iterator.CurrentField.GetValue<datum_index>(source);
 
@@ -79,7 +79,7 @@ namespace Mutation.Halo.TagGroups
 
                             break;
                         case HEK.Common.field_type.field_tag_reference:
-                            if (isDependencyArgsNull)
+                            if (hasDependencyCaches)
                             {
                                 TagReference sourceTagRef = iterator.CurrentField.GetValue<TagReference>(source);
 
@@ -106,7 +106,7 @@ namespace Mutation.Halo.TagGroups
 
                             break;
                         case HEK.Common.field_type.field_string_id:
-                            if (isDependencyArgsNull)
+                            if (hasDependencyCaches)
                             {
                                 string_id sourceStringId = iterator.CurrentField.GetValue<string_id>(source);
                                 string_id destStringId = destStringIdCache.Add(sourceStringIdCache[sourceStringId]);
@@ -128,7 +128,7 @@ namespace Mutation.Halo.TagGroups
                             object sourceData = iterator.CurrentField.FieldInfo.GetValue(source);
                             iterator.CurrentField.FieldInfo.SetValue(dest, ((ICloneable)sourceData).Clone());
 
-                            if (isDependencyArgsNull)
+                            if (hasDependencyCaches)
                             {
                                 dynamic destData = iterator.CurrentField.FieldInfo.GetValue(dest);
 
