@@ -220,8 +220,7 @@ namespace Mutation.Halo.TagGroups.Tags
 
 		protected bool DoHitTest(bsp_collision_test_args args, int nodeIndex, float distanceMin, float distanceMax)
 		{
-			bool r = DoHitTestInternal(args, nodeIndex, distanceMin, distanceMax);
-			return r;
+			return DoHitTestInternal(args, nodeIndex, distanceMin, distanceMax);
 		}
 
 		protected bool DoHitTestInternal(bsp_collision_test_args args, int nodeIndex, float distanceMin, float distanceMax)

@@ -191,7 +191,7 @@ namespace Mutation.Halo.TagGroups.Tags
                         if (vertexData.resources[j].type != global_geometry_block_resource_block.e_type.tag_block)
                             continue;
 
-                        if (vertexData.resources[j].primary_locator == 56)
+                        if (vertexData.resources[j].primary_locator == (short)PrimaryLocatorBlockType.VertexBuffers)
                         {
                             vertexBuffersResourceIndex = j;
                             break;
@@ -564,9 +564,9 @@ namespace Mutation.Halo.TagGroups.Tags
             PrometheusRenderer renderer = (PrometheusRenderer)manager;
             Matrix modelTransform = (Matrix)args[0];
             ShaderPassLayer shaderLayer = PrometheusRenderer.PrometheusRenderLayerToShaderPassLayer[(PrometheusRenderLayer)args[1]];
-            datum_index invalidRenderTargetVariable = args.Length > 2 ? (datum_index)args[2] : (datum_index)uint.MaxValue;
+            datum_index instanceDataDatum = args.Length > 2 ? (datum_index)args[2] : (datum_index)uint.MaxValue;
 
-            if (this.UpdateCullingState(renderer, modelTransform, invalidRenderTargetVariable))
+            if (this.UpdateCullingState(renderer, modelTransform, instanceDataDatum))
                 return true;
 
             // Setup topology
@@ -664,7 +664,7 @@ namespace Mutation.Halo.TagGroups.Tags
 				for (int l = 0; l < this.sections[sectionIndex].render_data.section.parts.Count; l++)
 				{
 					// Don't draw incompatible geometry
-					if (this.sections[sectionIndex].render_data.section.parts[l].type == 0 ||
+					if (this.sections[sectionIndex].render_data.section.parts[l].type == global_geometry_part_block_new.e_type.none ||
 						this.sections[sectionIndex].render_data.section.parts[l].type == global_geometry_part_block_new.e_type.lightmap_only)
 						continue;
 
@@ -691,7 +691,7 @@ namespace Mutation.Halo.TagGroups.Tags
 					GeometryClassification geometryClassification = vertex_shader_block.GetFixedGeometryClassification(this.sections[sectionIndex].section_info,
 						this.sections[sectionIndex].render_data.section.parts[l]);
 
-					if (shader.DrawFrame(renderer, shaderLayer, geometryClassification, implementationIndex, vertexBuffers.ToArray(), null, invalidRenderTargetVariable))
+					if (shader.DrawFrame(renderer, shaderLayer, geometryClassification, implementationIndex, vertexBuffers.ToArray(), null, instanceDataDatum))
 					{
 						// Update remaining shader constants
 						renderer.HaloVertexShaderConstants.DrawFrame(renderer, true);
@@ -715,7 +715,7 @@ namespace Mutation.Halo.TagGroups.Tags
 				return;
 
 			// Return if the render layer is not supported
-			if (shaderLayer != 0)
+			if (shaderLayer != PrometheusRenderLayer.logic_updates)
 				return;
 
 			// Get section data for the render model draw
@@ -747,7 +747,7 @@ namespace Mutation.Halo.TagGroups.Tags
 			for (int i = 0; i < this.sections[sectionIndex].render_data.section.parts.Count; i++)
 			{
 				// Don't draw incompatible geometry
-				if (this.sections[sectionIndex].render_data.section.parts[i].type == 0 ||
+				if (this.sections[sectionIndex].render_data.section.parts[i].type == global_geometry_part_block_new.e_type.none ||
 					this.sections[sectionIndex].render_data.section.parts[i].type == global_geometry_part_block_new.e_type.lightmap_only)
 					continue;
 

@@ -62,7 +62,7 @@ namespace Mutation.Halo.TagGroups.Tags
 							seatBlocks[seatVariantIndex] = new hs_unit_seat_block() { unit_definition_tag_index = TagCacheOwner.ReferenceTag(unitSeatsList[i].Item1) };
 						}
 
-						seatBlocks[seatVariantIndex].unit_seats |= (1 << (int)(j % k_seat_variants_per_block));
+						seatBlocks[seatVariantIndex].unit_seats |= (1 << (j % k_seat_variants_per_block));
 					}
 
 					for (int j = 0; j < seatBlocks.Length; j++)
@@ -78,30 +78,30 @@ namespace Mutation.Halo.TagGroups.Tags
 		{
 			simulation_definition_table.Clear();
 
-			List<TagCacheEntry> faveTags = new List<TagCacheEntry>();
-			faveTags.AddRange(mapTagCache.GetTagsByType("weap"));
-			faveTags.AddRange(mapTagCache.GetTagsByType("jpt!"));
-			faveTags.AddRange(mapTagCache.GetTagsByType("obje", true));
-			faveTags.AddRange(mapTagCache.GetTagsByType("proj"));
-			faveTags.AddRange(mapTagCache.GetTagsByType("item", true));
+			List<TagCacheEntry> simulationTags = new List<TagCacheEntry>();
+			simulationTags.AddRange(mapTagCache.GetTagsByType("weap"));
+			simulationTags.AddRange(mapTagCache.GetTagsByType("jpt!"));
+			simulationTags.AddRange(mapTagCache.GetTagsByType("obje", true));
+			simulationTags.AddRange(mapTagCache.GetTagsByType("proj"));
+			simulationTags.AddRange(mapTagCache.GetTagsByType("item", true));
 
-			if (faveTags.Count > 512)
+			if (simulationTags.Count > 512)
 			{
-				DebugLog.WriteLine(DebugLogLevel.Error, $"too many simulation resources, found {faveTags.Count} but limit is 512");
+				DebugLog.WriteLine(DebugLogLevel.Error, $"too many simulation resources, found {simulationTags.Count} but limit is 512");
 			}
 			else
 			{
-				faveTags.Sort((TagCacheEntry tagA, TagCacheEntry tagB) =>
+				simulationTags.Sort((TagCacheEntry tagA, TagCacheEntry tagB) =>
 				{
 					return tagA.Datum.datum.CompareTo(tagB.Datum.datum);
 				});
 
-				scenario_simulation_definition_table_block[] sdtResources = new scenario_simulation_definition_table_block[faveTags.Count];
-				for (int i = 0; i < faveTags.Count; i++)
+				scenario_simulation_definition_table_block[] sdtResources = new scenario_simulation_definition_table_block[simulationTags.Count];
+				for (int i = 0; i < simulationTags.Count; i++)
 				{
 					sdtResources[i] = new scenario_simulation_definition_table_block()
 					{
-						resource = TagCacheOwner.ReferenceTag(faveTags[i].GetFullTagPath())
+						resource = TagCacheOwner.ReferenceTag(simulationTags[i].GetFullTagPath())
 					};
 				}
 				simulation_definition_table.AddRange(sdtResources);
@@ -363,7 +363,7 @@ namespace Mutation.Halo.TagGroups.Tags
 						// converts to xbox name bit flags: BUILD_FROM_MCC_NAMES / MCC_NAMES_COMPLETE
 						if (BitUtilities.HasFlags(datum.flags, 4))
 						{
-							if (BitUtilities.HasFlags(datum.source_offset, (int)0x0000_8000))
+							if (BitUtilities.HasFlags(datum.source_offset, 0x0000_8000))
 							{
 								// script global index
 								string name = ScriptDecompiler.GetScriptString(this, datum.data);

@@ -113,7 +113,7 @@ namespace Mutation.Halo.TagGroups.Tags
                             }
                         }
                         // Standard render model draw path
-                        else if ((int)layer < 20)
+                        else if (layer < PrometheusRenderLayer.water)
                         {
                             if (!skyRenderModel.DrawFrame(manager, skyInstanceTransform, layer)) return false;
                         }
@@ -140,7 +140,7 @@ namespace Mutation.Halo.TagGroups.Tags
             }
 
             // Outside the logic updates and the later layers, run the queued geometry draw actions
-            if (layer > 0 && (int)layer < 20)
+            if (layer > PrometheusRenderLayer.logic_updates && layer < PrometheusRenderLayer.water)
             {
                 lock (renderer.GeometryRenderQueue)
                 {
@@ -226,7 +226,7 @@ namespace Mutation.Halo.TagGroups.Tags
         {
             for (int i = 0; i < netgame_flags.Count; i++)
             {
-                if ((short)netgame_flags[i].type >= 11)
+                if (netgame_flags[i].type >= scenario_netpoints_block.e_type.king_hill_0)
                     continue;
 
                 int categoryIndex = scenario_netpoints_block.NetgameFlagCategoryLookupTable[(short)netgame_flags[i].type];
@@ -236,11 +236,11 @@ namespace Mutation.Halo.TagGroups.Tags
                 netgame_flags[i].DrawFrame(renderer, layer);
             }
 
-            if (layer > 0)
+            if (layer > PrometheusRenderLayer.logic_updates)
             {
                 for (int i = 0; i < netgameHills.Length; i++)
                 {
-                    int categoryIndex = scenario_netpoints_block.NetgameFlagCategoryLookupTable[11 + i];
+                    int categoryIndex = scenario_netpoints_block.NetgameFlagCategoryLookupTable[(int)scenario_netpoints_block.e_type.king_hill_0 + i];
                     if (categoryIndex == -1 || !DrawNetgameFlags[categoryIndex])
                         continue;
 

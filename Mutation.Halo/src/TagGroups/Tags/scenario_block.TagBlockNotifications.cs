@@ -23,8 +23,8 @@ namespace Mutation.Halo.TagGroups.Tags
                         case NotificationTagBlock.PathfindingStarts:
                         case NotificationTagBlock.VehicleLocations:
 
-                            dynamic vertex_buffer = args[0];
-                            if (vertex_buffer.InitializeGraphics(manager) == false)
+                            dynamic added = args[0];
+                            if (added.InitializeGraphics(manager) == false)
                             {
                                 DebugLog.WriteLine(DebugLogLevel.Error, $"Failed to initialize graphics for added {tagBlockType} element");
                             }

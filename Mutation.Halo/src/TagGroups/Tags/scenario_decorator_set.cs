@@ -138,7 +138,7 @@ namespace Mutation.Halo.TagGroups.Tags
             float angle = BitConverter.ToSingle(BitConverter.GetBytes(compressedPos2), 0);
             float intensity = (angle - lighting_min_scale) * lighting_max_scale;
 
-            intensity = (float)Math.Min(1.0f, Math.Max(intensity, 0.0f));
+            intensity = Math.Min(1.0f, Math.Max(intensity, 0.0f));
 
             return new Vector4(position, intensity);
         }

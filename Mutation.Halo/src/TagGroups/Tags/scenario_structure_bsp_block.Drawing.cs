@@ -129,25 +129,25 @@ namespace Mutation.Halo.TagGroups.Tags
 
             // Vertical gap between the camera and the water plane. It is clamped to at least
             // 0.0001 so the rows scaled by it below never collapse to zero.
-            float horizontalDistanceAboveWater = (float)Math.Abs(renderer.Camera.Position.Z - water_definitions[0].height);
-            if (horizontalDistanceAboveWater < 0.0001f)
-                horizontalDistanceAboveWater = 0.0001f;
+            float heightAboveWater = Math.Abs(renderer.Camera.Position.Z - water_definitions[0].height);
+            if (heightAboveWater < 0.0001f)
+                heightAboveWater = 0.0001f;
 
             // tan(fov/2) * aspect: the horizontal half-extent of the water definition's frustum at
             // unit distance. It is the divisor for transformScale.
-            var angle = (float)Math.Tan(water_definitions[0].fov * 0.5f) * water_definitions[0].aspect;
+            var waterHalfWidth = (float)Math.Tan(water_definitions[0].fov * 0.5f) * water_definitions[0].aspect;
 
             // Slots 0, 10, 11 and 12 of this matrix are overwritten below and used as scratch
             // storage for distance, camera XY and the biased height. The other entries are read
             // back when the rows are built.
             Matrix m = Tool_SetupMatrixComparison(-renderer.Camera.CamForward, Vector3.UnitZ);
 
-            m[0] = horizontalDistanceAboveWater;
+            m[0] = heightAboveWater;
             m[10] = renderer.Camera.Position.X;
             m[11] = renderer.Camera.Position.Y;
             // Water height lowered by the distance times dynamic_height_bias. Height 2, distance 3
             // and bias 0.1 give 1.7.
-            m[12] = water_definitions[0].height - horizontalDistanceAboveWater * water_definitions[0].dynamic_height_bias;
+            m[12] = water_definitions[0].height - heightAboveWater * water_definitions[0].dynamic_height_bias;
 
             // Twice the view's width over height. A 1920x1080 view gives about 3.556.
             var doubledAspectRatio = ((float)renderer.ViewSize.Width / (float)renderer.ViewSize.Height);
@@ -165,22 +165,22 @@ namespace Mutation.Halo.TagGroups.Tags
             // Ratio of the view's half-width to the water frustum's half-width. Results below 1
             // are raised to exactly 1. Results of 1 or more are multiplied by the renderer's field
             // of view converted to radians.
-            var transformScale = (float)Math.Tan(halfViewAngle) * doubledAspectRatio / angle;
+            var transformScale = (float)Math.Tan(halfViewAngle) * doubledAspectRatio / waterHalfWidth;
             if (transformScale < 1.0f)
             {
                 transformScale = 1.0f;
             }
             else
             {
-                transformScale *= (float)MathUtil.DegreesToRadians(renderer.FieldOfView);
+                transformScale *= MathUtil.DegreesToRadians(renderer.FieldOfView);
             }
 
             // Three rows of a 3x4 transform. The first column is scaled by the camera-to-water
             // distance and the second by transformScale times that distance; the third is
             // unscaled. The w components carry camera X, camera Y and the biased water height.
-            renderer.HaloVertexShaderConstants.ShaderConstants[50] = new Vector4(m[1] * horizontalDistanceAboveWater, m[4] * transformScale * horizontalDistanceAboveWater, m[7], renderer.Camera.Position.X);
-            renderer.HaloVertexShaderConstants.ShaderConstants[51] = new Vector4(m[2] * horizontalDistanceAboveWater, m[5] * transformScale * horizontalDistanceAboveWater, m[8], renderer.Camera.Position.Y);
-            renderer.HaloVertexShaderConstants.ShaderConstants[52] = new Vector4(m[3] * horizontalDistanceAboveWater, m[6] * transformScale * horizontalDistanceAboveWater, m[9], m[12]);
+            renderer.HaloVertexShaderConstants.ShaderConstants[50] = new Vector4(m[1] * heightAboveWater, m[4] * transformScale * heightAboveWater, m[7], renderer.Camera.Position.X);
+            renderer.HaloVertexShaderConstants.ShaderConstants[51] = new Vector4(m[2] * heightAboveWater, m[5] * transformScale * heightAboveWater, m[8], renderer.Camera.Position.Y);
+            renderer.HaloVertexShaderConstants.ShaderConstants[52] = new Vector4(m[3] * heightAboveWater, m[6] * transformScale * heightAboveWater, m[9], m[12]);
         }
 
         /// <summary>
@@ -274,21 +274,21 @@ namespace Mutation.Halo.TagGroups.Tags
                     // b and c are rotated about the normal by the placement angle. Each group of
                     // three collects one world-axis component of the rotated b, the rotated c and
                     // the normal.
-                    float _y = b.X * cos_rotation + c.X * sin_rotation;
-                    float _z = c.X * cos_rotation - b.X * sin_rotation;
-                    float _x = normal.X;
+                    float rotatedBX = b.X * cos_rotation + c.X * sin_rotation;
+                    float rotatedCX = c.X * cos_rotation - b.X * sin_rotation;
+                    float normalX = normal.X;
 
-                    float _y1 = b.Y * cos_rotation + c.Y * sin_rotation;
-                    float _z1 = c.Y * cos_rotation - b.Y * sin_rotation;
-                    float _x1 = normal.Y;
+                    float rotatedBY = b.Y * cos_rotation + c.Y * sin_rotation;
+                    float rotatedCY = c.Y * cos_rotation - b.Y * sin_rotation;
+                    float normalY = normal.Y;
 
-                    float _y2 = b.Z * cos_rotation + c.Z * sin_rotation;
-                    float _z2 = c.Z * cos_rotation - b.Z * sin_rotation;
-                    float _x2 = normal.Z;
+                    float rotatedBZ = b.Z * cos_rotation + c.Z * sin_rotation;
+                    float rotatedCZ = c.Z * cos_rotation - b.Z * sin_rotation;
+                    float normalZ = normal.Z;
 
-                    Vector3 x = new Vector3(_y, _z, _x) * scale_factor;
-                    Vector3 y = new Vector3(_y1, _z1, _x1) * scale_factor;
-                    Vector3 z = new Vector3(_y2, _z2, _x2) * scale_factor;
+                    Vector3 x = new Vector3(rotatedBX, rotatedCX, normalX) * scale_factor;
+                    Vector3 y = new Vector3(rotatedBY, rotatedCY, normalY) * scale_factor;
+                    Vector3 z = new Vector3(rotatedBZ, rotatedCZ, normalZ) * scale_factor;
 
                     // The scaled axes go into columns with the position in the fourth row. After
                     // the transpose below, constants 204 to 206 are the rows of a 3x4 transform

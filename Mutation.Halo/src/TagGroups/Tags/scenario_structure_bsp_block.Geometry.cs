@@ -161,22 +161,22 @@ namespace Mutation.Halo.TagGroups.Tags
 			if (decoratorCellData[cellIndex].cell_index != -1)
 				return;
 
-			var skyPosition = basePosition - (fCellCount * 0.5f);
-			InitializeDecoratorGridData(decorators1[0].cells[cellIndex].child_index, skyPosition, fCellCount * 0.5f);
-			skyPosition = new Vector3(basePosition.X - (fCellCount * 0.5f), basePosition.Y - (fCellCount * 0.5f), basePosition.Z + (fCellCount * 0.5f));
-			InitializeDecoratorGridData(decorators1[0].cells[cellIndex].child_index1, skyPosition, fCellCount * 0.5f);
-			skyPosition = new Vector3(basePosition.X - (fCellCount * 0.5f), basePosition.Y + (fCellCount * 0.5f), basePosition.Z - (fCellCount * 0.5f));
-			InitializeDecoratorGridData(decorators1[0].cells[cellIndex].child_index2, skyPosition, fCellCount * 0.5f);
-			skyPosition = new Vector3(basePosition.X - (fCellCount * 0.5f), basePosition.Y + (fCellCount * 0.5f), basePosition.Z + (fCellCount * 0.5f));
-			InitializeDecoratorGridData(decorators1[0].cells[cellIndex].child_index3, skyPosition, fCellCount * 0.5f);
-			skyPosition = new Vector3(basePosition.X + (fCellCount * 0.5f), basePosition.Y - (fCellCount * 0.5f), basePosition.Z - (fCellCount * 0.5f));
-			InitializeDecoratorGridData(decorators1[0].cells[cellIndex].child_index4, skyPosition, fCellCount * 0.5f);
-			skyPosition = new Vector3(basePosition.X + (fCellCount * 0.5f), basePosition.Y - (fCellCount * 0.5f), basePosition.Z + (fCellCount * 0.5f));
-			InitializeDecoratorGridData(decorators1[0].cells[cellIndex].child_index5, skyPosition, fCellCount * 0.5f);
-			skyPosition = new Vector3(basePosition.X + (fCellCount * 0.5f), basePosition.Y + (fCellCount * 0.5f), basePosition.Z - (fCellCount * 0.5f));
-			InitializeDecoratorGridData(decorators1[0].cells[cellIndex].child_index6, skyPosition, fCellCount * 0.5f);
-			skyPosition = new Vector3(basePosition.X + (fCellCount * 0.5f), basePosition.Y + (fCellCount * 0.5f), basePosition.Z + (fCellCount * 0.5f));
-			InitializeDecoratorGridData(decorators1[0].cells[cellIndex].child_index7, skyPosition, fCellCount * 0.5f);
+			var childPosition = basePosition - (fCellCount * 0.5f);
+			InitializeDecoratorGridData(decorators1[0].cells[cellIndex].child_index, childPosition, fCellCount * 0.5f);
+			childPosition = new Vector3(basePosition.X - (fCellCount * 0.5f), basePosition.Y - (fCellCount * 0.5f), basePosition.Z + (fCellCount * 0.5f));
+			InitializeDecoratorGridData(decorators1[0].cells[cellIndex].child_index1, childPosition, fCellCount * 0.5f);
+			childPosition = new Vector3(basePosition.X - (fCellCount * 0.5f), basePosition.Y + (fCellCount * 0.5f), basePosition.Z - (fCellCount * 0.5f));
+			InitializeDecoratorGridData(decorators1[0].cells[cellIndex].child_index2, childPosition, fCellCount * 0.5f);
+			childPosition = new Vector3(basePosition.X - (fCellCount * 0.5f), basePosition.Y + (fCellCount * 0.5f), basePosition.Z + (fCellCount * 0.5f));
+			InitializeDecoratorGridData(decorators1[0].cells[cellIndex].child_index3, childPosition, fCellCount * 0.5f);
+			childPosition = new Vector3(basePosition.X + (fCellCount * 0.5f), basePosition.Y - (fCellCount * 0.5f), basePosition.Z - (fCellCount * 0.5f));
+			InitializeDecoratorGridData(decorators1[0].cells[cellIndex].child_index4, childPosition, fCellCount * 0.5f);
+			childPosition = new Vector3(basePosition.X + (fCellCount * 0.5f), basePosition.Y - (fCellCount * 0.5f), basePosition.Z + (fCellCount * 0.5f));
+			InitializeDecoratorGridData(decorators1[0].cells[cellIndex].child_index5, childPosition, fCellCount * 0.5f);
+			childPosition = new Vector3(basePosition.X + (fCellCount * 0.5f), basePosition.Y + (fCellCount * 0.5f), basePosition.Z - (fCellCount * 0.5f));
+			InitializeDecoratorGridData(decorators1[0].cells[cellIndex].child_index6, childPosition, fCellCount * 0.5f);
+			childPosition = new Vector3(basePosition.X + (fCellCount * 0.5f), basePosition.Y + (fCellCount * 0.5f), basePosition.Z + (fCellCount * 0.5f));
+			InitializeDecoratorGridData(decorators1[0].cells[cellIndex].child_index7, childPosition, fCellCount * 0.5f);
 
 			// Entries are written after all eight children return, so children are filled before
 			// their parent.

@@ -333,38 +333,38 @@ public partial class scenario_structure_bsp_block : TagInstance, IRawDataOwner, 
         float fov = System.Math.Max(water_definitions[0].fov, 1.0f);
         float aspect = System.Math.Max(water_definitions[0].aspect, 4.0f / 3.0f);
         float farz = System.Math.Max(water_definitions[0].farz, 256.0f);
-        // With t = (tan(fov/2) * aspect) squared, unk is sqrt(t + 1), so unk2 = t / ((t + 1) - t),
+        // With t = (tan(fov/2) * aspect) squared, secant is sqrt(t + 1), so rowWidthFactor = t / ((t + 1) - t),
         // which equals t apart from rounding. For fov 1.0 and aspect 4/3: tan(0.5) = 0.5463, times
-        // 1.3333 gives 0.7284, and t and unk2 are about 0.5306.
+        // 1.3333 gives 0.7284, and t and rowWidthFactor are about 0.5306.
         float tanFovAspect = (float)System.Math.Tan(fov * 0.5f) * aspect;
         float tanF = tanFovAspect * tanFovAspect;
-        float unk = (float)System.Math.Sqrt(tanF + 1.0f);
-        float unk2 = tanF / (unk * unk - tanF);
+        float secant = (float)System.Math.Sqrt(tanF + 1.0f);
+        float rowWidthFactor = tanF / (secant * secant - tanF);
         // Rows are spaced fov/25 apart in the swept angle, starting 12 steps below zero. With fov
-        // 1.0 the step is 0.04, the first row is at -0.48, minX is about 1.5575, and the loop
+        // 1.0 the step is 0.04, the first row is at -0.48, angleLimit is about 1.5575, and the loop
         // produces 51 rows.
         float stepX = fov / 25.0f;
-        float minX = 1.5707964f - stepX / 3.0f;
-        float maxX = -(stepX * 12.0f);
-        while (minX > maxX)
+        float angleLimit = 1.5707964f - stepX / 3.0f;
+        float rowAngle = -(stepX * 12.0f);
+        while (angleLimit > rowAngle)
         {
-            // Each row sits at x = tan(angle) and spans y from +unk3 down to -unk3, with unk3 =
-            // sqrt((x² + 1) * unk2), so rows with larger x are wider.
-            float atan = (float)System.Math.Tan(maxX);
-            float unk3 = (float)System.Math.Sqrt((atan * atan + 1.0f) * unk2);
+            // Each row sits at x = tan(angle) and spans y from +rowHalfWidth down to -rowHalfWidth, with rowHalfWidth =
+            // sqrt((x² + 1) * rowWidthFactor), so rows with larger x are wider.
+            float rowX = (float)System.Math.Tan(rowAngle);
+            float rowHalfWidth = (float)System.Math.Sqrt((rowX * rowX + 1.0f) * rowWidthFactor);
 
-            // The 29 vertices per row leave 28 equal gaps of unk3/14: vertex 0 lies at +unk3,
-            // vertex 14 at 0 and vertex 28 at -unk3.
+            // The 29 vertices per row leave 28 equal gaps of rowHalfWidth/14: vertex 0 lies at +rowHalfWidth,
+            // vertex 14 at 0 and vertex 28 at -rowHalfWidth.
             for (int i = 0; i < 29; ++i)
             {
                 var vertex = new global_geometry_section_raw_vertex_block();
-                float g = -(i * (unk3 / 14.0f) - unk3);
-                vertex.position = new RealPoint3d(atan, g, 0.0f);
+                float rowY = -(i * (rowHalfWidth / 14.0f) - rowHalfWidth);
+                vertex.position = new RealPoint3d(rowX, rowY, 0.0f);
                 geometryBlock.raw_vertices.Add(vertex);
             }
 
             ++numStrips;
-            maxX += stepX;
+            rowAngle += stepX;
         }
 
         // Because farz is clamped to at least 256, this branch always runs and appends one more
@@ -372,13 +372,13 @@ public partial class scenario_structure_bsp_block : TagInstance, IRawDataOwner, 
         // to the last row.
         if (farz > 0.0f)
         {
-            float unkZ = farz;
-            float unk4 = (float)System.Math.Sqrt((unkZ * unkZ + 1) * unk2);
+            float farRowX = farz;
+            float farRowHalfWidth = (float)System.Math.Sqrt((farRowX * farRowX + 1) * rowWidthFactor);
             for (int i = 0; i < 29; ++i)
             {
                 var vertex = new global_geometry_section_raw_vertex_block();
-                float g = -(i * (unk4 / 14.0f) - unk4);
-                vertex.position = new RealPoint3d(unkZ, g, 0.0f);
+                float rowY = -(i * (farRowHalfWidth / 14.0f) - farRowHalfWidth);
+                vertex.position = new RealPoint3d(farRowX, rowY, 0.0f);
                 geometryBlock.raw_vertices.Add(vertex);
             }
 
@@ -404,15 +404,15 @@ public partial class scenario_structure_bsp_block : TagInstance, IRawDataOwner, 
         // so these are triangle list indices, six per quad.
         for (int i = 0; i < numStrips - 1; ++i)
         {
-            var v33 = i * 29 + 29;
+            var nextRowStart = i * 29 + 29;
             for (int j = 0; j < 28; ++j)
             {
                 geometryBlock.strip_indices.Add(new global_geometry_section_strip_index_block { index = (short)(j + 29 * i) });
-                geometryBlock.strip_indices.Add(new global_geometry_section_strip_index_block { index = (short)(j + v33) });
+                geometryBlock.strip_indices.Add(new global_geometry_section_strip_index_block { index = (short)(j + nextRowStart) });
                 geometryBlock.strip_indices.Add(new global_geometry_section_strip_index_block { index = (short)(j + 29 * i + 1) });
                 geometryBlock.strip_indices.Add(new global_geometry_section_strip_index_block { index = (short)(j + 29 * i + 1) });
-                geometryBlock.strip_indices.Add(new global_geometry_section_strip_index_block { index = (short)(j + v33) });
-                geometryBlock.strip_indices.Add(new global_geometry_section_strip_index_block { index = (short)(j + v33 + 1) });
+                geometryBlock.strip_indices.Add(new global_geometry_section_strip_index_block { index = (short)(j + nextRowStart) });
+                geometryBlock.strip_indices.Add(new global_geometry_section_strip_index_block { index = (short)(j + nextRowStart + 1) });
             }
         }
         // The single vertex buffer declares a 12-byte stride, one position of three 4-byte floats
@@ -527,7 +527,7 @@ public partial class scenario_structure_bsp_block : TagInstance, IRawDataOwner, 
                 if (clusters[clusterIndex].geometry_block_info.resources[i].type != global_geometry_block_resource_block.e_type.tag_block)
                     continue;
 
-                if (clusters[clusterIndex].geometry_block_info.resources[i].primary_locator == 0)
+                if (clusters[clusterIndex].geometry_block_info.resources[i].primary_locator == (short)PrimaryLocatorBlockType.Parts)
                 {
                     // Advance to part data for this tag block resource
                     reader.BaseStream.Position = clusters[clusterIndex].geometry_block_info.section_data_size + 8 +
@@ -567,11 +567,11 @@ public partial class scenario_structure_bsp_block : TagInstance, IRawDataOwner, 
         datum_index objectDatum,
         int bspReferenceIndex, Vector3 point)
     {
-        var internalCheck = CollisionSurfaceGetSectorInternal(surfaceIndex, bspInstanceGeometryInstanceIndex,
+        var sector = CollisionSurfaceGetSectorInternal(surfaceIndex, bspInstanceGeometryInstanceIndex,
             objectDatum, bspReferenceIndex, point);
         Debug.WriteLine(
-            $"CollisionSurfaceGetSector: surfaceIndex: {surfaceIndex} bspInstanceGeometryInstanceIndex: { bspInstanceGeometryInstanceIndex} objectDatum: 0x{objectDatum.datum.ToString("X")} point: {{ {point.X}, {point.Y}, {point.Z} }} -> {internalCheck}");
-        return internalCheck;
+            $"CollisionSurfaceGetSector: surfaceIndex: {surfaceIndex} bspInstanceGeometryInstanceIndex: { bspInstanceGeometryInstanceIndex} objectDatum: 0x{objectDatum.datum.ToString("X")} point: {{ {point.X}, {point.Y}, {point.Z} }} -> {sector}");
+        return sector;
     }
 
     /// <summary>

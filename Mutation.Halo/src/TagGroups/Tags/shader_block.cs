@@ -1817,20 +1817,20 @@ namespace Mutation.Halo.TagGroups.Tags
 
         private void GetAnimatedBitmapTransform(ShaderPassData shaderData, int bitmapIndex, shader_pass_vertex_shader_constant_block.e_component_mask componentMask, ref Vector4 vectorValue)
         {
-            float v1 = 0.0f;
-            float v2 = 1.0f;
+            float sinRotation = 0.0f;
+            float cosRotation = 1.0f;
             if (Math.Abs(shaderData.BitmapTransforms[bitmapIndex][7]) >= 0.0001f)
             {
-                v1 = (float)Math.Sin(shaderData.BitmapTransforms[bitmapIndex][7] * 2.0f * (float)Math.PI);
-                v2 = (float)Math.Cos(shaderData.BitmapTransforms[bitmapIndex][7] * 2.0f * (float)Math.PI);
+                sinRotation = (float)Math.Sin(shaderData.BitmapTransforms[bitmapIndex][7] * 2.0f * (float)Math.PI);
+                cosRotation = (float)Math.Cos(shaderData.BitmapTransforms[bitmapIndex][7] * 2.0f * (float)Math.PI);
             }
 
-            float x = (1.0f - v2 + v1) * shaderData.BitmapTransforms[bitmapIndex][1] * 0.5f + shaderData.BitmapTransforms[bitmapIndex][4];
-            float y = (1.0f - v2 - v1) * shaderData.BitmapTransforms[bitmapIndex][2] * 0.5f + shaderData.BitmapTransforms[bitmapIndex][5];
-            float cos7 = shaderData.BitmapTransforms[bitmapIndex][1] * v2;
-            float cos7_transfer = shaderData.BitmapTransforms[bitmapIndex][2] * v2;
-            float sin7 = 0.0f - shaderData.BitmapTransforms[bitmapIndex][1] * v1;
-            float sin7_transfer = shaderData.BitmapTransforms[bitmapIndex][2] * v1;
+            float x = (1.0f - cosRotation + sinRotation) * shaderData.BitmapTransforms[bitmapIndex][1] * 0.5f + shaderData.BitmapTransforms[bitmapIndex][4];
+            float y = (1.0f - cosRotation - sinRotation) * shaderData.BitmapTransforms[bitmapIndex][2] * 0.5f + shaderData.BitmapTransforms[bitmapIndex][5];
+            float cos7 = shaderData.BitmapTransforms[bitmapIndex][1] * cosRotation;
+            float cos7_transfer = shaderData.BitmapTransforms[bitmapIndex][2] * cosRotation;
+            float sin7 = 0.0f - shaderData.BitmapTransforms[bitmapIndex][1] * sinRotation;
+            float sin7_transfer = shaderData.BitmapTransforms[bitmapIndex][2] * sinRotation;
             switch (componentMask)
             {
                 case shader_pass_vertex_shader_constant_block.e_component_mask.x__uniform_scale:
