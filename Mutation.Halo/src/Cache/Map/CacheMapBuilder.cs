@@ -182,11 +182,11 @@ namespace Mutation.Halo.Cache.Map
 
 			InitializeSeatAndWeaponLists(scenario.type, out HashSet<string> seatList, out HashSet<string> classList, out HashSet<string> nameList);
 
-			List<datum_index> mainMenuCinematicModes = new List<datum_index>();
+			List<datum_index> renderModels = new List<datum_index>();
 			List<datum_index> decoratorSets = new List<datum_index>();
 			List<datum_index> particleModels = new List<datum_index>();
 			List<datum_index> bitmaps = new List<datum_index>();
-			List<datum_index> renderModels = new List<datum_index>();
+			List<datum_index> animationGraphs = new List<datum_index>();
 			List<datum_index> weatherSystems = new List<datum_index>();
 			List<datum_index> unicDatums = new List<datum_index>();
 			List<datum_index> soundDatums = new List<datum_index>();
@@ -211,7 +211,7 @@ namespace Mutation.Halo.Cache.Map
 						bitmaps.Add(datum);
 						break;
 					case "mode":
-						mainMenuCinematicModes.Add(datum);
+						renderModels.Add(datum);
 						break;
 					case "PRTM":
 						particleModels.Add(datum);
@@ -220,7 +220,7 @@ namespace Mutation.Halo.Cache.Map
 						decoratorSets.Add(datum);
 						break;
 					case "jmad":
-						renderModels.Add(datum);
+						animationGraphs.Add(datum);
 						break;
 					case "weat":
 						weatherSystems.Add(datum);
@@ -305,7 +305,7 @@ namespace Mutation.Halo.Cache.Map
 
 			scenario.BuildSimulationDefinitionTable(tagCache);
 
-			writer.Write(new byte[2048]);
+			writer.Write(new byte[s_cache_file_header.kSizeOf]);
 
 			sw.Stop();
 			ProgressUpdated(CacheMapBuilderProgress.StageFinished, "", 0, sw.Elapsed, progressContext);
@@ -370,16 +370,16 @@ namespace Mutation.Halo.Cache.Map
 
 			sw.Stop();
 			ProgressUpdated(CacheMapBuilderProgress.StageFinished, "", 0, sw.Elapsed, progressContext);
-			ProgressUpdated(CacheMapBuilderProgress.StageStarted, "Writing model data...", mainMenuCinematicModes.Count, TimeSpan.Zero, progressContext);
+			ProgressUpdated(CacheMapBuilderProgress.StageStarted, "Writing model data...", renderModels.Count, TimeSpan.Zero, progressContext);
 			sw.Reset();
 			sw.Start();
 
 			// Write render model data
-			for (int i = 0; i < mainMenuCinematicModes.Count; i++)
+			for (int i = 0; i < renderModels.Count; i++)
 			{
 				ProgressUpdated(CacheMapBuilderProgress.StageProgress, "", i, TimeSpan.Zero, progressContext);
 
-				render_model_block renderModel = tagCache.GetTagInstance<render_model_block>(mainMenuCinematicModes[i]);
+				render_model_block renderModel = tagCache.GetTagInstance<render_model_block>(renderModels[i]);
 
 				for (int j = 0; j < renderModel.sections.Count; j++)
 					this.WriteInternallyReferencedGeometryBlock(scenario.type, renderModel.sections[j].geometry_block_info, renderModel.TagDatum);
@@ -507,35 +507,35 @@ namespace Mutation.Halo.Cache.Map
 
 			sw.Stop();
 			ProgressUpdated(CacheMapBuilderProgress.StageFinished, "", 0, sw.Elapsed, progressContext);
-			ProgressUpdated(CacheMapBuilderProgress.StageStarted, "Writing animation data...", renderModels.Count, TimeSpan.Zero, progressContext);
+			ProgressUpdated(CacheMapBuilderProgress.StageStarted, "Writing animation data...", animationGraphs.Count, TimeSpan.Zero, progressContext);
 			sw.Reset();
 			sw.Start();
 
 			// Write animation data
-			for (int i = 0; i < renderModels.Count; i++)
+			for (int i = 0; i < animationGraphs.Count; i++)
 			{
 				ProgressUpdated(CacheMapBuilderProgress.StageProgress, "", i, TimeSpan.Zero, progressContext);
 
-				model_animation_graph_block renderModel = tagCache.GetTagInstance<model_animation_graph_block>(renderModels[i]);
+				model_animation_graph_block animationGraph = tagCache.GetTagInstance<model_animation_graph_block>(animationGraphs[i]);
 
-				for (int j = 0; j < renderModel.animation_blocks.Count; j++)
+				for (int j = 0; j < animationGraph.animation_blocks.Count; j++)
 				{
-					if (!ShouldInternalizeRawData(scenario.type, renderModel.animation_blocks[j].file_offset))
+					if (!ShouldInternalizeRawData(scenario.type, animationGraph.animation_blocks[j].file_offset))
 						continue;
 
-					byte[] data = renderModel.animation_blocks[j].raw_data.Data;
+					byte[] data = animationGraph.animation_blocks[j].raw_data.Data;
 
-					if (data.Length == 0 && renderModel.animation_blocks[j].file_size > 0)
-						data = ResourceMapCache.GetDataFromResourceMap(EngineVersion.Halo2Xbox, renderModel.animation_blocks[j].file_offset, renderModel.animation_blocks[j].file_size);
+					if (data.Length == 0 && animationGraph.animation_blocks[j].file_size > 0)
+						data = ResourceMapCache.GetDataFromResourceMap(EngineVersion.Halo2Xbox, animationGraph.animation_blocks[j].file_offset, animationGraph.animation_blocks[j].file_size);
 
-					renderModel.animation_blocks[j].file_offset = (int)writer.BaseStream.Position;
-					renderModel.animation_blocks[j].file_size = data.Length;
+					animationGraph.animation_blocks[j].file_offset = (int)writer.BaseStream.Position;
+					animationGraph.animation_blocks[j].file_size = data.Length;
 
 					writer.Write(data);
 					writer.AlignTo(512);
 				}
 
-				renderModel.resources.private_flags |= animation_graph_resources_struct_block.b_private_flags.written_to_cache;
+				animationGraph.resources.private_flags |= animation_graph_resources_struct_block.b_private_flags.written_to_cache;
 			}
 
 			sw.Stop();
@@ -545,8 +545,8 @@ namespace Mutation.Halo.Cache.Map
 			sw.Start();
 
 			// Write bsp tag
-			int bspAddresses = 32 + (12 * TagGroupCollection.Length) + (this.tagCache.Count * 16);
-			bspAddresses = bspAddresses + ((bspAddresses % 512 != 0) ? 512 - (bspAddresses % 512) : 0);
+			int tagIndexSize = s_tag_cache_header.kSizeOf + (s_tag_geneology_entry.kSizeOf * TagGroupCollection.Length) + (this.tagCache.Count * tag_instance.kSizeOf);
+			tagIndexSize = tagIndexSize + ((tagIndexSize % 512 != 0) ? 512 - (tagIndexSize % 512) : 0);
 
 			for (int i = 0; i < scenario.structure_bsps.Count; i++)
 			{
@@ -554,7 +554,7 @@ namespace Mutation.Halo.Cache.Map
 
 				Debug.Assert(scenario.structure_bsps[i].structure_bsp.Datum != uint.MaxValue);
 
-				using (VirtualMemoryStream stream = new VirtualMemoryStream(0x80040000 + bspAddresses))
+				using (VirtualMemoryStream stream = new VirtualMemoryStream(0x80040000 + tagIndexSize))
 				{
 					bspWriter = new BinaryWriter(stream);
 
@@ -723,11 +723,11 @@ namespace Mutation.Halo.Cache.Map
 			mapHeader.indexOffset = (int)writer.BaseStream.Position;
 			tagIndexHeader.tag_hierarchy_table_address = 0x80040020;
 			tagIndexHeader.tag_hierarchy_count = TagGroupCollection.Length;
-			tagIndexHeader.tag_instance_table_address = (uint)(tagIndexHeader.tag_hierarchy_table_address + (uint)(12 * TagGroupCollection.Length));
+			tagIndexHeader.tag_instance_table_address = tagIndexHeader.tag_hierarchy_table_address + (uint)(s_tag_geneology_entry.kSizeOf * TagGroupCollection.Length);
 			tagIndexHeader.scenarioDatum = scenario.TagDatum;
 			tagIndexHeader.globalsDatum = mainGlobals.TagDatum;
 			tagIndexHeader.tag_count = tagCache.Count;
-			tagIndexHeader.signature = 0x74616773;
+			tagIndexHeader.signature = s_tag_cache_header._k_tag_cache_header_signature;
 
 			serializer.SerializeBlock(this, writer, SerializationFlags.Operation_Serialize, tagIndexHeader);
 
@@ -760,9 +760,9 @@ namespace Mutation.Halo.Cache.Map
 			var maxBspSize = scenario.structure_bsps.Max(subBsp => subBsp.structure_bsp_size);
 
 			DebugLog.WriteLine(DebugLogLevel.Debug, $"Tag index address: 0x{(0x80040000u).ToString("X8")}");
-			DebugLog.WriteLine(DebugLogLevel.Debug, $"Tag start address: 0x{(0x80040000 + bspAddresses + maxBspSize).ToString("X8")}");
+			DebugLog.WriteLine(DebugLogLevel.Debug, $"Tag start address: 0x{(0x80040000 + tagIndexSize + maxBspSize).ToString("X8")}");
 
-			tagCacheStream = new VirtualMemoryStream(0x80040000 + bspAddresses + maxBspSize);
+			tagCacheStream = new VirtualMemoryStream(0x80040000 + tagIndexSize + maxBspSize);
 			tagWriter = new BinaryWriter(tagCacheStream);
 
 			for (int i = 0; i < tagCache.Count; i++)
@@ -797,7 +797,7 @@ namespace Mutation.Halo.Cache.Map
 			writer.AlignTo(512);
 			mapHeader.indexSize = (int)writer.BaseStream.Length - mapHeader.indexOffset;
 
-			Debug.Assert(bspAddresses == mapHeader.indexSize);
+			Debug.Assert(tagIndexSize == mapHeader.indexSize);
 
 			tagWriter.AlignTo(4096);
 			mapHeader.non_bsp_tags_size = (int)tagCacheStream.Length;
@@ -808,10 +808,10 @@ namespace Mutation.Halo.Cache.Map
 			tagWriter.Close();
 			tagCacheStream.Close();
 
-			var mapDir = Path.GetDirectoryName(FileName) + "\\" + Path.GetFileNameWithoutExtension(FileName) + "_tags.txt";
+			var tagListFilePath = Path.GetDirectoryName(FileName) + "\\" + Path.GetFileNameWithoutExtension(FileName) + "_tags.txt";
 
 			tagIndexWriter.Flush();
-			File.WriteAllBytes(mapDir, tagIndexTextWriterStream.ToArray());
+			File.WriteAllBytes(tagListFilePath, tagIndexTextWriterStream.ToArray());
 			tagIndexWriter.Close();
 
 			sw.Stop();
@@ -820,12 +820,12 @@ namespace Mutation.Halo.Cache.Map
 			sw.Reset();
 			sw.Start();
 			
-			mapHeader.header_signature = 0x68656164;
-			mapHeader.footer_signature = 0x666F6F74;
-			mapHeader.version = 8;
+			mapHeader.header_signature = s_cache_file_header.k_cache_file_header_signature;
+			mapHeader.footer_signature = s_cache_file_header.k_cache_file_footer_signature;
+			mapHeader.version = s_cache_file_header._k_engine_version;
 			mapHeader.fileSize = (int)writer.BaseStream.Length;
 			mapHeader.total_tags_size = mapHeader.indexSize + mapHeader.non_bsp_tags_size + maxBspSize;
-			mapHeader.buildDate = "02.09.27.09809";
+			mapHeader.buildDate = s_cache_file_header._k_build_date;
 			mapHeader.mapType = scenario.type;
 			mapHeader.mapName = scenario.TagFilePath.Substring(scenario.TagFilePath.LastIndexOf("\\") + 1);
 			mapHeader.mapScenario = scenario.TagFilePath;
@@ -836,7 +836,7 @@ namespace Mutation.Halo.Cache.Map
 			if (reader.BaseStream.Length > 0x5000000)
 				mapHeader.mapType = scenario_block.e_type.solo;
 
-			reader.BaseStream.Position = 2048;
+			reader.BaseStream.Position = s_cache_file_header.kSizeOf;
 
 			while (reader.BaseStream.Position < reader.BaseStream.Length)
 			{
@@ -908,16 +908,16 @@ namespace Mutation.Halo.Cache.Map
 			mainGlobals.PostProcessForCompilation(scenario.type);
 
 			// Replace newly created TagDependencyCache with the old one, since it doesn't change
-			var TagDependencyCache = new FakeTagDependencyCache(cleanMap.TagCache, cleanMap, SerializationFlags.None);
+			var fakeDependencyCache = new FakeTagDependencyCache(cleanMap.TagCache, cleanMap, SerializationFlags.None);
 
 			for (int i = 0; i < cleanMap.TagCache.Count; i++)
 			{
-				TagDependencyCache.Add(cleanMap.TagCache[i].Datum, cleanMap.TagCache[i].GroupTag, cleanMap.TagCache[i].FilePath, false);
+				fakeDependencyCache.Add(cleanMap.TagCache[i].Datum, cleanMap.TagCache[i].GroupTag, cleanMap.TagCache[i].FilePath, false);
 			}
 
 			for (int i = 0; i < tagCache.Count; i++)
 			{
-				tagCache[i].Instance.TagCacheOwner = TagDependencyCache;
+				tagCache[i].Instance.TagCacheOwner = fakeDependencyCache;
 
 				if (tagCache[i].Instance is object_block objBlock)
 				{
@@ -950,7 +950,7 @@ namespace Mutation.Halo.Cache.Map
 						scenario_structure_bsp_block bspBlock = (scenario_structure_bsp_block)tagCache.GetTagInstance(cleanMap.TagCache[scenario.structure_bsps[0].structure_bsp.Datum].GetFullTagPath(), SerializationFlags.None);
 						scenario_structure_lightmap_block lightmapBlock = (scenario_structure_lightmap_block)tagCache.GetTagInstance(cleanMap.TagCache[scenario.structure_bsps[0].structure_lightmap.Datum].GetFullTagPath(), SerializationFlags.None);
 
-						bspBlock.TagCacheOwner = lightmapBlock.TagCacheOwner = TagDependencyCache;
+						bspBlock.TagCacheOwner = lightmapBlock.TagCacheOwner = fakeDependencyCache;
 						((scenario_block)tagCache[i].Instance).PostprocessForCompilation(tagCache, null);
 						bspBlock.TagCacheOwner = lightmapBlock.TagCacheOwner = cleanMap.TagCache;
 						break;
@@ -959,7 +959,7 @@ namespace Mutation.Halo.Cache.Map
 				tagCache[i].Instance.TagCacheOwner = cleanMap.TagCache;
 			}
 
-			scenario.TagCacheOwner = TagDependencyCache;
+			scenario.TagCacheOwner = fakeDependencyCache;
 			scenario.BuildSimulationDefinitionTable(tagCache);
 			scenario.TagCacheOwner = cleanMap.TagCache;
 
@@ -973,14 +973,14 @@ namespace Mutation.Halo.Cache.Map
 			// Write bsp tag
 			Console.WriteLine("Writing bsp and lightmap tags...");
 
-			int bspAddresses = 32 + (12 * TagGroupCollection.Length) + (tagCache.Count * 16);
-			bspAddresses = bspAddresses + ((bspAddresses % 512 != 0) ? 512 - (bspAddresses % 512) : 0);
+			int tagIndexSize = s_tag_cache_header.kSizeOf + (s_tag_geneology_entry.kSizeOf * TagGroupCollection.Length) + (tagCache.Count * tag_instance.kSizeOf);
+			tagIndexSize = tagIndexSize + ((tagIndexSize % 512 != 0) ? 512 - (tagIndexSize % 512) : 0);
 
 			for (int i = 0; i < scenario.structure_bsps.Count; i++)
 			{
 				Debug.Assert(scenario.structure_bsps[i].structure_bsp.Datum != uint.MaxValue && scenario.structure_bsps[i].structure_lightmap.Datum != uint.MaxValue);
 
-				using (VirtualMemoryStream stream = new VirtualMemoryStream(0x80040000 + bspAddresses))
+				using (VirtualMemoryStream stream = new VirtualMemoryStream(0x80040000 + tagIndexSize))
 				{
 					bspWriter = new BinaryWriter(stream);
 
@@ -1125,11 +1125,11 @@ namespace Mutation.Halo.Cache.Map
 			mapHeader.indexOffset = (int)writer.BaseStream.Position;
 			tagIndexHeader.tag_hierarchy_table_address = 0x80040020;
 			tagIndexHeader.tag_hierarchy_count = TagGroupCollection.Length;
-			tagIndexHeader.tag_instance_table_address = (uint)(tagIndexHeader.tag_hierarchy_table_address + (uint)(12 * TagGroupCollection.Length));
+			tagIndexHeader.tag_instance_table_address = tagIndexHeader.tag_hierarchy_table_address + (uint)(s_tag_geneology_entry.kSizeOf * TagGroupCollection.Length);
 			tagIndexHeader.scenarioDatum = scenario.TagDatum;
 			tagIndexHeader.globalsDatum = mainGlobals.TagDatum;
 			tagIndexHeader.tag_count = tagCache.Count;
-			tagIndexHeader.signature = 0x74616773;
+			tagIndexHeader.signature = s_tag_cache_header._k_tag_cache_header_signature;
 
 			serializer.SerializeBlock(this, writer, SerializationFlags.Operation_Serialize, tagIndexHeader);
 
@@ -1161,11 +1161,11 @@ namespace Mutation.Halo.Cache.Map
 			var maxBspSize = scenario.structure_bsps.Max(subBsp => subBsp.structure_bsp_size);
 
 			DebugLog.WriteLine(DebugLogLevel.Debug, $"Tag index address: 0x{(0x80040000u).ToString("X8")}");
-			DebugLog.WriteLine(DebugLogLevel.Debug, $"Tag start address: 0x{(0x80040000 + bspAddresses + maxBspSize).ToString("X8")}");
+			DebugLog.WriteLine(DebugLogLevel.Debug, $"Tag start address: 0x{(0x80040000 + tagIndexSize + maxBspSize).ToString("X8")}");
 
 			Console.WriteLine("Compiling tags...");
 
-			tagCacheStream = new VirtualMemoryStream(0x80040000 + bspAddresses + maxBspSize);
+			tagCacheStream = new VirtualMemoryStream(0x80040000 + tagIndexSize + maxBspSize);
 			tagWriter = new BinaryWriter(tagCacheStream);
 
 			for (int i = 0; i < tagCache.Count; i++)
@@ -1198,7 +1198,7 @@ namespace Mutation.Halo.Cache.Map
 			writer.AlignTo(512);
 			mapHeader.indexSize = (int)(writer.BaseStream.Length - mapHeader.indexOffset);
 
-			Debug.Assert(bspAddresses == mapHeader.indexSize);
+			Debug.Assert(tagIndexSize == mapHeader.indexSize);
 
 			writer.Write(tagCacheStream.ToArray());
 			writer.AlignTo(4096);
@@ -1206,13 +1206,13 @@ namespace Mutation.Halo.Cache.Map
 			tagWriter.Close();
 			tagCacheStream.Close();
 
-			mapHeader.header_signature = 0x68656164;
-			mapHeader.footer_signature = 0x666F6F74;
-			mapHeader.version = 8;
+			mapHeader.header_signature = s_cache_file_header.k_cache_file_header_signature;
+			mapHeader.footer_signature = s_cache_file_header.k_cache_file_footer_signature;
+			mapHeader.version = s_cache_file_header._k_engine_version;
 			mapHeader.fileSize = (int)writer.BaseStream.Length;
 			mapHeader.non_bsp_tags_size = (int)(writer.BaseStream.Length - (mapHeader.indexOffset + mapHeader.indexSize));
 			mapHeader.total_tags_size = mapHeader.indexSize + mapHeader.non_bsp_tags_size + maxBspSize;
-			mapHeader.buildDate = "02.09.27.09809";
+			mapHeader.buildDate = s_cache_file_header._k_build_date;
 			mapHeader.mapType = scenario.type;
 			mapHeader.mapName = scenario.TagFilePath.Substring(scenario.TagFilePath.LastIndexOf("\\") + 1);
 			mapHeader.mapScenario = scenario.TagFilePath;
@@ -1224,9 +1224,9 @@ namespace Mutation.Halo.Cache.Map
 			if (reader.BaseStream.Length > 0x5000000)
 				mapHeader.mapType = scenario_block.e_type.solo;
 
-			reader.BaseStream.Position = 2048;
+			reader.BaseStream.Position = s_cache_file_header.kSizeOf;
 
-			byte[] data = reader.ReadBytes((int)reader.BaseStream.Length - 2048);
+			byte[] data = reader.ReadBytes((int)reader.BaseStream.Length - s_cache_file_header.kSizeOf);
 
 			using (MemoryStream ms = new MemoryStream(data))
 			{
@@ -1276,22 +1276,22 @@ namespace Mutation.Halo.Cache.Map
 			{
 				int index = cacheMap.TagCache.Count - 5023 + i;
 
-				var tagInstance = cacheMap.TagCache[index];
+				var tagEntry = cacheMap.TagCache[index];
 
-				if (tagInstance.GroupTag == "sbsp" || tagInstance.GroupTag == "ltmp")
+				if (tagEntry.GroupTag == "sbsp" || tagEntry.GroupTag == "ltmp")
 					continue;
 
-				string tagPath = folderPath + "\\" + tagInstance.GetFullTagPath();
+				string tagPath = folderPath + "\\" + tagEntry.GetFullTagPath();
 				Directory.CreateDirectory(Path.GetDirectoryName(tagPath));
 
 				if (i < 50)
 				{
-					DebugLog.WriteLine(DebugLogLevel.Debug, $"{index}: {tagInstance.GetFullTagPath()}");
+					DebugLog.WriteLine(DebugLogLevel.Debug, $"{index}: {tagEntry.GetFullTagPath()}");
 				}
 
-				tagDecompiler.DecompileTag(tagInstance.Datum, SerializationFlags.Option_SkipRawDataCaching);
+				tagDecompiler.DecompileTag(tagEntry.Datum, SerializationFlags.Option_SkipRawDataCaching);
 
-				tagsToProcess.Add(tagInstance.GetFullTagPath());
+				tagsToProcess.Add(tagEntry.GetFullTagPath());
 			}
 
 			Queue<TagFile> tagsList = new Queue<TagFile>();
@@ -1303,37 +1303,37 @@ namespace Mutation.Halo.Cache.Map
 				tagsList.Enqueue(tag);
 			}
 
-			int bspIndex = cacheMap.TagCache.Count - 5023;
+			int firstRebuiltTagIndex = cacheMap.TagCache.Count - 5023;
 
 			//set tag writer position to the first tag address
-			cacheMap.tagWriter.BaseStream.Position = cacheMap.tagInstances[bspIndex].address;
+			cacheMap.tagWriter.BaseStream.Position = cacheMap.tagInstances[firstRebuiltTagIndex].address;
 
 			//set the length to the address of the first instance, i.e. remove all instances after that address
-			cacheMap.tagCacheStream.SetLength(cacheMap.tagInstances[bspIndex].address - cacheMap.tagCacheStream.BaseAddress);
+			cacheMap.tagCacheStream.SetLength(cacheMap.tagInstances[firstRebuiltTagIndex].address - cacheMap.tagCacheStream.BaseAddress);
 
 			tagWriter = cacheMap.tagWriter;
 
 			for (int i = 0; i < 5023; i++)
 			{
-				if (cacheMap.TagCache[bspIndex + i].GroupTag == "sbsp" || cacheMap.TagCache[bspIndex + i].GroupTag == "ltmp")
+				if (cacheMap.TagCache[firstRebuiltTagIndex + i].GroupTag == "sbsp" || cacheMap.TagCache[firstRebuiltTagIndex + i].GroupTag == "ltmp")
 				{
 					continue;
 				}
 
 				var tag = tagsList.Dequeue();
 
-				cacheMap.tagInstances[bspIndex + i].address = (uint)tagWriter.BaseStream.Position;
+				cacheMap.tagInstances[firstRebuiltTagIndex + i].address = (uint)tagWriter.BaseStream.Position;
 
 				tagCompiler.CompileTag(SerializationFlags.Default, tag.TagInstance);
 
 				tagWriter.Seek(0, SeekOrigin.End);
 				tagWriter.AlignTo(4);
 
-				cacheMap.tagInstances[bspIndex + i].size = (int)tagWriter.BaseStream.Position - (int)cacheMap.tagInstances[bspIndex + i].address;
+				cacheMap.tagInstances[firstRebuiltTagIndex + i].size = (int)tagWriter.BaseStream.Position - (int)cacheMap.tagInstances[firstRebuiltTagIndex + i].address;
 
 			}
 
-			cacheMap.writer.BaseStream.Position = cacheMap.CacheMapHeader.indexOffset + 32 + (cacheMap.TagCacheHeader.tag_hierarchy_count * 12);
+			cacheMap.writer.BaseStream.Position = cacheMap.CacheMapHeader.indexOffset + s_tag_cache_header.kSizeOf + (cacheMap.TagCacheHeader.tag_hierarchy_count * s_tag_geneology_entry.kSizeOf);
 
 			for (int i = 0; i < cacheMap.tagInstances.Length; i++)
 			{
@@ -1363,10 +1363,10 @@ namespace Mutation.Halo.Cache.Map
 			cacheMap.CacheMapHeader.fileSize = (int)cacheMap.writer.BaseStream.Length;
 			cacheMap.CacheMapHeader.checksum = 0;
 
-			cacheMap.reader.BaseStream.Position = 2048;
+			cacheMap.reader.BaseStream.Position = s_cache_file_header.kSizeOf;
 
 			while (cacheMap.reader.BaseStream.Position < cacheMap.reader.BaseStream.Length)
-				cacheMap.CacheMapHeader.checksum ^= (int)cacheMap.reader.ReadInt32();
+				cacheMap.CacheMapHeader.checksum ^= cacheMap.reader.ReadInt32();
 
 			cacheMap.writer.BaseStream.Position = 0;
 			this.serializer.SerializeBlock(this, cacheMap.writer, SerializationFlags.Operation_Serialize | SerializationFlags.Option_SkipValidation, cacheMap.CacheMapHeader);
@@ -1624,7 +1624,7 @@ namespace Mutation.Halo.Cache.Map
 			}
 		}
 
-		private int WriteUnicodeString(multilingual_unicode_string_list_block unicBlock, BinaryWriter writer, language lang, int stringIndex)
+		private int WriteUnicodeString(multilingual_unicode_string_list_block unicBlock, BinaryWriter tableWriter, language lang, int stringIndex)
 		{
 			int currStringOffset = 0;
 
@@ -1662,11 +1662,11 @@ namespace Mutation.Halo.Cache.Map
 			if (currStringOffset == -1)
 				return -1;
 
-			int stringTableOffset = (int)writer.BaseStream.Position;
+			int stringOffset = (int)tableWriter.BaseStream.Position;
 
 			for (int j = currStringOffset; j < unicBlock.string_data_utf8.Size; j++)
 			{
-				writer.Write(unicBlock.string_data_utf8.Data[j]);
+				tableWriter.Write(unicBlock.string_data_utf8.Data[j]);
 
 				if (unicBlock.string_data_utf8.Data[j] == 0x00)
 				{
@@ -1674,7 +1674,7 @@ namespace Mutation.Halo.Cache.Map
 				}
 			}
 			
-			return stringTableOffset;
+			return stringOffset;
 		}
 
 		/// <summary>

@@ -77,7 +77,7 @@ namespace Mutation.Halo.Cache.Map
 
 		public static cache_file_offset_location GetCacheFileLocationForOffset(int offset)
 		{
-			return (cache_file_offset_location)((uint)offset & 0xC0000000);
+			return (cache_file_offset_location)((uint)offset & CacheFileLocationMask);
 		}
 	}
 }

@@ -61,10 +61,10 @@ namespace Mutation.Halo.Cache.Map
                 tagCacheStartAddress = Xbox.Memory.ReadUInt32(0x5476FCL);
                 tagData = Xbox.Memory.ReadBytes(tagCacheStartAddress, CacheMapHeader.total_tags_size);
 
-                byte[] tagTableData = Xbox.DebugMonitor.DmReadFilePartial((string)CacheMapHeader.filePath, (int)CacheMapHeader.fileTableOffset, (int)CacheMapHeader.fileTableSize, 0);
+                byte[] tagTableData = Xbox.DebugMonitor.DmReadFilePartial((string)CacheMapHeader.filePath, CacheMapHeader.fileTableOffset, CacheMapHeader.fileTableSize, 0);
                 tagNames = Encoding.ASCII.GetString(tagTableData).Split('\0');
 
-                byte[] stringIdTableData = Xbox.DebugMonitor.DmReadFilePartial((string)CacheMapHeader.filePath, (int)CacheMapHeader.stringIdTableOffset, (int)CacheMapHeader.stringIdTableSize, 0);
+                byte[] stringIdTableData = Xbox.DebugMonitor.DmReadFilePartial((string)CacheMapHeader.filePath, CacheMapHeader.stringIdTableOffset, CacheMapHeader.stringIdTableSize, 0);
                 string[] stringNames = Encoding.ASCII.GetString(stringIdTableData).Split('\0');
 
                 for (int i = 0; i < stringNames.Length; i++)
@@ -118,7 +118,7 @@ namespace Mutation.Halo.Cache.Map
 
         s_cache_file_header ReadCacheFileHeaderFromMemory()
         {
-            byte[] data = Xbox.Memory.ReadBytes(0x547700L, 0x800);
+            byte[] data = Xbox.Memory.ReadBytes(0x547700L, s_cache_file_header.kSizeOf);
 
             using (BinaryReader reader = new BinaryReader(new MemoryStream(data)))
             {
