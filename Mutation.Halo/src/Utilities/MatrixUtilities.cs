@@ -109,24 +109,24 @@ namespace Mutation.Halo.Utilities
     }
 
     /// <summary>
-    /// Elements are set by flat index and the rest stay zero; val1 scales the terms built from
-    /// pairs of vector components, and val2 blends each diagonal term between the squared component
+    /// Elements are set by flat index and the rest stay zero; sin scales the terms built from
+    /// pairs of axis components, and cos blends each diagonal term between the squared component
     /// and 1.
     /// </summary>
-    public static Matrix sub_5E62A0(Vector3 vector, float val1, float val2)
+    public static Matrix CreateAxisRotation4x3(Vector3 axis, float sin, float cos)
     {
       return new Matrix()
       {
         [0] = 1.0f,
-        [1] = (1.0f - vector.X * vector.X) * val2 + vector.X * vector.X,
-        [2] = vector.X * vector.Y * (1.0f - val2) + vector.Z * val1,
-        [3] = vector.Z * vector.X * (1.0f - val2) - vector.Y * val1,
-        [4] = vector.X * vector.Y * (1.0f - val2) - vector.Z * val1,
-        [5] = (1.0f - vector.Y * vector.Y) * val2 + vector.Y * vector.Y,
-        [6] = vector.Y * vector.Z * (1.0f - val2) + vector.X * val1,
-        [7] = vector.Z * vector.X * (1.0f - val2) + vector.Y * val1,
-        [8] = vector.Y * vector.Z * (1.0f - val2) - vector.X * val1,
-        [9] = (1.0f - vector.Z * vector.Z) * val2 + vector.Z * vector.Z,
+        [1] = (1.0f - axis.X * axis.X) * cos + axis.X * axis.X,
+        [2] = axis.X * axis.Y * (1.0f - cos) + axis.Z * sin,
+        [3] = axis.Z * axis.X * (1.0f - cos) - axis.Y * sin,
+        [4] = axis.X * axis.Y * (1.0f - cos) - axis.Z * sin,
+        [5] = (1.0f - axis.Y * axis.Y) * cos + axis.Y * axis.Y,
+        [6] = axis.Y * axis.Z * (1.0f - cos) + axis.X * sin,
+        [7] = axis.Z * axis.X * (1.0f - cos) + axis.Y * sin,
+        [8] = axis.Y * axis.Z * (1.0f - cos) - axis.X * sin,
+        [9] = (1.0f - axis.Z * axis.Z) * cos + axis.Z * axis.Z,
         [10] = 0.0f,
         [11] = 0.0f,
         [12] = 0.0f

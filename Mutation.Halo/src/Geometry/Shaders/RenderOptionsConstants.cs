@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace Mutation.Halo.Geometry.Shaders
 {
-	[StructLayout(LayoutKind.Sequential, Size = 16)]
+	[StructLayout(LayoutKind.Sequential, Size = kSizeOf)]
 	public struct RenderOptionsConstants
 	{
 		public const int kSizeOf = 16;

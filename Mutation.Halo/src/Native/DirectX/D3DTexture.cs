@@ -143,8 +143,8 @@ namespace Mutation.Halo.Native.DirectX
 			{
 				for (int m = 0; m < MipMapCount; m++)
 				{
-					CalculateMipMapPitch(Width, Height, m, D3DFORMAT.D3DFMT_LIN_A8B8G8R8, out int bow, out int blocks);
-					requiredSize += bow * blocks;
+					CalculateMipMapPitch(Width, Height, m, D3DFORMAT.D3DFMT_LIN_A8B8G8R8, out int bytesPerRow, out int blocksPerColumn);
+					requiredSize += bytesPerRow * blocksPerColumn;
 				}
 			}
 
@@ -162,30 +162,30 @@ namespace Mutation.Halo.Native.DirectX
 			{
 				for (int m = 0; m < MipMapCount; m++)
 				{
-					GetMipMapDataSize(m, out int width, out int height);
+					GetMipMapDataSize(m, out int bytesPerRow, out int blocksPerColumn);
 
 					// Unpack and unswizzle mip map
 					byte[] mipMap = null;
 					if (needsSwizzle)
 					{
-						int width2 = Math.Max(Width >> m, 1);
-						int height2 = Math.Max(Height >> m, 1);
-						mipMap = XboxSwizzle.Swizzle(PixelData, currentDataOffset, width2, height2, Depth, bpp, true);
+						int width = Math.Max(Width >> m, 1);
+						int height = Math.Max(Height >> m, 1);
+						mipMap = XboxSwizzle.Swizzle(PixelData, currentDataOffset, width, height, Depth, bpp, true);
 					}
 					else
 					{
-						mipMap = new byte[width * height];
+						mipMap = new byte[bytesPerRow * blocksPerColumn];
 						Array.Copy(PixelData, currentDataOffset, mipMap, 0, mipMap.Length);
 					}
 
-					currentDataOffset += width * height;
-					CalculateMipMapPitch(Width, Height, m, D3DFORMAT.D3DFMT_LIN_A8B8G8R8, out width, out height);
+					currentDataOffset += bytesPerRow * blocksPerColumn;
+					CalculateMipMapPitch(Width, Height, m, D3DFORMAT.D3DFMT_LIN_A8B8G8R8, out bytesPerRow, out blocksPerColumn);
 
 					// Create new mip map to copy into the d3d texture
-					subResources[i * MipMapCount + m] = new DataBox(pixelStream.PositionPointer, width, width * height);
+					subResources[i * MipMapCount + m] = new DataBox(pixelStream.PositionPointer, bytesPerRow, bytesPerRow * blocksPerColumn);
 
 					// This is bgra
-					byte[] bTexture = new byte[width * height];
+					byte[] bTexture = new byte[bytesPerRow * blocksPerColumn];
 
 					switch (TextureFormat)
 					{

@@ -29,9 +29,9 @@ namespace Mutation.Halo.Tools.Rendering
 		public Texture2D AssetPreviewTexture { get; set; } = null;
 		public ShaderResourceView AssetPreviewShaderResourceView { get; set; } = null;
 
-		public AssetPreviewRenderer(IRenderable previewAssert = null)
+		public AssetPreviewRenderer(IRenderable previewAsset = null)
 		{
-			PreviewAsset = previewAssert;
+			PreviewAsset = previewAsset;
 		}
 
 		public Boolean InitializeGraphics(RenderManager manager, params object[] args)

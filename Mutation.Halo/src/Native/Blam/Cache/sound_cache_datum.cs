@@ -45,7 +45,7 @@ namespace Mutation.Halo.Native.Blam.Cache
 				xbox.DebugMonitor.DmStop();
 
 			// soundCache data array address is located at 0x502104 and is a pointer
-			uint soundCacheAddr = (uint)xbox.Memory.ReadUInt32(0x502104);
+			uint soundCacheAddr = xbox.Memory.ReadUInt32(0x502104);
 			ReadFromMemory(xbox, soundCacheAddr, tagStream, parseEntries);
 
 			if (pauseExecution)
@@ -59,9 +59,9 @@ namespace Mutation.Halo.Native.Blam.Cache
 			var sndCacheDatum = deserializer.DeserializeBlock<sound_cache_datum>(reader, TagGroups.Serialization.SerializationFlags.FileType_TagStream);
 			if (IsInUse(index))
 			{
-				var reader2 = serializationContext.BeginDeserialization(TagGroups.Serialization.SerializationFlags.FileType_TagStream, null);
-				reader2.BaseStream.Position = sndCacheDatum.sound_permutation_block_address;
-				var chunkBlock = deserializer.DeserializeBlock<sound_permutation_chunk_block>(reader2, TagGroups.Serialization.SerializationFlags.FileType_TagStream);
+				var tagReader = serializationContext.BeginDeserialization(TagGroups.Serialization.SerializationFlags.FileType_TagStream, null);
+				tagReader.BaseStream.Position = sndCacheDatum.sound_permutation_block_address;
+				var chunkBlock = deserializer.DeserializeBlock<sound_permutation_chunk_block>(tagReader, TagGroups.Serialization.SerializationFlags.FileType_TagStream);
 
 				return new XboxSoundCacheEntry(xbox, sndCacheDatum, chunkBlock);
 			}

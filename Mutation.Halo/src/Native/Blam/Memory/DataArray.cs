@@ -46,19 +46,19 @@ namespace Mutation.Halo.Native.Blam.Memory
 
 		public bool IsInUse(int index)
 		{
-			int entryOfs = 1 << (index % 8);
-			return (inUseBitVector[index / 8] & entryOfs) != 0;
+			int entryBit = 1 << (index % 8);
+			return (inUseBitVector[index / 8] & entryBit) != 0;
 		}
 
 		public T this[int index] => entries[index];
 
 		public void ReadFromMemory(ViridiX.Linguist.Xbox xbox, uint address, object? context = null, bool parseEntries = true)
 		{
-			NativeDataDeserializer factory = new NativeDataDeserializer(TagGroups.Attributes.EngineVersion.None);
+			NativeDataDeserializer deserializer = new NativeDataDeserializer(TagGroups.Attributes.EngineVersion.None);
 			var dataArrayReadBuf = xbox.Memory.ReadBytes(address, s_data_array.kSizeOf);
 
 			using (BinaryReader dataArrayReader = new BinaryReader(new MemoryStream(dataArrayReadBuf)))
-				dataArray = factory.DeserializeBlock<s_data_array>(dataArrayReader, SerializationFlags.FileType_TagStream);
+				dataArray = deserializer.DeserializeBlock<s_data_array>(dataArrayReader, SerializationFlags.FileType_TagStream);
 
 			if (dataArray.signature != s_data_array.kMagic)
 				throw new InvalidDataException("Data array signature is invalid");
@@ -75,7 +75,7 @@ namespace Mutation.Halo.Native.Blam.Memory
 					// Read in entries
 					entries = new T[dataArray.maximum_count];
 					for (int i = 0; i < dataArray.maximum_count; i++)
-						entries[i] = DeserializeEntry(xbox, entryArrayReader, factory, i, context);
+						entries[i] = DeserializeEntry(xbox, entryArrayReader, deserializer, i, context);
 				}
 			}
 		}
