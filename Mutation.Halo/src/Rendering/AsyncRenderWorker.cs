@@ -79,13 +79,13 @@ namespace Mutation.Halo.Rendering
             }
             else
             {
-                var threadId = (nextWorkerThread++) % threadContext.Length;
-                threadContext[threadId].WorkQueue.Enqueue(new AsyncRenderWorkerWorkItem()
+                var threadIndex = (nextWorkerThread++) % threadContext.Length;
+                threadContext[threadIndex].WorkQueue.Enqueue(new AsyncRenderWorkerWorkItem()
                 {
                     WorkItemFunction = workerFunction
                 });
 
-                return threadContext[threadId].ThreadId;
+                return threadContext[threadIndex].ThreadId;
             }
         }
 

@@ -43,7 +43,7 @@ namespace Mutation.Halo.Rendering
         #endregion
 
         #region Public Properties
-        public datum_index Datum { get; set; } = (datum_index)0xFFFFFFFF;
+        public datum_index Datum { get; set; } = datum_index.None;
         public ObjectLightingData LightingData { get; set; } = new ObjectLightingData();
         public PrtLightingData PrtLightingData { get; set; } = new PrtLightingData();
         public bool IsCulled { get; set; } = false;

@@ -561,7 +561,7 @@ namespace Mutation.Halo.Rendering
 
 		public string CreateVertexDeclaration(int[] inputMapping, byte[] shaderByteCode, out InputLayout inputLayout, params VertexBuffer[] buffers)
 		{
-			string vertexDeclId = GetVetexDeclarationId(buffers, inputMapping);
+			string vertexDeclId = GetVertexDeclarationId(buffers, inputMapping);
 			if (!vertexDeclarations.ContainsKey(vertexDeclId))
 			{
 				InputElement[] inputElements = new InputElement[16];
@@ -590,8 +590,7 @@ namespace Mutation.Halo.Rendering
 					}
 					streamIndex++;
 				}
-				InputLayout il = new InputLayout(Device, shaderByteCode, inputElements.Where((e) => e.SemanticName != null).ToArray());
-				vertexDeclarations[vertexDeclId] = il;
+				vertexDeclarations[vertexDeclId] = new InputLayout(Device, shaderByteCode, inputElements.Where((e) => e.SemanticName != null).ToArray());
 			}
 
 			inputLayout = vertexDeclarations[vertexDeclId];
@@ -606,7 +605,7 @@ namespace Mutation.Halo.Rendering
 		/// <summary>
 		/// Get an id that can be used to return a previously created InputLayout
 		/// </summary>
-		public string GetVetexDeclarationId(VertexBuffer[] buffers, int[] inputMapping)
+		public string GetVertexDeclarationId(VertexBuffer[] buffers, int[] inputMapping)
 		{
 			char[] characters = new char[buffers.Length + inputMapping.Length];
 			int count = 0;
@@ -668,7 +667,7 @@ namespace Mutation.Halo.Rendering
 		/// </summary>
 		public datum_index GetShaderRenderQueueDatum(string tagPath)
 		{
-			datum_index newDatum = unchecked((datum_index)(uint)-1);
+			datum_index newDatum = datum_index.None;
 			if (!ReverseShaderLookupTable.ContainsKey(tagPath))
 			{
 				newDatum = ShaderLookupTable.Add(tagPath);

@@ -32,8 +32,8 @@ namespace Mutation.Halo.Rendering.UI
         {
             get
             {
-                var e = TagInstance.GetTagChangeHistory();
-                return e != null ? e.UnsavedChanges : false;
+                var history = TagInstance.GetTagChangeHistory();
+                return history != null ? history.UnsavedChanges : false;
             }
         }
         public TagCache TagCache

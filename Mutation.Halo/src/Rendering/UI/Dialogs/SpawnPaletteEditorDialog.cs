@@ -140,19 +140,19 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
             }
         }
 
-        private void InitializeSpawnCategory(dynamic paletteBlock, ScenarioSpawnPalette type, Func<dynamic, string> getPaletteObjectFunc)
+        private void InitializeSpawnCategory(dynamic paletteBlock, ScenarioSpawnPalette type, Func<dynamic, string> getPaletteEntryKey)
         {
-            SortedSet<string> spawnableTags = new SortedSet<string>();
+            SortedSet<string> paletteEntries = new SortedSet<string>();
 
             for (int i = 0; i < paletteBlock.Count; i++)
             {
-                string key = getPaletteObjectFunc(paletteBlock[i]);
+                string key = getPaletteEntryKey(paletteBlock[i]);
 
                 if (key != null)
-                    spawnableTags.Add(key);
+                    paletteEntries.Add(key);
             }
 
-            spawnPaletteEntries.Add(type, spawnableTags);
+            spawnPaletteEntries.Add(type, paletteEntries);
         }
         
         /// <summary>
@@ -265,7 +265,7 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
             }
         }
 
-        private void AddSpawnToPalette(SpawnTagTreeDatum node)
+        private void AddSpawnToPalette(SpawnTagTreeDatum treeDatum)
         {
             var scenario = this.Owner.ActiveScenario;
 
@@ -322,13 +322,13 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
                 ((dynamic)scenario.character_palette, InitializeDecalBlock),
             };
 
-            dynamic newPaletteBlock = categoryInfo[(int)node.SpawnType].Item2(categoryInfo[(int)node.SpawnType].Item1, node.TagPath);
-            node.IsInPalette = true;
+            dynamic newPaletteBlock = categoryInfo[(int)treeDatum.SpawnType].Item2(categoryInfo[(int)treeDatum.SpawnType].Item1, treeDatum.TagPath);
+            treeDatum.IsInPalette = true;
 
             // Update the tag change history
-            TagBlockChangeRecord historyRecord = new TagBlockChangeRecord(TagChangeSource.SpawnPaletteEditor, TagChangeType.TagBlock_BlockAdded, categoryInfo[(int)node.SpawnType].Item1, newPaletteBlock)
+            TagBlockChangeRecord historyRecord = new TagBlockChangeRecord(TagChangeSource.SpawnPaletteEditor, TagChangeType.TagBlock_BlockAdded, categoryInfo[(int)treeDatum.SpawnType].Item1, newPaletteBlock)
             {
-                ChangeInfo = $"Added object to {ScenarioSpawnInfo.GetScenarioPaletteInfo(node.SpawnType).Name} palette"
+                ChangeInfo = $"Added object to {ScenarioSpawnInfo.GetScenarioPaletteInfo(treeDatum.SpawnType).Name} palette"
             };
 
             scenario.GetTagChangeHistory().AddChange(historyRecord);
@@ -356,7 +356,7 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
             }
             else
             {
-                var gt = ((dynamic)instance).GroupTag;
+                var gt = instance.GroupTag;
             }
         }
 

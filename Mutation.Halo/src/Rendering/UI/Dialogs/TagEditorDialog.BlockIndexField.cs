@@ -140,7 +140,7 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
                         field.SetValue<short>(owner, (short)blockIndex);
                         break;
                     case TypeCode.Int32:
-                        field.SetValue<int>(owner, (int)blockIndex);
+                        field.SetValue<int>(owner, blockIndex);
                         break;
                     default:
                         throw new NotImplementedException();

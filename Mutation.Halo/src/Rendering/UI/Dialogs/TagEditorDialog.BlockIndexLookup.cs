@@ -34,22 +34,22 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
             {
                 if (fields[i].CachedFieldInfo.TagFieldType == field_type._field_block)
                 {
-                    dynamic field = fields[i].CachedFieldInfo.FieldInfo.GetValue(blockOwner);
+                    dynamic tagBlock = fields[i].CachedFieldInfo.FieldInfo.GetValue(blockOwner);
 
-                    if (field.Definition.Name == blockTypeName)
+                    if (tagBlock.Definition.Name == blockTypeName)
                     {
                         tagBlockField = fields[i];
 
-                        return field;
+                        return tagBlock;
                     }
                 }
                 else if (fields[i].CachedFieldInfo.TagFieldType == field_type._field_struct)
                 {
                     StructTagEditorField structField = (StructTagEditorField)fields[i];
 
-                    object field = fields[i].CachedFieldInfo.FieldInfo.GetValue(blockOwner);
+                    object structValue = fields[i].CachedFieldInfo.FieldInfo.GetValue(blockOwner);
 
-                    object blockEntry = GetTagBlockForBlockIndex(structField.Fields, field, blockTypeName, out tagBlockField);
+                    object blockEntry = GetTagBlockForBlockIndex(structField.Fields, structValue, blockTypeName, out tagBlockField);
 
                     if (blockEntry != null)
                     {
@@ -91,8 +91,8 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
             {
                 //Only tag_blocks are referenced in tag_block_index, no other fields, so we only need to search for those recursively
 
-                TagEditorField firstTagEditorField = null;
-                object firstCallerObject = null;
+                TagEditorField childTagBlockField = null;
+                object childTagBlock = null;
 
                 string tagBlockName = blockIndexFieldInfo.BlockIndexAttribute.TagBlockName;
 
@@ -115,9 +115,9 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
                             //If the index is an expression, there are no guarantees that the expression holds for all blocks, so we must try blocks until we find one that works.
                             for (int i = 0; i < tagBlock.Count; i++)
                             {
-                                dynamic blockListEntry = firstTagEditorField.CachedFieldInfo.FieldInfo.GetValue(tagBlock[i]);
+                                dynamic blockListEntry = childTagBlockField.CachedFieldInfo.FieldInfo.GetValue(tagBlock[i]);
 
-                                if (blockListEntry == firstCallerObject)
+                                if (blockListEntry == childTagBlock)
                                 {
                                     pushedToStack = true;
 
@@ -135,8 +135,8 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
 
                         tagBlockName = fieldSet.Item2.GetType().Name;
 
-                        firstTagEditorField = tagBlockField;
-                        firstCallerObject = tagBlock;
+                        childTagBlockField = tagBlockField;
+                        childTagBlock = tagBlock;
                     }
                 }
             }

@@ -90,13 +90,13 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
                             else
                             {
                                 Mutation.Halo.UI.Cache.TagBlockTagEditorField tagBlockField = (Mutation.Halo.UI.Cache.TagBlockTagEditorField)fields[i];
-                                var ptb = FindPathToBlockType(tagBlockField.Fields, blockType);
-                                for (int q = 0; q < ptb.Length; q++)
+                                var childPaths = FindPathToBlockType(tagBlockField.Fields, blockType);
+                                for (int q = 0; q < childPaths.Length; q++)
                                 {
-                                    List<int> two = new List<int>(ptb[q].Length + 1);
-                                    two.Add(i);
-                                    two.AddRange(ptb[q]);
-                                    ret.Add(two.ToArray());
+                                    List<int> path = new List<int>(childPaths[q].Length + 1);
+                                    path.Add(i);
+                                    path.AddRange(childPaths[q]);
+                                    ret.Add(path.ToArray());
                                 }
                             }
                         }
@@ -104,13 +104,13 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
                     case field_type._field_struct:
                         {
                             Mutation.Halo.UI.Cache.StructTagEditorField structField = (Mutation.Halo.UI.Cache.StructTagEditorField)fields[i];
-                            var ptb = FindPathToBlockType(structField.Fields, blockType);
-                            for (int q = 0; q < ptb.Length; q++)
+                            var childPaths = FindPathToBlockType(structField.Fields, blockType);
+                            for (int q = 0; q < childPaths.Length; q++)
                             {
-                                List<int> two = new List<int>(ptb[q].Length + 1);
-                                two.Add(i);
-                                two.AddRange(ptb[q]);
-                                ret.Add(two.ToArray());
+                                List<int> path = new List<int>(childPaths[q].Length + 1);
+                                path.Add(i);
+                                path.AddRange(childPaths[q]);
+                                ret.Add(path.ToArray());
                             }
                         }
                         break;

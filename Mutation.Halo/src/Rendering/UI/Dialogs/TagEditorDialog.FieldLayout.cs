@@ -14,14 +14,14 @@ public partial class TagEditorDialog
     {
         bool wasModified = false;
         
-        var sfield = (StructTagEditorField)field;
+        var structField = (StructTagEditorField)field;
         
-        var inplace_data = field.CachedFieldInfo.FieldInfo.GetValue(owner);
+        var structValue = field.CachedFieldInfo.FieldInfo.GetValue(owner);
         
         // push this struct's information onto the drawing stack
-        fieldSetStack.Push((sfield.Fields, inplace_data));
+        fieldSetStack.Push((structField.Fields, structValue));
         
-        wasModified = DrawTagFields(sfield.Fields, inplace_data);
+        wasModified = DrawTagFields(structField.Fields, structValue);
         
         // and take it back off of it when we're done with it
         fieldSetStack.Pop();
@@ -146,7 +146,7 @@ public partial class TagEditorDialog
                     Debug.Assert(fields[j].CachedFieldInfo.TagFieldType == HEK.Common.field_type.Block);
                     
                     tagBlockField = (TagBlockTagEditorField)fields[j];
-                    tagBlockField.ActiveBlockIndex = (int)fieldScopeTrail[i].BlockIndex;
+                    tagBlockField.ActiveBlockIndex = fieldScopeTrail[i].BlockIndex;
 
                     // go now to the next list of fields for the next trail element
                     fields = tagBlockField.Fields;

@@ -133,12 +133,10 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
                     TagChangeSource.TagEditor, TagChangeType.ReferenceFieldChange,
                     () =>
                     {
-                        var pathValue = stringId != null ? TagBlockOwner.StringIdCache[stringId] : "";
-                        return pathValue;
+                        return stringId != null ? TagBlockOwner.StringIdCache[stringId] : "";
                     }, (newValue) =>
                     {
-                        var value = (string)newValue;
-                        field.SetValue(owner, TagBlockOwner.StringIdCache.Add(value));
+                        field.SetValue(owner, TagBlockOwner.StringIdCache.Add((string)newValue));
                     })
                 {
                     ChangeInfo = "Changed string id for '" + displayName + "'",

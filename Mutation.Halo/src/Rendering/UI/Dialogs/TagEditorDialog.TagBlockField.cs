@@ -33,10 +33,10 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
             var blockStartPosition = ImGui.GetCursorScreenPos().ToSharpDX();
             float blockEndPosition = ImGui.GetWindowPos().X + ImGui.GetWindowContentRegionWidth();
 
-            var blockSize = new Vector2(blockEndPosition+8, blockStartPosition.Y + ImGui.GetFrameHeight()*2.75f);
+            var blockRectMax = new Vector2(blockEndPosition+8, blockStartPosition.Y + ImGui.GetFrameHeight()*2.75f);
 
-            if (blockField.BlockColor != 0U) ImGui.GetWindowDrawList().AddRectFilled(blockStartPosition, blockSize, ImGui.GetColorU32(blockField.BlockColor));
-            else ImGui.GetWindowDrawList().AddRectFilled(blockStartPosition, blockSize, ImGui.GetColorU32(ImGuiCol.FrameBg));
+            if (blockField.BlockColor != 0U) ImGui.GetWindowDrawList().AddRectFilled(blockStartPosition, blockRectMax, ImGui.GetColorU32(blockField.BlockColor));
+            else ImGui.GetWindowDrawList().AddRectFilled(blockStartPosition, blockRectMax, ImGui.GetColorU32(ImGuiCol.FrameBg));
 
             if (ImGui.Button((blockField.ExpandedState == TagBlockExpandedState.Collapsed ? "+" : "-") + field.UniqueFieldName + ".btn", new Vector2(25)))
             {

@@ -161,7 +161,7 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
         {
             String32 value = field.GetValue<String32>(owner);
             var str = (string)value;
-            if (DrawStringField(field, ref str, 32))
+            if (DrawStringField(field, ref str, String32.kSizeOf))
             {
                 field.SetValue(owner, new String32(str));
                 return true;
@@ -173,7 +173,7 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
         {
             String256 value = field.GetValue<String256>(owner);
             var str = (string)value;
-            if (DrawStringField(field, ref str, 256))
+            if (DrawStringField(field, ref str, String256.kSizeOf))
             {
                 field.SetValue(owner, new String256(str));
                 return true;
@@ -522,7 +522,7 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
             return false;
         }
 
-        private bool DrawVectorN(TagEditorField field, string[] labels, ref float[] values, float maxLength)
+        private bool DrawVectorN(TagEditorField field, string[] labels, ref float[] values, float widthFraction)
         {
             var valueChanged = false;
             var fieldName = field.CachedFieldInfo.EditorMarkUpAttribute != null
@@ -536,7 +536,7 @@ namespace Mutation.Halo.Rendering.UI.Dialogs
                 : "";
             DrawFieldLabel(fieldName);
 
-            var fieldX = currentAvailableWidth * (maxLength / values.Length);
+            var fieldX = currentAvailableWidth * (widthFraction / values.Length);
 
             ImGui.BeginDisabled(TagBlockOwner.ReadOnly);
             for (var i = 0; i < values.Length; i++)
