@@ -167,6 +167,17 @@ namespace Mutation.Halo.Tests
       Click(Find(popup, DrawnWindows()[popup].Left + 20f, label));
     }
 
+    /// <summary>Right click on the floor beside the spawns, then Selection > the item.</summary>
+    private void ClickSelectionMenuItem(string label)
+    {
+      RightClick(Pixel(new SharpDX.Vector3(3, 2, 0)));
+      string popup = Window("##Popup");
+      Send(0x0200, 0, Find(popup, DrawnWindows()[popup].Left + 20f, "Selection"));
+      renderer.DrawFrame();
+      string menu = Window("##Menu_00");
+      Click(Find(menu, DrawnWindows()[menu].Left + 20f, label));
+    }
+
     [Fact]
     public void TheSpawnsWindowShowsACategoryAndDoubleClickFliesTheCameraToASpawn()
     {
@@ -381,12 +392,7 @@ namespace Mutation.Halo.Tests
       SelectTheJeep();
       scenario.vehicles[0].type = -1;
 
-      RightClick(Pixel(new SharpDX.Vector3(3, 2, 0)));
-      string popup = Window("##Popup");
-      Send(0x0200, 0, Find(popup, DrawnWindows()[popup].Left + 20f, "Selection"));
-      renderer.DrawFrame();
-      string menu = Window("##Menu_00");
-      Click(Find(menu, DrawnWindows()[menu].Left + 20f, "Duplicate"));
+      ClickSelectionMenuItem("Duplicate");
       Assert.Equal(2, scenario.vehicles.Count);
     }
 
@@ -410,22 +416,12 @@ namespace Mutation.Halo.Tests
       Drag(Pixel(last + new SharpDX.Vector3(0, 0, reach)), Pixel(last + new SharpDX.Vector3(0, 0, reach + 1f)));
       Assert.All(scenario.vehicles, v => Assert.InRange(v.Position.Z, 0.95f, 1.05f));
 
-      RightClick(Pixel(new SharpDX.Vector3(3, 2, 0)));
-      string popup = Window("##Popup");
-      Send(0x0200, 0, Find(popup, DrawnWindows()[popup].Left + 20f, "Selection"));
-      renderer.DrawFrame();
-      string menu = Window("##Menu_00");
-      Click(Find(menu, DrawnWindows()[menu].Left + 20f, "Duplicate"));
+      ClickSelectionMenuItem("Duplicate");
       Assert.Equal(new[] { 0f, -3f, 0f, -3f }, scenario.vehicles.Select(v => v.Position.Y));
       Assert.Equal(scenario.vehicles[0].Position, scenario.vehicles[2].Position);
 
       // the copies are the selection now
-      RightClick(Pixel(new SharpDX.Vector3(3, 2, 0)));
-      popup = Window("##Popup");
-      Send(0x0200, 0, Find(popup, DrawnWindows()[popup].Left + 20f, "Selection"));
-      renderer.DrawFrame();
-      menu = Window("##Menu_00");
-      Click(Find(menu, DrawnWindows()[menu].Left + 20f, "Delete"));
+      ClickSelectionMenuItem("Delete");
       Assert.Equal(2, scenario.vehicles.Count);
       Assert.Equal(new[] { "Transformed spawns", "Duplicated scenario spawn", "Duplicated scenario spawn", "Deleted scenario spawn", "Deleted scenario spawn" },
         scenario.GetTagChangeHistory().UndoChanges.Select(c => c.ChangeInfo).Reverse());
