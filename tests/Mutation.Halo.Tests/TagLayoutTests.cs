@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using Mutation.Halo.TagGroups.Attributes;
 using Mutation.Halo.TagGroups.Cache;
+using Mutation.Halo.TagGroups.Tags;
 using Xunit;
 
 namespace Mutation.Halo.Tests
@@ -38,6 +39,19 @@ namespace Mutation.Halo.Tests
         return e;
       }).Where(e => e != null).ToArray();
       Assert.True(wrong.Length == 0, $"{wrong.Length} of {blocks.Length}:\n" + string.Join("\n", wrong));
+    }
+
+    [Fact]
+    public void BlockFieldsSitAtTheirNaturalAlignment()
+    {
+      // Cache maps lay each field of these blocks at a multiple of its size (up to 4 bytes).
+      var blocks = new[] { typeof(render_model_marker_block), typeof(effect_part_block), typeof(global_geometry_block_resource_block),
+        typeof(character_swarm_block), typeof(damage_effect_block), typeof(environment_object_refs), typeof(bitmap_group_sprite_block),
+        typeof(patchy_fog_block), typeof(render_model_node_block) };
+      var misaligned = blocks.SelectMany(t => TagFieldCache.GetTagTypeCacheEntry(t, EngineVersion.Halo2Xbox, TagFieldFlags.None, TagFieldFlags.NonGen3Field, true).Fields
+        .Where(f => f.FieldSize > 1 && !f.FieldInfo.FieldType.IsArray && f.FieldOffset % Math.Min(f.FieldSize, 4) != 0)
+        .Select(f => $"{t.Name}.{f.FieldInfo.Name} at {f.FieldOffset}")).ToArray();
+      Assert.Empty(misaligned);
     }
   }
 }

@@ -41,15 +41,15 @@ namespace Mutation.Halo.TagGroups.Tags
     public byte permutation_index;
     [Attributes.EditorMarkUp(Attributes.EditorMarkUpFlags.ReadOnly, "node index", "", "", "")]
     public byte node_index;
+
+    [Attributes.Padding(Attributes.PaddingType.Padding, 1)]
+    public byte[] _padding0 = new byte[1];
     [Attributes.EditorMarkUp(Attributes.EditorMarkUpFlags.ReadOnly, "translation", "", "", "")]
     public FieldTypes.RealPoint3d translation;
     [Attributes.EditorMarkUp(Attributes.EditorMarkUpFlags.ReadOnly, "rotation", "", "", "")]
     public FieldTypes.RealQuaternion rotation;
     [Attributes.EditorMarkUp(Attributes.EditorMarkUpFlags.None, "scale", "", "", "")]
     public float scale;
-
-    [Attributes.Padding(Attributes.PaddingType.Padding, 1)]
-    public byte[] _padding0 = new byte[1];
 }
     [Attributes.TagBlockDefinition(12, 12, 16, 0, 4, 6)]
     public class prt_lod_info_block

@@ -226,6 +226,24 @@ namespace Mutation.Halo.TagGroups.Tags
 		
 		[EditorMarkUp(EditorMarkUpFlags.None, "flags", "", "", "")]
 		public b_flags flags;
+		/// <summary>
+		/// Refers into the owning effect's locations list, with -1 meaning none by default.
+		/// </summary>
+		[EditorMarkUp(EditorMarkUpFlags.None, "location", "", "", "")]
+		[BlockIndex("effect_locations_block", null, null)]
+		public short location = -1;
+		/// <summary>
+		/// Four padding bytes follow the 2-byte location index before the type reference.
+		/// </summary>
+		[Padding(PaddingType.Padding, 4)]
+		public byte[] _padding0 = new byte[4];
+		/// <summary>
+		/// The "****" code does not tie the reference to a single group, and the BlockName flag
+		/// marks this as the field that names the part.
+		/// </summary>
+		[EditorMarkUp(EditorMarkUpFlags.BlockName, "type", "", "", "")]
+		[TagReference("****")]
+		public TagReference type = new TagReference();
 		[EditorMarkUp(EditorMarkUpFlags.None, "velocity bounds", "world units per second", "initial velocity along the location's forward, for decals the distance at which decal is created (defaults to 0.5)", "")]
 		public RealBounds velocity_bounds;
 		[EditorMarkUp(EditorMarkUpFlags.None, "velocity cone angle", "degrees", "initial velocity will be inside the cone defined by this angle.", "")]
@@ -263,24 +281,6 @@ namespace Mutation.Halo.TagGroups.Tags
 		public b_a_scales_values a_scales_values;
 		[EditorMarkUp(EditorMarkUpFlags.None, "B scales values", "", "", "")]
 		public b_a_scales_values b_scales_values;
-		/// <summary>
-		/// Refers into the owning effect's locations list, with -1 meaning none by default.
-		/// </summary>
-		[EditorMarkUp(EditorMarkUpFlags.None, "location", "", "", "")]
-		[BlockIndex("effect_locations_block", null, null)]
-		public short location = -1;
-		/// <summary>
-		/// Four padding bytes follow the 2-byte location index before the type reference.
-		/// </summary>
-		[Padding(PaddingType.Padding, 4)]
-		public byte[] _padding0 = new byte[4];
-		/// <summary>
-		/// The "****" code does not tie the reference to a single group, and the BlockName flag
-		/// marks this as the field that names the part.
-		/// </summary>
-		[EditorMarkUp(EditorMarkUpFlags.BlockName, "type", "", "", "")]
-		[TagReference("****")]
-		public TagReference type = new TagReference();
 		/// <summary>
 		/// Placed last, after all the layout fields it would head.
 		/// </summary>

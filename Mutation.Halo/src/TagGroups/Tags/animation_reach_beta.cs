@@ -69,6 +69,8 @@ namespace Mutation.Halo.TagGroups.Tags
     {
         [EditorMarkUp(EditorMarkUpFlags.ReadOnly, "type", "", "", "")]
         public e_type type;
+        [Padding(PaddingType.Padding,3)]
+        public byte[] _padding0 = new byte[3];  // 3 bytes
         [EditorMarkUp(EditorMarkUpFlags.ReadOnly, "primary locator", "", "", "")]
         public short primary_locator;
         [EditorMarkUp(EditorMarkUpFlags.ReadOnly, "secondary locator", "", "", "")]
@@ -77,8 +79,6 @@ namespace Mutation.Halo.TagGroups.Tags
         public int resource_data_size;
         [EditorMarkUp(EditorMarkUpFlags.ReadOnly, "resource data offset", "", "", "")]
         public int resource_data_offset;
-        [Padding(PaddingType.Padding,3)]
-        public byte[] _padding0 = new byte[3];  // 3 bytes
         /// <summary>
         /// Byte-backed so type takes exactly one byte; values 0 to 2 label the resource.
         /// </summary>

@@ -9,6 +9,9 @@ namespace Mutation.Halo.TagGroups.Tags
     {
         [EditorMarkUp(EditorMarkUpFlags.None, "scatter killed count", "", "After the given number of deaths, the swarm scatters")]
         public short scatter_killed_count;
+        [EditorMarkUp(EditorMarkUpFlags.None, "PEVUDXUKY", "")]
+        [Padding(PaddingType.Padding, 2)]
+        public byte[] pevudxuky = new byte[2];
         [EditorMarkUp(EditorMarkUpFlags.None, "scatter radius", "", "the distance from the target that the swarm scatters")]
         public float scatter_radius;
         [EditorMarkUp(EditorMarkUpFlags.None, "scatter time", "", "amount of time to remain scattered")]
@@ -28,9 +31,6 @@ namespace Mutation.Halo.TagGroups.Tags
 
         [Padding(PaddingType.Useless, 48)]
         public byte[] _padding0 = new byte[48];
-        [EditorMarkUp(EditorMarkUpFlags.None, "PEVUDXUKY", "")]
-        [Padding(PaddingType.Padding, 2)]
-        public byte[] pevudxuky = new byte[2];
         [Padding(PaddingType.Useless, 16)]
         public byte[] _padding1 = new byte[16];
         [Padding(PaddingType.Useless, 16)]

@@ -106,6 +106,8 @@ namespace Mutation.Halo.TagGroups.Tags
         [EditorMarkUp(EditorMarkUpFlags.None, "fade function", "", "", "")]
         public e_fade_function fade_function;
 
+        [Padding(PaddingType.Padding, 2)]
+        public byte[] _padding4 = new byte[2];
         [EditorMarkUp(EditorMarkUpFlags.None, "rotation", "degrees", "", "")]
         public Single rotation;
        
@@ -122,7 +124,9 @@ namespace Mutation.Halo.TagGroups.Tags
         
         [EditorMarkUp(EditorMarkUpFlags.None, "falloff function", "", "a function to envelope the effect's magnitude over time", "")]
         public e_fade_function falloff_function;
-        
+
+        [Padding(PaddingType.Padding, 2)]
+        public byte[] _padding7 = new byte[2];
         [EditorMarkUp(EditorMarkUpFlags.None, "random translation", "world units", "random translation in all directions", "")]
         
         public Single random_translation;
@@ -133,7 +137,9 @@ namespace Mutation.Halo.TagGroups.Tags
         
         [EditorMarkUp(EditorMarkUpFlags.None, "wobble function", "", "a function to perturb the effect's behavior over time", "")]
         public e_wobble_function wobble_function;
-        
+
+        [Padding(PaddingType.Padding, 2)]
+        public byte[] _padding9 = new byte[2];
         [EditorMarkUp(EditorMarkUpFlags.None, "wobble function period", "seconds", "", "")]
 
         public Single wobble_function_period;
@@ -177,8 +183,6 @@ namespace Mutation.Halo.TagGroups.Tags
         
         public Explanation _explanationField1 = new Explanation("temporary camera impulse", "");
         
-        [Padding(PaddingType.Padding, 2)]
-        public byte[] _padding4 = new byte[2];
         [Padding(PaddingType.Useless, 4)]
         public byte[] _padding5 = new byte[4];
         [Padding(PaddingType.Useless, 24)]
@@ -186,12 +190,8 @@ namespace Mutation.Halo.TagGroups.Tags
         
         public Explanation _explanationField2 = new Explanation("camera shaking", "The wobble function and weight affects how the camera shake oscilates over time.\nIf the weight is one, then the wobble function completely scales the translational\nand rotational magnitudes.  The less the weight, the less the effect wobble has.\nIf the wobble weight is 0 then wobble is completely ignored.");
         
-        [Padding(PaddingType.Padding, 2)]
-        public byte[] _padding7 = new byte[2];
         [Padding(PaddingType.Useless, 12)]
         public byte[] _padding8 = new byte[12];
-        [Padding(PaddingType.Padding, 2)]
-        public byte[] _padding9 = new byte[2];
         [Padding(PaddingType.Useless, 4)]
         public byte[] _padding10 = new byte[4];
         [Padding(PaddingType.Useless, 20)]

@@ -8,11 +8,11 @@ namespace Mutation.Halo.TagGroups.Tags
     {
                 [EditorMarkUp(EditorMarkUpFlags.None, "flags")]
         public b_flags flags;
+        [Padding(PaddingType.Padding, 2)] public byte[] _padding0 = new byte[2];
                 [EditorMarkUp(EditorMarkUpFlags.ReadOnly, "first sector")]
         public int first_sector;
                 [EditorMarkUp(EditorMarkUpFlags.ReadOnly, "last sector")]
         public int last_sector;
-        [Padding(PaddingType.Padding, 2)] public byte[] _padding0 = new byte[2];
                 [EditorMarkUp(EditorMarkUpFlags.ReadOnly, "bsps")]
         public tag_block<environment_object_bsp_refs> bsps = new tag_block<environment_object_bsp_refs>();
                 [EditorMarkUp(EditorMarkUpFlags.ReadOnly, "nodes")]

@@ -36,6 +36,15 @@ namespace Mutation.Halo.TagGroups.Tags
 		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "bitmap index")]
 		public Int16 bitmap_index;
 
+		/// <summary>
+		/// The two pads, 2 and 4 bytes, are kept as separate entries; together with the 2-byte
+		/// index and four 4-byte floats they account for 24 of the block's bytes.
+		/// </summary>
+		[Padding(PaddingType.Padding, 2)]
+		public Byte[] _padding0 = new Byte[2];
+		[Padding(PaddingType.Padding, 4)]
+		public Byte[] _padding1 = new Byte[4];
+
 		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "left")]
 		public float left;
 		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "right")]
@@ -47,15 +56,6 @@ namespace Mutation.Halo.TagGroups.Tags
 
 		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "registration point")]
 		public RealPoint2d registration_point;
-
-		/// <summary>
-		/// The two pads, 2 and 4 bytes, are kept as separate entries; together with the 2-byte
-		/// index and four 4-byte floats they account for 24 of the block's bytes.
-		/// </summary>
-		[Padding(PaddingType.Padding, 2)]
-		public Byte[] _padding0 = new Byte[2];
-		[Padding(PaddingType.Padding, 4)]
-		public Byte[] _padding1 = new Byte[4];
 	}
 
 	[TagBlockDefinition(20, 20, 24, 0, 4, 1)]

@@ -20,6 +20,9 @@ namespace Mutation.Halo.TagGroups.Tags
 		[EditorMarkUp(EditorMarkUpFlags.None, "flags", "", "", "")]
 		public b_flags flags;
 
+		[Padding(PaddingType.Padding, 2)]
+		public byte[] _padding0 = new byte[2];
+
 		[EditorMarkUp(EditorMarkUpFlags.None, "rotation multiplier", "[0,1]", "", "")]
 		public float rotation_multiplier;
 
@@ -66,9 +69,6 @@ namespace Mutation.Halo.TagGroups.Tags
 		public float wind_constant_velocity_z;
 
 		public Explanation _explanationField0 = new Explanation("PATCHY FOG", "Use the separate_layer_depths flag carefully, it's expensive!");
-
-		[Padding(PaddingType.Padding, 2)]
-		public byte[] _padding0 = new byte[2];
 
 		[Padding(PaddingType.Useless, 60)]
 		public byte[] _padding1 = new byte[60];

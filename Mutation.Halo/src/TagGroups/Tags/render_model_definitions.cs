@@ -77,24 +77,6 @@ namespace Mutation.Halo.TagGroups.Tags
 	{
 		[EditorMarkUp(EditorMarkUpFlags.ReadOnly | EditorMarkUpFlags.BlockName, "name")]
 		public string_id name;
-		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "import node index")]
-		public short import_node_index;
-		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "default translation")]
-		public RealPoint3d default_translation;
-		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "default rotation")]
-		public RealQuaternion default_rotation;
-		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "inverse forward")]
-		public RealVector3d inverse_forward;
-		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "inverse left")]
-		public RealVector3d inverse_left;
-		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "inverse up")]
-		public RealVector3d inverse_up;
-		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "inverse position")]
-		public RealPoint3d inverse_position;
-		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "inverse scale")]
-		public float inverse_scale;
-		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "distance from parent")]
-		public float distance_from_parent;
 		/// <summary>
 		/// Index of another entry in this node block; the -1 default lies outside every valid
 		/// index, so a newly constructed node has no parent.
@@ -114,6 +96,24 @@ namespace Mutation.Halo.TagGroups.Tags
 		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "next sibling node")]
 		[BlockIndex("render_model_node_block", null, null)]
 		public short next_sibling_node = -1;
+		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "import node index")]
+		public short import_node_index;
+		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "default translation")]
+		public RealPoint3d default_translation;
+		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "default rotation")]
+		public RealQuaternion default_rotation;
+		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "inverse forward")]
+		public RealVector3d inverse_forward;
+		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "inverse left")]
+		public RealVector3d inverse_left;
+		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "inverse up")]
+		public RealVector3d inverse_up;
+		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "inverse position")]
+		public RealPoint3d inverse_position;
+		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "inverse scale")]
+		public float inverse_scale;
+		[EditorMarkUp(EditorMarkUpFlags.ReadOnly, "distance from parent")]
+		public float distance_from_parent;
 
 		/// <summary>
 		/// This is not an index or value but an explanation object built from a title and a text,
