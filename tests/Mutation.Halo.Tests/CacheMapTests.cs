@@ -242,8 +242,8 @@ namespace Mutation.Halo.Tests
     // memory at tagDataBaseAddress. Holds a scenario with one bsp, and the globals (with one AI
     // globals element). A multiplayer map takes the globals from the shared map: their instance
     // has no address and their name offset is -1; it also has the 9 (empty) unicode table
-    // descriptors of its own.
-    internal static string WriteVistaMap(string folder, string name = "pc.map", scenario_block.e_type type = scenario_block.e_type.solo, int tagDataBaseAddress = 0x10000)
+    // descriptors of its own. An unused slot (datum -1, name offset -1) can end the tag index.
+    internal static string WriteVistaMap(string folder, string name = "pc.map", scenario_block.e_type type = scenario_block.e_type.solo, int tagDataBaseAddress = 0x10000, bool unusedSlot = false)
     {
       var tags = new List<TagInstance>();
       var bsp = (scenario_structure_bsp_block)NewTag(BspPath);
@@ -263,7 +263,8 @@ namespace Mutation.Halo.Tests
       Func<TagInstance, bool> shared = tag => type == scenario_block.e_type.multiplayer && tag == globals;
 
       var serializer = new TagDataSerializer(EngineVersion.Halo2Vista);
-      int indexSize = s_tag_cache_header.kSizeOf + tags.Count * tag_instance.kSizeOf;
+      int slots = tags.Count + (unusedSlot ? 1 : 0);
+      int indexSize = s_tag_cache_header.kSizeOf + slots * tag_instance.kSizeOf;
       var tagData = new VirtualMemoryStream(tagDataBaseAddress + indexSize);
       var tagWriter = new BinaryWriter(tagData);
       var instances = new List<tag_instance>();
@@ -278,6 +279,8 @@ namespace Mutation.Halo.Tests
         }
         instances.Add(new tag_instance { group_tag = tag.TagGroupTag, datum = tag.TagDatum, address = address, size = shared(tag) ? 0 : (int)(tagData.Position - address) });
       }
+      if (unusedSlot)
+        instances.Add(new tag_instance { group_tag = "bitm", datum = datum_index.None });
 
       var file = new MemoryStream();
       var writer = new BinaryWriter(file);
@@ -289,7 +292,7 @@ namespace Mutation.Halo.Tests
         buildDate = Cache.Map.Vista.s_cache_file_header._k_build_date,
         mapType = type,
         tagDataBaseAddress = tagDataBaseAddress,
-        tagCount = tags.Count,
+        tagCount = slots,
         stringIdCount = 1,
         indexSize = indexSize,
         total_tags_size = (int)tagData.Length,
@@ -307,6 +310,8 @@ namespace Mutation.Halo.Tests
         writer.Write(shared(tag) ? -1 : nameOffset);
         nameOffset += shared(tag) ? 0 : tag.TagFilePath.Length + 1;
       }
+      if (unusedSlot)
+        writer.Write(-1);
       header.fileTableOffset = (int)file.Position;
       foreach (TagInstance tag in tags.Where(t => !shared(t)))
         writer.WriteNullTerminatedString(tag.TagFilePath);
@@ -324,7 +329,7 @@ namespace Mutation.Halo.Tests
         tag_instance_table_address = s_tag_cache_header.kSizeOf,
         scenarioDatum = scenario.TagDatum,
         globalsDatum = globals.TagDatum,
-        tag_count = tags.Count,
+        tag_count = slots,
         signature = s_tag_cache_header._k_tag_cache_header_signature
       });
       foreach (tag_instance instance in instances)
@@ -343,7 +348,8 @@ namespace Mutation.Halo.Tests
     [Fact]
     public void ImportingAPcMapConvertsTheScenarioAndWhatItReferences()
     {
-      string mapPath = WriteVistaMap(folder);
+      // a solo map's unused tag slot has no name
+      string mapPath = WriteVistaMap(folder, unusedSlot: true);
       Assert.True(H2VCacheMap.CheckForEngineCompatibility(mapPath));
       var map = new H2VCacheMap(mapPath);
       Assert.True(map.Read());

@@ -78,7 +78,7 @@ namespace Mutation.Halo.Cache.Map.Vista
 					reader.BaseStream.Position = mapHeader.fileTableOffset + tagNameOffsets[j];
 					tagNames[j] = reader.ReadNullTerminatedString();
 				}
-				else if (sharedTagNameOffsets[j] != -1)
+				else if (mapHeader.mapType == scenario_block.e_type.multiplayer && sharedTagNameOffsets[j] != -1)
 				{
 					sharedReader.BaseStream.Position = sharedHeader.fileTableOffset + sharedTagNameOffsets[j];
 					tagNames[j] = sharedReader.ReadNullTerminatedString();
