@@ -27,7 +27,7 @@ namespace Mutation.Halo.TagGroups
         public static HEKTagFile ReadFromFile(
             string tagDirectory,
             string filePath, 
-            TagCache parentTagCache = null, 
+            TagCache parentTagCache, 
             TagFileLoadFlags flags = TagFileLoadFlags.None)
         {
             var result = new HEKTagFile(tagDirectory, filePath, parentTagCache);
