@@ -290,6 +290,7 @@ namespace Mutation.Halo.Rendering
 				PixHelper.BeginEvent(default(RawColorBGRA), layer.ToString());
 
 				GlobalShaderState.Invalidate();
+				Device.ImmediateContext.Rasterizer.SetViewport(0f, 0f, ViewSize.Width, ViewSize.Height, 0f, 1f);
 				switch (layer)
 				{
 					case PrometheusRenderLayer.texaccum:
@@ -310,7 +311,6 @@ namespace Mutation.Halo.Rendering
 
 				}
 
-				Device.ImmediateContext.Rasterizer.SetViewport(0f, 0f, ViewSize.Width, ViewSize.Height, 0f, 1f);
 				for (int j = 0; j < renderLayerList[layer].Count; j++)
 				{
 					if (!renderLayerList[layer][j](layer, this))
@@ -333,6 +333,15 @@ namespace Mutation.Halo.Rendering
 			globalTexacumResource.Dispose();
 			globalTexacumRenderTarget.Dispose();
 			globalTexacumTexture.Dispose();
+			globalBackBufferResource.Dispose();
+			globalBackBufferTarget.Dispose();
+			globalBackBufferTexture.Dispose();
+			globalWaterReflectionResource.Dispose();
+			globalWaterReflectionTarget.Dispose();
+			globalWaterReflectionTexture.Dispose();
+			globalWaterRefractionResource.Dispose();
+			globalWaterRefractionTarget.Dispose();
+			globalWaterRefractionTexture.Dispose();
 
 			base.ResizeView(newSize);
 
@@ -499,6 +508,11 @@ namespace Mutation.Halo.Rendering
 				AsyncRenderWorker.RunMultithreaded = false;
 			}
 
+			if (cacheId != ActiveTagCacheId)
+			{
+				MatchGlobals = null;
+				MultiplayerGlobals = null;
+			}
 			ActiveTagCacheId = cacheId;
 			LoadCacheGlobals();
 

@@ -53,6 +53,11 @@ namespace Mutation.Halo.Tests.Rendering
         io.NativePtr->IniFilename = null;
         base.InitializeImGuiFont(io);
       }
+
+      public void DrawInLayer(PrometheusRenderLayer layer, Action draw)
+      {
+        renderLayerList[layer].Add((l, m) => { draw(); return true; });
+      }
     }
 
     [DllImport("cimgui", CallingConvention = CallingConvention.Cdecl)]
@@ -166,6 +171,74 @@ namespace Mutation.Halo.Tests.Rendering
       Assert.True(RenderIssuesLog.RemoveIssue(issue));
       issue.RetryOperation();
       Assert.Same(((ResourceInitializationFailedIssue)issue).RenderState, ((ResourceInitializationFailedIssue)Assert.Single(RenderIssuesLog.GetRenderingIssues())).RenderState);
+    }
+
+    [Fact]
+    public void AScenarioOfAnotherFolderTakesThatFoldersGlobals()
+    {
+      renderer.SetActiveScenario(cacheId, scenarioDatum);
+      globals_block first = renderer.MatchGlobals;
+      string other = folder + "_other";
+      WriteScenario(other);
+      try
+      {
+        var collection = new TagFileCollection<TagFile>(other, false, false);
+        collection.Initialize();
+        renderer.SetActiveScenario(TagCacheCollection.AddTagCache(collection), collection[collection.IndexOf(ScenarioPath)].Datum);
+        Assert.NotSame(first, renderer.MatchGlobals);
+        Assert.Same(collection.GetTagFile(@"globals\globals.globals").TagInstance, renderer.MatchGlobals);
+      }
+      finally
+      {
+        Directory.Delete(other, true);
+      }
+    }
+
+    [Fact]
+    public void TheWaterLayerDrawsAtItsTargetsSizeAndAResizeReleasesTheOldTargets()
+    {
+      var viewports = new System.Collections.Generic.List<SharpDX.Mathematics.Interop.RawViewportF>();
+      renderer.DrawInLayer(PrometheusRenderLayer.water, () => viewports.Add(renderer.Device.ImmediateContext.Rasterizer.GetViewports<SharpDX.Mathematics.Interop.RawViewportF>()[0]));
+      renderer.DrawFrame();
+      Assert.Equal((1024f, 512f), (viewports.Single().Width, viewports.Single().Height));
+
+      SharpDX.DisposeBase[] targets = { renderer.GlobalBackBufferResource, renderer.GlobalBackBufferTarget, renderer.GlobalWaterReflectionResource, renderer.GlobalWaterReflectionTarget, renderer.GlobalWaterRefractionResource, renderer.GlobalWaterRefractionTarget };
+      renderer.ResizeView(new Size(800, 600));
+      Assert.All(targets, target => Assert.True(target.IsDisposed));
+    }
+
+    [Fact]
+    public void ADecalDecoratorWithoutAShaderIsPassedOver()
+    {
+      // the first bsp's one decorator cell holds a group of a floating decal whose permutation has no shader
+      string other = folder + "_decorators";
+      WriteScenario(other);
+      try
+      {
+        TagFile set = NewTag(other, @"decorators\grass.decorator_set");
+        ((decorator_set_block)set.TagInstance).geometry_section_info.raw_data.Data = BitConverter.GetBytes(0x626C6B68).Concat(new byte[60]).ToArray(); // 'blkh', no vertices
+        decorator_classes_block decal = ((decorator_set_block)set.TagInstance).classes.AddNewBlock();
+        decal.type = decorator_classes_block.e_type.floating_decal;
+        decal.permutations.AddNewBlock();
+        TagFile scenarioFile = TagFile.ReadFromFile(other, ScenarioPath);
+        Reference(scenarioFile, ((scenario_block)scenarioFile.TagInstance).decorator_palette.AddNewBlock().decorator_set, @"decorators\grass.decorator_set");
+        TagFile bspFile = TagFile.ReadFromFile(other, @"scenarios\test\a.scenario_structure_bsp");
+        decorator_placement_definition_block decorators = ((scenario_structure_bsp_block)bspFile.TagInstance).decorators1.AddNewBlock();
+        decorators.cells.Add(new decorator_cell_collection_block { child_index = -1, child_index1 = -1, child_index2 = -1, child_index3 = -1, child_index4 = -1, child_index5 = -1, child_index6 = -1, child_index7 = -1, group_count = 1 });
+        decorators.groups.Add(new decorator_group_block { decorator_set = 0 });
+        Assert.True(set.Save() && scenarioFile.Save() && bspFile.Save());
+
+        var collection = new TagFileCollection<TagFile>(other, false, false);
+        collection.Initialize();
+        renderer.SetActiveScenario(TagCacheCollection.AddTagCache(collection), collection[collection.IndexOf(ScenarioPath)].Datum);
+        renderer.Camera.UpdatePositionRotation(new Vector3(-3, 0, 0.5f), Vector2.Zero); // the cluster's bounds (at the origin) and the group in sight
+        renderer.DrawFrame();
+        Assert.False(renderer.ActiveBsp.clusters[0].culled);
+      }
+      finally
+      {
+        Directory.Delete(other, true);
+      }
     }
 
     [Fact]

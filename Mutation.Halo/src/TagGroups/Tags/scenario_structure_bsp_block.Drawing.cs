@@ -152,7 +152,7 @@ namespace Mutation.Halo.TagGroups.Tags
             // Twice the view's width over height. A 1920x1080 view gives about 3.556.
             var doubledAspectRatio = ((float)renderer.ViewSize.Width / (float)renderer.ViewSize.Height);
             doubledAspectRatio *= 2;
-            var viewAngle = 35 * (float)Math.PI / 180 / ((renderer.ViewSize.Width / renderer.ViewSize.Height));
+            var viewAngle = 35 * (float)Math.PI / 180 / ((float)renderer.ViewSize.Width / renderer.ViewSize.Height);
             // atan2(x, 1) equals atan(x). The asserts then require the result to lie strictly
             // between 0.0001 and just under π.
             viewAngle = (float)Math.Atan2(viewAngle, 1.0);
@@ -300,14 +300,18 @@ namespace Mutation.Halo.TagGroups.Tags
                 }
                 else
                 {
-                    // Same 4-bit rotation decoding as the aligned branch, but only a rotation
-                    // matrix is built from it.
+                    // Same 4-bit rotation decoding as the aligned branch. The rotation matrix holds
+                    // scale, forward, left, up and position; its axes go into the columns as above,
+                    // scaled, with the position in w.
                     float rotation = (placement.internal_data_1 >> 9) & 0xF;
                     if (rotation < 0)
                         rotation += 0xFFFFFFFF;
                     rotation = rotation * (2 * (float)Math.PI) * (1.0f / 0xF);
 
-                    model_space_to_world_space = decorator_set_block.ComputeRotationMatrix(rotation, 0, 0);
+                    var rotationMatrix = decorator_set_block.ComputeRotationMatrix(rotation, 0, 0);
+                    model_space_to_world_space.Column1 = new Vector4(new Vector3(rotationMatrix[1], rotationMatrix[4], rotationMatrix[7]) * scale_factor, position.X);
+                    model_space_to_world_space.Column2 = new Vector4(new Vector3(rotationMatrix[2], rotationMatrix[5], rotationMatrix[8]) * scale_factor, position.Y);
+                    model_space_to_world_space.Column3 = new Vector4(new Vector3(rotationMatrix[3], rotationMatrix[6], rotationMatrix[9]) * scale_factor, position.Z);
                 }
 
                 // Vertex constant 203 gets the light position decoded from the two packed light
@@ -588,6 +592,9 @@ namespace Mutation.Halo.TagGroups.Tags
                                 case decorator_classes_block.e_type.floating_decal:
                                 case decorator_classes_block.e_type.projected_decal:
 
+                                    if (decoratorSet.classes[group.class_index].permutations[group.permutation_index].shader == 0xFF)
+                                        break;
+
                                     void QueueWithGroupInformationDecal(PrometheusRenderer groupRenderer, PrometheusRenderLayer shaderLayer)
                                     {
                                        DrawDecoratorSprite(groupRenderer, (ShaderPassLayer)shaderLayer, GeometryClassification.World, group, decoratorSet);
@@ -601,6 +608,9 @@ namespace Mutation.Halo.TagGroups.Tags
 
                                     break;
                                 case decorator_classes_block.e_type.axis_rotating_quad:
+
+                                    if (decoratorSet.classes[group.class_index].permutations[group.permutation_index].shader == 0xFF)
+                                        break;
 
                                     void QueueWithGroupInformationSprite(PrometheusRenderer groupRenderer, PrometheusRenderLayer shaderLayer)
                                     {
