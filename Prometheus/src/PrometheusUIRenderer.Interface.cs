@@ -633,6 +633,8 @@ namespace Prometheus.Rendering
                 {
                     OnMapLoadCompleted = (x) =>
                     {
+                        if (x == null)
+                            return;
                         ShowDialog(new Rendering.UI.Dialogs.ImportPcMapDialog(this, x.CacheMap, ActiveTagCacheId)
                         {
                             AllowResize = true,

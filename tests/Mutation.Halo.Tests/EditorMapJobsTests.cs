@@ -253,10 +253,20 @@ namespace Mutation.Halo.Tests
       renderer.LoadAndSetActiveScenario(Node("test.scenario").FileDatum.CacheId, Node("test.scenario").FileDatum.TagDatum);
       Until(() => renderer.ActiveScenario != null);
       Assert.Equal(CacheMapTests.ScenarioPath, renderer.ActiveScenario.GetFullTagPath());
+
+      // imported again into the scenario now in the folder (the dialog's choice when there is one), the map gives what that scenario
+      // references: its bsp, converted anew, and the scenario saved
+      Click(new PointF(Find("Ok").Left + 4, Find("Ok").Top + 4));
+      typeof(PrometheusUIRenderer).GetMethod("Import", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null)
+        .Invoke(renderer, new object[] { pcMap });
+      Until(() => !Find("Use source map scenario").IsEmpty);
+      Click(new PointF(Find("Ok").Left + 4, Find("Ok").Top + 4));
+      Until(() => DrawnWindows().ContainsKey("Operation completed"));
+      Assert.False(Find("Successfully imported 2 tags!").IsEmpty);
     }
 
     [Fact]
-    public void ImportPcMapRefusesAConsoleMap()
+    public void ImportPcMapRefusesAConsoleMapAndOffersNothingForAPcMapItCannotRead()
     {
       string map = WriteMap();
       renderer.DrawFrame();
@@ -267,6 +277,18 @@ namespace Mutation.Halo.Tests
       renderer.DrawFrame();
 
       Assert.Contains("Incompatible map file", DrawnWindows().Keys);
+
+      // a PC map whose header passes the check and whose tag index has lost its signature
+      string broken = CacheMapTests.WriteVistaMap(folder, "broken.map");
+      byte[] bytes = File.ReadAllBytes(broken);
+      byte[] signature = BitConverter.GetBytes(s_tag_cache_header._k_tag_cache_header_signature);
+      bytes[Enumerable.Range(0, bytes.Length - 3).First(i => bytes.Skip(i).Take(4).SequenceEqual(signature))] ^= 0xFF;
+      File.WriteAllBytes(broken, bytes);
+      typeof(PrometheusUIRenderer).GetMethod("Import", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null)
+        .Invoke(renderer, new object[] { broken });
+      Until(TasksEnded);
+      renderer.DrawFrame();
+      Assert.True(Find("Use source map scenario").IsEmpty);
     }
   }
 }

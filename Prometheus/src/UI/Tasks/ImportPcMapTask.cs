@@ -88,17 +88,17 @@ namespace Prometheus.Rendering.UI.Tasks
                 tagConverter.DecompileTag(taskInfo.MapFile.Scenario, tagFileCollection.TagDirectory + "\\" + taskInfo.MapFile.Scenario.GetFullTagPath());
                 scenarioTagFile = TagFile.ReadFromFile(tagFileCollection.TagDirectory, taskInfo.MapFile.Scenario.GetFullTagPath());
                 scenarioTag = (scenario_block)scenarioTagFile.TagInstance;
-
-                // Get all references
-                processedTags.Add(taskInfo.MapFile.Scenario.GetFullTagPath());
-                for (int i = 0; i < scenarioTagFile.TagDependencyCache.Count; i++)
-                    referencedTags.Add(scenarioTagFile.TagDependencyCache[i].GetFullTagPath());
             }
             else
             {
                 scenarioTagFile = tagFileCollection.GetTagFile(taskInfo.ScenarioFile);
                 scenarioTag = (scenario_block)scenarioTagFile.TagInstance;
             }
+
+            // Get all references
+            processedTags.Add(taskInfo.MapFile.Scenario.GetFullTagPath());
+            for (int i = 0; i < scenarioTagFile.TagDependencyCache.Count; i++)
+                referencedTags.Add(scenarioTagFile.TagDependencyCache[i].GetFullTagPath());
 
             while (referencedTags.Count > 0)
             {
