@@ -403,6 +403,27 @@ namespace Mutation.Halo.Tests
       Assert.Single(ReadBack().sectors);
       Assert.Empty(ReadBack().links);
 
+      // seen from above, sector 0 of both triangles and sector 1 of the first alone share the edge from corner 1 to corner 2: each keeps its own ring of links
+      renderer.Camera.UpdatePositionRotation(new SharpDX.Vector3(0, 0, 30), new SharpDX.Vector2(0, -1.5f));
+      PointF Pixel(float x, float y)
+      {
+        SharpDX.Vector3 pixel = SharpDX.Vector3.Project(new SharpDX.Vector3(x, y, 0), 0f, 0f, 1280, 720, 0f, 1f, renderer.Camera.ViewMatrix * renderer.ProjectionMatrix);
+        return new PointF(pixel.X, pixel.Y);
+      }
+      Click(Pixel(6, -3));
+      Assert.False(Find("Hovered triangle: 0").IsEmpty);
+      Click(Pixel(-6, 3));
+      Assert.False(Find("Hovered triangle: 1").IsEmpty);
+      Click("+");
+      Click(Pixel(6, -3));
+      Click("Save to bsp");
+      saved = ReadBack();
+      Assert.Equal(2, saved.sectors.Count);
+      int first = saved.sectors[0].first_link__do_not_set_manually;
+      Func<int, int> next = link => saved.links[link].forward_link;
+      Assert.NotEqual(first, next(first));
+      Assert.Equal(first, next(next(next(first))));
+
       Click(new PointF(toolbar.Left + style.WindowPadding.X + button / 2, y));
       Assert.True(Find("AI Pathfinding Tools").IsEmpty);
       Assert.False(Find("Transform options").IsEmpty);

@@ -450,6 +450,7 @@ namespace Prometheus.Rendering.UI.Tools
 
                 // Now that we've got our vertices for this sector, build vertices and links for this sector
                 int previousIndex = -1;
+                int sectorFirstLink = pathfindingData.links.Count;
 
                 for (int i = 0; i < vertices.Count; i++)
                 {
@@ -470,7 +471,8 @@ namespace Prometheus.Rendering.UI.Tools
 
                     }
 
-                    int linkStart = pathfindingData.links.IndexOf(link => (link.vertex_1 == index1 && link.vertex_2 == index2) || (link.vertex_1 == index2 && link.vertex_2 == index1));
+                    // Only this sector's own links are looked up: a link of an earlier sector keeps that sector's forward and reverse links
+                    int linkStart = pathfindingData.links.FindIndex(sectorFirstLink, link => (link.vertex_1 == index1 && link.vertex_2 == index2) || (link.vertex_1 == index2 && link.vertex_2 == index1));
                     if (linkStart == -1)
                     {
                         linkStart = pathfindingData.links.Count;
