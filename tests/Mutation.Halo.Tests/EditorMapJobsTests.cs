@@ -71,6 +71,19 @@ namespace Mutation.Halo.Tests
         .Invoke(renderer, new object[] { path });
     }
 
+    // Likewise for File > Import PC Map.
+    private void Import(string path)
+    {
+      typeof(PrometheusUIRenderer).GetMethod("Import", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null)
+        .Invoke(renderer, new object[] { path });
+    }
+
+    private void ClickOk()
+    {
+      RectangleF ok = Find("Ok");
+      Click(new PointF(ok.Left + ok.Width / 2f, ok.Top + ok.Height / 2f));
+    }
+
     // The middle of a row of the open menu, counted from its top, or from its bottom for a negative row, past the separators given.
     private static PointF MenuRow(int row, int separators)
     {
@@ -232,13 +245,10 @@ namespace Mutation.Halo.Tests
       renderer.OpenTagCollection(Tags); // File > Open Folder > (a configured folder)
       Until(() => TagTreeRoots().Any(r => r.Name == Tags));
 
-      // the native file dialog of File > Import PC Map stands between: this is the call the item makes with the path chosen there
-      typeof(PrometheusUIRenderer).GetMethod("Import", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null)
-        .Invoke(renderer, new object[] { pcMap });
+      Import(pcMap);
       Until(() => !Find("Use source map scenario").IsEmpty);
       Assert.True(Find("Lightmap").IsEmpty); // the map's bsp has no lightmap to show
-      RectangleF ok = Find("Ok");
-      Click(new PointF(ok.Left + ok.Width / 2f, ok.Top + ok.Height / 2f));
+      ClickOk();
       Until(() => DrawnWindows().ContainsKey("Operation completed"));
 
       Assert.False(Find("Successfully imported").IsEmpty);
@@ -256,11 +266,10 @@ namespace Mutation.Halo.Tests
 
       // imported again into the scenario now in the folder (the dialog's choice when there is one), the map gives what that scenario
       // references: its bsp, converted anew, and the scenario saved
-      Click(new PointF(Find("Ok").Left + 4, Find("Ok").Top + 4));
-      typeof(PrometheusUIRenderer).GetMethod("Import", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null)
-        .Invoke(renderer, new object[] { pcMap });
+      ClickOk();
+      Import(pcMap);
       Until(() => !Find("Use source map scenario").IsEmpty);
-      Click(new PointF(Find("Ok").Left + 4, Find("Ok").Top + 4));
+      ClickOk();
       Until(() => DrawnWindows().ContainsKey("Operation completed"));
       Assert.False(Find("Successfully imported 2 tags!").IsEmpty);
     }
@@ -271,8 +280,7 @@ namespace Mutation.Halo.Tests
       string map = WriteMap();
       renderer.DrawFrame();
 
-      typeof(PrometheusUIRenderer).GetMethod("Import", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null)
-        .Invoke(renderer, new object[] { map });
+      Import(map);
       renderer.DrawFrame();
       renderer.DrawFrame();
 
@@ -284,8 +292,7 @@ namespace Mutation.Halo.Tests
       byte[] signature = BitConverter.GetBytes(s_tag_cache_header._k_tag_cache_header_signature);
       bytes[Enumerable.Range(0, bytes.Length - 3).First(i => bytes.Skip(i).Take(4).SequenceEqual(signature))] ^= 0xFF;
       File.WriteAllBytes(broken, bytes);
-      typeof(PrometheusUIRenderer).GetMethod("Import", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null)
-        .Invoke(renderer, new object[] { broken });
+      Import(broken);
       Until(TasksEnded);
       renderer.DrawFrame();
       Assert.True(Find("Use source map scenario").IsEmpty);
