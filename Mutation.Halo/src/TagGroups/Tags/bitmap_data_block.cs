@@ -293,7 +293,7 @@ namespace Mutation.Halo.TagGroups.Tags
                 for (int j = 0; j < faceCount; j++)
                 {
                     CalculateMipMapPitch(width, height, i, bitmap_data_block.e_format.a8r8g8b8, out int bytesPerRow, out int numberOfBlocks);
-                    totalPixelStreamSize += bytesPerRow * numberOfBlocks;
+                    totalPixelStreamSize += bytesPerRow * numberOfBlocks * Math.Max(depth >> i, 1);
                 }
             }
 
@@ -313,10 +313,11 @@ namespace Mutation.Halo.TagGroups.Tags
                 for (int j = 0; j < realMipMapCount; j++)
                 {
                     CalculateMipMapPitch(width, height, j, format, out int bytesPerRow, out int numberOfBlocks);
+                    int mipDepth = Math.Max(depth >> j, 1);
 
                     byte[] deswizzledData = null;
 
-                    if (data == null || offset < 0 || offset > data.Length || (long)bytesPerRow * numberOfBlocks > data.Length - offset)
+                    if (data == null || offset < 0 || offset > data.Length || (long)bytesPerRow * numberOfBlocks * mipDepth > data.Length - offset)
                     {
                         RenderIssuesLog.ReportIssue(new ResourceInitializationFailedIssue()
                         {
@@ -331,21 +332,21 @@ namespace Mutation.Halo.TagGroups.Tags
 
                     if (swizzled)
                     {
-                        deswizzledData = GameToolsDotNet.Bitmaps.Swizzling.XboxSwizzle.Swizzle(data, offset, Math.Max(width >> j, 1), Math.Max(height >> j, 1), depth, bitsX, true);
+                        deswizzledData = GameToolsDotNet.Bitmaps.Swizzling.XboxSwizzle.Swizzle(data, offset, Math.Max(width >> j, 1), Math.Max(height >> j, 1), mipDepth, bitsX, true);
                     } else
                     {
-                        deswizzledData = new byte[bytesPerRow * numberOfBlocks];
+                        deswizzledData = new byte[bytesPerRow * numberOfBlocks * mipDepth];
                         Array.Copy(data, offset, deswizzledData, 0, deswizzledData.Length);
                     }
                     if (deswizzledData == null)
                         return false;
 
-                    offset += bytesPerRow * numberOfBlocks;
+                    offset += bytesPerRow * numberOfBlocks * mipDepth;
 
                     CalculateMipMapPitch(width, height, j, bitmap_data_block.e_format.a8r8g8b8, out bytesPerRow, out numberOfBlocks);
 
                     subResources[(i * realMipMapCount) + j] = new DataBox(pixelStream.PositionPointer, bytesPerRow, bytesPerRow * numberOfBlocks);
-                    byte[] decodedData = new byte[bytesPerRow * numberOfBlocks];
+                    byte[] decodedData = new byte[bytesPerRow * numberOfBlocks * mipDepth];
 
                     switch (format)
                     {
@@ -555,8 +556,9 @@ namespace Mutation.Halo.TagGroups.Tags
                 for (int j = 0; j < realMipMapCount; j++)
                 {
                     CalculateMipMapPitch(width, height, j, format, out int bytesPerRow, out int numberOfBlocks);
+                    int mipDepth = Math.Max(depth >> j, 1);
 
-                    long mipSize = (long)bytesPerRow * numberOfBlocks;
+                    long mipSize = (long)bytesPerRow * numberOfBlocks * mipDepth;
                     if (lod1Data == null || offset < 0 || offset > lod1Data.Length || mipSize > lod1Data.Length - offset || mipSize > pixelStream.RemainingLength)
                     {
                         RenderIssuesLog.ReportIssue(new ResourceInitializationFailedIssue()
@@ -576,7 +578,7 @@ namespace Mutation.Halo.TagGroups.Tags
                     {
                         int mipmapWidth = Math.Max(width >> j, 1);
                         int mipmapHeight = Math.Max(height >> j, 1);
-                        byte[] deswizzledData = GameToolsDotNet.Bitmaps.Swizzling.XboxSwizzle.Swizzle(lod1Data, offset, mipmapWidth, mipmapHeight, depth, bitsX, true);
+                        byte[] deswizzledData = GameToolsDotNet.Bitmaps.Swizzling.XboxSwizzle.Swizzle(lod1Data, offset, mipmapWidth, mipmapHeight, mipDepth, bitsX, true);
                         if (deswizzledData == null || deswizzledData.Length > pixelStream.RemainingLength)
                         {
                             RenderIssuesLog.ReportIssue(new ResourceInitializationFailedIssue()
@@ -590,14 +592,14 @@ namespace Mutation.Halo.TagGroups.Tags
                             return renderState.EndInitialization(false);
                         }
                         pixelStream.Write(deswizzledData, 0, deswizzledData.Length);
-                        Debug.Assert(deswizzledData.Length == bytesPerRow * numberOfBlocks);
+                        Debug.Assert(deswizzledData.Length == mipSize);
                     }
                     else
                     {
-                        pixelStream.Write(lod1Data, offset, bytesPerRow * numberOfBlocks);
+                        pixelStream.Write(lod1Data, offset, (int)mipSize);
                     }
 
-                    offset += bytesPerRow * numberOfBlocks;
+                    offset += (int)mipSize;
                 }
                 // align cubemap faces to 128-byte boundaries
                 if (type == e_type.cube_map)
